@@ -1,0 +1,12 @@
+using System;
+using System.Resources;
+namespace Ralbevel.Localization;
+
+public partial class XmlResourceSet : ResourceSet
+{
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public override Type GetDefaultReader()
+    {
+        return typeof(XmlResourceReader);
+    }
+}

@@ -1,0 +1,15 @@
+using SyreFen.ViewModels.EMCommands;
+
+namespace SyreFen.ViewModels
+{
+    class ViewModels
+    {
+        /// <summary>
+        /// statischer Wrapper zu EMApplicationViewModel.Instance
+        /// </summary>
+        public static object MainViewModel
+        {
+            get { return EMApplicationViewModel.Instance; }
+        }
+    }
+}

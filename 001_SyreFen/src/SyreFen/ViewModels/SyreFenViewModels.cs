@@ -1,0 +1,60 @@
+using Belsabex.MVVM;
+using Ralbevel.ApplicationUtils;
+using Ralbevel.CMS.Portal.Helper;
+using Ralbevel.CMSClient;
+using Ralbevel.CMSClient.Integration;
+using Ralbevel.CMSSharedLib;
+using SyreFen.UserControls.ResourceDictionaries;
+using System;
+using System.ServiceModel;
+using System.Windows;
+using System.Windows.Media.Imaging;
+
+namespace SyreFen.ViewModels
+{
+	public class SyreFenViewModel : BaseViewModel
+	{           
+		private static volatile SyreFenViewModel fields;
+
+		private static object syncRoot = new Object();
+
+		public static SyreFenViewModel Instance
+		{
+			get
+			{
+				if (fields == null)
+				{
+					lock (syncRoot)
+					{
+						if (fields == null)
+						{
+							fields = new SyreFenViewModel();
+						}
+					}
+				}
+				return fields;
+			}
+		}
+
+		private Visibility headerLogoVisibility;
+		public Visibility HeaderLogoVisibility
+		{
+			get { return headerLogoVisibility; }
+			set { headerLogoVisibility = value; }
+		}
+		private Visibility messagesVisibility;
+		public Visibility MessagesVisibility
+		{
+			get { return messagesVisibility; }
+			set { messagesVisibility = value; }
+		}
+
+		private BitmapImage headerLogo;
+
+		public BitmapImage HeaderLogo
+		{
+			get { return headerLogo; }
+			set { headerLogo = value; }
+		}
+	}
+}

@@ -1,0 +1,30 @@
+namespace LORRONIX.ImageProcessor2.Interop
+{
+	public enum MetadataType {
+		empty_type = 0,
+		uint8_type,
+		uint16_type,
+		uint32_type,
+		sint8_type,
+		sint16_type,
+		sint32_type,
+		urational_type,
+		srational_type,
+		float32_type,
+		float64_type,
+		date_type,
+		time_type,
+		datetime_type,
+		string_type,
+		uint8_array_type,
+		uint16_array_type,
+		uint32_array_type,
+		sint8_array_type,
+		sint16_array_type,
+		sint32_array_type,
+		urational_array_type,
+		srational_array_type,
+		float32_array_type,
+		float64_array_type,
+	}
+}

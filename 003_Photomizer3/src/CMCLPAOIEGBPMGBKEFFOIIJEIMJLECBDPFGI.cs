@@ -1,0 +1,463 @@
+using GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO;
+using LFLKBONPCJKAJDNPNMABJBCPGOMACNGJABMK;
+using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using System;
+using System.Collections;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Ralbevel.ApplicationAssembly;
+using Ralbevel.Localization;
+using PhotoMizer3;
+using PhotoMizer3.Properties;
+using PhotoMizer3.Utils;
+using PhotoMizer3.View;
+
+namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+{
+    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    {
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool ais(object e)
+        {
+            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).IsChecked;
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool ait(object e)
+        {
+            return ((IEnumerator)e).MoveNext();
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void aiu(object e)
+        {
+            ((IDisposable)e).Dispose();
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object afl()
+        {
+            return Path.GetTempPath();
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object akx(object e, object i)
+        {
+            return Path.Combine((string)e, (string)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool aiv(object e)
+        {
+            return Directory.Exists((string)e);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object aiw(object e)
+        {
+            return Directory.CreateDirectory((string)e);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void aky(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).CDEHBLEMCKBKGLINODNPJLBMLGEOKPAPHHFH((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.BJGDHIMFAMNIOEAGPKBMGCCDMPFMFPPBEGAD)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void akz(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).KMCGPEAIOCAENFAEJDPIJBNJDPEJHFDMLCDH((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NPLPHPLFMEDAFIOFPAFECPOOEJKCBNJLDOBL)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ala(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).GOFGPDHCBDDOLHEIADBBIHBJHKGMICPKKGHC((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void alb(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).MBDAHPBMDFCJAOGKGGBAIPHHLEMKCCJPKKPN((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void alc(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).CDOHDDGIEDDBMECLIGBCNOAHBLDMFLBHOFNC((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.EKNMFMEFJBPOJOPCGAKCGKLMNEDEHJKMKBKA)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ald(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).OABAJIFGGMDMJBONECBAPGMONIDOHOEPNAHN((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ale(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).AKLECFCEBCALJEEEALOACAHIGFDOJLDPHNGF((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void alf(object e, object i)
+        {
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).BJLJCFFNLOMINBPFKOLGBDMHLGIEJBKJGMCK((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int alg(object e, object i)
+        {
+            return ((EMApplicationAssembly)e).GetFeatureRunsTotal((string)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object alh(object e, object i)
+        {
+            return ((TranslationManager)e).GetString((string)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ang(object e, object i, object o)
+        {
+            return string.Format((string)e, i, o);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(object e, object i, object o, object s)
+        {
+            return string.Format((string)e, i, o, s);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ali(object e, object i)
+        {
+            ((EMApplicationAssembly)e).ShowLicenseOverview((string)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static IP2ViewModel.IP2EFFECTS aix(object e)
+        {
+            return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool alj(object e, object i)
+        {
+            return ((string)e).StartsWith((string)i);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object alk(object e, object i)
+        {
+            return string.Concat((string)e, (string)i);
+        }
+
+        private sealed class j
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public j()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal void dq(object senderNew, EventArgs args)
+            {
+                this.mb = null;
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            public MessageWindow mb;
+        }
+
+        private sealed class k
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public k()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal void dr(object senderNew, EventArgs args)
+            {
+                this.mb = null;
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            public MessageWindow mb;
+        }
+
+        [Serializable]
+        private sealed class l
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            static l()
+            {
+                InitializeRuntime();
+                l.ds = new l();
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public l()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool dv(string profile)
+            {
+                return AreEqual(profile, GetDefaultPreset(GetSettings()));
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool dw(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+            {
+                return IsChecked(x);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetSettings()
+            {
+                return Settings.Default;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetDefaultPreset(object e)
+            {
+                return ((Settings)e).SettingsDefaultPreset;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool AreEqual(object e, object i)
+            {
+                return (string)e == (string)i;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool IsChecked(object e)
+            {
+                return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).IsChecked;
+            }
+
+            public static readonly l ds;
+
+            public static Func<string, bool> dt;
+
+            public static Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool> du;
+        }
+
+        private sealed class m
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public m()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool dx(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            {
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.val));
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetEntry(object e)
+            {
+                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
+            {
+                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetProfileEffect(object e)
+            {
+                return ((ProfileLoader.EFFECT_BLACKWHITE)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool AreEqual(object e, object i)
+            {
+                return (string)e == (string)i;
+            }
+
+            public ProfileLoader.EFFECT_BLACKWHITE val;
+        }
+
+        private sealed class n
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public n()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool dy(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            {
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.val));
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetEntry(object e)
+            {
+                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
+            {
+                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetProfileEffect(object e)
+            {
+                return ((ProfileLoader.EFFECT_ANALOG)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool AreEqual(object e, object i)
+            {
+                return (string)e == (string)i;
+            }
+
+            public ProfileLoader.EFFECT_ANALOG val;
+        }
+
+        private sealed class p
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public p()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool dz(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            {
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileDistortion(this.val));
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetEntry(object e)
+            {
+                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
+            {
+                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetProfileDistortion(object e)
+            {
+                return ((ProfileLoader.DISTORTION)e).Distortion;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool AreEqual(object e, object i)
+            {
+                return (string)e == (string)i;
+            }
+
+            public ProfileLoader.DISTORTION val;
+        }
+
+        private sealed class q
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            public q()
+            {
+                InitializeRuntime();
+                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool ea(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            {
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileBorder(this.val));
+            }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void InitializeRuntime()
+            {
+                GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetEntry(object e)
+            {
+                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
+            {
+                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetProfileBorder(object e)
+            {
+                return ((ProfileLoader.BORDER)e).Border;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool AreEqual(object e, object i)
+            {
+                return (string)e == (string)i;
+            }
+
+            public ProfileLoader.BORDER val;
+        }
+    }
+}

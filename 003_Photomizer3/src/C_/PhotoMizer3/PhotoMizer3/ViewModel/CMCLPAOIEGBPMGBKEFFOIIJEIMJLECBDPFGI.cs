@@ -1,0 +1,306 @@
+namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Collections.ObjectModel;
+	using System.Linq;
+	using System.Runtime.CompilerServices;
+	using System.Text;
+	using System.Windows;
+	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
+	using PhotoMizer3;
+	using PhotoMizer3.ViewModel;
+	using LORRONIX.ImageProcessor2;
+	using LORRONIX.ImageProcessor2.Interop;
+	using HDX4AddIn.Interop;
+	using ImageProcessor2.Controls;
+	using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
+	using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.BMKONCFFLOOIHIBOIIMIAIGALFFCIPANPPNI;
+	using System.Globalization;
+	using System.IO;
+	using System.Windows.Input;
+	using System.Xml.Serialization;
+	using Ralbevel.Localization;
+	using Ralbevel.ApplicationUtils;
+	using Ralbevel.Registration.RegSys4;
+	using Microsoft.Win32;
+	using System.Resources;
+	using LanguageDLL;
+
+	internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+	{
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private bool EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA(object e, IP2ViewModel.IP2BatchType i, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> o, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN s, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK x, SafeDispatcher y = null)
+		{
+			return true;
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void ENBJNPEHCCDCLPDPBJOICKJCGOKBNJNHAEFL(object e, IP2ViewModel.IP2BatchType i, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> o)
+		{
+			if (ConvertProgressViewModel != null)
+			{
+				ConvertProgressViewModel.ImageViewModels = null;
+				ConvertProgressViewModel.IsVisible = false;
+				ConvertProgressViewModel.Close();
+				ConvertProgressViewModel = null;
+				if (SettingsViewModel.KeepOriginalCreatedDate)
+				{
+					foreach (KeyValuePair<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string> y in FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL)
+					{
+						try
+						{
+							DateTime @as = System.IO.File.GetCreationTime(y.Key.File.LocalPath);
+							DateTime by = System.IO.File.GetLastWriteTime(y.Key.File.LocalPath);
+							DateTime cb = System.IO.File.GetLastAccessTime(y.Key.File.LocalPath);
+							System.IO.File.SetCreationTime(y.Value, @as);
+							System.IO.File.SetLastWriteTime(y.Value, by);
+							System.IO.File.SetLastAccessTime(y.Value, cb);
+						}
+						catch (Exception)
+						{
+						}
+					}
+				}
+				FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL = null;
+			}
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private bool FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ(object e, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> i, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN o, ref IFrameJob s, ref Uri x, ref ImageFileFormat y)
+		{
+			string @as;
+			if (ConvertProgressViewModel == null)
+			{
+				FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL = new Dictionary<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string>();
+				ConvertProgressViewModel = new ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC();
+				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(i);
+				ConvertProgressViewModel.Output = ImagesViewModel.TargetFileFormatString;
+				ConvertProgressViewModel.Path = ImagesViewModel.SaveDir;
+				ConvertProgressViewModel.IsVisible = true;
+				PhotoMizer3.View.LoaderProgressWindow by = new PhotoMizer3.View.LoaderProgressWindow();
+				by.DataContext = ConvertProgressViewModel;
+				by.Owner = Application.Current.MainWindow;
+				by.Show();
+			}
+			@as = "";
+			if (SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.EXTEND_WITH)
+			{
+				string cb = SettingsViewModel.ExtendFilenameString;
+				if (cb != null && cb.Length > 0)
+				{
+					for (; System.IO.File.Exists(new StringBuilder().Append(x.LocalPath).Append(cb).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString()); cb += SettingsViewModel.ExtendFilenameString)
+					{
+					}
+					@as = new StringBuilder().Append(x.LocalPath).Append(cb).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString();
+				}
+			}
+			else
+			{
+				@as = new StringBuilder().Append(x.LocalPath).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString();
+				if (System.IO.File.Exists(@as) && SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.EXTEND_OFF)
+				{
+					@as = EMPath.GetUniqueFilePath(@as);
+				}
+			}
+			x = new Uri(@as);
+			return true;
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void IOEELFNMEHNMJOMKCHNCIAMMIBNGHNHMILDI(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+			PhotoMizer3.ViewModel.SettingsViewModel y = SettingsViewModel;
+			y.LaunchCounter = checked(y.LaunchCounter + 1);
+			if (GetModuleValue(BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML, "ModuleState") > 0)
+			{
+				RegSys4.ApplicationState s = GetModuleState(BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML);
+				if (s == RegSys4.ApplicationState.Trial || s == RegSys4.ApplicationState.Expired)
+				{
+					if ((ModulesViewModel.RegisterOnly && s == RegSys4.ApplicationState.Trial)
+						|| (ModulesViewModel.TrialAvailable && s == RegSys4.ApplicationState.Trial)
+						|| ModulesViewModel.EvaluationOnly
+						|| ModulesViewModel.RegisterEvaluationDemo
+						|| ModulesViewModel.RegisterEvaluation
+						|| ModulesViewModel.RegisterTrial
+						|| ModulesViewModel.EvaluationAvailable
+						|| ModulesViewModel.TrialAndEvaluationAvailable
+						|| ModulesViewModel.DemoAvailable
+						|| ModulesViewModel.TrialOnly
+						|| ModulesViewModel.RegisterCheckEvaluation)
+					{
+						SetModuleValue(BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML, "ModuleState", 1);
+					}
+				}
+			}
+			OnPropertyChanged(string.Empty);
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void PBMHLOECAEDKGANAKLONEBMCECPEIKCIKFIN(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, float o)
+		{
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void GIMCNEIOPJODGGPPLNGJFADEIANHPAMGIFFC(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+			ConvertJobViewModel.Sharpening = false;
+			ModulesViewModel.SharpenView = false;
+			ConvertJobViewModel.OutputSharpening = false;
+			ConvertJobViewModel.ColorProfile = false;
+			ModulesViewModel.RedEyeView = false;
+			ConvertJobViewModel.Rotation = false;
+			ConvertJobViewModel.RedEyesValues.Clear();
+			ConvertJobViewModel.RedEyes = false;
+			FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH = true;
+			ImagesViewModel.Save(i);
+			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
+			s.ConvertView.ResetZoomScale(true, false);
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+			ConvertViewModel.RenderPreview(false);
+			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
+			if (FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH)
+			{
+				ConvertViewModel.ReloadImageData();
+				s.ConvertView.ResetZoomScale(true, false);
+				FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH = false;
+			}
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, float o)
+		{
+			ConvertViewModel.RenderPreview(true);
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void CKNOJFIGEIHHMEOENJEAFPHMCIGCPIMPCGJA(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void MAOCIIPHDMLPHKPAOGFMMLHELEDCCCLBAOIG(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+			ConvertJobViewModel.Reverse();
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void NNIJIKOOKFOIKDKEGFICIKNOGNNKLBEAIKHB(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, float o)
+		{
+		}
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		private void MBOPNBMMGNHNCKJJKCPIKHFEOLJBHLPNBHPC(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		{
+		}
+		public ObservableCollection<CultureInfo> Languages
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				return new ObservableCollection<CultureInfo>((IEnumerable<CultureInfo>)TranslationManager.Instance.Languages);
+			}
+		}
+		public static CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI MainVM
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				return (CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI)GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP;
+			}
+		}
+		public bool EditMode
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				return NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA;
+			}
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			set
+			{
+				NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA = value;
+				if (NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA)
+				{
+					SelectedConvertType = IP2ViewModel.IP2ConvertType.IMAGE;
+				}
+				else
+				{
+					SelectedConvertType = 0;
+					if (ConvertJobViewModel.RedEyesValues.Count() > 0 || ConvertJobViewModel.Sharpening || ConvertJobViewModel.OutputSharpening)
+					{
+						k e = new CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI.k();
+						e.mb = new PhotoMizer3.View.MessageWindow(TranslationManager.Instance["EditMode_ExitWarningMsg"].ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
+						e.mb.Owner = Application.Current.MainWindow;
+						e.mb.Closed += new EventHandler(e.dr);
+						bool? i = e.mb.ShowDialog();
+						if (i.HasValue && i.Value)
+						{
+							SelectedConvertType = IP2ViewModel.IP2ConvertType.PROFILE;
+						}
+						ConvertJobViewModel.Sharpening = false;
+						ConvertJobViewModel.RedEyesValues.Clear();
+						ConvertJobViewModel.Rotation = false;
+						ConvertJobViewModel.OutputSharpening = false;
+						ConvertJobViewModel.ColorProfile = false;
+						ConvertViewModel.ImageView.Load(ImagesViewModel.SelectedIndex);
+					}
+				}
+				MessagingCenter.Instance.EditMode = value;
+				OnPropertyChanged("EditModeString");
+				OnPropertyChanged("EditMode");
+			}
+		}
+		public string ProductLogoResourcePath
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				return (string)PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN;
+			}
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			set
+			{
+				PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN = value;
+				OnPropertyChanged("ProductLogoResourcePath");
+			}
+		}
+		public string Copyright
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				return AppHelper.Instance.Copyright;
+			}
+		}
+		public string EditModeString
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				if (NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA)
+				{
+					return string.Concat(TranslationManager.Instance["_JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO"], "\t(", TranslationManager.Instance["EditMode_MouseHintText"].ToString());
+				}
+				return string.Concat(TranslationManager.Instance["_JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO"], "\t(", TranslationManager.Instance["EditMode_TouchHintText"].ToString());
+			}
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			set
+			{
+				OnPropertyChanged("EditModeString");
+			}
+		}
+		public BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA ProfileEditorViewModel
+		{
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			get
+			{
+				return (BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA)FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
+			}
+			[MethodImplAttribute(MethodImplOptions.NoInlining)]
+			set
+			{
+				FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG = value;
+				OnPropertyChanged("ProfileEditorViewModel");
+			}
+		}
+	}
+}

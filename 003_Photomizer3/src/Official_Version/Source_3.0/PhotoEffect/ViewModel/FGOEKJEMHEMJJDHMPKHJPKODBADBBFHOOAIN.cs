@@ -1,0 +1,1348 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Windows.Input;
+namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+{
+	internal class FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN:DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+	{
+		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel;
+
+		private bool negativeIsEnabled;
+
+		private bool invertNegativeIsEnabled;
+
+		private bool tiltShiftIsEnabled;
+
+		private bool tiltShiftIsTechnicalEnabled;
+
+		private bool tiltShiftUndoIsEnabled;
+
+		private double tiltShiftBlurRadius;
+
+		private double tiltShiftBorderSize;
+
+		public int NBJMLLEBENHONEGIJFIJBODGNNDHHAIHIBOH;
+
+		public int CHAHMFJPGDKLODNEACABIODJOBJEEHJINMIN;
+
+		public int MLAPHHLGFBIDOCGHCDLEKIIBNICCGHMLCIFA;
+
+		public int LGNGPLCNBKNKDEHPILDMCMCLHGDKDCFEBJGD;
+
+		private bool repairIsEnabled;
+
+		private bool autoRepairIsEnabled;
+
+		private bool autoRepairIsVisible;
+
+		private bool artefactsIsEnabled;
+
+		private bool noiseIsEnabled;
+
+		private int noiseValue;
+
+		private int noiseMaxValue;
+
+		private int noiseMinValue;
+
+		private int artefactsValue;
+
+		private int artefactsMaxValue;
+
+		private int artefactsMinValue;
+
+		private int artefactsBlendingIntensity;
+
+		private int artefactsMinBlendingIntensity;
+
+		private int artefactsMaxBlendingIntensity;
+
+		private bool repairOptimizeIsEnabled;
+
+		private bool optimizeIsEnabled;
+
+		private bool autoOptimizeIsEnabled;
+
+		private bool autoColorIsEnabled;
+
+		private bool hdrIsEnabled;
+
+		private int optimizeValue;
+
+		private int optimizeMaxValue;
+
+		private int optimizeMinValue;
+
+		private int colorValue;
+
+		private int colorMaxValue;
+
+		private int colorMinValue;
+
+		private bool isResizeEnabled;
+
+		private bool resizeTechnicalIsEnabled;
+
+		private double resizeScaleWidth;
+
+		private double resizeScaleHeight;
+
+		private IP2ViewModel.IP2RESIZEPARAMS resizeParams;
+
+		private IP2ViewModel.IP2INTERPOLATIONS resizeInterpolation;
+
+		private double redEyesIntensity;
+
+		private bool redEyesUndoIsEnabled;
+
+		private int redEyesBorderWidth;
+
+		private bool redEyesIsEnabled;
+
+		private IList<MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM> redEyesValues;
+
+		private bool cutIsEnabled;
+
+		private int cutX;
+
+		private int cutY;
+
+		private int cutWidth;
+
+		private int cutHeight;
+
+		private bool rotateIsEnabled;
+
+		private int rotateValue;
+
+		private bool isAnalogEffectEnabled;
+
+		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> analogEffects;
+
+		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedAnalogEffect;
+
+		private bool isBlackWhiteEffectEnabled;
+
+		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> blackWhiteEffects;
+
+		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedBlackWhiteEffect;
+
+		private bool isDistortionEffectEnabled;
+
+		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> distortionEffects;
+
+		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedDistortionEffect;
+
+		private double distortionEffectIntensity;
+
+		private bool bordersIsEnabled;
+
+		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> borders;
+
+		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedBorder;
+
+		private ICommand firstCommand;
+
+		private ICommand secondCommand;
+
+		private ICommand thirdCommand;
+
+		private ICommand rotateLeftCommand;
+
+		private ICommand rotateRightCommand;
+
+		private void OnSettingsPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
+		{
+			jobViewModel.CurrentXmlProfile=PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
+			IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC();
+		}
+
+		public bool NegativeIsEnabled
+		{
+			get
+			{
+				return negativeIsEnabled;
+			}
+			set
+			{
+				negativeIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23276));
+			}
+		}
+
+		public bool InvertNegativeIsEnabled
+		{
+			get
+			{
+				return invertNegativeIsEnabled;
+			}
+			set
+			{
+				invertNegativeIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23314));
+			}
+		}
+
+		public bool TiltShiftIsEnabled
+		{
+			get
+			{
+				return tiltShiftIsEnabled;
+			}
+			set
+			{
+				tiltShiftIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23364));
+			}
+		}
+
+		public bool TiltShiftIsTechnicalEnabled
+		{
+			get
+			{
+				return tiltShiftIsTechnicalEnabled;
+			}
+			set
+			{
+				tiltShiftIsTechnicalEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23404));
+			}
+		}
+
+		public bool TiltShiftUndoIsEnabled
+		{
+			get
+			{
+				return tiltShiftUndoIsEnabled;
+			}
+			set
+			{
+				tiltShiftUndoIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23462));
+			}
+		}
+
+		public double TiltShiftBlurRadius
+		{
+			get
+			{
+				return tiltShiftBlurRadius;
+			}
+			set
+			{
+				tiltShiftBlurRadius=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23510));
+			}
+		}
+
+		public double TiltShiftBorderSize
+		{
+			get
+			{
+				return tiltShiftBorderSize;
+			}
+			set
+			{
+				tiltShiftBorderSize=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23552));
+			}
+		}
+
+		public int TiltShiftWidth
+		{
+			get
+			{
+				return NBJMLLEBENHONEGIJFIJBODGNNDHHAIHIBOH;
+			}
+			set
+			{
+				NBJMLLEBENHONEGIJFIJBODGNNDHHAIHIBOH=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23594));
+			}
+		}
+
+		public int TiltShiftHeight
+		{
+			get
+			{
+				return CHAHMFJPGDKLODNEACABIODJOBJEEHJINMIN;
+			}
+			set
+			{
+				CHAHMFJPGDKLODNEACABIODJOBJEEHJINMIN=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23626));
+			}
+		}
+
+		public int TiltShiftX
+		{
+			get
+			{
+				return MLAPHHLGFBIDOCGHCDLEKIIBNICCGHMLCIFA;
+			}
+			set
+			{
+				MLAPHHLGFBIDOCGHCDLEKIIBNICCGHMLCIFA=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23660));
+			}
+		}
+
+		public int TiltShiftY
+		{
+			get
+			{
+				return LGNGPLCNBKNKDEHPILDMCMCLHGDKDCFEBJGD;
+			}
+			set
+			{
+				LGNGPLCNBKNKDEHPILDMCMCLHGDKDCFEBJGD=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23684));
+			}
+		}
+
+		public bool RepairIsEnabled
+		{
+			get
+			{
+				return repairIsEnabled;
+			}
+			set
+			{
+				repairIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23708));
+			}
+		}
+
+		public bool AutoRepairIsEnabled
+		{
+			get
+			{
+				return autoRepairIsEnabled;
+			}
+			set
+			{
+				autoRepairIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23742));
+			}
+		}
+
+		public bool AutoRepairIsVisible
+		{
+			get
+			{
+				return autoRepairIsVisible;
+			}
+			set
+			{
+				autoRepairIsVisible=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23784));
+			}
+		}
+
+		public bool ArtefactsIsEnabled
+		{
+			get
+			{
+				return artefactsIsEnabled;
+			}
+			set
+			{
+				artefactsIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23826));
+			}
+		}
+
+		public bool NoiseIsEnabled
+		{
+			get
+			{
+				return noiseIsEnabled;
+			}
+			set
+			{
+				noiseIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23866));
+			}
+		}
+
+		public int NoiseValue
+		{
+			get
+			{
+				return noiseValue;
+			}
+			set
+			{
+				noiseValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23898));
+			}
+		}
+
+		public int NoiseMaxValue
+		{
+			get
+			{
+				return noiseMaxValue;
+			}
+			set
+			{
+				noiseMaxValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23922));
+			}
+		}
+
+		public int NoiseMinValue
+		{
+			get
+			{
+				return noiseMinValue;
+			}
+			set
+			{
+				noiseMinValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23952));
+			}
+		}
+
+		public int ArtefactsValue
+		{
+			get
+			{
+				return artefactsValue;
+			}
+			set
+			{
+				artefactsValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(23982));
+			}
+		}
+
+		public int ArtefactsMaxValue
+		{
+			get
+			{
+				return artefactsMaxValue;
+			}
+			set
+			{
+				artefactsMaxValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24014));
+			}
+		}
+
+		public int ArtefactsMinValue
+		{
+			get
+			{
+				return artefactsMinValue;
+			}
+			set
+			{
+				artefactsMinValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24052));
+			}
+		}
+
+		public int ArtefactsBlendingIntensity
+		{
+			get
+			{
+				return artefactsBlendingIntensity;
+			}
+			set
+			{
+				artefactsBlendingIntensity=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24090));
+			}
+		}
+
+		public int ArtefactsMinBlendingIntensity
+		{
+			get
+			{
+				return artefactsMinBlendingIntensity;
+			}
+			set
+			{
+				artefactsMinBlendingIntensity=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24146));
+			}
+		}
+
+		public int ArtefactsMaxBlendingIntensity
+		{
+			get
+			{
+				return artefactsMaxBlendingIntensity;
+			}
+			set
+			{
+				artefactsMaxBlendingIntensity=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24208));
+			}
+		}
+
+		public bool RepairOptimizeIsEnabled
+		{
+			get
+			{
+				return repairOptimizeIsEnabled;
+			}
+			set
+			{
+				repairOptimizeIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24270));
+			}
+		}
+
+		public bool OptimizeIsEnabled
+		{
+			get
+			{
+				return optimizeIsEnabled;
+			}
+			set
+			{
+				optimizeIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24320));
+			}
+		}
+
+		public bool AutoOptimizeIsEnabled
+		{
+			get
+			{
+				return autoOptimizeIsEnabled;
+			}
+			set
+			{
+				autoOptimizeIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24358));
+			}
+		}
+
+		public bool AutoColorIsEnabled
+		{
+			get
+			{
+				return autoColorIsEnabled;
+			}
+			set
+			{
+				autoColorIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24404));
+			}
+		}
+
+		public bool HDRIsEnabled
+		{
+			get
+			{
+				return hdrIsEnabled;
+			}
+			set
+			{
+				hdrIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24444));
+			}
+		}
+
+		public int OptimizeValue
+		{
+			get
+			{
+				return optimizeValue;
+			}
+			set
+			{
+				optimizeValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24472));
+			}
+		}
+
+		public int OptimizeMaxValue
+		{
+			get
+			{
+				return optimizeMaxValue;
+			}
+			set
+			{
+				optimizeMaxValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24502));
+			}
+		}
+
+		public int OptimizeMinValue
+		{
+			get
+			{
+				return optimizeMinValue;
+			}
+			set
+			{
+				optimizeMinValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24538));
+			}
+		}
+
+		public int ColorValue
+		{
+			get
+			{
+				return colorValue;
+			}
+			set
+			{
+				colorValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24574));
+			}
+		}
+
+		public int ColorMaxValue
+		{
+			get
+			{
+				return colorMaxValue;
+			}
+			set
+			{
+				colorMaxValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24598));
+			}
+		}
+
+		public int ColorMinValue
+		{
+			get
+			{
+				return colorMinValue;
+			}
+			set
+			{
+				colorMinValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24628));
+			}
+		}
+
+		public bool IsResizeEnabled
+		{
+			get
+			{
+				return isResizeEnabled;
+			}
+			set
+			{
+				isResizeEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(12758));
+			}
+		}
+
+		public bool ResizeTechnicalIsEnabled
+		{
+			get
+			{
+				return resizeTechnicalIsEnabled;
+			}
+			set
+			{
+				resizeTechnicalIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24658));
+			}
+		}
+
+		public double ResizeScaleWidth
+		{
+			get
+			{
+				return resizeScaleWidth;
+			}
+			set
+			{
+				resizeScaleWidth=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24710));
+			}
+		}
+
+		public double ResizeScaleHeight
+		{
+			get
+			{
+				return resizeScaleHeight;
+			}
+			set
+			{
+				resizeScaleHeight=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24746));
+			}
+		}
+
+		public IP2ViewModel.IP2RESIZEPARAMS ResizeParams
+		{
+			get
+			{
+				return resizeParams;
+			}
+			set
+			{
+				resizeParams=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24784));
+			}
+		}
+
+		public IP2ViewModel.IP2INTERPOLATIONS ResizeInterpolation
+		{
+			get
+			{
+				return resizeInterpolation;
+			}
+			set
+			{
+				resizeInterpolation=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24812));
+			}
+		}
+
+		public double RedEyesIntensity
+		{
+			get
+			{
+				return redEyesIntensity;
+			}
+			set
+			{
+				redEyesIntensity=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24854));
+			}
+		}
+
+		public bool RedEyesUndoIsEnabled
+		{
+			get
+			{
+				return redEyesUndoIsEnabled;
+			}
+			set
+			{
+				redEyesUndoIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24890));
+			}
+		}
+
+		public int RedEyesBorderWidth
+		{
+			get
+			{
+				return redEyesBorderWidth;
+			}
+			set
+			{
+				redEyesBorderWidth=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24934));
+			}
+		}
+
+		public bool RedEyesIsEnabled
+		{
+			get
+			{
+				return redEyesIsEnabled;
+			}
+			set
+			{
+				redEyesIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(24974));
+			}
+		}
+
+		public IList<MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM> RedEyesValues
+		{
+			get
+			{
+				return redEyesValues;
+			}
+			set
+			{
+				redEyesValues=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25010));
+			}
+		}
+
+		public bool CutIsEnabled
+		{
+			get
+			{
+				return cutIsEnabled;
+			}
+			set
+			{
+				cutIsEnabled=value;
+				if (!cutIsEnabled)
+				{
+					CutX=0;
+					CutY=0;
+					CutWidth=0;
+					CutHeight=0;
+				}
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25040));
+			}
+		}
+
+		public int CutX
+		{
+			get
+			{
+				return cutX;
+			}
+			set
+			{
+				cutX=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25068));
+			}
+		}
+
+		public int CutY
+		{
+			get
+			{
+				return cutY;
+			}
+			set
+			{
+				cutY=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25080));
+			}
+		}
+
+		public int CutWidth
+		{
+			get
+			{
+				return cutWidth;
+			}
+			set
+			{
+				cutWidth=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25092));
+			}
+		}
+
+		public int CutHeight
+		{
+			get
+			{
+				return cutHeight;
+			}
+			set
+			{
+				cutHeight=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25112));
+			}
+		}
+
+		public bool RotateIsEnabled
+		{
+			get
+			{
+				return rotateIsEnabled;
+			}
+			set
+			{
+				rotateIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25134));
+			}
+		}
+
+		public int RotateValue
+		{
+			get
+			{
+				return rotateValue;
+			}
+			set
+			{
+				rotateValue=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25168));
+			}
+		}
+
+		public bool IsAnalogEffectEnabled
+		{
+			get
+			{
+				return isAnalogEffectEnabled;
+			}
+			set
+			{
+				isAnalogEffectEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25194));
+			}
+		}
+
+		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> AnalogEffects
+		{
+			get
+			{
+				return analogEffects;
+			}
+			set
+			{
+				analogEffects=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(6346));
+			}
+		}
+
+		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedAnalogEffect
+		{
+			get
+			{
+				return selectedAnalogEffect;
+			}
+			set
+			{
+				selectedAnalogEffect=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(6302));
+			}
+		}
+
+		public bool IsBlackWhiteEffectEnabled
+		{
+			get
+			{
+				return isBlackWhiteEffectEnabled;
+			}
+			set
+			{
+				isBlackWhiteEffectEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25240));
+			}
+		}
+
+		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> BlackWhiteEffects
+		{
+			get
+			{
+				return blackWhiteEffects;
+			}
+			set
+			{
+				blackWhiteEffects=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(6428));
+			}
+		}
+
+		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedBlackWhiteEffect
+		{
+			get
+			{
+				return selectedBlackWhiteEffect;
+			}
+			set
+			{
+				selectedBlackWhiteEffect=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(6376));
+			}
+		}
+
+		public bool IsDistortionEffectEnabled
+		{
+			get
+			{
+				return isDistortionEffectEnabled;
+			}
+			set
+			{
+				isDistortionEffectEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25294));
+			}
+		}
+
+		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> DistortionEffects
+		{
+			get
+			{
+				return distortionEffects;
+			}
+			set
+			{
+				distortionEffects=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(6016));
+			}
+		}
+
+		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedDistortionEffect
+		{
+			get
+			{
+				return selectedDistortionEffect;
+			}
+			set
+			{
+				selectedDistortionEffect=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5964));
+			}
+		}
+
+		public double DistortionEffectIntensity
+		{
+			get
+			{
+				return distortionEffectIntensity;
+			}
+			set
+			{
+				distortionEffectIntensity=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25348));
+			}
+		}
+
+		public bool BordersIsEnabled
+		{
+			get
+			{
+				return bordersIsEnabled;
+			}
+			set
+			{
+				bordersIsEnabled=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25402));
+			}
+		}
+
+		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> Borders
+		{
+			get
+			{
+				return borders;
+			}
+			set
+			{
+				borders=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25438));
+			}
+		}
+
+		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedBorder
+		{
+			get
+			{
+				return selectedBorder;
+			}
+			set
+			{
+				selectedBorder=value;
+				OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25456));
+			}
+		}
+
+		public ICommand GHIPMOPAIAPBOBDJGHMKLDHLHFCLCHEKBFOM()
+		{
+			if (firstCommand==null)
+			{
+				firstCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteFirstCommand,CanExecuteFirstCommand);
+			}
+			return firstCommand;
+		}
+
+		private void ExecuteFirstCommand(object parameter)
+		{
+		}
+
+		private bool CanExecuteFirstCommand(object parameter)
+		{
+			return true;
+		}
+
+		public ICommand DGNLLHLCAAENLHPILCDHMMFADGBECAMOBKBG()
+		{
+			if (secondCommand==null)
+			{
+				secondCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteSecondCommand,CanExecuteSecondCommand);
+			}
+			return secondCommand;
+		}
+
+		private void ExecuteSecondCommand(object parameter)
+		{
+		}
+
+		private bool CanExecuteSecondCommand(object parameter)
+		{
+			return true;
+		}
+
+		public ICommand PIILEFAONBLHAIJKLFLCINHLFFEPKJPACJBD()
+		{
+			if (thirdCommand==null)
+			{
+				thirdCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteThirdCommand,CanExecuteThirdCommand);
+			}
+			return thirdCommand;
+		}
+
+		private void ExecuteThirdCommand(object parameter)
+		{
+		}
+
+		private bool CanExecuteThirdCommand(object parameter)
+		{
+			return true;
+		}
+
+		public ICommand RotateLeftCommand
+		{
+			get
+			{
+				if (rotateLeftCommand==null)
+				{
+					rotateLeftCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(RotateLeft,CanRotateLeft);
+				}
+				return rotateLeftCommand;
+			}
+		}
+
+		private void RotateLeft(object parameter)
+		{
+			int rotation=checked(RotateValue+90);
+			if (rotation>=360)
+			{
+				rotation=0;
+			}
+			RotateValue=rotation;
+		}
+
+		private bool CanRotateLeft(object parameter)
+		{
+			return RotateIsEnabled;
+		}
+
+		public ICommand RotateRightCommand
+		{
+			get
+			{
+				if (rotateRightCommand==null)
+				{
+					rotateRightCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(RotateRight,CanRotateRight);
+				}
+				return rotateRightCommand;
+			}
+		}
+
+		private void RotateRight(object parameter)
+		{
+			int rotation=checked(RotateValue-90);
+			if (rotation<0)
+			{
+				rotation=checked(rotation+360);
+			}
+			RotateValue=rotation;
+		}
+
+		private bool CanRotateRight(object parameter)
+		{
+			return RotateIsEnabled;
+		}
+
+		public string GJKNBGBONJNLDCOIMPOKKFDCINAHFCJCLECI()
+		{
+			string text = "";
+			if (RotateIsEnabled)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25488) + RotateValue + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21638);
+			}
+			if (CutIsEnabled)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25522) + CutX + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25570) + CutY + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25584) + CutWidth + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25606) + CutHeight + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25630);
+			}
+			return text;
+		}
+
+		public string PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(bool skipEffects=false)
+		{
+			string text = "";
+			if (RepairIsEnabled&&!skipEffects)
+			{
+				double strength = 0.0;
+				double kernelSize = 7.0;
+				double blending = 0.8;
+				if (ArtefactsIsEnabled)
+				{
+					strength=ArtefactsValue * 0.5;
+					blending=ArtefactsBlendingIntensity / 100.0;
+					if (strength > 50.0)
+					{
+						strength=50.0;
+					}
+					if (kernelSize > 51.0)
+					{
+						kernelSize=51.0;
+					}
+				}
+				if (kernelSize < 3.0)
+				{
+					kernelSize=3.0;
+				}
+				kernelSize=(kernelSize < 1.0) ? 1.0 : kernelSize;
+				kernelSize=(kernelSize % 2.0 != 0.0) ? kernelSize : kernelSize + 1.0;
+				if (strength > 0.0&&ArtefactsIsEnabled)
+				{
+					string strengthText = strength.ToString();
+					if (strengthText != null&&strengthText.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534)))
+					{
+						strengthText=strengthText.Replace(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534), MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540));
+					}
+					string kernelSizeText = kernelSize.ToString();
+					if (kernelSizeText != null&&kernelSizeText.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534)))
+					{
+						kernelSizeText=kernelSizeText.Replace(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534), MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540));
+					}
+					string blendingText = blending.ToString();
+					if (blendingText != null&&blendingText.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534)))
+					{
+						blendingText=blendingText.Replace(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534), MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540));
+					}
+					string repairText = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25654) + strengthText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25694) + blendingText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25736) + kernelSizeText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25766);
+					text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25806) + repairText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25838);
+				}
+			}
+			if (OptimizeIsEnabled&&!skipEffects)
+			{
+				double optimizeLevel = 0.0;
+				double colorLevel = 0.0;
+				string colorText;
+				if (AutoColorIsEnabled)
+				{
+					colorText=MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26108);
+				}
+				else
+				{
+					colorLevel=ColorValue * 0.01;
+					string colorLevelText = colorLevel.ToString();
+					if (colorLevelText != null&&colorLevelText.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534)))
+					{
+						colorLevelText=colorLevelText.Replace(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534), MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540));
+					}
+					colorText=MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26060) + colorLevelText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26102);
+				}
+				if (AutoOptimizeIsEnabled)
+				{
+					optimizeLevel=1.0;
+				}
+				else
+				{
+					optimizeLevel=OptimizeValue / 100.0;
+				}
+				double limitedLevel = Math.Min(optimizeLevel, 1.0);
+				string limitedLevelText = limitedLevel.ToString();
+				if (limitedLevelText != null&&limitedLevelText.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534)))
+				{
+					limitedLevelText=limitedLevelText.Replace(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534), MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540));
+				}
+				optimizeLevel=Math.Max(optimizeLevel, 1.0);
+				string optimizeLevelText = optimizeLevel.ToString();
+				if (optimizeLevelText != null&&optimizeLevelText.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534)))
+				{
+					optimizeLevelText=optimizeLevelText.Replace(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4534), MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540));
+				}
+				string optimizeText = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26158) + optimizeLevelText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26184) + limitedLevelText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26102);
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26230) + optimizeText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(14534) + colorText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25838);
+				if (HDRIsEnabled)
+				{
+					text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26230) + optimizeText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(14534) + colorText + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25838);
+				}
+			}
+			if (RedEyesIsEnabled&&!skipEffects)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26268) + (RedEyesIntensity / 100.0).ToString(CultureInfo.GetCultureInfo(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21624)).NumberFormat) + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26328) + RedEyesBorderWidth + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26364);
+				for (int index = 0; index < RedEyesValues.Count; index++)
+				{
+					text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26372) + (int)RedEyesValues[index].X + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25570) + (int)RedEyesValues[index].Y + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26400) + (int)RedEyesValues[index].RadiusX + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26426) + (int)RedEyesValues[index].RadiusY + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21638);
+				}
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26452);
+			}
+			if (TiltShiftIsTechnicalEnabled&&!skipEffects)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26492) + TiltShiftBlurRadius.ToString(CultureInfo.GetCultureInfo(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21624)).NumberFormat) + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26546) + (TiltShiftBorderSize / 100.0).ToString(CultureInfo.GetCultureInfo(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21624)).NumberFormat) + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26598) + TiltShiftX + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25570) + TiltShiftY + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25584) + TiltShiftWidth + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25606) + TiltShiftHeight + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26640);
+			}
+			if (NegativeIsEnabled&&InvertNegativeIsEnabled&&!skipEffects)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26676);
+			}
+			if (CutIsEnabled)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25522) + CutX + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25570) + CutY + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25584) + CutWidth + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25606) + CutHeight + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25630);
+			}
+			if (IsResizeEnabled&&ResizeTechnicalIsEnabled)
+			{
+				string interpolation = LEAOACLEPLNJLDFGCDECHHHNNLDPDBLLGIJG.HDMLNBCEOMCOFFPMENDHNPNBJKHGPODPAAEF(ResizeInterpolation);
+				if (ResizeParams != IP2ViewModel.IP2RESIZEPARAMS.PIXEL)
+				{
+					double scaleHeight = ResizeScaleHeight / 100.0;
+					double scaleWidth = ResizeScaleWidth / 100.0;
+					text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26820) + scaleHeight.ToString(CultureInfo.GetCultureInfo(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21624)).NumberFormat) + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26856) + scaleWidth.ToString(CultureInfo.GetCultureInfo(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21624)).NumberFormat) + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26796) + interpolation + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21638);
+				}
+				else
+				{
+					text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26760) + (int)ResizeScaleHeight + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25584) + (int)ResizeScaleWidth + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(26796) + interpolation + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21638);
+				}
+			}
+			if (RotateIsEnabled&&RotateValue != 0)
+			{
+				text=text + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(25488) + RotateValue + MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(21638);
+			}
+			if (IsBlackWhiteEffectEnabled&&SelectedBlackWhiteEffect != null&&!skipEffects)
+			{
+				text=text + SelectedBlackWhiteEffect.EffectCommand;
+			}
+			if (IsAnalogEffectEnabled&&SelectedAnalogEffect != null&&!skipEffects)
+			{
+				text=text + SelectedAnalogEffect.EffectCommand;
+			}
+			if (IsDistortionEffectEnabled&&SelectedDistortionEffect != null&&!skipEffects)
+			{
+				text=text + SelectedDistortionEffect.EffectCommand;
+			}
+			if (BordersIsEnabled&&SelectedBorder != null&&!skipEffects)
+			{
+				text=text + SelectedBorder.EffectCommand;
+			}
+			return text;
+		}
+
+		public void CAMBCFGLBEGGINJGJCEMIIHAAEKKGBIKENJA(int x, int y, int width, int height)
+		{
+			cutX=x;
+			cutY=y;
+			cutWidth=width;
+			cutHeight=height;
+			CutIsEnabled=true;
+		}
+
+		public void IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC()
+		{
+			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
+			jobViewModel.AMJFEDDFJDAANIDHEKOICEIFMNHPKHCAGLMP(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD(OnResultImageReverted));
+			jobViewModel.PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(jobViewModel.CurrentImage,text);
+		}
+
+		private void OnResultImageReverted(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string arguments)
+		{
+			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true);
+			jobViewModel.KFFKPAMGACHAEKCHECPLLMOACGOHOCIPPEMN(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD(OnResultImageReverted));
+			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
+		}
+
+		public struct MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM
+		{
+			public double X;
+
+			public double Y;
+
+			public double RadiusX;
+
+			public double RadiusY;
+		}
+	}
+}

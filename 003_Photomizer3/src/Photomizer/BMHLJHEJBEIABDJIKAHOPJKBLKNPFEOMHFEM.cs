@@ -1,0 +1,95 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Media.Imaging;
+using LORRONIX.ImageProcessor2;
+using LORRONIX.ImageProcessor2.Interop;
+using IP2ViewModel;
+
+namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+{
+	internal class ThumbnailLoader : AsyncImageLoader
+	{
+		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner;
+
+		private MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item;
+
+		private string localPath;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnLoadCompleted()
+		{
+			owner.NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(item, localPath);
+			if (owner.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			{
+				owner.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnProgress(float progress)
+		{
+			owner.CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(item, progress);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnLoadCanceled()
+		{
+			owner.GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(item, localPath);
+			if (owner.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			{
+				owner.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void HandleError(Exception e)
+		{
+			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
+			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.LOADING_IMAGE;
+			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
+			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = e;
+			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = item;
+			owner.DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
+			if (owner.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			{
+				owner.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void AsyncBeforeReceive(uint e, ref IImageFrame i, ref IImageMetadata o)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override bool HandleWarning(string e, ResultCode i)
+		{
+			return true;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override ApprovalOptions Approve(uint e, uint i, uint o, PixelFormat s, System.Windows.Media.PixelFormat? x, IImageMetadata y, out uint thumbnailSize)
+		{
+			thumbnailSize = owner.ThumbnailSize;
+			if (e == 0)
+			{
+				item.MetaData = y;
+				item.MetaHeight = o;
+				item.MetaWidth = i;
+				item.PixelFormat = s;
+				return ApprovalOptions.Exif | ApprovalOptions.Format | ApprovalOptions.CreateLoader;
+			}
+			return ApprovalOptions.None;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void ReceiveFrame(uint e, IImageMetadata i, IImageFrame o, WriteableBitmap s, WriteableBitmap x)
+		{
+			if (item.Frame == null)
+			{
+				item.Frame = o ?? item.Frame;
+			}
+			item.Bitmap = s;
+		}
+	}
+}

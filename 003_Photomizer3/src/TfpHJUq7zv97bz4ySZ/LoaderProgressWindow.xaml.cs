@@ -1,0 +1,48 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.ComponentModel;
+using System.Timers;
+using Photomizer3.ViewModel;
+
+namespace PhotoMizer3.View
+{
+    /// <summary>
+    /// Interaction logic for LoaderProgressWindow.xaml
+    /// </summary>
+    public partial class LoaderProgressWindow : Window
+    {
+        public LoaderProgressWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void LoaderProgress_OnClosing(object sender, CancelEventArgs e)
+        {
+            Application.Current.MainWindow.Effect = null;
+            Application.Current.MainWindow.IsEnabled = true;
+        }
+
+        private void LoaderProgress_Loaded(object sender, RoutedEventArgs e)
+        {
+            MainVM m = this.DataContext as MainVM;
+            m.EventAbortBatch += CloseInputDialog;
+            Application.Current.MainWindow.Effect = new System.Windows.Media.Effects.BlurEffect();
+            Application.Current.MainWindow.IsEnabled = false; //Main Window deaktivieren.
+        }
+
+        void CloseInputDialog(object e)
+        {
+            this.Close();
+        }
+
+        void LoaderProgress_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            LoaderVM m = this.DataContext as LoaderVM;
+            if (m != null && e.Key == Key.Escape)
+            {
+                m.MainVM.AbortCommand.Execute(null);
+            }
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+{
+    class BorderPreviewExecutor : LORRONIX.ImageProcessor2.AsyncJobExecutor
+    {
+        private object owner;
+        private object item;
+        private object context;
+        private bool isFullRender;
+        private object label;
+
+        private void OnJobFinished()
+        {
+            NotifyJobFinished(owner, item, label);
+            if (GetCurrentOperation(owner) == (object)this)
+            {
+                SetCurrentOperation(owner, null);
+            }
+        }
+
+        private void ReportProgress(float progress)
+        {
+            SetProgress(owner, item, progress);
+        }
+
+        private void OnJobStopped()
+        {
+            NotifyJobStopped(owner, item, label);
+            if (GetCurrentOperation(owner) == (object)this)
+            {
+                SetCurrentOperation(owner, null);
+            }
+        }
+
+        protected override void ReceiveResult(LORRONIX.ImageProcessor2.Interop.IImageMetadata metaData, LORRONIX.ImageProcessor2.Interop.IImageFrame frame, System.Windows.Media.Imaging.WriteableBitmap bitmap, System.Windows.Media.Imaging.WriteableBitmap thumbnail)
+        {
+            if (isFullRender)
+            {
+                SetBitmap(item, bitmap);
+                return;
+            }
+            SetPreviewFrame(item, frame != null ? frame : GetPreviewFrame(item));
+            SetPreviewBitmap(item, bitmap);
+            SetPreviewMetaData(item, metaData);
+            if (GetLoadThumbnails(owner) && GetThumbnail(item) == null)
+            {
+                SetThumbnail(item, thumbnail);
+            }
+        }
+
+        protected override void HandleError(System.Exception ex)
+        {
+            DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
+            error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.EXECUTING;
+            error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
+            error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
+            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item;
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
+            if (GetCurrentOperation(owner) == (object)this)
+            {
+                SetCurrentOperation(owner, null);
+            }
+        }
+
+        protected override void AsyncBeforeReceive(ref LORRONIX.ImageProcessor2.Interop.IImageMetadata metaData, ref LORRONIX.ImageProcessor2.Interop.IImageFrame frame)
+        {
+            if (!GetBordersIsEnabled(GetJobViewModel(owner)))
+            {
+                return;
+            }
+            if (GetSelectedBorder(GetJobViewModel(owner)) == null)
+            {
+                return;
+            }
+            System.Drawing.Bitmap sourceBitmap = (System.Drawing.Bitmap)ToBitmap(frame);
+            try
+            {
+                HDX4SVGLoader.SvgRenderer renderer = (HDX4SVGLoader.SvgRenderer)CreateRenderer(sourceBitmap);
+                string filename = (string)GetEffectCommand(GetSelectedBorder(GetJobViewModel(owner)));
+                System.Windows.Resources.StreamResourceInfo resourceStreamResourceInfo = (System.Windows.Resources.StreamResourceInfo)GetResourceStream(new System.Uri(filename));
+                HDX4SVGLoader.SvgDocument doc = (HDX4SVGLoader.SvgDocument)OpenSvgDocument(GetStream(resourceStreamResourceInfo));
+                float f = GetWidth(sourceBitmap) / ToSingle(GetSvgWidth(doc));
+                float g = GetHeight(sourceBitmap) / ToSingle(GetSvgHeight(doc));
+                SetSvgWidth(doc, new HDX4SVGLoader.SvgUnit(GetSvgWidth(doc).Type, ToSingle(GetSvgWidth(doc)) * f));
+                SetSvgHeight(doc, new HDX4SVGLoader.SvgUnit(GetSvgHeight(doc).Type, ToSingle(GetSvgHeight(doc)) * g));
+                DrawSvg(doc, renderer);
+                AOMAABBDPIACGOOOMCEPLFKDMPNEEGFECLNG.NBGJOMDGFCBIILJFOPAKEHAPPJLHGCPHLBNO(((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref sourceBitmap, frame);
+            }
+            finally
+            {
+                if (sourceBitmap != null)
+                {
+                    DisposeImage(sourceBitmap);
+                }
+            }
+        }
+
+        protected override bool HandleWarning(string message, LORRONIX.ImageProcessor2.Interop.ResultCode warningCode)
+        {
+            return true;
+        }
+        internal static void Initialize() { GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF(); }
+        internal static object GetDispatcher(object dispatcherObject) { return ((System.Windows.Threading.DispatcherObject)dispatcherObject).Dispatcher; }
+        internal static object GetMetaData(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).MetaData; }
+        internal static object GetFile(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).File; }
+        internal static object GetLocalPath(object uri) { return ((System.Uri)uri).LocalPath; }
+        internal static object GetCurrentOperation(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA(); }
+        internal static uint GetThumbnailSize(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).ThumbnailSize; }
+        internal static void NotifyJobFinished(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).MJIEIHENKGPCNKNILIKFEOJJJMOFBIALNJEJ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
+        internal static void SetCurrentOperation(object viewModel, object operation) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((LORRONIX.ImageProcessor2.CancelableOperation)operation); }
+        internal static void SetProgress(object viewModel, object jobItem, float progress) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).PKGLOIJIFBACFHHOLDNCOGBMCMINIJFOHKMM((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, progress); }
+        internal static void NotifyJobStopped(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).PNBJJKLHNEGKIJMLHAELNCHNEGPNPIFMKAGC((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
+        internal static object GetPreviewFrame(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewFrame; }
+        internal static void SetPreviewFrame(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewFrame = (LORRONIX.ImageProcessor2.Interop.IImageFrame)value; }
+        internal static void SetPreviewBitmap(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewBitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
+        internal static void SetPreviewMetaData(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewMetaData = (LORRONIX.ImageProcessor2.Interop.IImageMetadata)value; }
+        internal static bool GetLoadThumbnails(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).LoadThumbnails; }
+        internal static object GetThumbnail(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).Thumbnail; }
+        internal static void SetThumbnail(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).Thumbnail = (System.Windows.Media.Imaging.WriteableBitmap)value; }
+        internal static void SetBitmap(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).Bitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
+        internal static object GetJobViewModel(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).JobViewModel; }
+        internal static bool GetBordersIsEnabled(object jobViewModel) { return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)jobViewModel).BordersIsEnabled; }
+        internal static object GetSelectedBorder(object jobViewModel) { return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)jobViewModel).SelectedBorder; }
+        internal static object ToBitmap(object imageFrame) { return AOMAABBDPIACGOOOMCEPLFKDMPNEEGFECLNG.MDNNEGCEMOJKFMLMLIBDLKGELOLLIHDAHDMJ(imageFrame); }
+        internal static object CreateRenderer(object image) { return HDX4SVGLoader.SvgRenderer.FromImage((System.Drawing.Image)image); }
+        internal static object GetEffectCommand(object border) { return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)border).EffectCommand; }
+        internal static object GetResourceStream(object uri) { return System.Windows.Application.GetResourceStream((System.Uri)uri); }
+        internal static object GetStream(object resourceInfo) { return ((System.Windows.Resources.StreamResourceInfo)resourceInfo).Stream; }
+        internal static object OpenSvgDocument(object stream) { return HDX4SVGLoader.SvgDocument.Open((System.IO.Stream)stream); }
+        internal static int GetWidth(object image) { return ((System.Drawing.Image)image).Width; }
+        internal static HDX4SVGLoader.SvgUnit GetSvgWidth(object fragment) { return ((HDX4SVGLoader.SvgFragment)fragment).Width; }
+        internal static float ToSingle(HDX4SVGLoader.SvgUnit unit) { return (float)unit; }
+        internal static int GetHeight(object image) { return ((System.Drawing.Image)image).Height; }
+        internal static HDX4SVGLoader.SvgUnit GetSvgHeight(object fragment) { return ((HDX4SVGLoader.SvgFragment)fragment).Height; }
+        internal static void SetSvgWidth(object fragment, HDX4SVGLoader.SvgUnit width) { ((HDX4SVGLoader.SvgFragment)fragment).Width = width; }
+        internal static void SetSvgHeight(object fragment, HDX4SVGLoader.SvgUnit height) { ((HDX4SVGLoader.SvgFragment)fragment).Height = height; }
+        internal static void DrawSvg(object document, object renderer) { ((HDX4SVGLoader.SvgDocument)document).Draw((HDX4SVGLoader.SvgRenderer)renderer); }
+        internal static void DisposeImage(object image) { ((System.Drawing.Image)image).Dispose(); }
+    }
+}

@@ -1,0 +1,296 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using Ralbevel.Localization;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Media.Imaging;
+using LORRONIX.ImageProcessor2.Interop;
+using IImageFrame = LORRONIX.ImageProcessor2.Interop.IImageFrame;
+using LORRONIX.ImageProcessor2;
+using System.Threading;
+
+namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+{
+  internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+  {
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC ImagesAdded
+    {
+      [MethodImpl(MethodImplOptions.NoInlining)] add
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        updated;
+        do
+        {
+          snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bat((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)] remove
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        updated;
+        do
+        {
+          snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bas((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void OnImagesAdded(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+    {
+      if (this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB == null)
+        return;
+      this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB(this, images);
+    }
+
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC ImagesCollectionChanged
+    {
+      [MethodImpl(MethodImplOptions.NoInlining)] add
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        updated;
+        do
+        {
+          snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bat((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)] remove
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        updated;
+        do
+        {
+          snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bas((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void OnImagesCollectionChanged(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+    {
+      if (this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB == null)
+        return;
+      this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB(this, images);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void AddImageToGallery(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, float closeness)
+    {
+      MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.aa state = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.aa();
+      state.imageViewModel = image;
+      if (!this.Images.Contains(state.imageViewModel) && ((IEnumerable<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>) this.Images).Where<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(new Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool>(state.en)).Count<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>() == 0)
+      {
+        this.Images.Add(state.imageViewModel);
+        RaisePropertyChanged((object) this, LookupString(19132));
+      }
+      if (this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG == null)
+        return;
+      bba((object) this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, (object) this, (object) state.imageViewModel, closeness);
+    }
+
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH RequestToAnalyse
+    {
+      [MethodImpl(MethodImplOptions.NoInlining)] add
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH snapshot,
+        updated;
+        do
+        {
+          snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) bat((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)] remove
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH snapshot,
+        updated;
+        do
+        {
+          snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) bas((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+    }
+
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH ImageProcessed
+    {
+      [MethodImpl(MethodImplOptions.NoInlining)] add
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH snapshot,
+        updated;
+        do
+        {
+          snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) bat((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)] remove
+      {
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH snapshot,
+        updated;
+        do
+        {
+          snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) bas((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+        }
+        while ((object) snapshot != (object) updated);
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void OnImageProcessed(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK e, SafeDispatcher dispatcher = null)
+    {
+      if (this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI == null)
+        return;
+      this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI(this, e, dispatcher);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private bool MatchesOpenFileFilter(string value)
+    {
+      return bau((object) value, azx((object) new string[]
+      {
+        (string) LookupString(548),
+        OpenFileFilterDirectory,
+        (string) LookupString(562),
+        (string) azw((object) OpenFileFilterDirectory),
+        (string) LookupString(580)
+      }));
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void InvalidateCommands()
+    {
+      CommandManager.InvalidateRequerySuggested();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void InvokeExternalCallback()
+    {
+      GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object LookupString(int id)
+    {
+      return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static bool IsBlank(object value)
+    {
+      return string.IsNullOrWhiteSpace((string) value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static bool DirectoryExists(object path)
+    {
+      return Directory.Exists((string) path);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object GetFolderPath(Environment.SpecialFolder folder)
+    {
+      return Environment.GetFolderPath(folder);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void RaisePropertyChanged(object target, object propertyName)
+    {
+      ((DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA) target).OnPropertyChanged((string) propertyName);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object ConcatStrings(object first, object second)
+    {
+      return (string) first + (string) second;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void SetBitmap(object image, object bitmap)
+    {
+      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).Bitmap = (WriteableBitmap) bitmap;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void SetFrame(object image, object frame)
+    {
+      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).Frame = (IImageFrame) frame;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void SetPreviewBitmap(object image, object bitmap)
+    {
+      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).PreviewBitmap = (WriteableBitmap) bitmap;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void SetPreviewFrame(object image, object frame)
+    {
+      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).PreviewFrame = (IImageFrame) frame;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void SetPreviewMetaData(object image, object metadata)
+    {
+      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).PreviewMetaData = (IImageMetadata) metadata;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object GetFile(object image)
+    {
+      return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).File;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object GetLocalPath(object uri)
+    {
+      return ((Uri) uri).LocalPath;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void InvokeImageHandler(object handler, object sender, object image, object text)
+    {
+      ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD) handler).Invoke(sender, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image, (string) text);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object GetTranslationManager()
+    {
+      return TranslationManager.Instance;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object Translate(object manager, object key)
+    {
+      return ((TranslationManager) manager).GetString((string) key);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static object FormatString(object format, object argument)
+    {
+      return string.Format((string) format, argument);
+    }
+  }
+}
