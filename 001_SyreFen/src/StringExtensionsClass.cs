@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Management;
 using System.Text.RegularExpressions;
 
 namespace Ralbevel.ApplicationUtils

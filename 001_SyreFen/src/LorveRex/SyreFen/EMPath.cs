@@ -19,7 +19,7 @@ namespace Ralbevel.ApplicationUtils
                 var filename = System.IO.Path.GetFileNameWithoutExtension(filepath);
                 var extension = System.IO.Path.GetExtension(filepath);
                 int count = 1;
-                var regex = System.Text.RegularExpressions.Regex.Match(filepath, @"\((\d+)\)\.[^.]+$");
+                var regex = System.Text.RegularExpressions.Regex.Match(filepath, @"([^\\/]*)\((\d+)\)\.[^.]+$");
                 if (regex.Success)
                 {
                     count = int.Parse(regex.Groups[2].Value) + 1;
