@@ -5,6 +5,7 @@ namespace Ralbevel.Exceptions
         Nothing = 0,
         InstantRepair = 1,
         OfferRepair = 2,
-        OfferRepairAndOrUpdateFromBugreport = 3
+        OfferRepairAndOrUpdateFromBugreport = 3,
+        SOFTWARE_MODULE_MISSING = 4
     }
 }

@@ -92,8 +92,6 @@ namespace Ralbevel.ApplicationUtils
                 return RegistryHive.ClassesRoot;
             if (c.Equals("CurrentConfig", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.CurrentConfig;
-            if (c.Equals("DynData", StringComparison.OrdinalIgnoreCase))
-                return RegistryHive.DynData;
             if (c.Equals("Users", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.Users;
             throw new System.NotImplementedException(c);

@@ -90,7 +90,7 @@ namespace CommandLineParsing
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		private bool IsUnpairedQuote()
+		public bool IsUnpairedQuote()
 		{
 			return this.Value == '"' && (this.GetPrevious() == null || !this.GetPrevious().IsEscapedQuoteStart());
 		}

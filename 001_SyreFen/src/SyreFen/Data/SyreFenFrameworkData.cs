@@ -131,4 +131,20 @@ namespace Ralbevel.ApplicationUtils
             get { return setupUpgradeCode; }
         }
     }
+
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class AssemblyUseFeaturesAttribute : Attribute
+    {
+        USE_FEATURES[] useFeatures;
+
+        public AssemblyUseFeaturesAttribute(params USE_FEATURES[] useFeatures)
+        {
+            this.useFeatures = useFeatures;
+        }
+
+        public USE_FEATURES[] UseFeatures
+        {
+            get { return useFeatures; }
+        }
+    }
 }

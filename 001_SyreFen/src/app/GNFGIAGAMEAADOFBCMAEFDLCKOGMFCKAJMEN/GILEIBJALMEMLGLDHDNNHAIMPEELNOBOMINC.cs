@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralbevel.Commandline;
+using CommandLineParsing;
 
 namespace CommandlineParsing
 {
@@ -16,26 +17,26 @@ namespace CommandlineParsing
 			_commandline = commandline.Trim();
 		}
 
-		private IEnumerable<CharToken> Tokenize()
+		private IEnumerable<CommandLineChar> Tokenize()
 		{
 			CharEnumerator enumerator = ((string)_commandline).GetEnumerator();
 			if (!enumerator.MoveNext())
 			{
 				yield break;
 			}
-			CharToken previous = null;
+			CommandLineChar previous = null;
 			char current = enumerator.Current;
 			while (enumerator.MoveNext())
 			{
-				CharToken next = new CharToken(enumerator.Current, _separator, null);
-				CharToken token = new CharToken(current, _separator, null);
+				CommandLineChar next = new CommandLineChar(enumerator.Current, _separator, null);
+				CommandLineChar token = new CommandLineChar(current, _separator, null);
 				token.SetPrevious(previous);
 				token.SetNext(next);
 				yield return token;
 				previous = token;
 				current = next.Value;
 			}
-			CharToken last = new CharToken(current, _separator, null);
+			CommandLineChar last = new CommandLineChar(current, _separator, null);
 			last.SetPrevious(previous);
 			last.SetNext(null);
 			yield return last;
@@ -43,22 +44,22 @@ namespace CommandlineParsing
 
 		public IEnumerable<Parameter> GetParameters()
 		{
-			List<CharToken> list = new List<CharToken>();
+			List<CommandLineChar> list = new List<CommandLineChar>();
 			int j = 0;
-			foreach (CharToken current in Tokenize())
+			foreach (CommandLineChar current in Tokenize())
 			{
-				if (!current.IsQuote() && !current.IsDelimiter())
+				if (!current.IsUnpairedQuote() && !current.IsSeparator())
 				{
 					list.Add(current);
 				}
-				if (current.IsEndOfParameter() && list.Any<CharToken>())
+				if (current.IsFirstSeparator() && list.Any<CommandLineChar>())
 				{
 					yield return new Parameter(list, j);
-					list = new List<CharToken>();
+					list = new List<CommandLineChar>();
 					j += 1;
 				}
 			}
-			if (list.Any<CharToken>())
+			if (list.Any<CommandLineChar>())
 			{
 				yield return new Parameter(list, j);
 			}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CommandLineParsing;
 
 namespace Ralbevel.Commandline {
 
@@ -8,7 +9,7 @@ namespace Ralbevel.Commandline {
 		public int Index { get;
 			private set; }
 
-		internal Parameter( IEnumerable<Parser.CharContext> charContexts, int index ) {
+		internal Parameter( IEnumerable<CommandLineChar> charContexts, int index ) {
 			this.Index = index;
 			this.charContexts_ = charContexts;
 		}
@@ -31,12 +32,12 @@ namespace Ralbevel.Commandline {
 			return new string( charContexts_.Select( c => c.Value ).ToArray() );
 		} }
 		public string Netto { get {
-			return new string( charContexts_.Where( c => c.IsValuable() ).Select( c => c.Value ).ToArray() );
+			return new string( charContexts_.Where( c => c.IsLiteral() ).Select( c => c.Value ).ToArray() );
 		} }
 		public string Key { get {
 			if ( !this.HasValue )
 				return ( this.Netto );
-			return new string( charContexts_.Take( this.LastKeyValueIndex ).Where( c => c.IsValuable() ).Select( c => c.Value ).ToArray() );
+			return new string( charContexts_.Take( this.LastKeyValueIndex ).Where( c => c.IsLiteral() ).Select( c => c.Value ).ToArray() );
 		} }
 		public bool HasValue { get {
 			return ( 0 <= this.LastKeyValueIndex );
@@ -44,7 +45,7 @@ namespace Ralbevel.Commandline {
 		public string Value { get {
 			if ( !this.HasValue )
 				return ( null );
-			return new string( charContexts_.Skip( this.LastKeyValueIndex + 1 ).Where( c => c.IsValuable() ).Select( c => c.Value ).ToArray() );
+			return new string( charContexts_.Skip( this.LastKeyValueIndex + 1 ).Where( c => c.IsLiteral() ).Select( c => c.Value ).ToArray() );
 		} }
 		#endregion Values
 
@@ -52,7 +53,7 @@ namespace Ralbevel.Commandline {
 		private int LastKeyValueIndex {
 			get {
 				for ( var index = 0; index < charContexts_.Count(); index++ ) {
-					if ( charContexts_.ElementAt( index ).IsKeyValueSeparator() )
+					if ( charContexts_.ElementAt( index ).IsAssignment() )
 						return ( index );
 				}
 				return ( -1 );
@@ -61,7 +62,7 @@ namespace Ralbevel.Commandline {
 		#endregion Attributes
 
 		#region Fields
-		private readonly IEnumerable<Parser.CharContext> charContexts_;
+		private readonly IEnumerable<CommandLineChar> charContexts_;
 		#endregion Fields
 	}
 }

@@ -735,7 +735,7 @@ namespace Ralbevel.ApplicationUtils
         /// <param name="registryRoots"></param>
         /// <returns></returns>
         public string GetRegistryString(string section, string key, string defaultValue = null
-            , RegistryKey[] registryRoots = null)
+            , params RegistryKey[] registryRoots)
         {
             return GetRegistryValue(section, key, RegistryValueKind.String, defaultValue, registryRoots) as string;
         }
@@ -1039,23 +1039,10 @@ namespace Ralbevel.ApplicationUtils
         {
             Version oGACVersion;
             oGACVersion = new Version(0, 0, 0, 0);
-            AppDomain oAD = null;
 
             try
             {
-                // Trick: create a new application domain since we can't unload an individual assembly from an AD,
-                // nor an AD unloads assemblies unless it is unloaded itself, and since we actually want to unload our
-                // assembly after we get the version, we create a new AD and manually control the assembly loads.
-                AppDomainSetup oSetup = new AppDomainSetup();
-                oSetup.ApplicationBase = Environment.CurrentDirectory;
-                oSetup.DisallowBindingRedirects = false;                    // allow binding redirects set in configuration (app.config)
-                oSetup.DisallowCodeDownload = true;
-                oSetup.SandboxInterop = true;
-                oSetup.ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-                oAD = AppDomain.CreateDomain("GGACVersionDomain", null, oSetup);
-
-                // this will get the appropriate assembly from the GAC, since we're actually using the *name* of the assembly, not a path
-                FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(oAD.Load(assemblyname).Location);
+                FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Assembly.Load(assemblyname).Location);
 
                 // Out:
                 System.Diagnostics.Trace.WriteLine(fvi.FileVersion + " (" + fvi.FileDescription + ")");
@@ -1064,13 +1051,6 @@ namespace Ralbevel.ApplicationUtils
             catch(Exception ex)
             {
                 Instance.Tracer.TraceEvent(TraceEventType.Error, 8884, ex.Message);
-            }
-            finally
-            {
-                if (oAD != null)
-                {
-                    AppDomain.Unload(oAD);
-                }
             }
             return oGACVersion;
         }
