@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using XNN;
 
 namespace Ralbevel.Registration.RegSys4
 {

@@ -32,7 +32,8 @@ namespace Ralbevel.ApplicationUtils
         EMRegSysModelSerialWithDuration = 1,
         EMRegSysModelFeatureFlags = 2,
         EMRegSysModelFeatureFlagsEx = 3,
-        EMRegSysModelVersion4 = 4
+        EMRegSysModelVersion4 = 4,
+        RegSys4 = EMRegSysModelVersion4
     }
 
     public enum HDX4VIDEOSITESVERSION

@@ -695,3 +695,16 @@ public class EMRegSysClass : IEMRegSys3, EMRegSys, _IEMRegSysEvents_Event, IEMRe
 	[TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden)]
 	extern double IEMRegSys.ActivateSubscription();
 }
+
+[ComImport]
+[Guid("4ADF112E-7CAE-4AF4-AFFE-D77B50F88703")]
+[CoClass(typeof(EMRegSysClass))]
+public interface EMRegSys : IEMRegSys3, _IEMRegSysEvents_Event
+{
+}
+
+[ComVisible(false)]
+[TypeLibType(TypeLibTypeFlags.FHidden)]
+public interface _IEMRegSysEvents_Event
+{
+}

@@ -8,7 +8,7 @@ namespace DaltaTra
     InterfaceType(ComInterfaceType.InterfaceIsIUnknown),
     Guid("4ADF112E-7CAE-4AF4-AFFE-D77B50F88701"),
     ComImport()]
-    public interface IBralaNia
+    public interface IEMRegSys
     {
         [TypeLibFunc((short)0x41), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]

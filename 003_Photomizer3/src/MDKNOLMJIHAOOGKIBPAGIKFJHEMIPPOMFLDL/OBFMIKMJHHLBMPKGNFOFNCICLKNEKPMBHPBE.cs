@@ -9,6 +9,11 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
+            { 12528, "No internet access." },
+            { 12570, "License key already used" },
+            { 12622, "Server could not be contacted." },
+            { 12686, "Invalid time" },
+            { 12714, "Maximum number of registrations exceeded." },
         };
 
         public static string DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(int id)

@@ -8,7 +8,7 @@ using System.Security.Cryptography.X509Certificates;
 using Ralbevel.ClassFactory2;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;
-using Interop.EMRegSys42;
+using DaltaTra;
 using System.Diagnostics.Contracts;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
@@ -22,6 +22,11 @@ namespace Ralbevel.Registration.RegSys4
     public sealed partial class RegSys4 : ComObject, IDisposable
     {
         private IEMRegSys3 mClassFactory;
+
+        private RegSys4()
+        {
+            mClassFactory = new EMRegSysClass();
+        }
 
         /// <summary>
         /// The single RegSys 4 object.
@@ -280,7 +285,7 @@ namespace Ralbevel.Registration.RegSys4
         {
             try
             {
-                return mClassFactory.RequestService(ERequestType.erSERVICENOTIFIER);
+                return mClassFactory.RequestService(ERequestType.eREQUESTTYPE_SERVICE);
             }
             catch (COMException ce)
             {
@@ -302,7 +307,7 @@ namespace Ralbevel.Registration.RegSys4
         {
             try
             {
-                return mClassFactory.RequestService(ERequestType.erUPGRADENOTIFIER);
+                return mClassFactory.RequestService(ERequestType.eREQUESTTYPE_UPGRADE);
             }
             catch (COMException ce)
             {
@@ -321,7 +326,7 @@ namespace Ralbevel.Registration.RegSys4
         {
             try
             {
-                return mClassFactory.RequestService(ERequestType.erPLUGINNOTIFIER);
+                return mClassFactory.RequestService(ERequestType.eREQUESTTYPE_PLUGIN);
             }
             catch (COMException ce)
             {
@@ -1709,6 +1714,17 @@ namespace Ralbevel.Registration.RegSys4
             PRESS_EXPIRED = 18,
             PREACTIVATED = 19,
             PREACTIVATED_EXPIRED = 20,
+
+            // names used by the application
+            UNKOWN = UNREGISTERED,
+            UNLICENSED = UNREGISTERED,
+            DemoWithLimitation = FREE_DEMO,
+            DemoExpired = FREE_DEMO_EXPIRED,
+            Trial = FREE_TRIAL,
+            Expired = FREE_TRIAL_EXPIRED,
+            LICENSED = FULL,
+            RunningReal = FULL,
+            NOT_FORTRIAL = PURE_FEATURE,
         }
 
         /// <summary>
