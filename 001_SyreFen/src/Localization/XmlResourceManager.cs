@@ -1,11 +1,19 @@
 using System;
+using System.Collections;
 using System.Globalization;
+using System.Reflection;
 using System.Resources;
 using System.Threading;
 namespace Ralbevel.Localization;
 
 public sealed class XmlResourceManager : ResourceManager, IDisposable
 {
+    private Hashtable ResourceSets = new Hashtable();
+
+    public XmlResourceManager(string baseName, Assembly assembly, string folder) : base(baseName, assembly)
+    {
+    }
+
     #region ResourceManager
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected override ResourceSet InternalGetResourceSet(CultureInfo culture, bool createIfNotExists, bool tryParents)

@@ -4,6 +4,10 @@ namespace Ralbevel.Localization;
 
 public partial class XmlResourceSet : ResourceSet
 {
+    public XmlResourceSet(System.Globalization.CultureInfo c) : base(new XmlResourceReader(c))
+    {
+    }
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public override Type GetDefaultReader()
     {

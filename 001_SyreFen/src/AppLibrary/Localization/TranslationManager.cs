@@ -14,7 +14,7 @@ namespace Ralbevel.Localization
     {
         private static volatile TranslationManager _translationManager = null;
         private static object lockObj = new object();
-        private bool _isDesignMode = true;
+        private bool _isDesignMode = false;
         private EventHandler languageChanged;
         private ITranslationProvider _translationProvider = null;
 
@@ -142,6 +142,11 @@ namespace Ralbevel.Localization
                 }
                 return _translationManager;
             }
+        }
+
+        public object this[string key]
+        {
+            get { return Translate(key); }
         }
 
         public ITranslationProvider TranslationProvider

@@ -33,7 +33,7 @@ namespace Ralbevel.Localization
                 TranslationManager.Instance.IsInDesignMode = false;
             }
 
-            var binding = new Binding("Translations")
+            var binding = new Binding("Value")
             {
                 Source = new TranslationData(_key)
             };

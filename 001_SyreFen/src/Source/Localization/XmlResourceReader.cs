@@ -8,6 +8,7 @@ using System.IO.Packaging;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Resources;
+using System.Xml;
 using System.Xml.Linq;
 
 using Ralbevel.Exceptions;
@@ -132,7 +133,7 @@ namespace Ralbevel.Localization
 
                     foreach (XElement element in xmlFile.Root.Descendants())
                     {
-                        string key = element.Name.ToString();
+                        string key = XmlConvert.DecodeName(element.Name.LocalName);
                         if (!m_Resources.ContainsKey(key))
                         {
                             if (!element.Value.StartsWith("DEFERRED_PREFIX"))
@@ -170,7 +171,7 @@ namespace Ralbevel.Localization
 
             foreach (XElement element in document.Root.Descendants())
             {
-                string key = element.Name.ToString();
+                string key = XmlConvert.DecodeName(element.Name.LocalName);
                 if (element.HasAttributes)
                 {
                     foreach (XAttribute attribute in element.Attributes())
