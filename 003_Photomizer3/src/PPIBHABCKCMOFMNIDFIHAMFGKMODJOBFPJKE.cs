@@ -9,6 +9,7 @@ namespace LORRONIX.ImageProcessor2.Interop
         Jpeg,
         Gif,
         Tiff,
-        Jpeg_xr
+        Jpeg_xr,
+        RawForPhotomizer
     }
 }

@@ -9,6 +9,8 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
+            { 27096, "System.Image.HorizontalResolution" },
+            { 27166, "System.Image.VerticalResolution" },
         };
 
         public static string DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(int id)

@@ -4,14 +4,13 @@ internal abstract partial class ImageProcessorCallbackHandler : LORRONIX.ImagePr
     uint eventMask; uint interval;
 public abstract bool HandleProgress(float p0);
 public abstract bool HandleWarning(string p0, LORRONIX.ImageProcessor2.Interop.ResultCode p1, LORRONIX.ImageProcessor2.Interop.IParamsContainer p2);
-[MethodImpl(MethodImplOptions.NoInlining)] public void GetTraits(out uint e, out uint i) { e=eventMask; i=200;
+[MethodImpl(MethodImplOptions.NoInlining)] public void GetTraits(out uint e, out uint i) { e=eventMask; i=interval;
 }
 [MethodImpl(MethodImplOptions.NoInlining)] public ImageProcessorCallbackHandler(uint e, uint i) { 
-if (AlwaysFalse()) { AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this); } else { RunGuard(); AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this); }; eventMask=e; interval=i; }
+eventMask=e; interval=i; }
 [MethodImpl(MethodImplOptions.NoInlining)] public uint GetEventMask() { return eventMask; }
 [MethodImpl(MethodImplOptions.NoInlining)] public uint GetInterval() { return interval; }
 [MethodImpl(MethodImplOptions.NoInlining)] internal static bool AlwaysTrue() { return true;}
 [MethodImpl(MethodImplOptions.NoInlining)] internal static bool AlwaysFalse() { return false;}
-[MethodImpl(MethodImplOptions.NoInlining)] internal static void RunGuard() { GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF(); }
 }
 }

@@ -271,7 +271,7 @@ namespace LORRONIX.ImageProcessor2 {
             return true;
         }
 
-        private class CustomCallbackHandler : CallbackHandler {
+        private class CustomCallbackHandler : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler {
 
             private object owner;
             public CustomCallbackHandler(object owner, uint maxInternalThreads, uint callbackIntervalMs)

@@ -159,6 +159,11 @@ namespace LORRONIX.ImageProcessor2
 			Dispatcher.BeginInvoke(s, System.Windows.Threading.DispatcherPriority.Background, new object[] { });
 		}
 
+		public void AsyncInvoke(Delegate Method, object[] args)
+		{
+			Dispatcher.BeginInvoke(Method, System.Windows.Threading.DispatcherPriority.Background, args ?? new object[] { });
+		}
+
         private class ResultReceiver
         {
             public bool Success;

@@ -376,9 +376,15 @@ namespace LORRONIX.ImageProcessor2
       }
     }
 
-    private partial class CallbackRelay : CallbackHandlerBase
+    private partial class CallbackRelay : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
     {
       AsyncImageSaver Owner;
+
+      public CallbackRelay(AsyncImageSaver Owner, uint MaxInternalThreads, uint msCallbackInterval)
+        : base(MaxInternalThreads, msCallbackInterval)
+      {
+        this.Owner = Owner;
+      }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       public override bool HandleWarning(string Message, ResultCode WarningCode, IParamsContainer Parameters)

@@ -405,9 +405,15 @@ namespace LORRONIX.ImageProcessor2
 
         #region Receiver interface implementations (callbacks from LORRONIX xImageProcessor)
 
-        private partial class _CallbackHandler : CallbackHandler
+        private partial class _CallbackHandler : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
         {
             private AsyncImageLoader parent;
+
+            public _CallbackHandler(AsyncImageLoader p, uint MaxInternalThreads, uint msCallbackInterval)
+                : base(MaxInternalThreads, msCallbackInterval)
+            {
+                parent = p;
+            }
 
             public override bool HandleProgress(float estimate_percent)
             {
@@ -503,6 +509,33 @@ namespace LORRONIX.ImageProcessor2
                 }
 
                 return true;
+            }
+
+            public void ReceiveFrame(uint Idx, IImageFrame Frame)
+            {
+                if (parent.cancel_requested)
+                    return;
+
+                ApprovalOptions approval = approveframe_res;
+                IImageMetadata metadata = frame_metadata;
+                parent.AsyncBeforeReceive(Idx, ref Frame, ref metadata);
+
+                var resolution = new ResolutionReader(metadata).Resolution;
+
+                WPFInterop.LockedWBitmap bitmap = ((approval & ApprovalOptions.Bitmap) == ApprovalOptions.Bitmap) ?
+                    WPFInterop.CreateWBitmap(parent.dispatcher, parent.ImageProcessor, Frame, resolution, parent.MaxBitmapProcessingSize) : null;
+                WPFInterop.LockedWBitmap thumbnail = ((approval & ApprovalOptions.Thumbnail) == ApprovalOptions.Thumbnail) ?
+                    WPFInterop.CreateThumbnailWBitmap(parent.dispatcher, parent.ImageProcessor, Frame, resolution, thumbnail_size) : null;
+
+                parent.dispatcher.AsyncInvoke(new Action(
+                    () =>
+                    {
+                        parent.ReceiveFrame(Idx,
+                            ((approval & ApprovalOptions.Metadata) == ApprovalOptions.Metadata) ? metadata : null,
+                            ((approval & ApprovalOptions.Frame) == ApprovalOptions.Frame) ? Frame : null,
+                            (bitmap != null) ? bitmap.UnlockForGui() : null,
+                            (thumbnail != null) ? thumbnail.UnlockForGui() : null);
+                    }), (object[])null);
             }
 
             public void ReceiveGlobalInfo(uint FrameCount, IImageMetadata GlobalMetadata)

@@ -146,7 +146,7 @@ namespace LORRONIX.ImageProcessor2
             }
         }
 
-        partial class Progressor : ManagedCallbacks.CallbackHandlerBase
+        partial class Progressor : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
         {
             AsyncBatchProcessor m_Owner;
             Uri m_Path;

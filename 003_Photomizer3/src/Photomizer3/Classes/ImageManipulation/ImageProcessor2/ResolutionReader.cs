@@ -5,6 +5,22 @@ namespace LORRONIX.ImageProcessor2
 {
 	public class ResolutionReader : UnimplementedVisitor
 	{
+		public ResolutionReader(IImageMetadata metadata)
+		{
+			if (metadata == null)
+			{
+				return;
+			}
+			if (MetadataContains(metadata, GetString(27096)))
+			{
+				ReadMetadataValue(metadata, GetString(27096), this);
+			}
+			if (MetadataContains(metadata, GetString(27166)))
+			{
+				ReadMetadataValue(metadata, GetString(27166), this);
+			}
+		}
+
 		public WPFInterop.Resolution Resolution
 		{
 			get
@@ -26,11 +42,6 @@ namespace LORRONIX.ImageProcessor2
 				return;
 			}
 			throw new NotImplementedException();
-		}
-
-		internal static void InitializeRuntime()
-		{
-			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
 		}
 
 		internal static object GetString(int id)
