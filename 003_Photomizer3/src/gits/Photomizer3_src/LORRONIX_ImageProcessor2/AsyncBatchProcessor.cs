@@ -107,7 +107,8 @@ namespace LORRONIX.ImageProcessor2
                                 estimated_source_format,
                                 suggested_job,
                                 suggested_dest_uri,
-                                dest_format)); // excluded files are skipped.
+                                dest_format,
+                                capturedFilePathCandidateList[i].Context)); // excluded files are skipped.
                         }
                     }
 

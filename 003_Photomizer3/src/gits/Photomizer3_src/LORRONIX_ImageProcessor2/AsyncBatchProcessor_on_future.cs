@@ -39,7 +39,7 @@ namespace LORRONIX.ImageProcessor2
                     {
                         var aBadReceiver = new FileItemReceiver(
                             this, i, the_file.SourcePath,
-                            the_file.DestinationPath, the_file.DestinationFormat, null);
+                            the_file.DestinationPath, the_file.DestinationFormat, the_file.Context);
 
                         try
                         {
@@ -134,10 +134,12 @@ namespace LORRONIX.ImageProcessor2
             public IFrameJob FrameJob;
             public Uri DestinationPath;
             public ImageFileFormat DestinationFormat;
+            public object Context;
 
             public MyTempForFixedPathJob(Uri source_path, ImageFileFormat source_format, IFrameJob frame_job,
-                Uri dest_path, ImageFileFormat dest_format)
+                Uri dest_path, ImageFileFormat dest_format, object context)
             {
+                Context = context;
                 SourcePath = source_path;
                 SourceFormat = source_format;
                 FrameJob = frame_job;
@@ -152,6 +154,15 @@ namespace LORRONIX.ImageProcessor2
             Uri m_Path;
             int m_ItemNumber;
             ProcessStage m_Stage;
+
+            public Progressor(AsyncBatchProcessor Owner, Uri Path, int ItemNumber, ProcessStage Stage)
+                : base(Owner.m_MaxThreadCount, Owner.m_MessageBoxInterval)
+            {
+                m_Owner = Owner;
+                m_Path = Path;
+                m_ItemNumber = ItemNumber;
+                m_Stage = Stage;
+            }
 
             public override bool HandleProgress(float EstimatePercent)
             {
@@ -233,6 +244,100 @@ namespace LORRONIX.ImageProcessor2
                         Index, Width, Height, Format, Metadata)), new object[0]);
 
                 return outcome;
+            }
+
+            public void ReceiveFrame(uint Index, IImageFrame Frame)
+            {
+                if (m_Owner.m_CancelRequested)
+                {
+                    return;
+                }
+
+                IImageMetadata metadata = m_FrameMetadata;
+                IImageFrame frame = Frame;
+                IImageFrame result = null;
+                IFrameJob job = m_Owner.m_FrameJob;
+
+                m_Owner.m_CurrentStage = ProcessStage.Transforming;
+                if (job != null && m_Owner.ApproveJobExecution(m_SourcePath, Index, frame, metadata, ref job))
+                {
+                    m_Owner.AsyncBeforeJobExecution(ref metadata, ref frame);
+
+                    uint width, height;
+                    PixelFormat format;
+                    job.TestExecute(frame, metadata, out width, out height, out format);
+                    result = m_Owner.TheImageProcessor.CreateImageFrame(width, height, format);
+                    IImageMetadata result_metadata = m_Owner.TheImageProcessor.CreateEmptyImageMetadata();
+                    job.ExecuteClone(frame, metadata, result, result_metadata,
+                        new Progressor(m_Owner, m_SourcePath, m_ItemNumber, ProcessStage.Transforming));
+                    frame = result;
+                    metadata = result_metadata;
+
+                    m_Owner.AsyncAfterJobExecution(ref metadata, ref frame);
+                }
+
+                if (m_Owner.m_CancelRequested)
+                {
+                    return;
+                }
+
+                m_Owner.m_CurrentStage = ProcessStage.Saving;
+                if (m_SaveState == null)
+                {
+                    Uri destination = m_DestinationPath;
+                    float ratio = m_Owner.m_CompressionInterpolation;
+                    m_SaveState = (bool)m_Owner.dispatcher.Invoke(new WPFInterop.ApproveDelegate(() =>
+                        m_Owner.ApproveSaving(m_SourcePath, ref destination, m_DestinationFormat, ref ratio,
+                            m_GlobalMetadata, m_Context)), new object[0]);
+
+                    if ((bool)m_SaveState)
+                    {
+                        m_DestinationPath = destination;
+                        if (m_SavingParams != null)
+                        {
+                            WPFInterop.EncodeCompressionQuality(m_SavingParams, ratio);
+                        }
+
+                        DestinationStorage = m_Owner.storage_manager.OpenFileForWriting(m_DestinationPath.LocalPath, uint.MaxValue, uint.MaxValue, null);
+                        Transmitter = m_Owner.serializer.SaveToStorage(DestinationStorage, m_DestinationFormat, m_SavingParams,
+                            new Progressor(m_Owner, m_DestinationPath, m_ItemNumber, ProcessStage.Saving));
+                    }
+                }
+
+                if (!(bool)m_SaveState)
+                {
+                    return;
+                }
+
+                System.Windows.Media.Color? background = null;
+                if (m_Owner.ApproveSavingFrame(m_SourcePath, m_DestinationPath, Index, ref metadata, ref frame, ref background))
+                {
+                    IImageFrame reduced = null;
+                    if (background.HasValue && m_DestinationFormat == ImageFileFormat.Jpeg)
+                    {
+                        reduced = WPFInterop.ReduceAlphaChannel(m_Owner.TheImageProcessor, frame, background.Value);
+                        if (reduced == frame)
+                        {
+                            reduced = null;
+                        }
+                        else
+                        {
+                            frame = reduced;
+                        }
+                    }
+
+                    Transmitter.AddFrame(metadata, frame, null);
+
+                    if (reduced != null)
+                    {
+                        Marshal.ReleaseComObject(reduced);
+                    }
+                }
+
+                if (result != null)
+                {
+                    Marshal.ReleaseComObject(result);
+                }
             }
 
             public void ReceiveGlobalInfo(uint SequenceLength, IImageMetadata InfoContainer)
