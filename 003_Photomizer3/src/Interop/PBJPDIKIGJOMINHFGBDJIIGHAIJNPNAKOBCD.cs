@@ -7,8 +7,6 @@ namespace Photomizer3.Interop
 	{
 		public MetadataVisitorProxy(IMetadataVisitor visitor)
 		{
-			InitializeRuntime();
-			AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
 			this.visitor = visitor;
 		}
 
@@ -131,11 +129,6 @@ namespace Photomizer3.Interop
 		{
 			ReleaseComObject(this.visitor);
 			this.visitor = null;
-		}
-
-		internal static void InitializeRuntime()
-		{
-			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
 		}
 
 		internal static void Forward(object visitor, object key, byte Number)

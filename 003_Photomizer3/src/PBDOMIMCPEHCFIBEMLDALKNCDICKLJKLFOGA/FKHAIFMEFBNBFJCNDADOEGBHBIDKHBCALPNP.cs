@@ -115,14 +115,6 @@ namespace PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public MetadataValueVisitor()
 		{
-			EnsureRuntime();
-			AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void EnsureRuntime()
-		{
-			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
