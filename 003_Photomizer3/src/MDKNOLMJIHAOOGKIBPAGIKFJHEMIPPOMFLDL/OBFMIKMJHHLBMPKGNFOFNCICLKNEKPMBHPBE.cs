@@ -14,6 +14,8 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
             { 12622, "Server could not be contacted." },
             { 12686, "Invalid time" },
             { 12714, "Maximum number of registrations exceeded." },
+            { 27096, "System.Image.HorizontalResolution" },
+            { 27166, "System.Image.VerticalResolution" },
         };
 
         public static string DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(int id)
