@@ -338,6 +338,42 @@ namespace PhotoMizer3.Properties {
             }
         }
 
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string LastProfile {
+			get {
+                return ((string)(this["LastProfile"]));
+            }
+			set {
+                this["LastProfile"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string LastSourceFolder {
+			get {
+                return ((string)(this["LastSourceFolder"]));
+            }
+			set {
+                this["LastSourceFolder"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string LastTargetFolder {
+			get {
+                return ((string)(this["LastTargetFolder"]));
+            }
+			set {
+                this["LastTargetFolder"] = value;
+            }
+        }
+        
         static Settings() {
             defaultInstance = ((Settings)(global::System.Configuration.SettingsBase.Synchronized(new Settings())));
         }

@@ -3,7 +3,7 @@ using Ralbevel.ApplicationUtils;
 using Ralbevel.Exceptions;
 using Ralbevel.Localization;
 using PhotoMizer3.Properties;
-using PhotoMizer3.ViewModels;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
@@ -239,8 +239,6 @@ namespace PhotoMizer3
                 return;
             }
             this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/PhotoMizer3;component/app.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

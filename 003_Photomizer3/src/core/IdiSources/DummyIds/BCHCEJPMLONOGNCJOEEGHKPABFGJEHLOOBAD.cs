@@ -1,15 +1,15 @@
-namespace MetadataTokens
+namespace CFJHKEAEFBAMNECACBCDONAKCBAEICAFJPEJ
 {
     using System;
     using System.Reflection;
     using System.Runtime.CompilerServices;
 
-    internal class TokenResolver
+    internal partial class BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD
     {
         internal static ModuleHandle currentModule;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static RuntimeTypeHandle ResolveTypeHandle(int token)
+        internal static RuntimeTypeHandle JIAAKOEAFPFANBAELOABLBPBKHCPGEPBCLEC(int token)
         {
             return currentModule.GetRuntimeTypeHandleFromMetadataToken(token);
         }
@@ -21,15 +21,15 @@ namespace MetadataTokens
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TokenResolver()
+        public BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD()
         {
-            Type.GetTypeFromHandle(typeof(TokenResolver).TypeHandle);
+            Type.GetTypeFromHandle(typeof(BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD).TypeHandle);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static TokenResolver()
+        static BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD()
         {
-            object[] modules = (object[])GetModules(TypeFromHandle(typeof(TokenResolver).TypeHandle).Assembly);
+            object[] modules = (object[])GetModules(TypeFromHandle(typeof(BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD).TypeHandle).Assembly);
             currentModule = GetModuleHandle(modules[0]);
         }
 

@@ -1,25 +1,25 @@
-namespace StartupStubs
+namespace GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO
 {
     using System;
     using System.Runtime.CompilerServices;
 
-    internal class StartupStub
+    internal partial class DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA
     {
         private static bool initialized;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void Initialize()
+        internal static void PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF()
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StartupStub()
+        public DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA()
         {
-            Type.GetTypeFromHandle(typeof(StartupStub).TypeHandle);
+            Type.GetTypeFromHandle(typeof(DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA).TypeHandle);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static StartupStub()
+        static DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA()
         {
         }
     }
