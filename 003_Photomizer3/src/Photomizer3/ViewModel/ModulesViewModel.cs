@@ -4,6 +4,10 @@ using System.Diagnostics;
 using System.Windows;
 using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
+using ViewModelBase = Photomizer3.Common.NotifyPropertyChangedBase;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
+using ConvertJobViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
 
 namespace PhotoMizer3.ViewModel
 {
@@ -12,6 +16,65 @@ namespace PhotoMizer3.ViewModel
         private const string TrialFeature = "Trial";
 
         private EMApplicationAssembly applicationAssembly;
+
+        public ModulesViewModel()
+        {
+            applicationAssembly = EMApplicationAssembly.Instance;
+            Initialize();
+            MainVM.SettingsViewModel.PropertyChanged += new PropertyChangedEventHandler(OnSettingsPropertyChanged);
+            JobViewModel.PropertyChanged += new PropertyChangedEventHandler(OnJobPropertyChanged);
+            PropertyChanged += new PropertyChangedEventHandler(OnOwnPropertyChanged);
+            Application.Current.MainWindow.Closing += new CancelEventHandler(OnMainWindowClosing);
+        }
+
+        /// <summary>
+        /// While the main window initializes, enabling an unlicensed module does not open the licence overview.
+        /// </summary>
+        public void SetInitializing(bool initializing)
+        {
+            suppressLicenseOverview = initializing;
+        }
+
+        /// <summary>
+        /// The module whose settings the user changed last (shown in the edit mode hint).
+        /// </summary>
+        public string ActiveModule { get; set; }
+
+        public void updateEditModeString(string module)
+        {
+            MainVM.EditModeString = module;
+        }
+
+        /// <summary>
+        /// Reapplies the licence's module restrictions after the registration state changed.
+        /// </summary>
+        public void ApplyImageRestrictions(bool restrict)
+        {
+            if (restrict)
+            {
+                ResetMaximumAvailableModulesEnabled();
+            }
+        }
+
+        public void ExecuteFirstMenuAction()
+        {
+            CollapseAllModules();
+        }
+
+        public void ExecuteSecondMenuAction()
+        {
+            ExpandAllModules();
+        }
+
+        public void ExecuteThirdMenuAction()
+        {
+            ExpandEnabledModules();
+        }
+
+        public void ExecuteFourthMenuAction()
+        {
+            DisableAllModules();
+        }
 
         bool suppressLicenseOverview;
         public bool SuppressLicenseOverview
@@ -646,7 +709,7 @@ namespace PhotoMizer3.ViewModel
 
         private string Translate(string toTranslate)
         {
-            return TranslationManager.Instance.Translate(toTranslate);
+            return TranslationManager.Instance.Translate(toTranslate).ToString();
         }
 
         private void Initialize()

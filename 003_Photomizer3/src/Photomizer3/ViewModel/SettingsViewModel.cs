@@ -9,6 +9,9 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Controls;
 using LORRONIX.ImageProcessor2.Interop;
+using CTViewModel = Photomizer3.Common.NotifyPropertyChangedBase;
+using CommandHandler = Photomizer3.Common.StandardCommand;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
 
 namespace PhotoMizer3.ViewModel
 {
@@ -588,6 +591,7 @@ namespace PhotoMizer3.ViewModel
         public SettingsViewModel()
             : base()
         {
+            this.OutputFormats = new ObservableCollection<string> { "JPEG", "PNG", "BMP", "GIF", "TIFF", "JPEG-XR" };
             // Application.Current != null muss geprüft werden sonst gibt es einen Fehler bei den Unit-Tests.
             // Beim Ausführen der Unit-Tests gibt es einen MainWindow nicht, weil das Programm nicht gestartet wird.
             if (System.Windows.Application.Current != null) // PhotoMizer
