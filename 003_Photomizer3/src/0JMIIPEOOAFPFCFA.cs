@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Runtime;
-using JBFLPAOJCCNFGJHFEJBNIKOCIEFCDDDALHDG;
+using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
 
 namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
@@ -246,13 +246,13 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void EDLGNGBAIPODJBFNDLMJGAMHLLOPOBOODMIH(object sender, System.EventArgs args)
         {
-            PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF = null;
+            errorMessageWindow = null;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LEAEAOAOHGBOOIKMGBMKIAOEFMFOHCHAANLE(object sender, System.EventArgs args)
         {
-            PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF = null;
+            errorMessageWindow = null;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -292,6 +292,17 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int akm(object e, object i)
+        {
+            return ((Ralbevel.ApplicationAssembly.EMApplicationAssembly)e).GetFeatureRunsAvailable((string)i);
+        }
+
+        internal static object afj()
+        {
+            return Ralbevel.Localization.TranslationManager.Instance;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object afg()
         {
             return Ralbevel.ApplicationAssembly.EMApplicationAssembly.Instance;
@@ -327,11 +338,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).InputDir = (string)value;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void aiy(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).KMJACBGGOPIEFCNOHPHKHFNGPCBFLCBOPMGI((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM)value);
-        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object afp(object settings)
@@ -345,11 +351,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).SaveDir = (string)value;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void aja(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).JINMKGDDGKMHANKIFDFELDIFNHIIALDKKFCD((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM)value);
-        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(object target, uint size)
@@ -357,11 +358,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).ThumbnailSize = size;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajb(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).OFFGIEGFHPBMDNDOHGFJHGAMGGEMKNJBKBNK((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ajc(object target, object value)
@@ -381,23 +377,8 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajf(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).KLJKJHAIBCCPEMIKJHCJDLEHPEEPJIGAMKNB((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajg(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).PCHCAMHLEKPFPCKOJLFAHAKGHGHDHNNHNNPK((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)value);
-        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajh(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).AMJFEDDFJDAANIDHEKOICEIFMNHPKHCAGLMP((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void aji(object target, object value)

@@ -1,5 +1,4 @@
 using GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO;
-using LFLKBONPCJKAJDNPNMABJBCPGOMACNGJABMK;
 using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
 using System;
 using System.Collections;
@@ -11,6 +10,8 @@ using PhotoMizer3;
 using PhotoMizer3.Properties;
 using PhotoMizer3.Utils;
 using PhotoMizer3.View;
+using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
 
 namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
@@ -56,54 +57,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
         internal static object aiw(object e)
         {
             return Directory.CreateDirectory((string)e);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void aky(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).CDEHBLEMCKBKGLINODNPJLBMLGEOKPAPHHFH((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.BJGDHIMFAMNIOEAGPKBMGCCDMPFMFPPBEGAD)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void akz(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).KMCGPEAIOCAENFAEJDPIJBNJDPEJHFDMLCDH((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NPLPHPLFMEDAFIOFPAFECPOOEJKCBNJLDOBL)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ala(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).GOFGPDHCBDDOLHEIADBBIHBJHKGMICPKKGHC((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void alb(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).MBDAHPBMDFCJAOGKGGBAIPHHLEMKCCJPKKPN((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void alc(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).CDOHDDGIEDDBMECLIGBCNOAHBLDMFLBHOFNC((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.EKNMFMEFJBPOJOPCGAKCGKLMNEDEHJKMKBKA)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ald(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).OABAJIFGGMDMJBONECBAPGMONIDOHOEPNAHN((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ale(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).AKLECFCEBCALJEEEALOACAHIGFDOJLDPHNGF((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)i);
-        }
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void alf(object e, object i)
-        {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).BJLJCFFNLOMINBPFKOLGBDMHLGIEJBKJGMCK((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)i);
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -160,7 +113,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public j()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -184,7 +136,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public k()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -216,7 +167,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public l()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -274,7 +224,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public m()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -322,7 +271,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public n()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -370,7 +318,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public p()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -418,7 +365,6 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             public q()
             {
                 InitializeRuntime();
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)this);
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

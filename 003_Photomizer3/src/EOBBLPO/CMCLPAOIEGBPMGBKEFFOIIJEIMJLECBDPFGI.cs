@@ -1,25 +1,18 @@
 namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO {
     using System;
     using System.Runtime.CompilerServices;
+    using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+    using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
+    using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
     
     
     internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF {
-        
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CallImageMethod(object e, object i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).GCHAMNFIADKCBLJMBHNNBCNMJIJOHOOGCBDK((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)i);
-        }
-        
+                
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConvertIsProcessing(object e, bool i) {
             ((global::PhotoMizer3.ViewModel.ConvertViewModel)(e)).IsProcessing = i;
         }
-        
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CallConvertMethod(object e) {
-            ((global::PhotoMizer3.ViewModel.ConvertViewModel)(e)).PJFAJIIMOMPAFLCGKBIIHFIHLDNJFOFCNOFO();
-        }
-        
+                
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallEffectSettingsMethod(object e) {
             ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC();

@@ -9,6 +9,13 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
+            { 262, "MaxNumberOfApplyOperations" },
+            { 4540, "" },
+            { 4966, "Error_LoadingImage_MessageText" },
+            { 5030, "Error_ExecutingImage_MessageText" },
+            { 5098, "LoadingFailedText" },
+            { 5136, "shutdown" },
+            { 5156, "/s /t 0" },
         };
 
         public static string DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(int id)

@@ -7,11 +7,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Ralbevel.ApplicationAssembly;
-using PhotoMizer3.Imaging;
+using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using ImageEditViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN;
+using ImageProcessingError = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK;
+using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
+using SelectionItem = Photomizer.BeforeImageObject;
+using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
 
-namespace PhotoMizer3.Main
+namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
-    internal partial class MainViewModel : DefaultViewModel
+    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         private Object applicationAssembly;
         private global::PhotoMizer3.View.MessageWindow errorMessageWindow;
@@ -66,7 +71,7 @@ namespace PhotoMizer3.Main
 
         private bool OnTargetFileResolving(object sender, IList<ImageEditViewModel> images, ImageEditViewModel image, ref Uri targetFile, ref LORRONIX.ImageProcessor2.Interop.ImageFileFormat format)
         {
-            if (SettingsViewModel.ExtendFilenames == global::PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.DO_NOT_EXTEND)
+            if (SettingsViewModel.ExtendFilenames == global::PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.AUTO_NUMERIC)
             {
                 if (File.Exists(targetFile.LocalPath))
                 {
@@ -85,7 +90,7 @@ namespace PhotoMizer3.Main
                         {
                             while(File.Exists(path))
                             {
-                                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileNameWithoutExtension(path) + SettingsViewModel.ExtendFilenameString + StringTable.Default.Get(4540) + ImagesViewModel.TargetFileFormatString);
+                                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileNameWithoutExtension(path) + SettingsViewModel.ExtendFilenameString + STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540) + ImagesViewModel.TargetFileFormatString);
                             }
                             targetFile = new Uri(path);
                         }
@@ -133,25 +138,25 @@ namespace PhotoMizer3.Main
 
         private void OnImageError(object sender, ImageProcessingError error, LORRONIX.ImageProcessor2.SafeDispatcher dispatcher = null)
         {
-            if((error.Error == IP2ViewModel.IP2Error.LOADING_IMAGE))
+            if((error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK == IP2ViewModel.IP2Error.LOADING_IMAGE))
             {
                 if((errorMessageWindow == null))
                 {
-                    errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(GetString(4966)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
+                    errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4966)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
                     errorMessageWindow.Owner = System.Windows.Application.Current.MainWindow;
-                    errorMessageWindow.Closed += new System.EventHandler(this.OnLoadingErrorWindowClosed);
+                    errorMessageWindow.Closed += new System.EventHandler(this.EDLGNGBAIPODJBFNDLMJGAMHLLOPOBOODMIH);
                     errorMessageWindow.Show();
                 }
             }
             else
             {
-                if((error.Error == IP2ViewModel.IP2Error.EXECUTING))
+                if((error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK == IP2ViewModel.IP2Error.EXECUTING))
                 {
                     if((errorMessageWindow == null))
                     {
-                        errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(GetString(5030)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
+                        errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5030)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
                         errorMessageWindow.Owner = System.Windows.Application.Current.MainWindow;
-                        errorMessageWindow.Closed += new System.EventHandler(this.OnExecutingErrorWindowClosed);
+                        errorMessageWindow.Closed += new System.EventHandler(this.LEAEAOAOHGBOOIKMGBMKIAOEFMFOHCHAANLE);
                         errorMessageWindow.ShowDialog();
                     }
                 }
@@ -171,7 +176,7 @@ namespace PhotoMizer3.Main
                     this.ConvertJobViewModel.ApplyFormatRestrictions(true);
                 }
             }
-            EditMode = PhotoMizer3.Properties.Settings.Default.EditMode;
+            EditMode = PhotoMizer3.Properties.Settings.Default.SettingsEditMode;
             PhotoMizer3.MainWindow mainWindow = ((PhotoMizer3.MainWindow)System.Windows.Application.Current.MainWindow);
             if((mainWindow != null))
             {
@@ -204,9 +209,9 @@ namespace PhotoMizer3.Main
         private void OnImageLoadProgress(object sender, ImageEditViewModel image, float progress)
         {
             LoaderViewModel.Current = image;
-            if((ConvertViewModel.Current == image))
+            if((ConvertViewModel.SelectedIP2ImageViewModel == image))
             {
-                ConvertViewModel.PreviewImage = image.PreviewImage;
+                ConvertViewModel.CurrentThumbnail = image.PreviewBitmap;
             }
         }
 
@@ -227,14 +232,14 @@ namespace PhotoMizer3.Main
         {
             if((LoaderViewModel != null))
             {
-                MessageClosure closure = new MessageClosure();
+                j closure = new j();
                 LoaderViewModel.Close();
                 LoaderViewModel = null;
-                closure.Window = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(StringTable.Default.Get(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
-                closure.Window.Owner = System.Windows.Application.Current.MainWindow;
-                closure.Window.Closed += new System.EventHandler(closure.OnClosed);
+                closure.mb = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
+                closure.mb.Owner = System.Windows.Application.Current.MainWindow;
+                closure.mb.Closed += new System.EventHandler(closure.dq);
                 Nullable<bool> result;
-                result = (closure.Window.ShowDialog());
+                result = (closure.mb.ShowDialog());
                 if((((result).HasValue) && ((result).Value)))
                 {
                     for(Int32 index = ImagesViewModel.Images.Count - 1; index >= 0; index--)
@@ -267,7 +272,7 @@ namespace PhotoMizer3.Main
                 ConvertProgressViewModel = null;
                 if((shutdown))
                 {
-                    System.Diagnostics.Process.Start(StringTable.Default.Get(5136), StringTable.Default.Get(5156));
+                    System.Diagnostics.Process.Start(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5136), STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5156));
                 }
                 if((SettingsViewModel.ConvertEndSound))
                 {
@@ -316,7 +321,7 @@ namespace PhotoMizer3.Main
             {
                 convertedFiles.Add(image, targetFile.LocalPath);
             }
-            if(((EMApplicationAssembly)applicationAssembly).GetFeatureRunsAvailable(StringTable.Default.Get(262)) > 0)
+            if(((EMApplicationAssembly)applicationAssembly).GetFeatureRunsAvailable(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(262)) > 0)
             {
                 Ralbevel.Registration.RegSys4.RegSys4.ApplicationState state = ((EMApplicationAssembly)applicationAssembly).GetRegistrationAppState();
                 if(((state == Ralbevel.Registration.RegSys4.RegSys4.ApplicationState.LICENSED) || (state == Ralbevel.Registration.RegSys4.RegSys4.ApplicationState.NOT_FORTRIAL)))
@@ -333,7 +338,7 @@ namespace PhotoMizer3.Main
                                 || (this.ModulesViewModel.IsDistortionEnabled) 
                                 || (this.ModulesViewModel.IsBordersEnabled)))
                     {
-                        ((EMApplicationAssembly)applicationAssembly).DecrementFeatureRuns(StringTable.Default.Get(262), 1);
+                        ((EMApplicationAssembly)applicationAssembly).DecrementFeatureRuns(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(262), 1);
                     }
                 }
             }

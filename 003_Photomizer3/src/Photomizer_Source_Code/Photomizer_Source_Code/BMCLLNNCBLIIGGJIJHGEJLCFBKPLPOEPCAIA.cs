@@ -2,13 +2,13 @@ using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows;
-using Photomizer.ViewModels;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using Photomizer.Models;
-namespace Photomizer.ViewModels
+using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using EffectItem = Photomizer.BeforeImageObject;
+namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
-    partial class ConvertOptionsViewModel : ViewModelBase
+    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         /// <summary>
         /// Selected Resize Type
@@ -32,10 +32,10 @@ namespace Photomizer.ViewModels
                     this.OnPropertyChanged("ResizeHeightString");
                     this.OnPropertyChanged("ResizeWidthString");
                 }
-                else if (ConvertViewModel.ImagesViewModel.SelectedImage != null)
+                else if (ConvertViewModel.ImagesViewModel.CurrentImage != null)
                 {
-                    resizeHeightString = ConvertViewModel.ImagesViewModel.SelectedImage.ImageHeight.ToString();
-                    resizeWidthString = ConvertViewModel.ImagesViewModel.SelectedImage.ImageWidth.ToString();
+                    resizeHeightString = ConvertViewModel.ImagesViewModel.CurrentImage.MetaHeight.ToString();
+                    resizeWidthString = ConvertViewModel.ImagesViewModel.CurrentImage.MetaWidth.ToString();
                     this.OnPropertyChanged("ResizeHeightString");
                     this.OnPropertyChanged("ResizeWidthString");
                 }
@@ -95,9 +95,9 @@ namespace Photomizer.ViewModels
             { 
                 if ((this.ConvertViewModel != null) && (this.ConvertProgressViewModel != null) && (this.SettingsViewModel != null)) 
                     return true; 
-                else if (!this.ConvertViewModel.IsActive) 
+                else if (!this.ConvertViewModel.IsVisible) 
                     return false; 
-                return !this.SettingsViewModel.IsActive; 
+                return !this.SettingsViewModel.IsVisible; 
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set { this.OnPropertyChanged("IsVisible"); }
@@ -128,7 +128,7 @@ namespace Photomizer.ViewModels
 
                         if (val > 0)
                         {
-                            int other = Convert.ToInt32(val * Convert.ToInt32(ImagesViewModel.SelectedImage.ImageWidth.ToString()) / Convert.ToInt32(ImagesViewModel.SelectedImage.ImageHeight.ToString()));
+                            int other = Convert.ToInt32(val * Convert.ToInt32(ImagesViewModel.CurrentImage.MetaWidth.ToString()) / Convert.ToInt32(ImagesViewModel.CurrentImage.MetaHeight.ToString()));
                             resizeWidthString = other.ToString(CultureInfo.InvariantCulture.NumberFormat);
                             this.OnPropertyChanged("ResizeWidthString");
                         }
@@ -163,7 +163,7 @@ namespace Photomizer.ViewModels
 
                         if (val1 > 0)
                         {
-                            int other = Convert.ToInt32(val1 * Convert.ToInt32(ImagesViewModel.SelectedImage.ImageHeight.ToString()) / Convert.ToInt32(ImagesViewModel.SelectedImage.ImageWidth.ToString()));
+                            int other = Convert.ToInt32(val1 * Convert.ToInt32(ImagesViewModel.CurrentImage.MetaHeight.ToString()) / Convert.ToInt32(ImagesViewModel.CurrentImage.MetaWidth.ToString()));
                             resizeHeightString = other.ToString(CultureInfo.InvariantCulture.NumberFormat);
                             this.OnPropertyChanged("ResizeHeightString");
                         }
@@ -185,7 +185,7 @@ namespace Photomizer.ViewModels
             set
             {
                 isBorderEffectsEnabled = value;
-                this.ConvertJobViewModel.IsBorderEffectsEnabled = value;
+                this.ConvertJobViewModel.BordersIsEnabled = value;
 
                 this.OnPropertyChanged("IsBorderEffectsEnabled");
             }
@@ -201,7 +201,7 @@ namespace Photomizer.ViewModels
             set
             {
                 isDistortionEffectsEnabled = value;
-                this.ConvertJobViewModel.IsDistortionEffectsEnabled = value;
+                this.ConvertJobViewModel.IsDistortionEffectEnabled = value;
                 this.OnPropertyChanged("IsDistortionEffectsEnabled");
             }
         }
@@ -220,7 +220,7 @@ namespace Photomizer.ViewModels
             set
             {
                 selectedBorderEffect = value;
-                this.ConvertJobViewModel.SelectedBorderEffect = value != null ? value.Effect : null;
+                this.ConvertJobViewModel.SelectedBorder = value != null ? value.Effect : null;
                 this.OnPropertyChanged("SelectedBorderEffect");
             }
         }
@@ -289,7 +289,7 @@ namespace Photomizer.ViewModels
             set
             {
                 isAnalogEffectsEnabled = value;
-                this.ConvertJobViewModel.IsAnalogEffectsEnabled = value;
+                this.ConvertJobViewModel.IsAnalogEffectEnabled = value;
                 this.OnPropertyChanged("IsAnalogEffectsEnabled");
             }
         }
@@ -305,7 +305,7 @@ namespace Photomizer.ViewModels
             set
             {
                 isBlackWhiteEffectsEnabled = value;
-                this.ConvertJobViewModel.IsBlackWhiteEffectsEnabled = value;
+                this.ConvertJobViewModel.IsBlackWhiteEffectEnabled = value;
                 this.OnPropertyChanged("IsBlackWhiteEffectsEnabled");
             }
         }
@@ -349,18 +349,18 @@ namespace Photomizer.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (this.ConvertJobViewModel.IsNegativeInvertEnabled !=
-                this.ConvertJobViewModel.IsNegInvert)
-                    this.ConvertJobViewModel.IsNegativeInvertEnabled =
-                this.ConvertJobViewModel.IsNegInvert;
+                if (this.ConvertJobViewModel.InvertNegativeIsEnabled !=
+                this.ConvertJobViewModel.InvertNegativeIsEnabled)
+                    this.ConvertJobViewModel.InvertNegativeIsEnabled =
+                this.ConvertJobViewModel.InvertNegativeIsEnabled;
 
-                return this.ConvertJobViewModel.IsNegInvert;
+                return this.ConvertJobViewModel.InvertNegativeIsEnabled;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                this.ConvertJobViewModel.IsNegInvert = value;
-                this.ConvertJobViewModel.IsNegativeInvertEnabled = value;
+                this.ConvertJobViewModel.InvertNegativeIsEnabled = value;
+                this.ConvertJobViewModel.InvertNegativeIsEnabled = value;
 
                 this.OnPropertyChanged("IsNegativeInvertEnabled");
             }

@@ -26,6 +26,7 @@ using Application = System.Windows.Application;
 using Image = System.Windows.Controls.Image;
 using MessageBox = System.Windows.MessageBox;
 using Orientation = System.Windows.Controls.Orientation;
+using CommonApplicationViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
 
 namespace PhotoMizer3
 {
@@ -468,8 +469,8 @@ namespace PhotoMizer3
                 if (Directory.Exists(path))
                 {
                     // Add all matching files of the directory with their relative directory
-                    IEnumerable<string> foundFiles = Directory.GetFiles(path, "FILE_SEARCH_PATTERN", SearchOption.AllDirectories)
-                        .Where(filepath => Regex.IsMatch(filepath, "PATTERN_PART_1" + vm.ImagesViewModel.OpenFileFilterDirectory + "PATTERN_PART_2" + vm.ImagesViewModel.OpenFileFilterDirectory.ToUpper() + "PATTERN_PART_3"))
+                    IEnumerable<string> foundFiles = Directory.GetFiles(path, "*", SearchOption.AllDirectories)
+                        .Where(filepath => Regex.IsMatch(filepath, @"\.(" + vm.ImagesViewModel.OpenFileFilterDirectory + "|" + vm.ImagesViewModel.OpenFileFilterDirectory.ToUpper() + ")$"))
                         .AsEnumerable();
 
                     foreach (string file in foundFiles)
@@ -478,7 +479,7 @@ namespace PhotoMizer3
                         files.Add(Tuple.Create(file, relativeDirectory));
                     }
                 }
-                else if (Regex.IsMatch(path, "PATTERN_PART_1" + vm.ImagesViewModel.OpenFileFilterDirectory + "PATTERN_PART_2" + vm.ImagesViewModel.OpenFileFilterDirectory.ToUpper() + "PATTERN_PART_3"))
+                else if (Regex.IsMatch(path, @"\.(" + vm.ImagesViewModel.OpenFileFilterDirectory + "|" + vm.ImagesViewModel.OpenFileFilterDirectory.ToUpper() + ")$"))
                 {
                     files.Add(Tuple.Create(path, string.Empty));
                 }

@@ -8,15 +8,10 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 	using System.Text;
 	using System.Windows;
 	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
-	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
 	using PhotoMizer3;
 	using PhotoMizer3.ViewModel;
 	using LORRONIX.ImageProcessor2;
 	using LORRONIX.ImageProcessor2.Interop;
-	using HDX4AddIn.Interop;
-	using ImageProcessor2.Controls;
-	using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
-	using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.BMKONCFFLOOIHIBOIIMIAIGALFFCIPANPPNI;
 	using System.Globalization;
 	using System.IO;
 	using System.Windows.Input;
@@ -26,7 +21,9 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 	using Ralbevel.Registration.RegSys4;
 	using Microsoft.Win32;
 	using System.Resources;
-	using LanguageDLL;
+	using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
+	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
 
 	internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
 	{
@@ -46,7 +43,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 				ConvertProgressViewModel = null;
 				if (SettingsViewModel.KeepOriginalCreatedDate)
 				{
-					foreach (KeyValuePair<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string> y in FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL)
+					foreach (KeyValuePair<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string> y in convertedFiles)
 					{
 						try
 						{
@@ -62,7 +59,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 						}
 					}
 				}
-				FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL = null;
+				convertedFiles = null;
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -71,7 +68,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			string @as;
 			if (ConvertProgressViewModel == null)
 			{
-				FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL = new Dictionary<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string>();
+				convertedFiles = new Dictionary<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string>();
 				ConvertProgressViewModel = new ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC();
 				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(i);
 				ConvertProgressViewModel.Output = ImagesViewModel.TargetFileFormatString;
@@ -97,7 +94,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			else
 			{
 				@as = new StringBuilder().Append(x.LocalPath).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString();
-				if (System.IO.File.Exists(@as) && SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.EXTEND_OFF)
+				if (System.IO.File.Exists(@as) && SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.AUTO_NUMERIC)
 				{
 					@as = EMPath.GetUniqueFilePath(@as);
 				}
@@ -109,28 +106,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 		private void IOEELFNMEHNMJOMKCHNCIAMMIBNGHNHMILDI(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
 		{
 			PhotoMizer3.ViewModel.SettingsViewModel y = SettingsViewModel;
-			y.LaunchCounter = checked(y.LaunchCounter + 1);
-			if (GetModuleValue(BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML, "ModuleState") > 0)
-			{
-				RegSys4.ApplicationState s = GetModuleState(BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML);
-				if (s == RegSys4.ApplicationState.Trial || s == RegSys4.ApplicationState.Expired)
-				{
-					if ((ModulesViewModel.RegisterOnly && s == RegSys4.ApplicationState.Trial)
-						|| (ModulesViewModel.TrialAvailable && s == RegSys4.ApplicationState.Trial)
-						|| ModulesViewModel.EvaluationOnly
-						|| ModulesViewModel.RegisterEvaluationDemo
-						|| ModulesViewModel.RegisterEvaluation
-						|| ModulesViewModel.RegisterTrial
-						|| ModulesViewModel.EvaluationAvailable
-						|| ModulesViewModel.TrialAndEvaluationAvailable
-						|| ModulesViewModel.DemoAvailable
-						|| ModulesViewModel.TrialOnly
-						|| ModulesViewModel.RegisterCheckEvaluation)
-					{
-						SetModuleValue(BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML, "ModuleState", 1);
-					}
-				}
-			}
+			y.CountExecutedPhotoJobs = checked(y.CountExecutedPhotoJobs + 1);
 			OnPropertyChanged(string.Empty);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -241,7 +217,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 						ConvertJobViewModel.Rotation = false;
 						ConvertJobViewModel.OutputSharpening = false;
 						ConvertJobViewModel.ColorProfile = false;
-						ConvertViewModel.ImageView.Load(ImagesViewModel.SelectedIndex);
+						ConvertViewModel.ReloadImageData();
 					}
 				}
 				MessagingCenter.Instance.EditMode = value;

@@ -3,18 +3,13 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using PhotoMizer3.Utils;
-using PhotoMizer3.ViewModel.IP2ViewModel;
-using PhotoMizer3.Webcam;
-using WebCam_Capture;
 using PhotoMizer3.Properties;
-using PhotoMizer3.Utils.LineDetection;
-using PhotoMizer3.FaceDetection;
-using PhotoMizer3.Images2PDF;
-using PhotoMizer3.CustomUserControls;
+using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
 
-namespace PhotoMizer3.ViewModel
+namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
-    internal partial class ViewModelHome : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         //=====================================
         //// GENERAL EFFECT PROPERTIES
@@ -26,7 +21,7 @@ namespace PhotoMizer3.ViewModel
             set
             {
                 FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ = value;
-                this.ConvertJobViewModel.EffectBlackWhite = value == null ? (IP2ViewModel.IP2EFFECTSBLACKWHITE?)null : (IP2ViewModel.IP2EFFECTSBLACKWHITE)value.ID;
+                this.ConvertJobViewModel.SelectedBlackWhiteEffect = value != null ? value.Effect : null;
                 OnPropertyChanged("SelectedBlackWhiteEffect");
             }
         }
@@ -91,127 +86,100 @@ namespace PhotoMizer3.ViewModel
         {
             set
             {
-                if ((string)FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG == value)
-                    return;
-
                 FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG = value;
-                ModulesViewModel.IsLoadingProfile = true;
-
-                if (!String.IsNullOrEmpty((string)FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG))
+                ProfileLoader.PROFILE_ELEMENT_CONTAINER profile = String.IsNullOrWhiteSpace(value) ? null : ProfileLoader.Instance.LoadProfile(value);
+                if (profile != null)
                 {
-                    ProfileLoader.PROFILE_ELEMENT_CONTAINER profileElem = (ProfileLoader.PROFILE_ELEMENT_CONTAINER)ProfileEditorViewModel.Load(ProfileLoader.Instance.GetProfilePath(value));
-
-                    if (profileElem != null)
+                    ModulesViewModel.SuppressLicenseOverview = true;
+                    foreach (ProfileLoader.PROFILE_ELEMENT element in profile.Elements)
                     {
-                        for (int i = 0; i < profileElem.Elements.Length; i++)
+                        if (element.GetType() == typeof(ProfileLoader.OPTIMIZE))
                         {
-                            // MAIN CONFIG (OFF/On)
-                            // ====================                                     
-                            if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.OPTIMIZE))
-                            {
-                                // OPTIMIZE
-                                ProfileLoader.OPTIMIZE _val = (ProfileLoader.OPTIMIZE)profileElem.Elements[i];
-                                ModulesViewModel.Optimize = _val.isEnabled;
-                                ConvertJobViewModel.OptimizeBrightness = (int)_val.brightness;
-                                ConvertJobViewModel.OptimizeContrast = (int)_val.contrast;
-                                ConvertJobViewModel.OptimizeColors = _val.colors;
-                                ConvertJobViewModel.OptimizeSharpness = _val.sharpness;
-                                ConvertJobViewModel.OptimizeLevels = _val.levels;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.RED_EYES))
-                            {
-                                // RED_EYES
-                                ProfileLoader.RED_EYES _val = (ProfileLoader.RED_EYES)profileElem.Elements[i];
-                                ModulesViewModel.RedEyes = _val.isEnabled;
-                                ConvertJobViewModel.RedEyesThreshold = Convert.ToInt32(_val.val);
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.ROTATE))
-                            {
-                                // ROTATE
-                                ProfileLoader.ROTATE _val = (ProfileLoader.ROTATE)profileElem.Elements[i];
-                                ModulesViewModel.AutoRotate = _val.isEnabled;
-                                ConvertJobViewModel.AutoRotateAngle = Convert.ToInt32(_val.val);
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.REPAIR))
-                            {
-                                // REPAIR
-                                ProfileLoader.REPAIR _val = (ProfileLoader.REPAIR)profileElem.Elements[i];
-                                ModulesViewModel.Repair = _val.isEnabled;
-                                ConvertJobViewModel.RepairThreshold = Convert.ToInt32(_val.val);
-                                ConvertJobViewModel.RepairRadius = (int)_val.radius;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.RESIZE))
-                            {
-                                // RESIZE
-                                ProfileLoader.RESIZE _val = (ProfileLoader.RESIZE)profileElem.Elements[i];
-                                ModulesViewModel.Resize = _val.isEnabled;
-                                IsResizeWithEnabled = _val.isResizeWithEnabled;
-                                SelectedResizeType = _val.resizeIndex;
-                                ResizeWidthString = _val.customResizeWidth.ToString();
-                                ResizeHeightString = _val.customResizeHeight.ToString();
-                                ConvertJobViewModel.IP2Interpolation = (IP2INTERPOLATIONS)_val.interpolationIndex; 
-                                InterpolationIsEnabled = _val.interpolationIsEnabled;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.NEGATIVE))
-                            {
-                                //NEGATIVE
-                                ProfileLoader.NEGATIVE _val = (ProfileLoader.NEGATIVE)profileElem.Elements[i];
-                                ModulesViewModel.Negative = _val.isEnabled;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.TILT_SHIFT))
-                            {
-                                //TILT_SHIFT
-                                ProfileLoader.TILT_SHIFT _val = (ProfileLoader.TILT_SHIFT)profileElem.Elements[i];
-                                ModulesViewModel.TiltShift = _val.isEnabled;
-                                ConvertJobViewModel.TiltShiftFocusArea = Convert.ToDouble(_val.val);
-                                ConvertJobViewModel.TiltShiftBlur = _val.blur;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.EFFECT_BLACKWHITE))
-                            {
-                                // EFFECT_BLACKWHITE
-                                ProfileLoader.EFFECT_BLACKWHITE _val = (ProfileLoader.EFFECT_BLACKWHITE)profileElem.Elements[i];
-                                ModulesViewModel.EffectBlackWhite = _val.isEnabled;
-                                SelectedBlackWhiteEffect = _val.val != null && _val.val > 0 ? BlackWhiteEffects.Where(q => q.ID == _val.val).First() : SelectedBlackWhiteEffect;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.EFFECT_ANALOG))
-                            {
-                                // EFFECT_ANALOG
-                                ProfileLoader.EFFECT_ANALOG _val = (ProfileLoader.EFFECT_ANALOG)profileElem.Elements[i];
-                                ModulesViewModel.EffectAnalog = _val.isEnabled;
-                                SelectedAnalogEffect = _val.val != null && _val.val > 0 ? AnalogEffects.Where(q => q.ID == _val.val).First() : SelectedAnalogEffect;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.DISTORTION))
-                            {
-                                // DISTORTION
-                                ProfileLoader.DISTORTION _val = (ProfileLoader.DISTORTION)profileElem.Elements[i];
-                                ModulesViewModel.Distortion = _val.isEnabled;
-                                SelectedDistortionEffect = _val.val != null && _val.val > 0 ? DistortionEffects.Where(q => q.ID == _val.val).First() : SelectedDistortionEffect;
-                                ConvertJobViewModel.DistortionStrength = _val.strength;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.BORDER))
-                            {
-                                // BORDER 
-                                ProfileLoader.BORDER _val = (ProfileLoader.BORDER)profileElem.Elements[i];
-                                ModulesViewModel.Border = _val.isEnabled;
-                                SelectedBorderEffect = _val.val != null && _val.val > 0 ? BorderEffects.Where(q => q.ID == _val.val).First() : SelectedBorderEffect;
-                            }
-                            else if (profileElem.Elements[i].GetType() == typeof(ProfileLoader.OUTPUT_FORMAT))
-                            {
-                                // OUTPUT FORMAT                        
-                                ProfileLoader.OUTPUT_FORMAT _val = (ProfileLoader.OUTPUT_FORMAT)profileElem.Elements[i];
-                                SettingsViewModel.OutputFormatDropDownIndex = (int)_val.val;
-                                if ((int)_val.val == 0 || (int)_val.val == 5)
-                                {
-                                    SettingsViewModel.OutputQuality = (int)_val.quality;
-                                }
-                            } 
-                            // ====================
+                            ProfileLoader.OPTIMIZE optimize = (ProfileLoader.OPTIMIZE)element;
+                            ModulesViewModel.IsOptimizeEnabled = optimize.Enabled;
+                            ConvertJobViewModel.OptimizeValue = (int)optimize.OptimizeValue;
+                            ConvertJobViewModel.ColorValue = (int)optimize.ColorValue;
+                            ConvertJobViewModel.HDRIsEnabled = optimize.HDR;
+                            ConvertJobViewModel.AutoColorIsEnabled = optimize.AutoColor;
+                            ConvertJobViewModel.AutoOptimizeIsEnabled = optimize.AutoOptimize;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.RED_EYES))
+                        {
+                            ModulesViewModel.IsRedEyesEnabled = element.Enabled;
+                            ConvertJobViewModel.RedEyesIntensity = ((ProfileLoader.RED_EYES)element).Strength;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.ROTATE))
+                        {
+                            ModulesViewModel.IsRotateEnabled = element.Enabled;
+                            ConvertJobViewModel.RotateValue = (int)((ProfileLoader.ROTATE)element).Angle;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.REPAIR))
+                        {
+                            ModulesViewModel.IsRepairEnabled = element.Enabled;
+                            ConvertJobViewModel.ArtefactsValue = (int)((ProfileLoader.REPAIR)element).ArtefactsValue;
+                            ConvertJobViewModel.ArtefactsBlendingIntensity = (int)((ProfileLoader.REPAIR)element).ArtefactsBlendingIntensity;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.RESIZE))
+                        {
+                            ProfileLoader.RESIZE resize = (ProfileLoader.RESIZE)element;
+                            ModulesViewModel.IsResizeEnabled = resize.Enabled;
+                            ConvertJobViewModel.ResizeInterpolation = (IP2ViewModel.IP2INTERPOLATIONS)resize.InterpolationType;
+                            IsResizeWithEnabled = resize.KeepProportions;
+                            InterpolationIsEnabled = resize.Interpolation;
+                            SelectedInterpolation = resize.InterpolationType;
+                            SelectedResizeType = resize.Type;
+                            ResizeWidthString = resize.Width.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            ResizeHeightString = resize.Height.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            ResizeApplyCommand.Execute(null);
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.NEGATIVE))
+                        {
+                            ModulesViewModel.IsNegativeEnabled = element.Enabled;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.TILT_SHIFT))
+                        {
+                            ModulesViewModel.IsTiltShiftEnabled = element.Enabled;
+                            ConvertJobViewModel.TiltShiftBlurRadius = ((ProfileLoader.TILT_SHIFT)element).Blur;
+                            ConvertJobViewModel.TiltShiftBorderSize = ((ProfileLoader.TILT_SHIFT)element).Decline;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.EFFECT_BLACKWHITE))
+                        {
+                            m effect = new m();
+                            effect.val = (ProfileLoader.EFFECT_BLACKWHITE)element;
+                            ModulesViewModel.IsBlackWhiteEffectsEnabled = element.Enabled;
+                            SelectedBlackWhiteEffect = String.IsNullOrEmpty(effect.val.Effect) ? SelectedBlackWhiteEffect : BlackWhiteEffects.FirstOrDefault(effect.dx);
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.EFFECT_ANALOG))
+                        {
+                            n effect = new n();
+                            effect.val = (ProfileLoader.EFFECT_ANALOG)element;
+                            ModulesViewModel.IsAnalogEffectsEnabled = element.Enabled;
+                            SelectedAnalogEffect = String.IsNullOrEmpty(effect.val.Effect) ? SelectedAnalogEffect : AnalogEffects.FirstOrDefault(effect.dy);
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.DISTORTION))
+                        {
+                            p effect = new p();
+                            effect.val = (ProfileLoader.DISTORTION)element;
+                            ModulesViewModel.IsDistortionEnabled = element.Enabled;
+                            SelectedDistortionEffect = String.IsNullOrEmpty(effect.val.Distortion) ? SelectedDistortionEffect : DistortionEffects.FirstOrDefault(effect.dz);
+                            ConvertJobViewModel.DistortionEffectIntensity = effect.val.Strength;
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.BORDER))
+                        {
+                            q effect = new q();
+                            effect.val = (ProfileLoader.BORDER)element;
+                            ModulesViewModel.IsBordersEnabled = element.Enabled;
+                            SelectedBorderEffect = String.IsNullOrEmpty(effect.val.Border) ? SelectedBorderEffect : BorderEffects.FirstOrDefault(effect.ea);
+                        }
+                        else if (element.GetType() == typeof(ProfileLoader.OUTPUT_FORMAT))
+                        {
+                            SettingsViewModel.SelectedOutputFormatIndex = ((ProfileLoader.OUTPUT_FORMAT)element).Format;
+                            SettingsViewModel.SelectedQuality = (int)((ProfileLoader.OUTPUT_FORMAT)element).Quality;
                         }
                     }
+                    ModulesViewModel.SuppressLicenseOverview = false;
                 }
-
-                ProfileEditorViewModel.CurrentProfile = (string)FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG;
-                ModulesViewModel.IsLoadingProfile = false;
+                ProfileEditorViewModel.SelectedProfile = value;
                 OnPropertyChanged("SelectedProfile");
             }
 

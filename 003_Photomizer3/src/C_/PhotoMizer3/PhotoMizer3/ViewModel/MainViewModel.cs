@@ -1,0 +1,305 @@
+namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Collections.ObjectModel;
+	using System.Globalization;
+	using System.Linq;
+	using System.Windows;
+	using System.Windows.Controls;
+	using System.Windows.Input;
+	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+	using Photomizer3.Common;
+	using PhotoMizer3.Properties;
+	using PhotoMizer3.ViewModel;
+	using Ralbevel.ApplicationAssembly;
+	using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+	using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
+	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
+	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
+	using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
+
+	/// <summary>
+	/// The main window's view model (MainViewModel, CommonApplicationViewModel, MainWindowViewModel): it owns the child view models.
+	/// </summary>
+	internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+	{
+		public const string PhotoMizerSettingsSeperator = ";";
+
+		private static object GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP;
+		private bool NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA;
+		private object PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN;
+		private object FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
+		private bool FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH;
+		private Dictionary<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string> FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL;
+		private object BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML;
+		private object PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF;
+		private object FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG;
+		private object FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ;
+		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA;
+		private object PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD;
+		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB;
+		private object BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO;
+		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ;
+		private int selectedResizeType;
+		private string resizeHeightString = "100";
+		private string resizeWidthString = "100";
+		private bool interpolationIsEnabled;
+		private int selectedInterpolation;
+		private bool isResizeWithEnabled = true;
+		private bool isBorderEffectsEnabled;
+		private bool isDistortionEffectsEnabled;
+		private object selectedBorderEffect;
+		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> borderEffects;
+		private object selectedDistortionEffect;
+		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> distortionEffects;
+		private bool isAnalogEffectsEnabled;
+		private bool isBlackWhiteEffectsEnabled;
+		private bool isArtisticEffectsEnabled;
+		private bool isT3DEffectsEnabled;
+		private object selectedAnalogEffect;
+		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> analogEffects;
+		private IP2ViewModel.IP2ConvertType selectedConvertType;
+		private ICommand resizeApplyCommand;
+		private ICommand printCommand;
+		private ICommand convertCommand;
+		private ICommand backCommand;
+
+		public CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI()
+		{
+			GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP = this;
+			BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML = applicationAssembly = EMApplicationAssembly.Instance;
+			ImagesViewModel = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK();
+			ImagesViewModel.InputDir = Settings.Default.DefaultInputDir;
+			ConvertJobViewModel = new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN();
+			ConvertViewModel = new ConvertViewModel();
+			ConvertViewModel.IsVisible = true;
+			SettingsViewModel = new SettingsViewModel();
+			ModulesViewModel = new ModulesViewModel();
+			ProfileEditorViewModel = new BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA();
+
+			ImagesViewModel.ImagesLoading += OnImagesLoading;
+			ImagesViewModel.ImageLoadProgress += OnImageLoadProgress;
+			ImagesViewModel.ImagesLoaded += OnImagesLoaded;
+			ImagesViewModel.ImagesLoadFailed += OnImagesLoadFailed;
+			ImagesViewModel.Error += OnImageError;
+			ImagesViewModel.ShowMessage += OnShowMessage;
+			ImagesViewModel.SourceFolderChanged += OnSourceFolderChanged;
+			ImagesViewModel.TargetFolderChanged += OnTargetFolderChanged;
+			ImagesViewModel.PrepareSave += FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ;
+			ImagesViewModel.RequestDestination += OnTargetFileResolving;
+			ImagesViewModel.BatchImageConfirm += EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA;
+			ImagesViewModel.BatchImageProgress += OnBatchImageProgress;
+			ImagesViewModel.BatchProgress += OnBatchProgress;
+			ImagesViewModel.BatchImageSaved += OnBatchImageSaved;
+			ImagesViewModel.BatchEnded += OnBatchFinished;
+			ImagesViewModel.HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN);
+			ImagesViewModel.PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH);
+			ImagesViewModel.EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH);
+			ModulesViewModel.PropertyChanged += OnModulesChanged;
+		}
+
+		public MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK ImagesViewModel { get; private set; }
+
+		public ConvertViewModel ConvertViewModel { get; private set; }
+
+		public ModulesViewModel ModulesViewModel { get; private set; }
+
+		public SettingsViewModel SettingsViewModel { get; private set; }
+
+		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN ConvertJobViewModel { get; private set; }
+
+		public ImageLoaderViewModel LoaderViewModel { get; set; }
+
+		public ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC ConvertProgressViewModel { get; set; }
+
+		public IP2ViewModel.IP2ConvertType SelectedConvertType
+		{
+			get { return selectedConvertType; }
+			set { selectedConvertType = value; OnPropertyChanged("SelectedConvertType"); }
+		}
+
+		/// <summary>
+		/// Called by the main window when it is loaded: applies the settings and the default profile.
+		/// </summary>
+		public void Initialize()
+		{
+			SettingsViewModel.Initialize();
+			UpdateRegistrationState();
+			if (!string.IsNullOrWhiteSpace(Settings.Default.SettingsDefaultPreset))
+			{
+				SelectedProfile = Settings.Default.SettingsDefaultPreset;
+			}
+		}
+
+		public ICommand LoadFilesCommand
+		{
+			get { return ImagesViewModel.LoadFilesCommand; }
+		}
+
+		public ICommand AbortCommand
+		{
+			get { return ImagesViewModel.AbortCommand; }
+		}
+
+		/// <summary>
+		/// Applies the resize module's size, type and interpolation to the job.
+		/// </summary>
+		public ICommand ResizeApplyCommand
+		{
+			get
+			{
+				if (resizeApplyCommand == null)
+				{
+					resizeApplyCommand = new StandardCommand(param =>
+					{
+						ConvertJobViewModel.ResizeParams = SelectedResizeType == 0 ? IP2ViewModel.IP2RESIZEPARAMS.PERCENT : IP2ViewModel.IP2RESIZEPARAMS.PIXEL;
+						ConvertJobViewModel.ResizeScaleWidth = double.Parse(ResizeWidthString, CultureInfo.InvariantCulture.NumberFormat);
+						ConvertJobViewModel.ResizeScaleHeight = double.Parse(ResizeHeightString, CultureInfo.InvariantCulture.NumberFormat);
+						ConvertJobViewModel.ResizeInterpolation = (IP2ViewModel.IP2INTERPOLATIONS)SelectedInterpolation;
+						ConvertJobViewModel.ResizeTechnicalIsEnabled = true;
+					});
+				}
+				return resizeApplyCommand;
+			}
+		}
+
+		/// <summary>
+		/// Prints the preview of the selected image on the printer chosen in WPF's print dialog.
+		/// </summary>
+		public ICommand PrintCommand
+		{
+			get
+			{
+				if (printCommand == null)
+				{
+					printCommand = new StandardCommand(param =>
+					{
+						PrintDialog dialog = new PrintDialog();
+						if (ImagesViewModel.CurrentImage == null || dialog.ShowDialog() != true)
+						{
+							return;
+						}
+						System.Drawing.Image image = PhotoMizer3.MainWindow.ConvertWpfImageToImage(((PhotoMizer3.MainWindow)Application.Current.MainWindow).GetPreviewImage());
+						System.Drawing.Printing.PrintDocument document = new System.Drawing.Printing.PrintDocument();
+						document.PrinterSettings.PrinterName = dialog.PrintQueue.FullName;
+						document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds);
+						document.Print();
+					});
+				}
+				return printCommand;
+			}
+		}
+
+		/// <summary>
+		/// The convert type combo: which images the Convert button saves, and how (Settings.SettingsSaveType).
+		/// </summary>
+		public int SelectedSaveType
+		{
+			get { return Settings.Default.SettingsSaveType; }
+			set { Settings.Default.SettingsSaveType = value; OnPropertyChanged("SelectedSaveType"); }
+		}
+
+		/// <summary>
+		/// The Convert button: from the image view it opens the settings page, from there it saves with the save command the settings choose.
+		/// </summary>
+		public ICommand ConvertCommand
+		{
+			get
+			{
+				if (convertCommand == null)
+				{
+					convertCommand = new StandardCommand(param => Convert());
+				}
+				return convertCommand;
+			}
+		}
+
+		/// <summary>
+		/// The Back button: from the settings page back to the image view.
+		/// </summary>
+		public ICommand BackCommand
+		{
+			get
+			{
+				if (backCommand == null)
+				{
+					backCommand = new StandardCommand(param =>
+					{
+						SettingsViewModel.IsVisible = false;
+						ConvertViewModel.IsVisible = true;
+					});
+				}
+				return backCommand;
+			}
+		}
+
+		public void Convert()
+		{
+			if (ConvertViewModel.IsVisible)
+			{
+				ConvertViewModel.IsVisible = false;
+				SettingsViewModel.IsVisible = true;
+				return;
+			}
+			int saveType = Settings.Default.SettingsSaveType;
+			ModulesViewModel.IsBatchModusEnabled = saveType >= 2;
+			if (saveType >= 2 && !ModulesViewModel.IsBatchModusEnabled)
+			{
+				return;
+			}
+			int count = saveType == 2 ? ImagesViewModel.Images.Count(image => image.IsChecked) : saveType == 3 ? ImagesViewModel.Images.Count : 1;
+			if (!((PhotoMizer3.MainWindow)Application.Current.MainWindow).IsSavingAllowed(count, true))
+			{
+				ModulesViewModel.ShowLicenseOverview();
+				return;
+			}
+			ICommand command = GetSaveCommand(saveType, ImagesViewModel.SaveFileCommand, ImagesViewModel.SaveAsFileCommand, ImagesViewModel.SaveFilesCommand, ImagesViewModel.SaveAllFilesCommand);
+			if (command.CanExecute(null))
+			{
+				command.Execute(null);
+			}
+		}
+
+		/// <summary>
+		/// The save type of the settings (0 save, 1 save as, 2 save the checked images, 3 save all images) picks the save command.
+		/// </summary>
+		internal static ICommand GetSaveCommand(int saveType, ICommand save, ICommand saveAs, ICommand saveChecked, ICommand saveAll)
+		{
+			switch (saveType)
+			{
+				case 1:
+					return saveAs;
+				case 2:
+					return saveChecked;
+				case 3:
+					return saveAll;
+				default:
+					return save;
+			}
+		}
+	}
+}
+
+namespace IP2ViewModel
+{
+	internal enum IP2ConvertType
+	{
+		NONE,
+		IMAGE,
+		PROFILE
+	}
+}
+
+namespace PhotoMizer3.ViewModel
+{
+	/// <summary>
+	/// Holds the state the views share with the main view model (the edit mode).
+	/// </summary>
+	internal class MessagingCenter
+	{
+		public static readonly MessagingCenter Instance = new MessagingCenter();
+
+		public bool EditMode { get; set; }
+	}
+}
