@@ -6,17 +6,19 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Collections.ObjectModel;
-using Ralbevel.Collections;
-using PhotoMizer3.Model;
 using PhotoMizer3.View;
 using System.Windows.Input;
 using System.Windows.Controls;
-using PhotoMizer3.ImageProcessor;
 using System.IO;
 using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
 using LORRONIX.ImageProcessor2.Interop;
 using PhotoMizer3.Properties;
+using BindableBase = Photomizer3.Common.NotifyPropertyChangedBase;
+using DelegateCommand = Photomizer3.Common.StandardCommand;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using ImageListViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
+using IP2ImageViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN;
 
 
 namespace PhotoMizer3.ViewModel
@@ -1110,6 +1112,22 @@ namespace PhotoMizer3.ViewModel
 
         public void OnPreviewSizeChanged()
         {
+        }
+
+        /// <summary>
+        /// Shows the processing state of the preview of the selected image.
+        /// </summary>
+        public void RenderPreview(bool isProcessing)
+        {
+            this.IsProcessing = isProcessing;
+        }
+
+        /// <summary>
+        /// Reloads the data shown for the selected image.
+        /// </summary>
+        public void ReloadImageData()
+        {
+            this.SelectionPropertyChanged(this.SelectedIP2ImageViewModel);
         }
 
         public void ChangeModeToConvert()

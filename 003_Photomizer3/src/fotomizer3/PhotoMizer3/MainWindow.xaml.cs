@@ -311,7 +311,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_NormalView(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel.MainVM.ConvertViewModel.ShowNormalView();
+            CommonApplicationViewModel.MainVM.ConvertViewModel.ChangeModeToConvert();
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_SplitView(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel.MainVM.ConvertViewModel.ShowSplitView();
+            CommonApplicationViewModel.MainVM.ConvertViewModel.ChangeModeToSplit();
         }
 
         /// <summary>
@@ -494,7 +494,7 @@ namespace PhotoMizer3
         private void MenuItem_Click_NormalView(object sender, RoutedEventArgs e)
         {
             var vm = (CommonApplicationViewModel)this.DataContext;
-            vm.ConvertViewModel.ShowNormalView();
+            vm.ConvertViewModel.ChangeModeToConvert();
         }
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace PhotoMizer3
         private void MenuItem_Click_SplitView(object sender, RoutedEventArgs e)
         {
             var vm = (CommonApplicationViewModel)this.DataContext;
-            vm.ConvertViewModel.ShowSplitView();
+            vm.ConvertViewModel.ChangeModeToSplit();
         }
 
         /// <summary>
