@@ -624,7 +624,8 @@ namespace PhotoMizer3
             // Save
             if (Keyboard.IsKeyDown(Key.LeftCtrl) && Keyboard.IsKeyDown(Key.S))
             {
-                vm.ImagesViewModel.SaveFileCommand.Execute(null);
+                if (IsSavingAllowed(1, true))
+                    vm.ImagesViewModel.SaveFileCommand.Execute(null);
                 return;
             }
 

@@ -72,6 +72,10 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			ImagesViewModel = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK();
 			ImagesViewModel.InputDir = Settings.Default.DefaultInputDir;
 			ConvertJobViewModel = new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN();
+			BlackWhiteEffects = CreateEffectItems(ConvertJobViewModel.BlackWhiteEffects);
+			AnalogEffects = CreateEffectItems(ConvertJobViewModel.AnalogEffects);
+			DistortionEffects = CreateEffectItems(ConvertJobViewModel.DistortionEffects);
+			BorderEffects = CreateEffectItems(ConvertJobViewModel.Borders);
 			ConvertViewModel = new ConvertViewModel();
 			ConvertViewModel.IsVisible = true;
 			SettingsViewModel = new SettingsViewModel();
@@ -97,6 +101,21 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			ImagesViewModel.PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH);
 			ImagesViewModel.EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH);
 			ModulesViewModel.PropertyChanged += OnModulesChanged;
+		}
+
+		/// <summary>
+		/// The selectable items of one effect list of the job.
+		/// </summary>
+		private static ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> CreateEffectItems(IEnumerable<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> effects)
+		{
+			ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> items = new ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD>();
+			foreach (LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect in effects)
+			{
+				GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD item = new GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD();
+				item.Effect = effect;
+				items.Add(item);
+			}
+			return items;
 		}
 
 		public MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK ImagesViewModel { get; private set; }
