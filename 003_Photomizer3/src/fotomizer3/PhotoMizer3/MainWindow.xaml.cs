@@ -112,7 +112,7 @@ namespace PhotoMizer3
             CommonApplicationViewModel viewModel = (CommonApplicationViewModel)this.DataContext;
 
             // Only this registration model has limitations
-            if (_appAssembly.emRegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
+            if (_appAssembly.emRegSysModel != EMREGSYSMODEL.RegSys4)
             {
                 return true;
             }
