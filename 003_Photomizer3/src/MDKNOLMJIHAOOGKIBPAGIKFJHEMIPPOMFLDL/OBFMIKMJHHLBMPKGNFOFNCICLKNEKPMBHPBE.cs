@@ -9,7 +9,7 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
-            { 262, "ApplyFunctions" },
+            { 262, "MaxNumberOfApplyOperations" },
             { 4540, "" },
             { 4966, "Error_LoadingImage_MessageText" },
             { 5030, "Error_ExecutingImage_MessageText" },
