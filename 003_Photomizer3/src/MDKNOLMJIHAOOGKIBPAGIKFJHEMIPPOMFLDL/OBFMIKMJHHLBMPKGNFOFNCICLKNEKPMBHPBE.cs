@@ -11,9 +11,9 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
         {
             { 262, "MaxNumberOfApplyOperations" },
             { 4540, "" },
-            { 4966, "Error_LoadingImage_MessageText" },
-            { 5030, "Error_ExecutingImage_MessageText" },
-            { 5098, "LoadingFailedText" },
+            { 4966, "ErrorMessage_LoadingImageError" },
+            { 5030, "ErrorMessage_ExecutingImageError" },
+            { 5098, "MessageLoadFailed" },
             { 5136, "shutdown" },
             { 5156, "/s /t 0" },
         };
