@@ -82,16 +82,16 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			ModulesViewModel = new ModulesViewModel();
 			ProfileEditorViewModel = new BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA();
 
-			ImagesViewModel.ImagesLoading += OnImagesLoading;
-			ImagesViewModel.ImageLoadProgress += OnImageLoadProgress;
+			ImagesViewModel.ImagesAdded += OnImagesLoading;
+			ImagesViewModel.RequestToAnalyse += OnImageLoadProgress;
 			ImagesViewModel.ImagesLoaded += OnImagesLoaded;
-			ImagesViewModel.ImagesLoadFailed += OnImagesLoadFailed;
-			ImagesViewModel.Error += OnImageError;
+			ImagesViewModel.ImagesCollectionChanged += OnImagesLoadFailed;
+			ImagesViewModel.ImageProcessed += OnImageError;
 			ImagesViewModel.ShowMessage += OnShowMessage;
-			ImagesViewModel.SourceFolderChanged += OnSourceFolderChanged;
-			ImagesViewModel.TargetFolderChanged += OnTargetFolderChanged;
-			ImagesViewModel.PrepareSave += FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ;
-			ImagesViewModel.RequestDestination += OnTargetFileResolving;
+			ImagesViewModel.InputDirChanged += OnSourceFolderChanged;
+			ImagesViewModel.SaveDirChanged += OnTargetFolderChanged;
+			ImagesViewModel.BatchImagePrepareSave += FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ;
+			ImagesViewModel.BatchImageRequestDestination += OnTargetFileResolving;
 			ImagesViewModel.BatchImageConfirm += EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA;
 			ImagesViewModel.BatchImageProgress += OnBatchImageProgress;
 			ImagesViewModel.BatchProgress += OnBatchProgress;
