@@ -9,6 +9,13 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
+            { 262, "MaxNumberOfApplyOperations" },
+            { 4540, "" },
+            { 4966, "ErrorMessage_LoadingImageError" },
+            { 5030, "ErrorMessage_ExecutingImageError" },
+            { 5098, "MessageLoadFailed" },
+            { 5136, "shutdown" },
+            { 5156, "/s /t 0" },
             { 12528, "No internet access." },
             { 12570, "License key already used" },
             { 12622, "Server could not be contacted." },
