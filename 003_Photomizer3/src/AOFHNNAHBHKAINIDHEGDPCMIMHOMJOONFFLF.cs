@@ -2,10 +2,10 @@ using System;
 
 namespace IP2Views
 {
-    internal delegate void ClosedEventHandler(Object sender);
+    internal delegate void CloseHandler(Object sender);
 
     internal interface ICloseable {
-        event ClosedEventHandler Closed;
+        event CloseHandler RequestClose;
         void Close();
     }
 }

@@ -14,14 +14,28 @@ namespace Photomizer3.Selection
         Point startPoint;
         Shape selectionShape;
         UIElement controlElement;
-        public event RectangleSelectedEventHandler RectangleSelected;
-        public event EllipseSelectedEventHandler EllipseSelected;
-        public delegate void RectangleSelectedEventHandler(object sender, double x, double y, double width, double height, double totalWidth, double totalHeight);
-        public delegate void EllipseSelectedEventHandler(object sender, double x, double y, double width, double height, double totalWidth, double totalHeight);
+        public event RectangleSelectedHandler RectangleSelected;
+        public event EllipseSelectedHandler EllipseSelected;
+        public delegate void RectangleSelectedHandler(object sender, double x, double y, double width, double height, double totalWidth, double totalHeight);
+        public delegate void EllipseSelectedHandler(object sender, double x, double y, double width, double height, double totalWidth, double totalHeight);
         public SelectionCanvas(SELECTION_TYPE shapeType, UIElement controlElement)
         {
             selectionType = shapeType;
             this.controlElement = controlElement;
+        }
+        public void SetRectangleSelectedHandler(RectangleSelectedHandler handler)
+        {
+            RectangleSelected += handler;
+        }
+        public void SetEllipseSelectedHandler(EllipseSelectedHandler handler)
+        {
+            EllipseSelected += handler;
+        }
+        public void UpdateScale(Grid grid)
+        {
+            controlElement = grid;
+            Width = grid.ActualWidth;
+            Height = grid.ActualHeight;
         }
         public void SetControlElement(UIElement element) 
         {

@@ -99,7 +99,7 @@ namespace PhotoMizer3.View
         }
 
         private void OnRequestNavigate(object sender, RequestNavigateEventArgs e) {
-            Process.Start(e.Uri.ToString());
+            Process.Start(new ProcessStartInfo(e.Uri.ToString()) { UseShellExecute = true });
         }
 
         private void OnButtonClick(object sender, RoutedEventArgs e) {
