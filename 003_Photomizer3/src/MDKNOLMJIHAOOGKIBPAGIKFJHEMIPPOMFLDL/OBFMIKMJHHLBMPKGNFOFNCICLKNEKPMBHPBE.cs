@@ -9,6 +9,21 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
+            { 3566, "CurrentFileName" },
+            { 3600, "IsVisible" },
+            { 4608, "ShutdownAfterConvert" },
+            { 4652, "ImageViewModels" },
+            { 4686, "Count" },
+            { 4700, "Current" },
+            { 4718, "CurrentFile" },
+            { 4744, "Progress" },
+            { 4764, "Output" },
+            { 4780, "Path" },
+            { 4792, "ProgressMin" },
+            { 4818, "ProgressMax" },
+            { 4844, "TotalProgress" },
+            { 4874, "TotalMin" },
+            { 4894, "TotalMax" },
         };
 
         public static string DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(int id)

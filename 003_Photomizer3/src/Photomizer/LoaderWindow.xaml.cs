@@ -18,14 +18,14 @@ namespace PhotoMizer3.View
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            (this.DataContext as ViewModel.Common.IClosableViewModel).SetCloseHandler(new ViewModel.Common.CloseHandler(LoaderWindow_CloseRequested));
+            (this.DataContext as Photomizer.People.ImageLoadingViewModel).SetCloseHandler(new IP2Views.CloseHandler(LoaderWindow_CloseRequested));
             System.Windows.Application.Current.MainWindow.Effect = new BlurEffect();
             System.Windows.Application.Current.MainWindow.IsEnabled = false;
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            var vm = this.DataContext as ViewModel.Loader.Vm_LoaderWindow;
+            var vm = this.DataContext as Photomizer.People.ImageLoadingViewModel;
             vm.ImagesViewModel.AbortCommand.Execute(null);
             System.Windows.Application.Current.MainWindow.Effect = null;
             System.Windows.Application.Current.MainWindow.IsEnabled = true;
@@ -45,7 +45,7 @@ namespace PhotoMizer3.View
         {
             if (e.Key == Key.Escape)
             {
-                var vm = (this.DataContext as ViewModel.Loader.Vm_LoaderWindow); if (vm == null) return;
+                var vm = (this.DataContext as Photomizer.People.ImageLoadingViewModel); if (vm == null) return;
                 vm.MainVM.AbortCommand.Execute(null);
             }
         }

@@ -1,6 +1,7 @@
 using System.Windows;
-using Photomizer3.ViewModel;
-using Photomizer3.Utils;
+using PhotoMizer3.Infrastructure;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
 using PhotoMizer3.Utils;
 using PhotoMizer3.Properties;
 using PhotoMizer3.ViewModel;
@@ -9,7 +10,7 @@ using System.Windows.Controls;
 
 namespace Photomizer3.View
 {
-    internal class SelectProfileViewModel : ViewModelBase
+    internal class SelectProfileViewModel : Photomizer3.Common.NotifyPropertyChangedBase
     {
         public SelectProfileViewModel()
         {

@@ -2,15 +2,16 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.IO;
-using Resources;
+using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
 
 namespace ViewModels
 {
-    internal class ConversionViewModel : ViewModelBase, Mvvm.ICloseable
+    internal class ConversionViewModel : Photomizer3.Common.NotifyPropertyChangedBase, IP2Views.ICloseable
     {
         private bool _shutdownAfterConvert;
 
-        private ObservableCollection<Images.ImageViewModel> _imageViewModels;
+        private ObservableCollection<HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> _imageViewModels;
 
         private object _current;
 
@@ -36,7 +37,7 @@ namespace ViewModels
 
         private object _openPathCommand;
 
-        public event Mvvm.CloseHandler RequestClose;
+        public event IP2Views.CloseHandler RequestClose;
 
         public bool ShutdownAfterConvert
         {
@@ -47,15 +48,15 @@ namespace ViewModels
             set
             {
                 _shutdownAfterConvert = value;
-                OnPropertyChanged(StringTable.Get(4608));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4608));
             }
         }
 
         public MainViewModel MainVM => (MainViewModel)MainViewModel.MainVM;
 
-        public Images.ImagesViewModel ImagesViewModel => (Images.ImagesViewModel)MainVM.ImagesViewModel;
+        public HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK ImagesViewModel => (HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)MainVM.ImagesViewModel;
 
-        public ObservableCollection<Images.ImageViewModel> ImageViewModels
+        public ObservableCollection<HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> ImageViewModels
         {
             get
             {
@@ -64,8 +65,8 @@ namespace ViewModels
             set
             {
                 _imageViewModels = value;
-                OnPropertyChanged(StringTable.Get(4652));
-                OnPropertyChanged(StringTable.Get(4686));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4652));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4686));
                 ProgressMin = 0.0;
                 ProgressMax = 100.0;
                 Progress = 0.0;
@@ -75,11 +76,11 @@ namespace ViewModels
             }
         }
 
-        public Images.ImageViewModel Current
+        public HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN Current
         {
             get
             {
-                return (Images.ImageViewModel)_current;
+                return (HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)_current;
             }
             set
             {
@@ -88,10 +89,10 @@ namespace ViewModels
                     return;
                 }
                 _current = value;
-                OnPropertyChanged(StringTable.Get(4700));
-                OnPropertyChanged(StringTable.Get(4718));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4700));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4718));
                 _progress = 0.0;
-                OnPropertyChanged(StringTable.Get(4744));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4744));
             }
         }
 
@@ -104,7 +105,7 @@ namespace ViewModels
             set
             {
                 _isVisible = value;
-                OnPropertyChanged(StringTable.Get(3600));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(3600));
                 if (MainVM != null)
                 {
                     MainVM.IsVisible = !value;
@@ -121,7 +122,7 @@ namespace ViewModels
             set
             {
                 _output = value;
-                OnPropertyChanged(StringTable.Get(4764));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4764));
             }
         }
 
@@ -134,7 +135,7 @@ namespace ViewModels
             set
             {
                 _path = value;
-                OnPropertyChanged(StringTable.Get(4780));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4780));
             }
         }
 
@@ -147,7 +148,7 @@ namespace ViewModels
             set
             {
                 _currentFileName = value;
-                OnPropertyChanged(StringTable.Get(3566));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(3566));
             }
         }
 
@@ -184,7 +185,7 @@ namespace ViewModels
             set
             {
                 _progress = checked((int)value);
-                OnPropertyChanged(StringTable.Get(4744));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4744));
             }
         }
 
@@ -197,7 +198,7 @@ namespace ViewModels
             set
             {
                 _progressMin = value;
-                OnPropertyChanged(StringTable.Get(4792));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4792));
             }
         }
 
@@ -210,7 +211,7 @@ namespace ViewModels
             set
             {
                 _progressMax = value;
-                OnPropertyChanged(StringTable.Get(4818));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4818));
             }
         }
 
@@ -223,7 +224,7 @@ namespace ViewModels
             set
             {
                 _totalProgress = value;
-                OnPropertyChanged(StringTable.Get(4844));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4844));
             }
         }
 
@@ -236,7 +237,7 @@ namespace ViewModels
             set
             {
                 _totalMin = value;
-                OnPropertyChanged(StringTable.Get(4874));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4874));
             }
         }
 
@@ -249,7 +250,7 @@ namespace ViewModels
             set
             {
                 _totalMax = value;
-                OnPropertyChanged(StringTable.Get(4894));
+                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4894));
             }
         }
 
@@ -259,7 +260,7 @@ namespace ViewModels
             {
                 if (_openPathCommand == null)
                 {
-                    _openPathCommand = new Mvvm.RelayCommand(new Action<object>(OpenPath));
+                    _openPathCommand = new PhotoMizer3.Infrastructure.RelayCommand(new Action<object>(OpenPath));
                 }
                 return (System.Windows.Input.ICommand)_openPathCommand;
             }
@@ -269,7 +270,7 @@ namespace ViewModels
         {
             if (Directory.Exists(Path))
             {
-                Process.Start(Path);
+                Process.Start(new ProcessStartInfo(Path) { UseShellExecute = true });
             }
         }
 

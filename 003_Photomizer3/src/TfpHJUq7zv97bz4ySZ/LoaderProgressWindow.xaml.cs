@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Timers;
-using Photomizer3.ViewModel;
+using ViewModels;
 
 namespace PhotoMizer3.View
 {
@@ -25,8 +25,8 @@ namespace PhotoMizer3.View
 
         private void LoaderProgress_Loaded(object sender, RoutedEventArgs e)
         {
-            MainVM m = this.DataContext as MainVM;
-            m.EventAbortBatch += CloseInputDialog;
+            ConversionViewModel m = this.DataContext as ConversionViewModel;
+            m.RequestClose += CloseInputDialog;
             Application.Current.MainWindow.Effect = new System.Windows.Media.Effects.BlurEffect();
             Application.Current.MainWindow.IsEnabled = false; //Main Window deaktivieren.
         }
@@ -38,7 +38,7 @@ namespace PhotoMizer3.View
 
         void LoaderProgress_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            LoaderVM m = this.DataContext as LoaderVM;
+            ConversionViewModel m = this.DataContext as ConversionViewModel;
             if (m != null && e.Key == Key.Escape)
             {
                 m.MainVM.AbortCommand.Execute(null);

@@ -37,7 +37,7 @@ namespace PhotoMizer3.View
 
         private void Apply_Press(object sender, RoutedEventArgs e)
         {
-            var vm = DataContext as ViewModel.ProfileEditorViewModel;
+            var vm = DataContext as Photomizer3.View.SelectProfileViewModel;
             if (vm != null)
                 vm.MainVM.SelectedProfile = vm.SelectedProfile;
             Close();

@@ -9,6 +9,8 @@ using Ralbevel.Localization;
 using Ralbevel.ApplicationUtils;
 using PhotoMizer3.ViewModel;
 using PhotoMizer3.Properties;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
 
 namespace PhotoMizer3.View
 {
@@ -32,7 +34,7 @@ namespace PhotoMizer3.View
             path += ".jpg";
 
             player.SaveImage(path);
-            MainWindowViewModel mainVM = PhotoMizer3.MainWindow.MainVM;
+            MainViewModel mainVM = MainViewModel.MainVM;
             ImagesViewModel imagesVM = mainVM.ImagesViewModel;
             imagesVM.AddImageFromFile(path);
             player.Dispose();

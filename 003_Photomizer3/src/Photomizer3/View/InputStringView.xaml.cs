@@ -21,14 +21,7 @@ namespace PhotoMizer3.View {
     /// <summary>
     /// InputStringView
     /// </summary>
-    public class InputStringView : System.Windows.Window, System.Windows.Markup.IComponentConnector {
-
-        internal System.Windows.Controls.TextBlock txtFiles;
-        internal System.Windows.Controls.TextBlock txtFilename;
-        internal Ralbevel.Controls.FilenameTextBox ProfileName;
-        internal System.Windows.Controls.Button btnApply;
-        internal System.Windows.Controls.Button btnCancel;
-        private bool _contentLoaded;
+    public partial class InputStringView : System.Windows.Window {
 
         public InputStringView() {
             InitializeComponent();
@@ -52,7 +45,7 @@ namespace PhotoMizer3.View {
         }
         
         private void btnApply_Click(object sender, RoutedEventArgs e) {
-            InputStringViewModel vm = ((InputStringViewModel)(this.DataContext));
+            Photomizer3.View.SelectProfileViewModel vm = ((Photomizer3.View.SelectProfileViewModel)(this.DataContext));
             if (vm.InputStringName == null || vm.InputStringName.Length == 0) {
                 e.Handled = true;
                 return;
@@ -82,73 +75,6 @@ namespace PhotoMizer3.View {
         private void btnCancel_Click(object sender, RoutedEventArgs e) {
             this.DialogResult = false;
             return;
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Photomizer3;component/view/inputstringview.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\View\InputStringView.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            ((InputStringView)(target)).Loaded += new System.Windows.RoutedEventHandler(this.Window_Loaded);
-            ((InputStringView)(target)).Closed += new System.EventHandler(this.Window_Closed);
-            ((InputStringView)(target)).PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.Window_PreviewKeyDown);
-            return;
-            case 2:
-            this.txtFiles = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 3:
-            this.txtFilename = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 4:
-            this.ProfileName = ((Ralbevel.Controls.FilenameTextBox)(target));
-            return;
-            case 5:
-            this.btnApply = ((System.Windows.Controls.Button)(target));
-
-            #line 25 "..\..\..\View\InputStringView.xaml"
-            this.btnApply.Click += new System.Windows.RoutedEventHandler(this.btnApply_Click);
-
-            #line default
-            #line hidden
-            return;
-            case 6:
-            this.btnCancel = ((System.Windows.Controls.Button)(target));
-
-            #line 26 "..\..\..\View\InputStringView.xaml"
-            this.btnCancel.Click += new System.Windows.RoutedEventHandler(this.btnCancel_Click);
-
-            #line default
-            #line hidden
-            return;
-            }
-            this._contentLoaded = true;
-        }
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal System.Delegate _CreateDelegate(global::System.Type delegateType, string handler) {
-            return global::System.Delegate.CreateDelegate(delegateType, this, handler);
         }
         
         private void InputStringView_Loaded(object sender, RoutedEventArgs e) {

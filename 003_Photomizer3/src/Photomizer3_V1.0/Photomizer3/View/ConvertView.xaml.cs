@@ -73,7 +73,7 @@ namespace PhotoMizer3.View
             {
                 if (Url.Length > 0)
                 {
-                    System.Diagnostics.Process.Start(Url);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Url) { UseShellExecute = true });
                 }
             }
         }

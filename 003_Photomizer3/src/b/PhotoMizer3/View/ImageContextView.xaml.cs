@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using PhotoMizer3.Controls;
-using PhotoMizer3.Conversion;
-using PhotoMizer3.Shell;
+using SelectionPolygon = Photomizer3.Selection.SelectionCanvas;
 using PhotoMizer3.ViewModel;
 
 namespace PhotoMizer3.View

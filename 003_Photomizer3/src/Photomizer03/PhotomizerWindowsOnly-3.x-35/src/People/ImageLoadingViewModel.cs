@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using IP2Views;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
+using ImageViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN;
 
 
 namespace Photomizer.People
 {
-    class ImageLoadingViewModel : ViewModel, ICloseable
+    class ImageLoadingViewModel : Photomizer3.Common.NotifyPropertyChangedBase, ICloseable
     {
         #region Private Variables
 
@@ -141,6 +145,11 @@ namespace Photomizer.People
         public void Close()
         {
             this.RequestClose(this);
+        }
+
+        public void SetCloseHandler(CloseHandler handler)
+        {
+            this.RequestClose += handler;
         }
 
         #endregion
