@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using PhotoMizer3.ViewModel;
 using PhotoMizer3.View;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
 
 namespace PhotoMizer3.View
 {

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using SelectionPolygon = Photomizer3.Selection.SelectionCanvas;
+using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
 using PhotoMizer3.ViewModel;
 
 namespace PhotoMizer3.View
