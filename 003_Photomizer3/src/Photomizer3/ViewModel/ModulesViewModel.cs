@@ -40,6 +40,13 @@ namespace PhotoMizer3.ViewModel
         /// </summary>
         public string ActiveModule { get; set; }
 
+        /// <summary>
+        /// The sharpening and red-eye views of the edit mode (left when an edited image has been saved).
+        /// </summary>
+        public bool SharpenView { get; set; }
+
+        public bool RedEyeView { get; set; }
+
         public void updateEditModeString(string module)
         {
             MainVM.EditModeString = module;

@@ -244,7 +244,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return AppHelper.Instance.Copyright;
+				return AppHelper.Instance.ProductCopyright;
 			}
 		}
 		public string EditModeString

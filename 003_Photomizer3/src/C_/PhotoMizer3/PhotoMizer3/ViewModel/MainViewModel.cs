@@ -228,7 +228,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			{
 				if (convertCommand == null)
 				{
-					convertCommand = new StandardCommand(param => Convert());
+					convertCommand = new StandardCommand(param => ExecuteConvert());
 				}
 				return convertCommand;
 			}
@@ -253,7 +253,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			}
 		}
 
-		public void Convert()
+		public void ExecuteConvert()
 		{
 			if (ConvertViewModel.IsVisible)
 			{
