@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Runtime;
 using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
 
 namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
@@ -31,7 +32,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public string IHBNJBFDAFEGHIJOLNFNAJCFEMKLNJMMOBMF(HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect)
+        public string IHBNJBFDAFEGHIJOLNFNAJCFEMKLNJMMOBMF(LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect)
         {
 
             string str = (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(7110);

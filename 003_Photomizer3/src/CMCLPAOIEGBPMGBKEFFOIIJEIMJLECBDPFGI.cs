@@ -12,6 +12,7 @@ using PhotoMizer3.Utils;
 using PhotoMizer3.View;
 using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
 using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
+using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
 
 namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {

@@ -15,6 +15,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 	using Ralbevel.ApplicationAssembly;
 	using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
 	using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
+	using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
 	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
 	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
 	using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
