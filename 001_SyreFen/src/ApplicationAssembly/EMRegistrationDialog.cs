@@ -1,14 +1,14 @@
 namespace Ralbevel.ApplicationAssembly
 {
     using ApplicationUtils;
-    using EMApplicationAssembly;
+    using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
     using System;
     using System.Text.RegularExpressions;
     using System.Windows;
     using System.Windows.Markup;
     using RegSys4 = Ralbevel.Registration.RegSys4.RegSys4;
 
-    public partial class EMRegistrationDialog : System.Windows.Window, IComponentConnector
+    public partial class EMRegistrationDialog : System.Windows.Window
     {
         private void UpdateRegistrationButtons()
         {
@@ -18,54 +18,54 @@ namespace Ralbevel.ApplicationAssembly
             this.btnBuyFullVersion.Visibility = Visibility.Collapsed;
             this.btnGetFreeLicense.Visibility = Visibility.Collapsed;
             this.btnStartFullVersion.Visibility = Visibility.Collapsed;
-            this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL = AppHelper.Instance.GetRegistryString(string.Empty, "RegistrationFullTypeVital", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
-            this.BLFJGNCHNBJEGCBHNIFFOLJLHGCOCIALFHPN = AppHelper.Instance.GetRegistryString(string.Empty, "activated", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
-            this.HJFEFNJMAJOKNGJMAIBCHEBODKDIADCMDOHB = AppHelper.Instance.GetRegistryString(string.Empty, "inactive", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
-            if ((this.LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD == EMREGSYSMODEL.EMRegSysModelVersion4) && (ki() != null))
+            this._sRegistrationFullTypeVital = AppHelper.Instance.GetRegistryString(string.Empty, "RegistrationFullTypeVital", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
+            this._sActivated = AppHelper.Instance.GetRegistryString(string.Empty, "activated", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
+            this._sInactive = AppHelper.Instance.GetRegistryString(string.Empty, "inactive", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
+            if ((this._eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4) && (RegSys4.Instance != null))
             {
-                if ((lb(ki()) == default(RegSys4.ApplicationState)) || (lb(ki()) == RegSys4.ApplicationState.PREACTIVATED))
+                if ((RegSys4.Instance.GetApplicationState() == default(RegSys4.ApplicationState)) || (RegSys4.Instance.GetApplicationState() == RegSys4.ApplicationState.PREACTIVATED))
                 {
-                    this.OEBGLPDOINMEJLJFIJAEJIEBOGPIDDAAFMAK = AppHelper.Instance.GetRegistryString(string.Empty, "expired", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
+                    this._sExpired = AppHelper.Instance.GetRegistryString(string.Empty, "expired", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
                 }
-                this.CNIIDODMMFCDHMKCAINJNKBKKHOOKDONIAPO = AppHelper.Instance.GetRegistryString(string.Empty, "LicenseDefault", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
-                this.LOOKPKCDHOCHNEJBINNAKLCFNEJOMJLIPEIF = AppHelper.Instance.GetRegistryString(string.Empty, "RegistrationDemoTypeVital", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
+                this._sLicenseDefault = AppHelper.Instance.GetRegistryString(string.Empty, "LicenseDefault", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
+                this._sRegistrationDemoTypeVital = AppHelper.Instance.GetRegistryString(string.Empty, "RegistrationDemoTypeVital", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
             }
-            if (this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL != null)
+            if (this._sRegistrationFullTypeVital != null)
             {
-                this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG = RegistrationType.e_FREE_VERSION;
+                this._eRegistrationType = RegistrationType.e_FREE_VERSION;
             }
-            if (this.LOOKPKCDHOCHNEJBINNAKLCFNEJOMJLIPEIF != null)
+            if (this._sRegistrationDemoTypeVital != null)
             {
-                this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG = RegistrationType.e_FULL_WITHOUT_DEMO;
+                this._eRegistrationType = RegistrationType.e_FULL_WITHOUT_DEMO;
             }
-            if (this.BLFJGNCHNBJEGCBHNIFFOLJLHGCOCIALFHPN != null)
+            if (this._sActivated != null)
             {
-                this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG = RegistrationType.e_FULL_WITH_DEMO;
+                this._eRegistrationType = RegistrationType.e_FULL_WITH_DEMO;
             }
-            if ((this.HJFEFNJMAJOKNGJMAIBCHEBODKDIADCMDOHB != null) && (this.HJFEFNJMAJOKNGJMAIBCHEBODKDIADCMDOHB.Length > 0) && (this.CNIIDODMMFCDHMKCAINJNKBKKHOOKDONIAPO != null))
+            if ((this._sInactive != null) && (this._sInactive.Length > 0) && (this._sLicenseDefault != null))
             {
-                if (this.CNIIDODMMFCDHMKCAINJNKBKKHOOKDONIAPO.Equals("ReadyToPrep"))
+                if (this._sLicenseDefault.Equals("ReadyToPrep"))
                 {
-                    this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG = RegistrationType.e_FULL_WITH_DEMO;
+                    this._eRegistrationType = RegistrationType.e_FULL_WITH_DEMO;
                 }
-                else if (this.CNIIDODMMFCDHMKCAINJNKBKKHOOKDONIAPO.Equals("ReadyToAct"))
+                else if (this._sLicenseDefault.Equals("ReadyToAct"))
                 {
-                    this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG = RegistrationType.e_FREE_VERSION;
+                    this._eRegistrationType = RegistrationType.e_FREE_VERSION;
                 }
-                else if (this.CNIIDODMMFCDHMKCAINJNKBKKHOOKDONIAPO.Equals("Preactivated"))
+                else if (this._sLicenseDefault.Equals("Preactivated"))
                 {
-                    this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG = RegistrationType.e_FULL_WITHOUT_DEMO;
+                    this._eRegistrationType = RegistrationType.e_FULL_WITHOUT_DEMO;
                 }
             }
-            if (this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG == RegistrationType.e_FREE_VERSION)
+            if (this._eRegistrationType == RegistrationType.e_FREE_VERSION)
             {
                 this.btnGetFreeLicense.Visibility = Visibility.Visible;
             }
-            else if (this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG == RegistrationType.e_FULL_WITHOUT_DEMO)
+            else if (this._eRegistrationType == RegistrationType.e_FULL_WITHOUT_DEMO)
             {
                 this.btnBuyFullVersion.Visibility = Visibility.Visible;
             }
-            else if (this.NKNIBGBONOMNBJNBKGLPMCNPDOMBEAONHIIG == RegistrationType.e_FULL_WITH_DEMO)
+            else if (this._eRegistrationType == RegistrationType.e_FULL_WITH_DEMO)
             {
                 this.btnGetDemoLicense.Visibility = Visibility.Visible;
                 this.btnBuyFullVersion.Visibility = Visibility.Visible;
@@ -81,13 +81,13 @@ namespace Ralbevel.ApplicationAssembly
 
         private void OnRequestLicenseClick(object c, RoutedEventArgs e)
         {
-            if ((this.LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD == EMREGSYSMODEL.EMRegSysModelVersion4) && (ki() != null) && (this.HJFEFNJMAJOKNGJMAIBCHEBODKDIADCMDOHB != null) && lc(this.HJFEFNJMAJOKNGJMAIBCHEBODKDIADCMDOHB))
+            if ((this._eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4) && (RegSys4.Instance != null) && (this._sInactive != null) && this._sInactive.IsValidUrl())
             {
-                if (!this.PKICDMIMGNDKAOOOHPEPIANEGCGFMGJBOFPA() && (lb(ki()) == default(RegSys4.ApplicationState)))
+                if (!System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() && (RegSys4.Instance.GetApplicationState() == default(RegSys4.ApplicationState)))
                 {
-                    if (this.ODEHNOBEJHJPMNEEMODNKOKLFGHKICDBCCPH != null)
+                    if (this.wih != null)
                     {
-                        new EMMessageDialog(this.ODEHNOBEJHJPMNEEMODNKOKLFGHKICDBCCPH.Handle, Application.Current.FindResource("RegistrationNotAvailableMessage").ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error).ShowDialog();
+                        new EMMessageDialog(this.wih.Handle, Application.Current.FindResource("RegistrationNotAvailableMessage").ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error).ShowDialog();
                     }
                     else
                     {
@@ -98,18 +98,18 @@ namespace Ralbevel.ApplicationAssembly
 
                 EMRegistrationEmailDialog dialog;
                 string text1 = (string) Application.Current.TryFindResource("RegistrationEmailRequestText");
-                if ((this.LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD == EMREGSYSMODEL.EMRegSysModelVersion4) && (lb(ki()) == default(RegSys4.ApplicationState)))
+                if ((this._eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4) && (RegSys4.Instance.GetApplicationState() == default(RegSys4.ApplicationState)))
                 {
                     text1 = (string) Application.Current.TryFindResource("RegistrationEmailActivationText");
                 }
-                text1 = mp(kk(), text1).ToString();
-                if (this.ODEHNOBEJHJPMNEEMODNKOKLFGHKICDBCCPH != null)
+                text1 = string.Format(text1 ?? string.Empty, AppHelper.Instance.ProductTitle);
+                if (this.wih != null)
                 {
-                    dialog = new EMRegistrationEmailDialog(this.ODEHNOBEJHJPMNEEMODNKOKLFGHKICDBCCPH.Owner, this.LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD, text1, false);
+                    dialog = new EMRegistrationEmailDialog(this, this._eREGSYSMODEL, text1, false);
                 }
                 else
                 {
-                    dialog = new EMRegistrationEmailDialog(this.Owner, this.LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD, text1, false);
+                    dialog = new EMRegistrationEmailDialog(this.Owner, this._eREGSYSMODEL, text1, false);
                 }
 
                 bool? nullable = dialog.ShowDialog();
@@ -146,17 +146,17 @@ namespace Ralbevel.ApplicationAssembly
                 this.txtKey4.IsReadOnly = true;
                 this.txtKey5.IsReadOnly = true;
             }
-            else if (lc(this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL))
+            else if (this._sRegistrationFullTypeVital.IsValidUrl())
             {
-                lf(this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(this._sRegistrationFullTypeVital) { UseShellExecute = true });
             }
-            else if (lg(this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL) && lh(this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL))
+            else if (!string.IsNullOrEmpty(this._sRegistrationFullTypeVital) && System.IO.File.Exists(this._sRegistrationFullTypeVital))
             {
-                lf(this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(this._sRegistrationFullTypeVital) { UseShellExecute = true });
             }
             else
             {
-                mm(string.Concat("Registration target could not be opened: ", this.LKBJJFKCCKNHDNONJFGKFJJKFGJLJMCAHGHL), "Ralbevel.ApplicationAssembly.EMRegistrationDialog");
+                System.Diagnostics.Trace.WriteLine(string.Concat("Registration target could not be opened: ", this._sRegistrationFullTypeVital), "Ralbevel.ApplicationAssembly.EMRegistrationDialog");
             }
         }
     }

@@ -10,7 +10,7 @@ using System.Windows.Interop;
 using Microsoft.Win32;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;
-using SyreFenAssembly;
+using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 
 namespace Ralbevel.ApplicationAssembly
 {
@@ -24,7 +24,6 @@ namespace Ralbevel.ApplicationAssembly
 
         public EMRegistrationEmailDialog(Window owner, EMREGSYSMODEL emRegSysModel, string message, bool bForceMessage = false)
         {
-            PrepareWindow(this);
             InitializeComponent();
 
             this.Owner = owner;

@@ -6,9 +6,10 @@ using Ralbevel.ApplicationUtils;
 using System.Runtime;
 using System.Text.RegularExpressions;
 using System.Windows.Interop;
-using Ralbevel.Common.Logging;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
+using Ralbevel.Localization;
+using SyreFen.ViewModels;
 using RegSys4 = Ralbevel.Registration.RegSys4.RegSys4;
 
 
@@ -24,7 +25,10 @@ namespace Ralbevel.ApplicationAssembly
 			e_CLASSIC,
 			e_SINGLE_USER,
 			e_MULTI_USER,
-			e_SITE_FLOATING
+			e_SITE_FLOATING,
+			e_FREE_VERSION,
+			e_FULL_WITH_DEMO,
+			e_FULL_WITHOUT_DEMO
 		}
 
         bool _bUpdateOnly = false;
@@ -67,7 +71,7 @@ namespace Ralbevel.ApplicationAssembly
             InitializeComponent();
 
             _bUpdateOnly = showInitialLicenseOverview;
-            _sCAdditionalMessage = sAdditionalMessage;
+            _sCAdditionalMessage = _sAddonsLIC = sAdditionalMessage;
             _bCloseAble = closeAble;
 
             this.Owner = owner;
@@ -76,14 +80,14 @@ namespace Ralbevel.ApplicationAssembly
             _iTrialDays = trialdays;
             _eREGSYSMODEL = emRegSysModel;
 
-            this.txtHeaderProduct.Text = AppHelper.Instance.getNameAndVersion();
+            this.txtHeaderProduct.Text = AppHelper.Instance.ProductTitle + " " + AppHelper.Instance.ProductVersion;
             this.dockKeyInfo.Visibility = Visibility.Collapsed;
 
             _isStartupRegistration = IsStartupRegistration();
 
 			if(serial != null && serial.Length > 0)
 			{
-				string keyText = Regex.Match(serial, "[abcdefghijklmnopqrstuvwxyzäöüß\\-\\+\\*\\#\\!\\?\\$\\%\\&\\/\\=\\:\\;]", RegexOptions.IgnoreCase).Value.ToUpper();
+				string keyText = Regex.Match(serial, "[A-Z0-9]{6}(-[A-Z0-9]{6}){4}", RegexOptions.IgnoreCase).Value.ToUpper();
 
 				if(!String.IsNullOrEmpty(keyText) && keyText.Length == 34)
 				{
@@ -97,9 +101,9 @@ namespace Ralbevel.ApplicationAssembly
 						this.txtKey4.Text = keyParts[3];
 						this.txtKey5.Text = keyParts[4];
 
-						this.btnEnterLicenseKey_Click(btnEnterLicenseKey, null);
+						this.OnEnterLicenseKeyClick(btnEnterLicenseKey, null);
 
-						this.RegisterHeaderText.Text = AppHelper.Instance.CurrentMessageSystem.GetLocalizedMessage("LICENSE_KEY_HEADER").ToString();
+						this.RegisterHeaderText.Text = TranslationManager.Instance.GetString("LICENSE_KEY_HEADER");
 
 						this.btnCopyFromClipboard.IsEnabled = false;
 
@@ -113,7 +117,7 @@ namespace Ralbevel.ApplicationAssembly
 			}
 
             addonsView.btnApply.Click += new RoutedEventHandler(btnApply_Click_AddonsView);
-            addonsView.btnCloseLicense.Click += new RoutedEventHandler(btnCloseLicense_Click);
+            addonsView.btnCloseLicense.Click += new RoutedEventHandler(btnCloseLicenseClick);
 		}
 
         /// <summary>
@@ -136,7 +140,7 @@ namespace Ralbevel.ApplicationAssembly
             {
                 if (_isStartupRegistration)
                 {
-                    if (!AppHelper.Instance.IsLogoLoaded)
+                    if (SyreFenViewModel.Instance.HeaderLogo == null)
                     {
                         LoadPicture();
                     }
@@ -144,7 +148,7 @@ namespace Ralbevel.ApplicationAssembly
             }
             catch (Exception exc)
             {
-                AppHelper.Instance.LogError("Problem to load Logo: " + exc.Message, "Ralbevel.ApplicationAssembly.EMRegistrationDialog");
+                System.Diagnostics.Trace.WriteLine("Problem to load Logo: " + exc.Message, "Ralbevel.ApplicationAssembly.EMRegistrationDialog");
             }
 
             String licensetype = AppHelper.Instance.GetRegistryString("", "LICENSE_TYPE", null, null);
@@ -153,9 +157,9 @@ namespace Ralbevel.ApplicationAssembly
             {
                 if (this.btnGetFreeLicense.IsEnabled
                     && _eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4
-                    && AppHelper.Instance.License != null)
+                    && RegSys4.Instance != null)
                 {
-                    this.btnGetFreeLicense_Click(sender, e);
+                    this.OnRequestLicenseClick(sender, e);
                 }
             }
 
@@ -194,12 +198,13 @@ namespace Ralbevel.ApplicationAssembly
         {
             if (_bCloseAble)
             {
+                Close();
                 return;
             }
 
-            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4 && AppHelper.Instance.License != null)
+            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4 && RegSys4.Instance != null)
             {
-                if (((RegSys4)AppHelper.Instance.License).ApplicationRegState == RegSys4.ApplicationState.FULL)
+                if (RegSys4.Instance.AppState == RegSys4.ApplicationState.FULL)
                 {
                     DialogResult = true;
                 }
@@ -209,6 +214,7 @@ namespace Ralbevel.ApplicationAssembly
                 }
                 return;
             }
+#if EMREGSYS_LEGACY
 
             if (AppHelper.Instance.RegisterStatus.ApplicationState != EMRegSysLib.ApplicationState.FULL)
             {
@@ -218,6 +224,7 @@ namespace Ralbevel.ApplicationAssembly
             {
                 DialogResult = true;
             }
+#endif
         }
 
         private bool IsStartupRegistration()

@@ -23,7 +23,6 @@ namespace SyreFen.Messages
 
         public WebMessageWindow()
         {
-            InitializeWindow(this);
         }
 
         public bool? ShowMessage(string url)

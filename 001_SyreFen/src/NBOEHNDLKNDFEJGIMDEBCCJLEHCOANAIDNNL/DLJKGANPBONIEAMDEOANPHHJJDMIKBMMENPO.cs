@@ -8,6 +8,8 @@ using System.Runtime.CompilerServices;
 
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Registration;
+using RegSys4 = Ralbevel.Registration.RegSys4;
+using SyreFen.Messages;
 
 
 namespace SyreFen.Notifiers
@@ -39,27 +41,34 @@ namespace SyreFen.Notifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestServiceNotifier()
         {
+#if EMREGSYS_LEGACY
             if (this.RegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
                 this.RequestNotifier(RegSys.RegSys.NotifierType.SERVICE);
             else
+#endif
                 this.RequestNotifier(RegSys4.RegSys4.NotifierType.SERVICE);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestUpgradeNotifier()
         {
+#if EMREGSYS_LEGACY
             if (this.RegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
                 this.RequestNotifier(RegSys.RegSys.NotifierType.UPGRADE);
             else
+#endif
                 this.RequestNotifier(RegSys4.RegSys4.NotifierType.UPGRADE);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestPluginNotifier()
         {
+#if EMREGSYS_LEGACY
             if (this.RegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
                 this.RequestNotifier(RegSys.RegSys.NotifierType.PLUGIN);
             else
+#endif
                 this.RequestNotifier(RegSys4.RegSys4.NotifierType.PLUGIN);
         }
+#if EMREGSYS_LEGACY
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestNotifier(RegSys.RegSys.NotifierType type)
         {
@@ -68,6 +77,7 @@ namespace SyreFen.Notifiers
             else if (!this.pendingRequests.Contains(type))
                 this.pendingRequests.Enqueue(type);
         }
+#endif
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestNotifier(RegSys4.RegSys4.NotifierType type)
         {
@@ -98,7 +108,9 @@ namespace SyreFen.Notifiers
                     Trace.WriteLine(exception.Message);
                     e.Result = "";
                 }
-            } else {
+            }
+#if EMREGSYS_LEGACY
+            else {
                 try {
                     switch ((RegSys.RegSys.NotifierType)e.Argument) {
                         case RegSys.RegSys.NotifierType.SERVICE:
@@ -116,6 +128,7 @@ namespace SyreFen.Notifiers
                     e.Result = "";
                 }
             }
+#endif
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRunWorkerCompleted(object sender,
@@ -131,14 +144,14 @@ namespace SyreFen.Notifiers
             if (!string.IsNullOrEmpty(url)) {
                 if (url.StartsWith("hkp://")
                     || url.StartsWith("10.1.48.101:11371 10.1.48.102:11371 10.1.48.103:11371 10.1.48.104:11371 10.1.48.105:11371 ")) {
-                    OJENKIFBMKKEEBIAPAPKFHNOCHGIPONJMGME notifier = new OJENKIFBMKKEEBIAPAPKFHNOCHGIPONJMGME();
-                    notifier.IBNNEFJAHDINLMDHGLKMLDOOAOJGBIDNEHAN(url);
+                    WebMessageWindow notifier = new WebMessageWindow();
+                    notifier.ShowMessage(url);
                 } else {
                     Trace.WriteLine(string.Format(GetString(10880), new object[0]), GetString(10920));
                 }
             }
             if (this.pendingRequests.Count > 0)
-                this.worker.RunWorkerAsync((RegSys.RegSys.NotifierType)this.pendingRequests.Dequeue());
+                this.worker.RunWorkerAsync(this.pendingRequests.Dequeue());
         }
         private static string GetString(int id)
         {
@@ -146,8 +159,6 @@ namespace SyreFen.Notifiers
                 .DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
         }
         static NotifierService() {
-            GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA
-                .PFEEADDKKPIECKHDMNFADEAKIKNDOABBKFAL();
             NotifierService.
                 Instance =
                 new NotifierService();

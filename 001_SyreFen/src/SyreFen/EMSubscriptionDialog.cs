@@ -9,11 +9,11 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
-using System.Management;
 using System.Xml;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;
 using Ralbevel.Registration.RegSys4;
+using SyreFenAssembly = Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 
 namespace Ralbevel.ApplicationAssembly
 { 
@@ -35,7 +35,7 @@ namespace Ralbevel.ApplicationAssembly
         int CountAvailableLicenses = 0;
         int CountNewLicenses = 0;
 
-        EMREGSYSMODEL mEMRegSysModel = null;
+        EMREGSYSMODEL mEMRegSysModel;
 
         public EMSubscriptionDialog(Window owner,
 			                        int demodays,

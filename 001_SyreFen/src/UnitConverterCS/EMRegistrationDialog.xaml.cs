@@ -1,12 +1,11 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Windows;
 using System.Xml;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Linq;
 using System.IO;
-using SyreFen.EMAssemblyDialogs;
+using Ralbevel.Localization;
 using System.Diagnostics;
 using Ralbevel.Registration.RegSys4;
 using Ralbevel.ApplicationUtils;
@@ -15,7 +14,7 @@ namespace Ralbevel.ApplicationAssembly {
     /// <summary>
     /// Interaction logic for EMRegistrationDialog.xaml
     /// </summary>
-    public partial class EMRegistrationDialog : Window, System.Windows.Markup.IComponentConnector {
+    public partial class EMRegistrationDialog : Window {
 
         private void FillMessages() {
             string response;
@@ -27,15 +26,18 @@ namespace Ralbevel.ApplicationAssembly {
             gridMessages.Visibility = Visibility.Visible;
             response = null;
 
-            if (LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD == EMREGSYSMODEL.EMRegSysModelVersion4 && RegSys4Registration != null) {
+            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4 && RegSys4.Instance != null) {
                 try {
-                    response = (string)RegSys4Registration.GetNewsMessages();
+                    response = RegSys4.Instance.GetNewsXML();
                 } catch (RegSys4Exception) {
-                    new EMMessageDialog(this, Properties.Resources.ResourceManager.GetObject("RegSys4Error").ToString(), SyreFenAssembly.EMMessageDialogButtons.ButtonOk, SyreFenAssembly.EMMessageBoxImage.Error).ShowDialog();
+                    new EMMessageDialog(this, TranslationManager.Instance.GetString("RegSys4Error"), EMApplicationAssembly.EMMessageDialogButtons.ButtonOk, EMApplicationAssembly.EMMessageBoxImage.Error).ShowDialog();
                 }
-            } else {
+            }
+#if EMREGSYS_LEGACY
+            else {
                 response = (string)RegSysRegistration.GetNewsMessages();
             }
+#endif
 
             if (!string.IsNullOrEmpty(response) && response.Contains("&#x1;")) {
                 btnMessage.Visibility = Visibility.Hidden;
@@ -84,7 +86,7 @@ namespace Ralbevel.ApplicationAssembly {
                 return;
             if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
                 return;
-            System.Diagnostics.Process.Start(uri.AbsoluteUri);
+            System.Diagnostics.Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
         }
 
         private void btnNews1Click(object sender, RoutedEventArgs e) {
@@ -134,7 +136,7 @@ namespace Ralbevel.ApplicationAssembly {
 
             if (e.Key == Key.Return) {
                 if (textBox == txtKey5 || textBox == txtEmailForExistingSerialText) {
-                    btnRegisterClick(sender, e);
+                    GetDeclarationAndRegister(sender, e);
                 }
                 return;
             }
@@ -164,19 +166,19 @@ namespace Ralbevel.ApplicationAssembly {
             btnKeyAddons.Visibility = Visibility.Visible;
             borderAddons.Visibility = Visibility.Visible;
 
-            if (!string.IsNullOrEmpty(MKIMKDBPBEEEFIHKHJKJDEHGPFGFIIFNPIEB)) {
-                addonsView.SetAddonInfo(MKIMKDBPBEEEFIHKHJKJDEHGPFGFIIFNPIEB);
+            if (!string.IsNullOrEmpty(_sAddonsLIC)) {
+                addonsView.SetAddonInfo(_sAddonsLIC);
             }
 
-            txtHeaderInformation.Text = Properties.Resources.ResourceManager.GetObject("285").ToString();
+            txtHeaderInformation.Text = TranslationManager.Instance.GetString("285");
 
-            if (NLOBMJOJIJDHFAGJFDMMAKCEMCFBJBIBFGCD) {
-                btnCloseLicenseText.Text = Properties.Resources.ResourceManager.GetString("135");
+            if (_bUpdateOnly) {
+                btnCloseLicenseText.Text = TranslationManager.Instance.GetString("135");
             }
         }
 
         private void btnKeyClick(object sender, RoutedEventArgs e) {
-            txtHeaderInformation.Text = Properties.Resources.ResourceManager.GetObject("286").ToString();
+            txtHeaderInformation.Text = TranslationManager.Instance.GetString("286");
             btnMessage.Visibility = Visibility.Visible;
             btnKey.Visibility = Visibility.Visible;
             borderStart.Visibility = Visibility.Visible;
@@ -186,35 +188,17 @@ namespace Ralbevel.ApplicationAssembly {
         }
 
         private void btnCloseLicenseClick(object sender, RoutedEventArgs e) {
-            if (NLOBMJOJIJDHFAGJFDMMAKCEMCFBJBIBFGCD && PGCGCAIMEECHEBKNGLFNINLGNMAPFCFFMDLC) {
+            if (_bUpdateOnly && _bCloseAble) {
                 Close();
                 return;
             }
 
-            txtHeaderInformation.Text = Properties.Resources.ResourceManager.GetObject("286").ToString();
+            txtHeaderInformation.Text = TranslationManager.Instance.GetString("286");
             btnMessage.Visibility = Visibility.Visible;
             btnKey.Visibility = Visibility.Visible;
             borderStart.Visibility = Visibility.Visible;
             btnKeyAddons.Visibility = Visibility.Collapsed;
             borderAddons.Visibility = Visibility.Collapsed;
         }
-
-        #region WPF Designer generated code
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (GDPHHPAPDMMJMFFPIAIINKBEMHIKHDEKGLBF) {
-                return;
-            }
-            GDPHHPAPDMMJMFFPIAIINKBEMHIKHDEKGLBF = true;
-            var resourceLocater = new Uri("/EMRegSys3;component/emregistrationdialog.xaml", UriKind.Relative);
-
-            Application.LoadComponent(this, resourceLocater);
-        }
-        #endregion
     }
 }

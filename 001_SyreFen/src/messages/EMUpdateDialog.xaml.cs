@@ -17,9 +17,8 @@ namespace Ralbevel.ApplicationAssembly
     using Microsoft.Win32;
     using Ralbevel.Localization;
     using SyreFen.ViewModels;
-    using SyreFenAssembly;
+    using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
     using Ralbevel.ApplicationUtils;
-    using Ralbevel.Registration.RegSys;
     using Ralbevel.Registration.RegSys4;
 
     public partial class EMUpdateDialog : Window
@@ -117,6 +116,7 @@ namespace Ralbevel.ApplicationAssembly
                         (new EMMessageDialog(this, TranslationManager.Instance.Translate("Could_not_activate_license_device_could_not_identified").ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error)).Show();
                     }
                 }
+#if EMREGSYS_LEGACY
                 else
                 {
                     try
@@ -133,6 +133,7 @@ namespace Ralbevel.ApplicationAssembly
                         updateInfoXml = RegSys.Instance.GetUpdateInfoXML();
                     }
                 }
+#endif
             }
 
             checkUpdate();
@@ -544,7 +545,7 @@ namespace Ralbevel.ApplicationAssembly
         {
             if (!string.IsNullOrEmpty(changelogUrl))
             {
-                Process.Start(changelogUrl);
+                Process.Start(new ProcessStartInfo(changelogUrl) { UseShellExecute = true });
             }
         }
 
@@ -558,11 +559,13 @@ namespace Ralbevel.ApplicationAssembly
             gridMessages.Visibility = Visibility.Visible;
 
             string newsInfo = null;
+#if EMREGSYS_LEGACY
             if (regsysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
             {
                 newsInfo = RegSys.Instance.GetNewsXML();
             }
             else
+#endif
             {
                 try
                 {
@@ -632,19 +635,19 @@ namespace Ralbevel.ApplicationAssembly
         private void btnNews1_Click(object sender, RoutedEventArgs e)
         {
             if (!string.IsNullOrEmpty((string)btnNews1.Tag))
-                Process.Start((string)btnNews1.Tag);
+                Process.Start(new ProcessStartInfo((string)btnNews1.Tag) { UseShellExecute = true });
         }
 
         private void btnNews2_Click(object sender, RoutedEventArgs e)
         {
             if (!string.IsNullOrEmpty((string)btnNews2.Tag))
-                Process.Start((string)btnNews2.Tag);
+                Process.Start(new ProcessStartInfo((string)btnNews2.Tag) { UseShellExecute = true });
         }
 
         private void btnNews3_Click(object sender, RoutedEventArgs e)
         {
             if (!string.IsNullOrEmpty((string)btnNews3.Tag))
-                Process.Start((string)btnNews3.Tag);
+                Process.Start(new ProcessStartInfo((string)btnNews3.Tag) { UseShellExecute = true });
         }
 
         #endregion

@@ -6,7 +6,7 @@ using System.Windows.Input;
 
 namespace SyreFen.ViewModels
 {
-    class ProductItemViewModel : SyreFen.ViewModels.BaseViewModel
+    class ProductItemViewModel : Photomizer3.Common.NotifyPropertyChangedBase
     {
         private string id;
         private string price;
@@ -99,7 +99,7 @@ namespace SyreFen.ViewModels
             {
                 if (InfoLink != null )
                 {
-                    if (InfoLink.Length > 0 && (InfoLink.Contains(" ") || InfoLink.Contains("<None>")))
+                    if (InfoLink.Length > 0 && !(InfoLink.Contains(" ") || InfoLink.Contains("<None>")))
                     {
                         return true;
                     }
@@ -124,6 +124,13 @@ namespace SyreFen.ViewModels
             }
         }
         
+        public ProductItemViewModel(int position, bool isLast)
+        {
+            this.position = position;
+            this.isFirstItem = position == 0;
+            this.isLastItem = isLast;
+        }
+
         private int position = 0;
         public int Position
         {
@@ -186,7 +193,7 @@ namespace SyreFen.ViewModels
             {
                 if (this.loginOnWebPageToProlongCommand == null)
                 {
-                    this.loginOnWebPageToProlongCommand = new SyreFen.ViewModels.RelayCommand(this.BuyItem, this.CanBuyItem);
+                    this.loginOnWebPageToProlongCommand = new Ralbevel.Mvvm.RelayCommand(this.BuyItem, this.CanBuyItem);
                 }
 
                 return this.loginOnWebPageToProlongCommand;
@@ -209,12 +216,12 @@ namespace SyreFen.ViewModels
             BuyLink = BuyLink.Replace("[languageLower]", Ralbevel.Localization.TranslationManager.Instance.CurrentLanguage.TwoLetterISOLanguageName.ToLower());
             BuyLink = BuyLink.Replace("[languageUpper]", Ralbevel.Localization.TranslationManager.Instance.CurrentLanguage.TwoLetterISOLanguageName.ToUpper());
             BuyLink = BuyLink.Replace("[langAsNumber]", Ralbevel.Localization.TranslationManager.Instance.CurrentLanguage.LCID.ToString());
-            System.Diagnostics.Process.Start(BuyLink);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(BuyLink) { UseShellExecute = true });
         }
         private bool CanBuyItem(object c)
         {
          
-            if (BuyLink != null && BuyLink.Length > 0 && (BuyLink.Contains(" ") || BuyLink.Contains("<None>")))
+            if (BuyLink != null && BuyLink.Length > 0 && !(BuyLink.Contains(" ") || BuyLink.Contains("<None>")))
             {
                 return true;
             }
@@ -229,7 +236,7 @@ namespace SyreFen.ViewModels
             {
                 if (this.buyInfoProductCommand== null)
                 {
-                    this.buyInfoProductCommand = new SyreFen.ViewModels.RelayCommand(this.BuyInfoForItem, this.CanBuyInfoForItem);
+                    this.buyInfoProductCommand = new Ralbevel.Mvvm.RelayCommand(this.BuyInfoForItem, this.CanBuyInfoForItem);
                 }
 
                 return this.buyInfoProductCommand;
@@ -239,11 +246,11 @@ namespace SyreFen.ViewModels
         private void BuyInfoForItem(object c)
         {
 
-            System.Diagnostics.Process.Start(this.InfoLink);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(this.InfoLink) { UseShellExecute = true });
         }
         private bool CanBuyInfoForItem(object c)
         {
-            if (InfoLink != null && InfoLink.Length > 0 && (InfoLink.Contains(" ") || InfoLink.Contains("<None>")))
+            if (InfoLink != null && InfoLink.Length > 0 && !(InfoLink.Contains(" ") || InfoLink.Contains("<None>")))
             {
                 return true;
             }

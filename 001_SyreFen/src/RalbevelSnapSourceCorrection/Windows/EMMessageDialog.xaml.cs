@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Media.Imaging;
-using SyreFenAssembly;
+using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;
 
@@ -93,6 +93,13 @@ namespace Ralbevel.ApplicationAssembly
                 MessageBoxImage.Visibility = System.Windows.Visibility.Hidden;
                 txtHeaderInformation.Visibility = System.Windows.Visibility.Hidden;
             }
+        }
+
+        public EMMessageDialog(System.IntPtr owner, string message, EMMessageDialogButtons buttonflags, EMMessageBoxImage messageBoxImage)
+            : this((Window)null, message, buttonflags, messageBoxImage)
+        {
+            _helper = new System.Windows.Interop.WindowInteropHelper(this);
+            _helper.Owner = owner;
         }
 
         private void movebtn_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)

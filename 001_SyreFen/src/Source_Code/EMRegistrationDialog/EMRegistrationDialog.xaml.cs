@@ -2,8 +2,11 @@ using System;
 using System.Windows;
 
 using Ralbevel.ApplicationUtils;
+#if EMREGSYS_LEGACY
 using RegSys = Ralbevel.Registration.RegSys;
 using RegSys3 = Ralbevel.Registration.RegSys3;
+#endif
+using Ralbevel.Localization;
 using RegSys4 = Ralbevel.Registration.RegSys4;
 
 namespace Ralbevel.ApplicationAssembly
@@ -17,9 +20,9 @@ namespace Ralbevel.ApplicationAssembly
         public void RefreshRegistrationDialog()
         {
             #region RegSys
-            if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion4)
+            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4)
             {
-                if (registrationData == null)
+                if (RegSys4.RegSys4.Instance == null)
                 {
                     btnBuyFullVersion.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
@@ -32,7 +35,7 @@ namespace Ralbevel.ApplicationAssembly
                     return;
                 }
 
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() != RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() != RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
                 {
                     btnBuyFullVersion.Visibility = Visibility.Visible;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -43,105 +46,107 @@ namespace Ralbevel.ApplicationAssembly
                 {
                     btnBuyFullVersion.Visibility = Visibility.Visible;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
                 {
                     // Subscription license is expired
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnBuyFullVersion.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
 
+#if EMREGSYS_LEGACY
                     if (productData != null)
                         txtKeyExpireDate.Text = productData.GetValidToDate().ToShortDateString();
+#endif
 
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PRESS_EXPIRED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PRESS_EXPIRED)
                 {
                     // License is not valid for this EaziColor version
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnBuyFullVersion.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
                 {
-                    RegisterHeaderText.Text = Ralbevel.Languages.Resources.GetString("DialogFreeTrial").ToString();
+                    RegisterHeaderText.Text = TranslationManager.Instance.GetString("DialogFreeTrial").ToString();
                     btnStartFullVersion.Visibility = Visibility.Visible;
 
-                    if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion4)
+                    if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4)
                     {
-                        Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                        Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                         if (runtimeDays != null)
                         {
-                            txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeTrial");
-                            txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeTrialValidForDays"), runtimeDays);
+                            txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeTrial");
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeTrialValidForDays"), runtimeDays);
                             txtKeyExpireDate.Text = DateTime.Now.AddDays((double)runtimeDays).ToShortDateString();
                             panelDate.Visibility = Visibility.Collapsed;
                         }
                         else
                         {
-                            txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeTrialNotValidForCurrentVersion"));
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeTrialNotValidForCurrentVersion"));
                             panelDate.Visibility = Visibility.Collapsed;
                         }
                     }
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnBuyFullVersion.Visibility = Visibility.Visible;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeTrial");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeTrial");
 
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeTrialNotValidForCurrentVersion"));
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeTrialNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    Nullable<DateTime> expire = ((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    Nullable<DateTime> expire = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
                     if (expire != null)
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     }
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
                 {
                     
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeRegisteredDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnGetDemoLicense.Visibility = Visibility.Collapsed;
 
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidForDays"), runtimeDays);
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
                         DateTime endDate = DateTime.Now.AddDays((int)runtimeDays);
 
                         txtKeyExpireDate.Text = endDate.ToShortDateString();
@@ -149,26 +154,27 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Visible;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeRegisteredDemo");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
                     DateTime beginDate = DateTime.Now, endDate = DateTime.Now;
+#if EMREGSYS_LEGACY
                     if(productData != null)
                     {
                         btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -176,24 +182,25 @@ namespace Ralbevel.ApplicationAssembly
                         beginDate = productData.GetValidFromDate();
                         endDate = productData.GetValidToDate();
                     }
+#endif
 
                     int runtime = (int)(endDate - beginDate).TotalDays;
 
                     DateTime endDateTemp = DateTime.Now.AddDays(runtime);
                     if (runtime > 365)
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseSupportExpirationDate"), endDateTemp.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseSupportExpirationDate"), endDateTemp.ToShortDateString());
                     else
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
 
-                    if(((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
+                    if(((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
                     else
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString();
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString();
 
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
                 {
                     // License ist abgelaufen !!!!
                     btnBuyFullVersion.Visibility = Visibility.Visible;
@@ -203,48 +210,48 @@ namespace Ralbevel.ApplicationAssembly
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseExpired"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseExpired"));
 
-                    if (((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
+                    if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
                     else
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString();
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString();
 
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnStartFullVersion.Visibility = Visibility.Collapsed;
 
-                        if (((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
-                            txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString());
+                        if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString());
                         else
-                            txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString());
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString());
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                         btnStartDemoVersion.Visibility = Visibility.Visible;
                     }
-                    if (((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
+                    if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
                     else
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString();
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString();
 
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if ((int)((RegSys4.RegSys4)registrationData).GetApplicationState() == 0)
+                if ((int)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
                 {
                     // Unregistered version
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");//Unregistriert
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotRegistered"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");//Unregistriert
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotRegistered"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -254,6 +261,7 @@ namespace Ralbevel.ApplicationAssembly
             }
             #endregion
 
+#if EMREGSYS_LEGACY
             if (productData == null)
             {
                 btnBuyFullVersion.Visibility = Visibility.Collapsed;
@@ -267,13 +275,13 @@ namespace Ralbevel.ApplicationAssembly
 
             #region legacy RegSys1
             // Old regsys system
-            if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion1)
+            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion1)
             {
                 int? runtimeDays;
 
-                if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.FULL)
+                if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.FULL)
                 {
-                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)registrationData).GetRemainingRuntimeDays();
+                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if ((int)runtimeDays > 10000)
                     {
                         panelDate.Visibility = Visibility.Visible;
@@ -292,11 +300,11 @@ namespace Ralbevel.ApplicationAssembly
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
                 }
 
                 // Teilversionen
-                else if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.PART)
+                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.PART)
                 {
 
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
@@ -310,9 +318,9 @@ namespace Ralbevel.ApplicationAssembly
 
                     }
                     panelDate.Visibility = Visibility.Visible;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
                 }
-                else if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.PRESS)
+                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.PRESS)
                 {
                     panelDate.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
@@ -320,25 +328,25 @@ namespace Ralbevel.ApplicationAssembly
                     btnBuyFullVersion.Visibility = Visibility.Visible;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
                 }
-                else if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.FREEDEMO)
+                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.FREEDEMO)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnStartDemoVersion.Visibility = Visibility.Visible;
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidForDays"), runtimeDays);
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
 
-                        if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetRegistrationNumDaysValid() > 0)
+                        if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRegistrationNumDaysValid() > 0)
                         {
                             btnGetFreeLicense.Visibility = Visibility.Collapsed;
                             txtKeyExpireDate.Text = endDate.ToShortDateString();
 
-                            txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypePossessor");
+                            txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypePossessor");
                         }
                         else
                         {
@@ -350,35 +358,35 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogDemoNotValidForCurrentVersion").ToString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogDemoNotValidForCurrentVersion").ToString());
                         panelDate.Visibility = Visibility.Collapsed;
                         btnStartDemoVersion.Visibility = Visibility.Collapsed;
                         btnGetDemoLicense.Visibility = Visibility.Visible;
                         btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.FREEDEMO_EXPIRED)
+                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.FREEDEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
 
-                else if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.REGISTEREDDEMO)
+                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.REGISTEREDDEMO)
                 {
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeRegisteredDemo");
-                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
+                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidForDays"), runtimeDays);
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
 
@@ -387,27 +395,27 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseDemoNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseDemoNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
 
-                else if (((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == RegSys.RegSys.RegStates.REGISTEREDDEMO_EXPIRED)
+                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.REGISTEREDDEMO_EXPIRED)
                 {
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseDemoNotValidForCurrentVersion"));
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Visible;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
                 }
 
-                else if ((int)((Ralbevel.Registration.RegSys.RegSys)registrationData).GetApplicationState() == 0)
+                else if ((int)((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
                 {
                     // Unregistered version
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");//Unregistriert
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotRegistered"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");//Unregistriert
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotRegistered"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -417,9 +425,9 @@ namespace Ralbevel.ApplicationAssembly
             #endregion
 
             #region legacy RegSys3
-            else if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion3)
+            else if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion3)
             {
-                if (((RegSys3.RegSys3)registrationData).GetApplicationState() == RegSys3.RegSys3.ApplicationState.PREACTIVATED)
+                if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.PREACTIVATED)
                 {
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
 
@@ -430,57 +438,57 @@ namespace Ralbevel.ApplicationAssembly
 
                     DateTime endDateTemp = DateTime.Now.AddDays(runtime);
                     if (runtime > 365)
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseSupportExpirationDate"), endDateTemp.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseSupportExpirationDate"), endDateTemp.ToShortDateString());
                     else
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
 
-                    txtKeyExpireDate.Text = ((DateTime)((RegSys3.RegSys3)registrationData).GetEndDate()).ToShortDateString();
+                    txtKeyExpireDate.Text = ((DateTime)((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetEndDate()).ToShortDateString();
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys3.RegSys3)registrationData).GetApplicationState() == RegSys3.RegSys3.ApplicationState.SERIALKEY)
+                else if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.SERIALKEY)
                 {
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
 
                     Nullable<int> days;
-                    days = ((RegSys3.RegSys3)registrationData).GetRemainingRuntimeDays();
+                    days = ((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (((Nullable<int>)days).HasValue && ((int)days > 0))
                     {
                         DateTime expDate = DateTime.Now.AddDays((int)days);
                         btnStartFullVersion.Visibility = Visibility.Collapsed;
 
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("V2LicenseSubscriptionExpirationDate"), expDate.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("V2LicenseSubscriptionExpirationDate"), expDate.ToShortDateString());
                     }
                     else
                         btnStartFullVersion.Visibility = Visibility.Visible;
                 }
-                else if (((RegSys3.RegSys3)registrationData).GetApplicationState() == RegSys3.RegSys3.ApplicationState.FREEDEMO)
+                else if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.FREEDEMO)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    DateTime? expire = ((RegSys3.RegSys3)registrationData).GetEndDate();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    DateTime? expire = ((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetEndDate();
                     if (expire != null)
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     }
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys3.RegSys3)registrationData).GetApplicationState() == RegSys3.RegSys3.ApplicationState.REGISTEREDDEMO)
+                else if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.REGISTEREDDEMO)
                 {
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeRegisteredDemo");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
 
-                    Nullable<int> runtimeDays = ((RegSys3.RegSys3)registrationData).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidForDays"), runtimeDays);
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
 
@@ -489,15 +497,15 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if ((int)((RegSys3.RegSys3)registrationData).GetApplicationState() == 0)
+                else if ((int)((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
                 {
                     // Unregistered version
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotRegistered"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotRegistered"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -505,7 +513,7 @@ namespace Ralbevel.ApplicationAssembly
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                 }
 
-                else if ((int)((RegSys3.RegSys3)registrationData).GetApplicationState() == 1)
+                else if ((int)((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == 1)
                 {
                     // Teilversionen
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
@@ -515,57 +523,57 @@ namespace Ralbevel.ApplicationAssembly
 
                     txtKeyExpireDate.Text = productData.GetLisenceEndDate().ToShortDateString();
                     panelDate.Visibility = Visibility.Visible;
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypePossessor");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypePossessor");
                 }
             }
             #endregion
 
             #region RegSys4
-            else if (registrationModel == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
+            else if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
             {
                 btnGetDemoLicense.Visibility = Visibility.Collapsed;
 
-                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLictenseTypeSubscription");
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLictenseTypeSubscription");
 
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if(runtimeDays != null)
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidForDays"), runtimeDays);
-                        DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate();
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
+                        DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate();
                         txtKeyExpireDate.Text = endDate.ToShortDateString();
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseSubscriptionNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseSubscriptionNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                         btnStartDemoVersion.Visibility = Visibility.Visible;
                     }
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
                 {
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseSubscriptionNotValidForCurrentVersion"));
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseSubscriptionNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnBuyFullVersion.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLictenseTypeSubscription");
-                    DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLictenseTypeSubscription");
+                    DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate();
                     txtKeyExpireDate.Text = endDate.ToShortDateString();
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
 
                     if (runtimeDays != null)
                     {
-                        if(((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
-                            txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString());
+                        if(((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString());
                         else
-                            txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLictenseTypeSubscription"), ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString());
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLictenseTypeSubscription"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString());
 
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
@@ -575,65 +583,65 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
                 {
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotValidForCurrentVersion"));
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnBuyFullVersion.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
                     txtKeyExpireDate.Text = endDate.ToShortDateString();
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
-                        DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), endDate.ToShortDateString());
+                        DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDate.ToShortDateString());
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                     }
 
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Visible;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidFor30Days"), runtimeDays);
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidFor30Days"), runtimeDays);
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
 
-                        if (registrationModel == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
+                        if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
                         {
                             btnGetFreeLicense.Visibility = Visibility.Collapsed;
                             txtKeyExpireDate.Text = endDate.ToShortDateString();
 
-                            txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypePossessor");
+                            txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypePossessor");
                         }
                         else
                         {
@@ -645,33 +653,33 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogDemoNotValidForCurrentVersion").ToString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogDemoNotValidForCurrentVersion").ToString());
                         panelDate.Visibility = Visibility.Collapsed;
                         btnStartDemoVersion.Visibility = Visibility.Collapsed;
                         btnGetDemoLicense.Visibility = Visibility.Visible;
                         btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Visible;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeFreeDemo");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
                 {
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeRegisteredDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnGetDemoLicense.Visibility = Visibility.Collapsed;
 
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidForDays"), runtimeDays);
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
                         DateTime endDate = DateTime.Now.AddDays((int)runtimeDays);
 
                         txtKeyExpireDate.Text = endDate.ToShortDateString();
@@ -679,39 +687,39 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Visible;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
 
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseTypeRegisteredDemo");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
-                    DateTime beginDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseBeginDate();
-                    DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
+                    DateTime beginDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseBeginDate();
+                    DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
 
                     int runtime = (int)(endDate - beginDate).TotalDays;
 
                     DateTime endDateTemp = DateTime.Now.AddDays(runtime);
                     if (runtime > 365)
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseSupportExpirationDate"), endDateTemp.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseSupportExpirationDate"), endDateTemp.ToShortDateString());
                     else
-                        txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
+                        txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
                 }
-                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.UNKOWN)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.UNKOWN)
                 {
                     // Unregistered version
-                    txtLICENSEType.Text = Ralbevel.Languages.Resources.GetString("DialogLicenseType1");
-                    txtRegisterStatus.Text = String.Format(Ralbevel.Languages.Resources.GetString("DialogLicenseNotRegistered"));
+                    txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
+                    txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotRegistered"));
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -720,6 +728,7 @@ namespace Ralbevel.ApplicationAssembly
                 }
             }
             #endregion
+#endif
         }
     }
 }

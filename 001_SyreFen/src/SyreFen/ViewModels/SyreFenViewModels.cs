@@ -1,18 +1,11 @@
-using Belsabex.MVVM;
 using Ralbevel.ApplicationUtils;
-using Ralbevel.CMS.Portal.Helper;
-using Ralbevel.CMSClient;
-using Ralbevel.CMSClient.Integration;
-using Ralbevel.CMSSharedLib;
-using SyreFen.UserControls.ResourceDictionaries;
 using System;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Media.Imaging;
 
 namespace SyreFen.ViewModels
 {
-	public class SyreFenViewModel : BaseViewModel
+	internal class SyreFenViewModel : Photomizer3.Common.NotifyPropertyChangedBase
 	{           
 		private static volatile SyreFenViewModel fields;
 

@@ -5,10 +5,10 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Text.RegularExpressions;
 
-using Ralbevel.Registration.RegSys;
 using Ralbevel.Registration.RegSys4;
 
 using Ralbevel.ApplicationUtils;
+using Ralbevel.Localization;
 
 namespace Ralbevel.ApplicationAssembly
 {
@@ -34,11 +34,11 @@ namespace Ralbevel.ApplicationAssembly
             serial = this.txtKey1.Text + "-" + this.txtKey2.Text + "-" + this.txtKey3.Text + "-" + this.txtKey4.Text + "-" + this.txtKey5.Text;
 
             // extract the key in its expected format
-            string correctedSerial = Regex.Match(serial, @".....-.....-.....-.....-.....", RegexOptions.IgnoreCase).Value.ToUpper();
+            string correctedSerial = Regex.Match(serial, "[A-Z0-9]{6}(-[A-Z0-9]{6}){4}", RegexOptions.IgnoreCase).Value.ToUpper();
             if (string.IsNullOrEmpty(correctedSerial))
             {
-                this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.InvalidKeyText);
+                this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                this.txtKeyInfo.Text = TranslationManager.Instance.GetString("InvalidKeyText");
                 this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                 Mouse.OverrideCursor = null;
                 return;
@@ -47,31 +47,31 @@ namespace Ralbevel.ApplicationAssembly
 
             bool messageShown = false;
 
-            if (this.LFFAOGGLMPFOPOKDGCLNECHFCDFDCLPNJLCD == EMREGSYSMODEL.EMRegSysModelVersion4 && RegSys4.Instance != null)
+            if (this._eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4 && RegSys4.Instance != null)
             {
                 string result = string.Empty;
                 bool registered = false;
 
                 try
                 {
-                    if (!string.IsNullOrEmpty(this.OEBGLPDOINMEJLJFIJAEJIEBOGPIDDAAFMAK))
+                    if (!string.IsNullOrEmpty(this._sExpired))
                     {
                         string email = this.txtEmailForExistingSerialText.Text;
                         if (string.IsNullOrEmpty(email) || !Regex.IsMatch(email, @"^[\w\.\-]+@[\w\-]+(\.[\w\-]+)+$", RegexOptions.IgnoreCase))
                         {
                             Mouse.OverrideCursor = null;
-                            if (this.ODEHNOBEJHJPMNEEMODNKOKLFGHKICDBCCPH != null)
+                            if (this.wih != null)
                             {
-                                new EMMessageDialog(this.ODEHNOBEJHJPMNEEMODNKOKLFGHKICDBCCPH.Handle, AppHelper.Instance.LoadStringResource(LocalDataID.InvalidEmailAddress).ToString(), SyreFenAssembly.EMMessageDialogButtons.ButtonOk, SyreFenAssembly.EMMessageBoxImage.Error).ShowDialog();
+                                new EMMessageDialog(this.wih.Handle, TranslationManager.Instance.GetString("InvalidEmailAddress"), EMApplicationAssembly.EMMessageDialogButtons.ButtonOk, EMApplicationAssembly.EMMessageBoxImage.Error).ShowDialog();
                             }
                             else
                             {
-                                new EMMessageDialog(System.Windows.Window.GetWindow(this), AppHelper.Instance.LoadStringResource(LocalDataID.InvalidEmailAddress).ToString(), SyreFenAssembly.EMMessageDialogButtons.ButtonOk, SyreFenAssembly.EMMessageBoxImage.Error).ShowDialog();
+                                new EMMessageDialog(System.Windows.Window.GetWindow(this), TranslationManager.Instance.GetString("InvalidEmailAddress"), EMApplicationAssembly.EMMessageDialogButtons.ButtonOk, EMApplicationAssembly.EMMessageBoxImage.Error).ShowDialog();
                             }
                             return;
                         }
 
-                        result = RegSys4.Instance.Register(serial, email);
+                        result = RegSys4.Instance.PreRegisterSerial(serial, email);
                         if (result != null && result.Length > 0 && !result.Equals("null"))
                         {
                             this.StoreSerialAndEmail(serial, Regex.Replace(email, @"\s", ""));
@@ -79,7 +79,7 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     else
                     {
-                        result = RegSys4.Instance.Register(serial);
+                        result = RegSys4.Instance.RegisterSerial(serial);
                     }
 
                     if (result != null && result.Length > 0 && !result.Equals("null"))
@@ -102,24 +102,24 @@ namespace Ralbevel.ApplicationAssembly
 
                     if (r.Error == RegSys4Exception.REGSYS4_ERRORCODES.LICENSE_ALREADY_EXISTS)
                     {
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.AlreadyInstalled);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("AlreadyInstalled");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                        this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                        this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         messageShown = true;
                         registered = true;
                     }
                     else if (r.Error == RegSys4Exception.REGSYS4_ERRORCODES.NO_INTERNET_CONNECTION)
                     {
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.OfflineInternetConnection);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("OfflineInternetConnection");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                         messageShown = true;
                     }
                     else if (r.Error == RegSys4Exception.REGSYS4_ERRORCODES.MAX_REGISTRATIONS_EXCEEDED)
                     {
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.MaxRegistrationExceed);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("MaxRegistrationExceed");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                         messageShown = true;
                     }
@@ -134,75 +134,77 @@ namespace Ralbevel.ApplicationAssembly
                         RegSys4.ApplicationState state = RegSys4.Instance.GetApplicationState();
                         if (state == RegSys4.ApplicationState.FULL || state == RegSys4.ApplicationState.SUBSCRIPTION)
                         {
-                            this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
-                            this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.FullKeyStoredSuccessful);
+                            this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
+                            this.txtKeyInfo.Text = TranslationManager.Instance.GetString("FullKeyStoredSuccessful");
                             this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                            this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                            this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         }
                         else if (state == RegSys4.ApplicationState.PURE_FEATURE)
                         {
-                            this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
-                            this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.PluginModeText);
+                            this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
+                            this.txtKeyInfo.Text = TranslationManager.Instance.GetString("PluginModeText");
                             this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                            this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                            this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         }
                         else if (state != RegSys4.ApplicationState.UNLICENSED)
                         {
-                            this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
-                            this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.DemoKeyStoredSuccessful);
+                            this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
+                            this.txtKeyInfo.Text = TranslationManager.Instance.GetString("DemoKeyStoredSuccessful");
                             this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                            this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                            this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         }
                     }
                 }
                 else if (!messageShown)
                 {
-                    this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                    this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.InvalidKeyText);
+                    this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                    this.txtKeyInfo.Text = TranslationManager.Instance.GetString("InvalidKeyText");
                     this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                 }
             }
+#if EMREGSYS_LEGACY
             else
             {
                 switch (RegSys.Instance.GetKeyType(serial))
                 {
                     case RegSys.KeyType.PLUGINKEY:
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.PluginModeText);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("PluginModeText");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                        this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                        this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         break;
                     case RegSys.KeyType.DEMOKEY:
                         AppHelper.Instance.WriteConfig(null, Misc.ConfigContainer.AnswerIstance.token, serial);
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.DemoKeyStoredSuccessful);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("DemoKeyStoredSuccessful");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                        this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                        this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         break;
                     case RegSys.KeyType.FULLKEY:
                         AppHelper.Instance.WriteConfig(null, Misc.ConfigContainer.AnswerIstance.token, serial);
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.FullKeyStoredSuccessful);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("FullKeyStoredSuccessful");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
-                        this.btnCloseLicenseText.Text = AppHelper.Instance.LoadStringResource(LocalDataID.CloseRegister).ToString();
+                        this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         break;
                     case RegSys.KeyType.UNKOWN_BECAUSE_OFFLINE:
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.OfflineInternetConnection);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("OfflineInternetConnection");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                         break;
                     case RegSys.KeyType.ALREADYDEMO:
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.AlreadyDemoText);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("AlreadyDemoText");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                         break;
                     case RegSys.KeyType.INVALID:
-                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/ApplicationAssembly;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
-                        this.txtKeyInfo.Text = AppHelper.Instance.LoadStringResource(LocalDataID.InvalidKeyText);
+                        this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/licfalseyellow_24x24.png", UriKind.Relative));
+                        this.txtKeyInfo.Text = TranslationManager.Instance.GetString("InvalidKeyText");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                         break;
                 }
             }
+#endif
 
             this.RefreshRegistrationDialog();
         }

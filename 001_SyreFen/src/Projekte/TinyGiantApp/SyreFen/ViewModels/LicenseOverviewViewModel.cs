@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Xml;
 using Ralbevel.ApplicationUtils;
-using SyreFen.ViewModels.EMCommands;
 using MessageBox = System.Windows.MessageBox;
 using System.Diagnostics;
 using System.Xml.XPath;
@@ -14,10 +13,10 @@ using Microsoft.Win32;
 
 namespace SyreFen.ViewModels
 {
-    class LicenseOverviewViewModel : BaseViewModel
+    class LicenseOverviewViewModel : Photomizer3.Common.NotifyPropertyChangedBase
     {
-        private ObservableCollection<LicenseViewModel> _licenses = new ObservableCollection<LicenseViewModel>();
-        public ObservableCollection<LicenseViewModel> Licenses
+        private ObservableCollection<ProductItemViewModel> _licenses = new ObservableCollection<ProductItemViewModel>();
+        public ObservableCollection<ProductItemViewModel> Licenses
         {
             get
             {
@@ -29,26 +28,26 @@ namespace SyreFen.ViewModels
                 OnPropertyChanged("Licenses");
             }
         }
-        public ObservableCollection<LicenseViewModel> BoughtLicenses
+        public ObservableCollection<ProductItemViewModel> BoughtLicenses
         {
             get
             {
-                return new ObservableCollection<LicenseViewModel>(_licenses.Where(x => x.Bought));
+                return new ObservableCollection<ProductItemViewModel>(_licenses.Where(x => x.Bought));
             }
             private set { }
 
         }
-        public ObservableCollection<LicenseViewModel> AvailableLicenses
+        public ObservableCollection<ProductItemViewModel> AvailableLicenses
         {
             get
             {                
-                return new ObservableCollection<LicenseViewModel>(_licenses.Where(x => !x.Bought));
+                return new ObservableCollection<ProductItemViewModel>(_licenses.Where(x => !x.Bought));
             }
             private set { }
         }
 
-        private ObservableCollection<LicenseViewModel> _teasers = new ObservableCollection<LicenseViewModel>();
-        public ObservableCollection<LicenseViewModel> Teasers
+        private ObservableCollection<ProductItemViewModel> _teasers = new ObservableCollection<ProductItemViewModel>();
+        public ObservableCollection<ProductItemViewModel> Teasers
         {
             get
             {
@@ -113,7 +112,7 @@ namespace SyreFen.ViewModels
                     for (int i = 0; i < licenseInfoNodes.Count; ++i)
                     {
                         var licenseInfoNode = licenseInfoNodes.Item(i);
-                        var license = new LicenseViewModel(i, i + 1 == licenseInfoNodes.Count);
+                        var license = new ProductItemViewModel(i, i + 1 == licenseInfoNodes.Count);
 
                         string licenseCurrency = "";
                         string id = null;
@@ -210,7 +209,7 @@ namespace SyreFen.ViewModels
                         for (int i = 0; i < licenseInfoNodes.Count; ++i)
                         {
                             var licenseInfoNode = licenseInfoNodes.Item(i);
-                            var license = new LicenseViewModel(i, i + 1 == licenseInfoNodes.Count);
+                            var license = new ProductItemViewModel(i, i + 1 == licenseInfoNodes.Count);
 
                             string licenseCurrency = "";
                             string id = null;

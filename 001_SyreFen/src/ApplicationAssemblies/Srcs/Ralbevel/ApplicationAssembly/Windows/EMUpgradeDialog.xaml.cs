@@ -56,9 +56,9 @@ namespace Ralbevel.ApplicationAssembly
         
         void btnApply_Click(object sender, RoutedEventArgs e)
         {
-            string updatesAddress = AppHelper.Instance.RegulationUpdates;
+            string updatesAddress = AppHelper.Instance.GetRegistryString("", "RegulationUpdates", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
             string resolvedAddress = updatesAddress.ResolveParameter();
-            Process.Start(resolvedAddress);
+            Process.Start(new ProcessStartInfo(resolvedAddress) { UseShellExecute = true });
             this.DialogResult = true;
         }
     }

@@ -16,7 +16,6 @@ namespace Ralbevel.ApplicationAssembly {
     using Microsoft.Win32;
     using Ralbevel.ApplicationUtils;
     using Ralbevel.Localization;
-    using Ralbevel.Registration.RegSys;
     using Ralbevel.Registration.RegSys4;
     
     public partial class EMAboutDialog : Window {
@@ -88,7 +87,9 @@ namespace Ralbevel.ApplicationAssembly {
                         txtLICENSEType.Text = TranslationManager.Instance.GetString("Text_SUBSCRIPTION");
                         break;
                 }
-            } else {
+            }
+#if EMREGSYS_LEGACY
+            else {
                 switch (RegSys.Instance.RegState) {
                     case RegSys.RegStates.UNREGISTERED:
                         txtLICENSEType.Text = TranslationManager.Instance.GetString("Text_UNREGISTERED");
@@ -104,6 +105,7 @@ namespace Ralbevel.ApplicationAssembly {
                         break;
                 }
             }
+#endif
             
             this.txtAboutCopyright.Text = AppHelper.Instance.ProductCopyright;
             this.txtAboutCompany.Text = AppHelper.Instance.ProductTrademark;
@@ -121,7 +123,9 @@ namespace Ralbevel.ApplicationAssembly {
                     txtKeyExpireDate.Text = TranslationManager.Instance.GetString("Text_UNLIMITED");
                     this.panelDate.Visibility = Visibility.Collapsed;
                 }
-            } else if (RegSys.Instance.RegState == RegSys.RegStates.FULL) {
+            }
+#if EMREGSYS_LEGACY
+            else if (RegSys.Instance.RegState == RegSys.RegStates.FULL) {
                 this.txtKeyExpireDate.Text = DateTime.Now.AddDays(RegSys.Instance.RemainingUpdateDays).ToShortDateString();
                 if (this.emRegSysModel == EMREGSYSMODEL.EMRegSysModelSerialWithDuration) {
                     this.panelDate.Visibility = Visibility.Visible;
@@ -131,6 +135,7 @@ namespace Ralbevel.ApplicationAssembly {
             } else {
                 this.txtKeyExpireDate.Text = DateTime.Now.AddDays(RegSys.Instance.RemainingDemoDays).ToShortDateString();
             }
+#endif
             
             //EULA
             if (string.IsNullOrEmpty(AppHelper.Instance.GetRegistryString("", "EMBEula", null, new[] { Registry.LocalMachine, Registry.CurrentUser })))
@@ -168,7 +173,7 @@ namespace Ralbevel.ApplicationAssembly {
             string strCompanyPage = AppHelper.Instance.ProductTrademark;
 
             if (strCompanyPage != null && strCompanyPage.Length > 0) {
-                Process.Start(strCompanyPage);
+                Process.Start(new ProcessStartInfo(strCompanyPage) { UseShellExecute = true });
             }
         }
 
@@ -177,7 +182,7 @@ namespace Ralbevel.ApplicationAssembly {
             string privacyFile = AppHelper.Instance.GetRegistryString("", "EMBPrivacyPolicy", null, new[] { Registry.LocalMachine, Registry.CurrentUser });
 
             if (privacyFile != null) {
-                Process.Start(privacyFile);
+                Process.Start(new ProcessStartInfo(privacyFile) { UseShellExecute = true });
             }
         }
 
@@ -186,7 +191,7 @@ namespace Ralbevel.ApplicationAssembly {
             string eula = AppHelper.Instance.GetRegistryString("", "EMBEula", null, new[] { Registry.LocalMachine, Registry.CurrentUser });
 
             if (eula != null) {
-                Process.Start(eula);
+                Process.Start(new ProcessStartInfo(eula) { UseShellExecute = true });
             }
         }
 

@@ -1,0 +1,13 @@
+namespace SyreFen.Resources
+{
+    /// <summary>
+    /// The program's string table (STR) as the SyreFen windows call it
+    /// </summary>
+    internal static class StringTable
+    {
+        public static string Get(int id)
+        {
+            return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+        }
+    }
+}
