@@ -64,7 +64,7 @@ namespace Ralbevel.ApplicationAssembly
 			this.txtHeaderProduct.Text = AppHelper.Instance.ProductTitle;
 
 			MessageBoxImage.Visibility = System.Windows.Visibility.Visible;
-			MessageBoxImage.Source = new BitmapImage(new Uri("/SyreFen;component/Resources/emlicense.png", UriKind.RelativeOrAbsolute));
+			MessageBoxImage.Source = new BitmapImage(new Uri("/PhotoMizer3;component/Resources/emlicense.png", UriKind.RelativeOrAbsolute));
 
             this.mDescriptionCollection = new List<string>();
 

@@ -61,7 +61,7 @@ namespace Ralbevel.ApplicationAssembly
 				return;
 			}
 			this._contentLoaded = true;
-			System.Uri resourceLocator = new System.Uri("/BLADE;component/emprofilesdialog.xaml", System.UriKind.Relative);
+			System.Uri resourceLocator = new System.Uri("/PhotoMizer3;component/emprofilesdialog.xaml", System.UriKind.Relative);
 
 			Application.LoadComponent(this, resourceLocator);
 		}
