@@ -25,4 +25,12 @@ namespace Ralbevel.ApplicationUtils
             }
         }
     }
+
+    /// <summary>
+    /// Names of the settings EMSettings reads
+    /// </summary>
+    internal static class PropertyNames
+    {
+        public const string FirstLaunch = "FirstLaunch";
+    }
 }
