@@ -57,7 +57,6 @@ namespace Ralbevel.ApplicationAssembly
         {
             if (TranslationManager.Instance.CurrentLanguage != null)
                 Language = XmlLanguage.GetLanguage(TranslationManager.Instance.CurrentLanguage.IetfLanguageTag);
-            UpdateRegistrationButtons();
         }
 
         private void LoadPicture()

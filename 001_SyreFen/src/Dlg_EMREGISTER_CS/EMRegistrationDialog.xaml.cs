@@ -134,6 +134,7 @@ namespace Ralbevel.ApplicationAssembly
             }
 
             SwitchLanguage();
+            UpdateRegistrationButtons();
             RefreshRegistrationDialog();
 
             try

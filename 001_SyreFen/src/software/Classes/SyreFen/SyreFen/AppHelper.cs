@@ -925,6 +925,7 @@ namespace Ralbevel.ApplicationUtils
                 {
                     helpProcess = new System.Diagnostics.Process();
                     helpProcess.StartInfo.FileName = helpFile;
+                    helpProcess.StartInfo.UseShellExecute = true;
                     try
                     {
                         helpProcess.Start();
@@ -950,6 +951,7 @@ namespace Ralbevel.ApplicationUtils
                     //To display it in its entirety and in the standard window, use:
                     helpProcess = new System.Diagnostics.Process();
                     helpProcess.StartInfo.FileName = path;
+                    helpProcess.StartInfo.UseShellExecute = true;
                     helpProcess.Start();
                 }
             }
