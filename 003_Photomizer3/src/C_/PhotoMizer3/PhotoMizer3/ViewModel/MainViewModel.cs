@@ -83,9 +83,9 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			ModulesViewModel = new ModulesViewModel();
 			ProfileEditorViewModel = new BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA();
 
-			ImagesViewModel.ImagesAdded += OnImagesLoading;
+			ImagesViewModel.AddItemListHandler(OnImagesLoading);
 			ImagesViewModel.RequestToAnalyse += OnImageLoadProgress;
-			ImagesViewModel.ImagesLoaded += OnImagesLoaded;
+			ImagesViewModel.AddItemListChangedHandler(OnImagesLoaded);
 			ImagesViewModel.ImagesCollectionChanged += OnImagesLoadFailed;
 			ImagesViewModel.ImageProcessed += OnImageError;
 			ImagesViewModel.ShowMessage += OnShowMessage;
