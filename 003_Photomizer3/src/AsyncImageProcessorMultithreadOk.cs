@@ -4,30 +4,30 @@ using System.Threading;
 using System.Linq;
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
     {
-        public void HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(o, e);
+                s = (ImagePathHandler)Delegate.Combine(o, e);
                 i = Interlocked.CompareExchange(ref NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void JAGPJCJGPKCKGJPAJDFHFMHOJCNBHCAKADJF(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void JAGPJCJGPKCKGJPAJDFHFMHOJCNBHCAKADJF(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(o, e);
+                s = (ImagePathHandler)Delegate.Remove(o, e);
                 i = Interlocked.CompareExchange(ref NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, s, o);
             }
             while ((object)i != (object)o);
@@ -38,140 +38,140 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             if (!Images.Contains (o.imageViewModel) && Images.Count (o.em) == 0)
             {
                 Images.Add (o.imageViewModel);
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this, "Images");
+                RaisePropertyChanged(this, "Images");
             }
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, this, o.imageViewModel
+            InvokeImageHandler(NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, this, o.imageViewModel
                 , i);
         }
-        public void GJGBJJAFJKPMJJKLAJKODBMHHCDJAPODGAGD(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void GJGBJJAFJKPMJJKLAJKODBMHHCDJAPODGAGD(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this .EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(o, e);
+                s = (ImagePathHandler)Delegate.Combine(o, e);
                 i = Interlocked.CompareExchange(ref EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void KJHBAPPEDMKLGACCMKCKJIDEEAHGMLIKNCOF(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void KJHBAPPEDMKLGACCMKCKJIDEEAHGMLIKNCOF(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(o, e);
+                s = (ImagePathHandler)Delegate.Remove(o, e);
                 i = Interlocked.CompareExchange(ref EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, s, o);
             }
             while ((object)i != (object)o);
         }
         public void GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
         {
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, this, e, i);
+            InvokeImageHandler(EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, this, e, i);
         }
-        public void PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM e)
+        public void PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(ImageStartedHandler e)
         {
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM i;
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM o;
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM s;
+            ImageStartedHandler i;
+            ImageStartedHandler o;
+            ImageStartedHandler s;
             do
             {
                 o = this.ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
-                s = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Combine(o, e);
+                s = (ImageStartedHandler)Delegate.Combine(o, e);
                 i = Interlocked.CompareExchange(ref ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void ENHADFJJMDBPGFHNDOLDAEOCICIKMOLOAHPG(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM e)
+        public void ENHADFJJMDBPGFHNDOLDAEOCICIKMOLOAHPG(ImageStartedHandler e)
         {
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM i;
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM o;
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM s;
+            ImageStartedHandler i;
+            ImageStartedHandler o;
+            ImageStartedHandler s;
             do
             {
                 o = this.ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
-                s = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Remove(o, e);
+                s = (ImageStartedHandler)Delegate.Remove(o, e);
                 i = Interlocked.CompareExchange(ref ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, s, o);
             }
             while ((object)i != (object)o);
         }
         public void CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e,float i)
         {
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, this, e,i);
+            InvokeProgress(ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, this, e,i);
         }
-        public void EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(o, e);
+                s = (ImagePathHandler)Delegate.Combine(o, e);
                 i = Interlocked.CompareExchange(ref LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void EPBHKHKJPDPIGEBPMPAKKJKFEJOLKLJHCJBB(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void EPBHKHKJPDPIGEBPMPAKKJKFEJOLKLJHCJBB(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(o, e);
+                s = (ImagePathHandler)Delegate.Remove(o, e);
                 i = Interlocked.CompareExchange(ref LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, s, o);
             }
             while ((object)i != (object)o);
         }
         public void BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
         {
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, this, e, i);
+            InvokeImageHandler(LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, this, e, i);
         }
-        public void MCHKNHEHGHONMJHGGJBCBKLJOCDLBJFILHDI(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void MCHKNHEHGHONMJHGGJBCBKLJOCDLBJFILHDI(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(o, e);
+                s = (ImagePathHandler)Delegate.Combine(o, e);
                 i = Interlocked.CompareExchange(ref CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void FJBOEKDHMPDHPFACPEPBJMMCDGLLPKPOCPOM(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+        public void FJBOEKDHMPDHPFACPEPBJMMCDGLLPKPOCPOM(ImagePathHandler e)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD i;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD o;
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD s;
+            ImagePathHandler i;
+            ImagePathHandler o;
+            ImagePathHandler s;
             do
             {
                 o = this.CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
-                s = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(o, e);
+                s = (ImagePathHandler)Delegate.Remove(o, e);
                 i = Interlocked.CompareExchange(ref CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, s, o);
             }
             while ((object)i != (object)o);
         }
         public void IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
         {
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, this, e, i);
+            InvokeImageHandler(CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, this, e, i);
         }
-        public void GIFEEOOHCECHKDAGJLJHEBLLEIOJBPOBBJBH(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM e)
+        public void GIFEEOOHCECHKDAGJLJHEBLLEIOJBPOBBJBH(ImageStartedHandler e)
         {
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM i;
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM o;
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM s;
+            ImageStartedHandler i;
+            ImageStartedHandler o;
+            ImageStartedHandler s;
             do
             {
                 o = this.BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
-                s = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Combine(o, e);
+                s = (ImageStartedHandler)Delegate.Combine(o, e);
                 i = Interlocked.CompareExchange(ref BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, s, o);
             }
             while ((object)i != (object)o);

@@ -1,11 +1,11 @@
 using System;
 
-namespace IP2Processing
+namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-    internal struct IP2ErrorInfo {
-        public IP2ViewModel.IP2Error Error;
-        public Exception Exception;
-        public LORRONIX.ImageProcessor2.Interop.ResultCode Result;
-        public BatchOperationType BatchType;
+    internal struct DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK {
+        public IP2ViewModel.IP2Error JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK;
+        public Exception JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA;
+        public LORRONIX.ImageProcessor2.Interop.ResultCode HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL;
+        public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN;
     }
 }

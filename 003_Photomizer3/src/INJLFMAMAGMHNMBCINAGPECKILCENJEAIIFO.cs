@@ -4,6 +4,7 @@ namespace IP2ViewModel
         LOADING,
         SAVING,
         TRANSORMING,
+        NONE,
     }
 
     internal enum IP2EFFECTS {

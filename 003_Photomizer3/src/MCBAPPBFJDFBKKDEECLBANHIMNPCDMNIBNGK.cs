@@ -9,7 +9,7 @@ using IP2ViewModel;
 
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryGetOutputTarget(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, ref Uri outputUri, ref ImageFileFormat outputFormat)
@@ -17,17 +17,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			return KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ != null && KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ.Invoke(this, images, image, ref outputUri, ref outputFormat);
 		}
 
-		public event MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD BatchImageProgress
+		public event BatchImageProgressHandler BatchImageProgress
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD handler = EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD handler2;
+				BatchImageProgressHandler handler = EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+				BatchImageProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
-					MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD combined = (MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)Delegate.Combine(handler2, value);
+					BatchImageProgressHandler combined = (BatchImageProgressHandler)Delegate.Combine(handler2, value);
 					handler = Interlocked.CompareExchange(ref EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI, combined, handler2);
 				}
 				while (handler != handler2);
@@ -35,12 +35,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD handler = EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD handler2;
+				BatchImageProgressHandler handler = EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+				BatchImageProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
-					MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD remaining = (MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)Delegate.Remove(handler2, value);
+					BatchImageProgressHandler remaining = (BatchImageProgressHandler)Delegate.Remove(handler2, value);
 					handler = Interlocked.CompareExchange(ref EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI, remaining, handler2);
 				}
 				while (handler != handler2);
@@ -50,21 +50,21 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchImageProgress(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, float progress)
 		{
-			MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD handler = this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+			BatchImageProgressHandler handler = this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
 			handler?.Invoke(this, batchType, images, image, progress);
 		}
 
-		public event PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK BatchProgress
+		public event BatchProgressHandler BatchProgress
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK handler = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK handler2;
+				BatchProgressHandler handler = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+				BatchProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
-					PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK combined = (PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)Delegate.Combine(handler2, value);
+					BatchProgressHandler combined = (BatchProgressHandler)Delegate.Combine(handler2, value);
 					handler = Interlocked.CompareExchange(ref ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL, combined, handler2);
 				}
 				while (handler != handler2);
@@ -72,12 +72,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK handler = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK handler2;
+				BatchProgressHandler handler = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+				BatchProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
-					PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK remaining = (PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)Delegate.Remove(handler2, value);
+					BatchProgressHandler remaining = (BatchProgressHandler)Delegate.Remove(handler2, value);
 					handler = Interlocked.CompareExchange(ref ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL, remaining, handler2);
 				}
 				while (handler != handler2);
@@ -87,21 +87,21 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchProgress(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, float progress)
 		{
-			PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK handler = this.ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+			BatchProgressHandler handler = this.ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
 			handler?.Invoke(this, batchType, images, progress);
 		}
 
-		public event DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM BatchRequested
+		public event BatchCompletedHandler BatchRequested
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler = FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler2;
+				BatchCompletedHandler handler = FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM combined = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Combine(handler2, value);
+					BatchCompletedHandler combined = (BatchCompletedHandler)Delegate.Combine(handler2, value);
 					handler = Interlocked.CompareExchange(ref FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO, combined, handler2);
 				}
 				while (handler != handler2);
@@ -109,12 +109,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler = this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler2;
+				BatchCompletedHandler handler = this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM remaining = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Remove(handler2, value);
+					BatchCompletedHandler remaining = (BatchCompletedHandler)Delegate.Remove(handler2, value);
 					handler = Interlocked.CompareExchange(ref FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO, remaining, handler2);
 				}
 				while (handler != handler2);
@@ -144,21 +144,21 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 					}
 				}
 			}
-			DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler = this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+			BatchCompletedHandler handler = this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
 			handler?.Invoke(this, batchType, requestState.imagesViewModel);
 		}
 
-		public event DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM BatchEnded
+		public event BatchCompletedHandler BatchEnded
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler = HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler2;
+				BatchCompletedHandler handler = HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM combined = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Combine(handler2, value);
+					BatchCompletedHandler combined = (BatchCompletedHandler)Delegate.Combine(handler2, value);
 					handler = Interlocked.CompareExchange(ref HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM, combined, handler2);
 				}
 				while (handler != handler2);
@@ -166,12 +166,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler2;
+				BatchCompletedHandler handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM remaining = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Remove(handler2, value);
+					BatchCompletedHandler remaining = (BatchCompletedHandler)Delegate.Remove(handler2, value);
 					handler = Interlocked.CompareExchange(ref HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM, remaining, handler2);
 				}
 				while (handler != handler2);
@@ -181,21 +181,21 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchEnded(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
 		{
-			DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+			BatchCompletedHandler handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
 			handler?.Invoke(this, batchType, images);
 		}
 
-		public event BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI BatchImageConfirm
+		public event BatchErrorHandler BatchImageConfirm
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI handler = OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI handler2;
+				BatchErrorHandler handler = OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+				BatchErrorHandler handler2;
 				do
 				{
 					handler2 = handler;
-					BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI combined = (BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)Delegate.Combine(handler2, value);
+					BatchErrorHandler combined = (BatchErrorHandler)Delegate.Combine(handler2, value);
 					handler = Interlocked.CompareExchange(ref OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO, combined, handler2);
 				}
 				while (handler != handler2);
@@ -203,12 +203,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI handler2;
+				BatchErrorHandler handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+				BatchErrorHandler handler2;
 				do
 				{
 					handler2 = handler;
-					BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI remaining = (BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)Delegate.Remove(handler2, value);
+					BatchErrorHandler remaining = (BatchErrorHandler)Delegate.Remove(handler2, value);
 					handler = Interlocked.CompareExchange(ref OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO, remaining, handler2);
 				}
 				while (handler != handler2);
@@ -218,7 +218,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool OnBatchImageConfirm(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK settings, SafeDispatcher dispatcher = null)
 		{
-			BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+			BatchErrorHandler handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
 			return handler == null || handler.Invoke(this, batchType, images, image, settings, dispatcher);
 		}
 	}

@@ -13,31 +13,31 @@ using System.Threading;
 
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-  internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+  internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
   {
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC ImagesAdded
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler ImagesAdded
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bat((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bas((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -51,29 +51,29 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB(this, images);
     }
 
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC ImagesCollectionChanged
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler ImagesCollectionChanged
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bat((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) bas((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -99,60 +99,60 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       }
       if (this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG == null)
         return;
-      bba((object) this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, (object) this, (object) state.imageViewModel, closeness);
+      InvokeImageProgress((object) this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, (object) this, (object) state.imageViewModel, closeness);
     }
 
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH RequestToAnalyse
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler RequestToAnalyse
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler snapshot,
         updated;
         do
         {
           snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) bat((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler snapshot,
         updated;
         do
         {
           snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) bas((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
     }
 
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH ImageProcessed
+    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler ImageProcessed
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler snapshot,
         updated;
         do
         {
           snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) bat((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH snapshot,
+        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler snapshot,
         updated;
         do
         {
           snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) bas((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -169,12 +169,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     private bool MatchesOpenFileFilter(string value)
     {
-      return bau((object) value, azx((object) new string[]
+      return IsMatch((object) value, Concat((object) new string[]
       {
         (string) LookupString(548),
         OpenFileFilterDirectory,
         (string) LookupString(562),
-        (string) azw((object) OpenFileFilterDirectory),
+        (string) ToUpper((object) OpenFileFilterDirectory),
         (string) LookupString(580)
       }));
     }
@@ -188,7 +188,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void InvokeExternalCallback()
     {
-      GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+      
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -218,7 +218,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void RaisePropertyChanged(object target, object propertyName)
     {
-      ((DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA) target).OnPropertyChanged((string) propertyName);
+      ((Photomizer3.Common.NotifyPropertyChangedBase) target).OnPropertyChanged((string) propertyName);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -272,7 +272,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void InvokeImageHandler(object handler, object sender, object image, object text)
     {
-      ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD) handler).Invoke(sender, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image, (string) text);
+      ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler) handler).Invoke(sender, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image, (string) text);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,12 +14,27 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		private object targetPath;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public ImageItemSaver(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string path)
+			: base(new SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, GetCompressionRatio(owner), new Uri(path), 200, (IImageMetadata)GetPreviewMetaData(item))
+		{
+			this.owner = owner;
+			this.item = item;
+			this.targetPath = path;
+			SavingSucceeded += NotifySaved;
+			SavingProgressed += NotifyProgress;
+			SavingCanceled += NotifyStopped;
+			StartSaving((CancelableOperation)GetCurrentOperation(owner));
+			SendFrame((IImageFrame)GetPreviewFrame(item), (IImageMetadata)GetPreviewMetaData(item), GetMagenta());
+			Finish();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void NotifySaved()
 		{
 			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner;
-			if (viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if (viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+				viewModel.SetCurrentOperation(null);
 			}
 			viewModel.BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, (string)targetPath);
 		}
@@ -28,16 +43,16 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		private void NotifyProgress(float progress)
 		{
 			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner;
-			viewModel.BJKNBKGOJILCIHPEELAFBEPNOMPFNJDPDDNB((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, progress);
+			viewModel.OnItemProgress((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, progress);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void NotifyStopped()
 		{
 			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner;
-			if (viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if (viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+				viewModel.SetCurrentOperation(null);
 			}
 			viewModel.IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, (string)targetPath);
 		}
@@ -56,17 +71,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
 			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
 			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item;
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
-			if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImageProcessed(error, dispatcher);
+			if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation() == this)
 			{
-				((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+				((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation(null);
 			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void EnsureRuntime()
 		{
-			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
+			
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -84,7 +99,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object GetCurrentOperation(object viewModel)
 		{
-			return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA();
+			return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).GetCurrentOperation();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -120,7 +135,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SetCurrentOperation(object viewModel, object operation)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)operation);
+			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).SetCurrentOperation((CancelableOperation)operation);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -132,7 +147,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeProgress(object viewModel, object imageItem, float progress)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).BJKNBKGOJILCIHPEELAFBEPNOMPFNJDPDDNB((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem, progress);
+			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnItemProgress((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem, progress);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

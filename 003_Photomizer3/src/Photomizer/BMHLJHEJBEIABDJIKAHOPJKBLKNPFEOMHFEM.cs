@@ -16,12 +16,25 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		private string localPath;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ThumbnailLoader(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item)
+			: base(new SafeDispatcher(System.Windows.Application.Current.Dispatcher), (IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, item.File)
+		{
+			this.owner = owner;
+			this.item = item;
+			this.localPath = item.File.LocalPath;
+			LoadingSucceeded += OnLoadCompleted;
+			LoadingProgressed += OnProgress;
+			LoadingCanceled += OnLoadCanceled;
+			StartLoading(owner.GetCurrentOperation(), false);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadCompleted()
 		{
 			owner.NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(item, localPath);
-			if (owner.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if (owner.GetCurrentOperation() == this)
 			{
-				owner.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+				owner.SetCurrentOperation(null);
 			}
 		}
 
@@ -35,9 +48,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		private void OnLoadCanceled()
 		{
 			owner.GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(item, localPath);
-			if (owner.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if (owner.GetCurrentOperation() == this)
 			{
-				owner.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+				owner.SetCurrentOperation(null);
 			}
 		}
 
@@ -49,10 +62,10 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
 			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = e;
 			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = item;
-			owner.DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
-			if (owner.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			owner.OnImageProcessed(error, dispatcher);
+			if (owner.GetCurrentOperation() == this)
 			{
-				owner.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+				owner.SetCurrentOperation(null);
 			}
 		}
 

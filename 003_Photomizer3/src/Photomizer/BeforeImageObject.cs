@@ -8,11 +8,11 @@ using System.Windows.Controls;
 
 namespace Photomizer
 {
-    internal class BeforeImageObject : BaseNotifyObject, ICloneable
+    internal class BeforeImageObject : Photomizer3.Common.NotifyPropertyChangedBase, ICloneable
     {
         #region PROPERTIES
 
-        public HDX4SVGLoader.EffectIndeces Effect
+        public Photomizer3.ViewModels.EffectViewModel Effect
         {
             get
             {
@@ -24,7 +24,7 @@ namespace Photomizer
                 OnPropertyChanged( "Effect" );
             }
         }
-        HDX4SVGLoader.EffectIndeces _effect;
+        Photomizer3.ViewModels.EffectViewModel _effect;
 
         public System.Windows.Media.Imaging.BitmapImage Image
         {

@@ -1,14 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Windows;
 using System.Runtime.CompilerServices;
 using LORRONIX.ImageProcessor2;
-using LORRONIX.ImageProcessor2.Adjustments;
-using LORRONIX.ImageProcessor2.Effects;
 using LORRONIX.ImageProcessor2.Interop;
 
-namespace SyreFen.ViewModels
+namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-	internal partial class MainViewModel : ViewModelBase
+	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
 	{
 		public object object1;
 
@@ -24,7 +24,7 @@ namespace SyreFen.ViewModels
 
 		private object jobViewModel;
 
-		private ObservableCollection<ImageViewModel> images;
+		private ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
 
 		private double progress;
 
@@ -54,7 +54,7 @@ namespace SyreFen.ViewModels
 
 		private object object5;
 
-		private ImageFileFormat imageFileFormat;
+		private ImageFileFormat LEJHOCGNBEJFGNLJMDAAIAJLOHNGCNHMBCHB;
 
 		private bool flag2;
 
@@ -78,59 +78,59 @@ namespace SyreFen.ViewModels
 
 		private object object14;
 
-		private KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE callback1;
+		private ShowMessageHandler MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN;
 
-		private DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM callback2;
+		private PathHandler callback2;
 
-		private DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM callback3;
+		private PathHandler callback3;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback4;
+		private ImagePathHandler FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB;
 
-		private EKNMFMEFJBPOJOPCGAKCGKLMNEDEHJKMKBKA callback5;
+		private ImageSavedHandler callback5;
 
-		private BJGDHIMFAMNIOEAGPKBMGCCDMPFMFPPBEGAD callback6;
+		private PrepareSaveHandler callback6;
 
-		private NPLPHPLFMEDAFIOFPAFECPOOEJKCBNJLDOBL callback7;
+		private RequestDestinationHandler KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ;
 
-		private MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD callback8;
+		private BatchImageProgressHandler EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
 
-		private PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK callback9;
+		private BatchProgressHandler ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
 
-		private DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM callback10;
+		private BatchCompletedHandler FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
 
-		private DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM callback11;
+		private BatchCompletedHandler HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
 
-		private BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI callback12;
+		private BatchErrorHandler OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback13;
+		private ImagePathHandler NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback14;
+		private ImagePathHandler EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
 
-		private KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM callback15;
+		private ImageStartedHandler ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback16;
+		private ImagePathHandler LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback17;
+		private ImagePathHandler CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
 
-		private KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM callback18;
+		private ImageStartedHandler BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback19;
+		private ImagePathHandler PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
 
-		private DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD callback20;
+		private ImagePathHandler DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
 
-		private KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM callback21;
+		private ImageStartedHandler DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
 
-		private DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC callback22;
+		private ImagesHandler FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
 
-		private NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM callback23;
+		private ImagesProcessedHandler GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
 
-		private DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC callback24;
+		private ImagesHandler DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
 
-		private DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC callback25;
+		private ImagesHandler LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
 
-		private IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH callback26;
+		private ImageProgressHandler JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
 
-		private PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH callback27;
+		private ErrorHandler ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
@@ -152,25 +152,25 @@ namespace SyreFen.ViewModels
 			{
 				this.IsSingleProcessing = true;
 			}
-			this.RefreshCommands();
+			InvalidateCommands();
 		}
 
-		public JobViewModel JobViewModel
+		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN JobViewModel
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (JobViewModel)this.jobViewModel;
+				return (FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)this.jobViewModel;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.jobViewModel = value;
-				this.RaisePropertyChanged(this, "OOOOO巜巃巎巜巜巋巎巉巟巐巚巛巜巏巖巜巏");
+				RaisePropertyChanged(this, "JobViewModel");
 			}
 		}
 
-		public ObservableCollection<ImageViewModel> Images
+		public ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> Images
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -181,7 +181,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.images = value;
-				base.OnPropertyChanged("OOOOO巜巃巎巜巜巋巎巉巟巐巚巛巜巏巖");
+				base.OnPropertyChanged("Images");
 			}
 		}
 
@@ -196,7 +196,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.progress = value;
-				this.RaisePropertyChanged(this, "OOOOO巎巚巛巖巖巒");
+				RaisePropertyChanged(this, "Progress");
 			}
 		}
 
@@ -211,8 +211,8 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.isProcessing = value;
-				this.RaisePropertyChanged(this, "OOOOO巚巟巈巘巘巕巘巈巌巐巈巕巟");
-				this.RefreshCommands();
+				RaisePropertyChanged(this, "IsProcessing");
+				InvalidateCommands();
 			}
 		}
 
@@ -227,8 +227,8 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.isMultiProcessing = value;
-				this.RaisePropertyChanged(this, "OOOOO巚巟巈巘巘巕巘巈巌巐巈巕巟巗巜");
-				this.RefreshCommands();
+				RaisePropertyChanged(this, "IsMultiProcessing");
+				InvalidateCommands();
 				this.IsProcessing = value;
 			}
 		}
@@ -245,8 +245,8 @@ namespace SyreFen.ViewModels
 			{
 				this.isSingleProcessing = value;
 				this.Progress = 0.0;
-				this.RaisePropertyChanged(this, "OOOOO迠远这追迡迢迟迚连这这迗这迕迢迡远迧迕远还这远迠远迠远迡还远还");
-				this.RefreshCommands();
+				RaisePropertyChanged(this, "IsSingleProcessing");
+				InvalidateCommands();
 				this.IsProcessing = value;
 			}
 		}
@@ -263,7 +263,7 @@ namespace SyreFen.ViewModels
 			{
 				this.saveDir = value;
 				this.OnSaveDirChanged((string)this.saveDir);
-				this.RaisePropertyChanged(this, "OOOOO迲违迲迤");
+				RaisePropertyChanged(this, "SaveDir");
 			}
 		}
 
@@ -279,7 +279,7 @@ namespace SyreFen.ViewModels
 			{
 				this.inputDir = value;
 				this.OnInputDirChanged((string)this.inputDir);
-				this.RaisePropertyChanged(this, "OOOOO追退退迷迮迼迳迹迹迶ju");
+				RaisePropertyChanged(this, "InputDir");
 			}
 		}
 
@@ -294,7 +294,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.compressionRatio = value;
-				this.RaisePropertyChanged(this, "OOOOO巚巟巈巘巘巕巘巈巌巐巈巕巟巕巛州巌巗巄巘巜巏巗巊巕州");
+				RaisePropertyChanged(this, "CompressionRatio");
 			}
 		}
 
@@ -309,7 +309,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.saveFileFilterIndex = value;
-				this.RaisePropertyChanged(this, "OOOOO迾运迸迶迲迼迨运迶迭追运追迶运远这追迿迸迾迿远远运迶迿迸迾运迠迴述迭迸远");
+				RaisePropertyChanged(this, "SaveFileFilterIndex");
 			}
 		}
 
@@ -324,7 +324,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.saveFileFilter = value;
-				this.RaisePropertyChanged(this, "OOOOO运运运退退追追追追运追追运退追追运追退运退运退退退退退退退追追运迶运迾迾运追运追退追追追退追走迨迥迶运迶运往逆退迻迳退迾迴运");
+				RaisePropertyChanged(this, "SaveFileFilter");
 			}
 		}
 
@@ -339,7 +339,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.openFileFilterIndex = value;
-				this.RaisePropertyChanged(this, "OOOOO运运运退退追追追追运追追往追退追运追往退往追往退退退退退退退追追追退运退退往退追追追退往退运退退往退迴辶退退退退运运迳退迳退趌退退退退退退退退退退迶退迸退退迾退迸退退退退迳退迳退往逄退运退追退退运迼追述迮迹迺退运运");
+				RaisePropertyChanged(this, "OpenFileFilterIndex");
 			}
 		}
 
@@ -354,7 +354,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.openFileFilter = value;
-				this.RaisePropertyChanged(this, "OOOOO运运运退退往迸迼往退退追运迾追迳迶运往退往往追退往退运运退退退退往追往追追退往追往迼往迲退退往退趌退往退退往退往退往述退往退迴退退退往退退退退往运迼退迳退运退运迾退迻退迸退退退往趌退迺退迳退往退退退运退运退漰退运运迳退往往退往运退趌辷逊迭退运退运退运往运退辿退退运退迼退迻退追退退退迿退迸退迴退往运退运退往退退");
+				RaisePropertyChanged(this, "OpenFileFilter");
 			}
 		}
 
@@ -369,7 +369,7 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.openFileFilterDirectory = value;
-				this.RaisePropertyChanged(this, "OOOOO运运运退退往迸迼往退退追运迾追迳迶运往退往往追退往退运运退退退退往追往追追退往追往迼往迲退退往退趌退往退退往退往退往述退往退迴退退退往退退退退往运迼退迳退运退运迾退迻退迸退退退往趌退迺退迳退往退退退往追往退往退往退往退往往退往追退往往退追退追退往退追退往退往往退往退往往退往退往往退往往退往往退往往退往");
+				RaisePropertyChanged(this, "OpenFileFilterDirectory");
 			}
 		}
 
@@ -384,8 +384,178 @@ namespace SyreFen.ViewModels
 			set
 			{
 				this.thumbnailSize = value;
-				this.RaisePropertyChanged(this, "OOOOO巖巗巙巏巎巚巘巓巒巐巟巜巏巉巗巕州");
+				RaisePropertyChanged(this, "ThumbnailSize");
 			}
+		}
+	
+		internal object EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA;
+
+		private object KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ;
+
+		private bool HMOEMAGKFFHAPHDPADHMAALMAFOBLADBCGMI;
+
+		private object JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM;
+
+		private bool NABBEEMGDJGPHNAPOHJKBLMIINPPOBAOFEGE;
+
+		private object JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC;
+
+		private object PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG, LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK, DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI, JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ, AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN, MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM, JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK, OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK()
+		{
+			this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
+			this.images = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			this.openFileFilterDirectory = "bmp|ico|jpg|jpeg|gif|png|tif|tiff|jpegxr|hdp|wdp|raw|orf|3fr|raf|nrw|dng|arw|nef|x3f|srw|pef|rw2|mrw|mdc|mef|cr2|dcr|erf|crw|mos|sr2";
+			this.LoadThumbnails = true;
+		}
+
+		public IBackgroundThreadManager BackgroundThreadManager
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get { return (IBackgroundThreadManager)this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA; }
+		}
+
+		public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN SelectedImage
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get { return CurrentImage; }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set { CurrentImage = value; }
+		}
+
+		public int SelectedIndex
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get { return Images.IndexOf(CurrentImage); }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set { CurrentImage = value >= 0 && value < Images.Count ? Images[value] : null; }
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnSaveDirChanged(string path)
+		{
+			if (callback2 != null)
+				InvokePathHandler(callback2, this, path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnInputDirChanged(string path)
+		{
+			if (callback3 != null)
+				InvokePathHandler(callback3, this, path);
+		}
+
+		public event PathHandler SaveDirChanged { add { callback2 += value; } remove { callback2 -= value; } }
+
+		public event PathHandler InputDirChanged { add { callback3 += value; } remove { callback3 -= value; } }
+
+		public event ImageSavedHandler BatchImageSaved { add { callback5 += value; } remove { callback5 -= value; } }
+
+		public event PrepareSaveHandler BatchImagePrepareSave { add { callback6 += value; } remove { callback6 -= value; } }
+
+		public event RequestDestinationHandler BatchImageRequestDestination { add { KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ += value; } remove { KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ -= value; } }
+
+		public event ShowMessageHandler ShowMessage { add { MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN += value; } remove { MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN -= value; } }
+
+		public event ImagePathHandler CurrentImageChanged { add { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB += value; } remove { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB -= value; } }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private MessageBoxResult AJCPDOHKHKBEIFCOEMHDOPKOKDFFOMBEHMCE(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+		{
+			return InvokeMessageBox(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN, this, message, button, icon, defaultResult, options);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal void OnImageSaved(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, Uri targetPath)
+		{
+			if (callback5 != null)
+				callback5(this, batchType, images, image, targetPath);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal bool OnPrepareSave(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, ref IFrameJob job, ref Uri destination, ref ImageFileFormat format)
+		{
+			return callback6 == null || callback6(this, images, image, ref job, ref destination, ref format);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ALIEGLPFIPGDHDJIOFMIBNNPACBCBOFLMJMC(object e)
+		{
+			if (GetCurrentOperation() != null)
+				SignalCancelation(GetCurrentOperation());
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool LJMGOEMBDJAJOEMIGHJHBBCLLJDLJMJIILEB(object e)
+		{
+			return GetCurrentOperation() != null;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void AddImageFromFile(string path)
+		{
+			LoadFile(path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void AddImages(Tuple<string, string>[] files)
+		{
+			AddFiles(new List<Tuple<string, string>>(files));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void AddFiles(List<Tuple<string, string>> files)
+		{
+			IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> list = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			foreach (Tuple<string, string> file in files)
+			{
+				MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+				Uri uri = new Uri(file.Item1);
+				SetImageFile(image, uri);
+				SetImageFileName(image, GetPathFileName(file.Item1));
+				SetImageFileNameWithoutExtension(image, GetPathFileNameWithoutExtension(file.Item1));
+				SetImageFileFormat(image, GetFormatFromPath(GetLocalPath(uri)));
+				SetRelativeFolderPath(image, file.Item2);
+				list.Add(image);
+			}
+			if (list.Count > 0)
+				ExtractThumbnails(list);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void ExtractThumbnails(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> list)
+		{
+			SetCurrentOperation(new MultiImageInfoExtractor(this, list, true));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void Save(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image)
+		{
+			CurrentImage = image;
+			ExecuteSaveFile(null);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string transforms)
+		{
+			StartPreview(image, transforms, false);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string transforms)
+		{
+			StartPreview(image, transforms, true);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StartPreview(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string transforms, bool fullRender)
+		{
+			if (image == null || image.Frame == null)
+				return;
+			IFrameJob job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml((string)LookupString(19528) + transforms + (string)LookupString(19672), null);
+			SetCurrentOperation(new BorderPreviewExecutor(this, image, job, fullRender, transforms));
 		}
 	}
 }

@@ -9,6 +9,20 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         private bool isFullRender;
         private object label;
 
+        public BorderPreviewExecutor(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, LORRONIX.ImageProcessor2.Interop.IFrameJob job, bool isFullRender, string label)
+            : base(new LORRONIX.ImageProcessor2.SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, job, item.Frame, item.MetaData)
+        {
+            this.owner = owner;
+            this.item = item;
+            this.context = job;
+            this.isFullRender = isFullRender;
+            this.label = label;
+            TransformationSucceeded += OnJobFinished;
+            TransformationProgressed += ReportProgress;
+            TransformationCanceled += OnJobStopped;
+            StartExternExecution(owner.GetCurrentOperation(), GetThumbnailSize(owner));
+        }
+
         private void OnJobFinished()
         {
             NotifyJobFinished(owner, item, label);
@@ -55,7 +69,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
             error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
             error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item;
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImageProcessed(error, dispatcher);
             if (GetCurrentOperation(owner) == (object)this)
             {
                 SetCurrentOperation(owner, null);
@@ -75,16 +89,16 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             System.Drawing.Bitmap sourceBitmap = (System.Drawing.Bitmap)ToBitmap(frame);
             try
             {
-                HDX4SVGLoader.SvgRenderer renderer = (HDX4SVGLoader.SvgRenderer)CreateRenderer(sourceBitmap);
+                Svg.ISvgRenderer renderer = (Svg.ISvgRenderer)CreateRenderer(sourceBitmap);
                 string filename = (string)GetEffectCommand(GetSelectedBorder(GetJobViewModel(owner)));
                 System.Windows.Resources.StreamResourceInfo resourceStreamResourceInfo = (System.Windows.Resources.StreamResourceInfo)GetResourceStream(new System.Uri(filename));
-                HDX4SVGLoader.SvgDocument doc = (HDX4SVGLoader.SvgDocument)OpenSvgDocument(GetStream(resourceStreamResourceInfo));
+                Svg.SvgDocument doc = (Svg.SvgDocument)OpenSvgDocument(GetStream(resourceStreamResourceInfo));
                 float f = GetWidth(sourceBitmap) / ToSingle(GetSvgWidth(doc));
                 float g = GetHeight(sourceBitmap) / ToSingle(GetSvgHeight(doc));
-                SetSvgWidth(doc, new HDX4SVGLoader.SvgUnit(GetSvgWidth(doc).Type, ToSingle(GetSvgWidth(doc)) * f));
-                SetSvgHeight(doc, new HDX4SVGLoader.SvgUnit(GetSvgHeight(doc).Type, ToSingle(GetSvgHeight(doc)) * g));
+                SetSvgWidth(doc, new Svg.SvgUnit(GetSvgWidth(doc).Type, ToSingle(GetSvgWidth(doc)) * f));
+                SetSvgHeight(doc, new Svg.SvgUnit(GetSvgHeight(doc).Type, ToSingle(GetSvgHeight(doc)) * g));
                 DrawSvg(doc, renderer);
-                AOMAABBDPIACGOOOMCEPLFKDMPNEEGFECLNG.NBGJOMDGFCBIILJFOPAKEHAPPJLHGCPHLBNO(((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref sourceBitmap, frame);
+                Photomizer3.Imaging.FrameBitmapConverter.CopyBitmapToFrame(((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref sourceBitmap, frame);
             }
             finally
             {
@@ -99,17 +113,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         {
             return true;
         }
-        internal static void Initialize() { GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF(); }
+        internal static void Initialize() { }
         internal static object GetDispatcher(object dispatcherObject) { return ((System.Windows.Threading.DispatcherObject)dispatcherObject).Dispatcher; }
         internal static object GetMetaData(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).MetaData; }
         internal static object GetFile(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).File; }
         internal static object GetLocalPath(object uri) { return ((System.Uri)uri).LocalPath; }
-        internal static object GetCurrentOperation(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA(); }
+        internal static object GetCurrentOperation(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).GetCurrentOperation(); }
         internal static uint GetThumbnailSize(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).ThumbnailSize; }
-        internal static void NotifyJobFinished(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).MJIEIHENKGPCNKNILIKFEOJJJMOFBIALNJEJ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
-        internal static void SetCurrentOperation(object viewModel, object operation) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((LORRONIX.ImageProcessor2.CancelableOperation)operation); }
-        internal static void SetProgress(object viewModel, object jobItem, float progress) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).PKGLOIJIFBACFHHOLDNCOGBMCMINIJFOHKMM((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, progress); }
-        internal static void NotifyJobStopped(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).PNBJJKLHNEGKIJMLHAELNCHNEGPNPIFMKAGC((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
+        internal static void NotifyJobFinished(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnItemStatus((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
+        internal static void SetCurrentOperation(object viewModel, object operation) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).SetCurrentOperation((LORRONIX.ImageProcessor2.CancelableOperation)operation); }
+        internal static void SetProgress(object viewModel, object jobItem, float progress) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnProgress((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, progress); }
+        internal static void NotifyJobStopped(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnItemMessage((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
         internal static object GetPreviewFrame(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewFrame; }
         internal static void SetPreviewFrame(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewFrame = (LORRONIX.ImageProcessor2.Interop.IImageFrame)value; }
         internal static void SetPreviewBitmap(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewBitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
@@ -121,20 +135,20 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         internal static object GetJobViewModel(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).JobViewModel; }
         internal static bool GetBordersIsEnabled(object jobViewModel) { return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)jobViewModel).BordersIsEnabled; }
         internal static object GetSelectedBorder(object jobViewModel) { return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)jobViewModel).SelectedBorder; }
-        internal static object ToBitmap(object imageFrame) { return AOMAABBDPIACGOOOMCEPLFKDMPNEEGFECLNG.MDNNEGCEMOJKFMLMLIBDLKGELOLLIHDAHDMJ(imageFrame); }
-        internal static object CreateRenderer(object image) { return HDX4SVGLoader.SvgRenderer.FromImage((System.Drawing.Image)image); }
-        internal static object GetEffectCommand(object border) { return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)border).EffectCommand; }
+        internal static object ToBitmap(object imageFrame) { return Photomizer3.Imaging.FrameBitmapConverter.ToBitmap(imageFrame); }
+        internal static object CreateRenderer(object image) { return Svg.SvgRenderer.FromImage((System.Drawing.Image)image); }
+        internal static object GetEffectCommand(object border) { return ((Photomizer3.ViewModels.EffectViewModel)border).EffectCommand; }
         internal static object GetResourceStream(object uri) { return System.Windows.Application.GetResourceStream((System.Uri)uri); }
         internal static object GetStream(object resourceInfo) { return ((System.Windows.Resources.StreamResourceInfo)resourceInfo).Stream; }
-        internal static object OpenSvgDocument(object stream) { return HDX4SVGLoader.SvgDocument.Open((System.IO.Stream)stream); }
+        internal static object OpenSvgDocument(object stream) { return Svg.SvgDocument.Open<Svg.SvgDocument>((System.IO.Stream)stream); }
         internal static int GetWidth(object image) { return ((System.Drawing.Image)image).Width; }
-        internal static HDX4SVGLoader.SvgUnit GetSvgWidth(object fragment) { return ((HDX4SVGLoader.SvgFragment)fragment).Width; }
-        internal static float ToSingle(HDX4SVGLoader.SvgUnit unit) { return (float)unit; }
+        internal static Svg.SvgUnit GetSvgWidth(object fragment) { return ((Svg.SvgFragment)fragment).Width; }
+        internal static float ToSingle(Svg.SvgUnit unit) { return (float)unit; }
         internal static int GetHeight(object image) { return ((System.Drawing.Image)image).Height; }
-        internal static HDX4SVGLoader.SvgUnit GetSvgHeight(object fragment) { return ((HDX4SVGLoader.SvgFragment)fragment).Height; }
-        internal static void SetSvgWidth(object fragment, HDX4SVGLoader.SvgUnit width) { ((HDX4SVGLoader.SvgFragment)fragment).Width = width; }
-        internal static void SetSvgHeight(object fragment, HDX4SVGLoader.SvgUnit height) { ((HDX4SVGLoader.SvgFragment)fragment).Height = height; }
-        internal static void DrawSvg(object document, object renderer) { ((HDX4SVGLoader.SvgDocument)document).Draw((HDX4SVGLoader.SvgRenderer)renderer); }
+        internal static Svg.SvgUnit GetSvgHeight(object fragment) { return ((Svg.SvgFragment)fragment).Height; }
+        internal static void SetSvgWidth(object fragment, Svg.SvgUnit width) { ((Svg.SvgFragment)fragment).Width = width; }
+        internal static void SetSvgHeight(object fragment, Svg.SvgUnit height) { ((Svg.SvgFragment)fragment).Height = height; }
+        internal static void DrawSvg(object document, object renderer) { ((Svg.SvgDocument)document).Draw((Svg.ISvgRenderer)renderer); }
         internal static void DisposeImage(object image) { ((System.Drawing.Image)image).Dispose(); }
     }
 }

@@ -9,14 +9,14 @@ using LORRONIX.ImageProcessor2.Interop;
 using Microsoft.Win32;
 
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA {
+    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PEDCNIDMKMBMCHFOCINIEFEKBHJJJDPMDLGN(object e)
         {
             if (!Directory.Exists(SaveDir))
             {
-                string message = string.Format((string)bae(ayt(), AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19982)), SaveDir);
+                string message = string.Format((string)Translate(GetTranslationManager(), LookupString(19982)), SaveDir);
                 MessageBoxResult result = MessageBoxResult.None;
                 if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
                 {
@@ -33,16 +33,16 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
             foreach (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image in Images)
             {
-                image.KeepOutputSubdirectorys = azh(ayu());
+                image.KeepOutputSubdirectorys = GetKeepOutputSubdirectories(GetSettings());
                 images.Add(image);
             }
-            HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new LDCIJAJGKFJICCOELGIDCHBICPFFAILIAONI(this, IP2ViewModel.IP2BatchType.SAVING, images, frameJob, new Uri(SaveDir), TargetFileFormat));
+            SetCurrentOperation(new PhotomizerQuickPrint.PrintBatchProcessor(this, IP2ViewModel.IP2BatchType.SAVING, images, frameJob, new Uri(SaveDir), TargetFileFormat));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool NCOBOFGCIJCAFFMBFNGDIFOMCBJHKDENPAGH(object e)
         {
-            return OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == null && Images.Count() > 0;
+            return GetCurrentOperation() == null && Images.Count() > 0;
         }
 
         public virtual ICommand LoadDirectoryCommand
@@ -52,7 +52,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             {
                 if (AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN == null)
                 {
-                    AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN = new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new Action<object>(LoadDirectory), new Predicate<object>(CanLoadDirectory));
+                    AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN = new Photomizer3.Common.StandardCommand(new Action<object>(LoadDirectory), new Predicate<object>(CanLoadDirectory));
                 }
                 return (ICommand)AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN;
             }
@@ -67,48 +67,48 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             }
 
             EMFolderBrowserDialog dialog = new EMFolderBrowserDialog();
-            bak(dialog, bae(ayt(), AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(20106)));
-            bal(dialog, bae(ayt(), AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(20170)));
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(dialog, false);
-            bav(dialog, false);
-            bam(dialog, InputDir);
-            baw(dialog, true);
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(dialog, Environment.SpecialFolder.MyComputer);
+            SetFolderDialogTitle(dialog, Translate(GetTranslationManager(), LookupString(20106)));
+            SetFolderDialogDescription(dialog, Translate(GetTranslationManager(), LookupString(20170)));
+            SetShowNewFolderButton(dialog, false);
+            SetShowEditBox(dialog, false);
+            SetSelectedPath(dialog, InputDir);
+            SetShowFullPathInEditBox(dialog, true);
+            SetRootFolder(dialog, Environment.SpecialFolder.MyComputer);
 
-            System.Windows.Forms.DialogResult dialogResult = azi(dialog);
+            System.Windows.Forms.DialogResult dialogResult = ShowDialog(dialog);
             if (dialogResult != System.Windows.Forms.DialogResult.OK)
             {
                 return;
             }
 
-            Uri selectedUri = new Uri((string)azj(dialog));
-            InputDir = (string)ayx(selectedUri);
+            Uri selectedUri = new Uri((string)GetSelectedPath(dialog));
+            InputDir = (string)GetLocalPath(selectedUri);
 
             IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
-            IEnumerable<string> files = ((IEnumerable<string>)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(InputDir, AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(542), SearchOption.AllDirectories))
-                .Where(new Func<string, bool>(ICCIGMEKEDDHGNFMNJCFKKBNCGMPLHBPKIAL))
+            IEnumerable<string> files = ((IEnumerable<string>)GetFiles(InputDir, LookupString(542), SearchOption.AllDirectories))
+                .Where(new Func<string, bool>(MatchesOpenFileFilter))
                 .AsEnumerable();
             foreach (string file in files)
             {
                 MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
                 Uri uri = new Uri(file);
-                string subDirectory = (string)ban(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(ayz(file), 0, InputDir.Length), new char[] { '\\' });
-                bao(image, uri);
-                bap(image, azl(file));
-                baq(image, azm(file));
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(image, GIFPDFNCBDLMFONMCJGENCOBPLLFJCLHKDHN(uri));
-                bar(image, subDirectory);
+                string subDirectory = (string)TrimStart(RemoveChars(GetDirectoryName(file), 0, InputDir.Length), new char[] { '\\' });
+                SetImageFile(image, uri);
+                SetImageFileName(image, GetPathFileName(file));
+                SetImageFileNameWithoutExtension(image, GetPathFileNameWithoutExtension(file));
+                SetImageFileFormat(image, GetFormatFromPath(GetLocalPath(uri)));
+                SetRelativeFolderPath(image, subDirectory);
                 images.Add(image);
             }
 
             ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
-            HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new PEBLBCHCLFHBBGHGOFLMFNBOLAJINAJFDILD(this, images, true));
+            SetCurrentOperation(new MultiImageInfoExtractor(this, images, true));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool CanLoadDirectory(object e)
         {
-            return OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == null;
+            return GetCurrentOperation() == null;
         }
 
         public virtual ICommand LoadFilesCommand
@@ -118,7 +118,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             {
                 if (MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM == null)
                 {
-                    MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM = new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new Action<object>(LoadFiles), new Predicate<object>(CanLoadFiles));
+                    MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM = new Photomizer3.Common.StandardCommand(new Action<object>(LoadFiles), new Predicate<object>(CanLoadFiles));
                 }
                 return (ICommand)MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM;
             }
@@ -139,13 +139,13 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             dialog.FilterIndex = OpenFileFilterIndex;
             try
             {
-                dialog.Filter = (string)bae(ayt(), AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(20234));
+                dialog.Filter = (string)Translate(GetTranslationManager(), LookupString(20234));
             }
             catch (Exception)
             {
                 dialog.Filter = OpenFileFilter;
             }
-            bax(dialog, true);
+            SetCheckFileExists(dialog, true);
             dialog.Multiselect = true;
 
             bool? result = dialog.ShowDialog((Window)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
@@ -165,26 +165,26 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
                 string file = fileNames[index];
                 MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
                 Uri uri = new Uri(file);
-                bao(image, uri);
-                bap(image, azl(file));
-                baq(image, azm(file));
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(image, GIFPDFNCBDLMFONMCJGENCOBPLLFJCLHKDHN(uri));
+                SetImageFile(image, uri);
+                SetImageFileName(image, GetPathFileName(file));
+                SetImageFileNameWithoutExtension(image, GetPathFileNameWithoutExtension(file));
+                SetImageFileFormat(image, GetFormatFromPath(GetLocalPath(uri)));
                 images.Add(image);
             }
 
             if (images.Count > 0)
             {
-                InputDir = (string)ayz(ayx(ayw(images.First())));
+                InputDir = (string)GetDirectoryName(GetLocalPath(GetFile(images.First())));
             }
 
             ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
-            HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new PEBLBCHCLFHBBGHGOFLMFNBOLAJINAJFDILD(this, images, true));
+            SetCurrentOperation(new MultiImageInfoExtractor(this, images, true));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool CanLoadFiles(object e)
         {
-            return OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == null;
+            return GetCurrentOperation() == null;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -192,7 +192,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
         {
             if (JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK == null)
             {
-                JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK = new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new Action<object>(LoadFile), new Predicate<object>(CanLoadFile));
+                JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK = new Photomizer3.Common.StandardCommand(new Action<object>(LoadFile), new Predicate<object>(CanLoadFile));
             }
             return (ICommand)JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK;
         }
@@ -204,11 +204,11 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             {
                 MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
                 Uri uri = new Uri(e.ToString());
-                bao(image, uri);
-                bap(image, azl(e.ToString()));
-                baq(image, azm(e.ToString()));
-                AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(image, GIFPDFNCBDLMFONMCJGENCOBPLLFJCLHKDHN(uri));
-                HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new BMHLJHEJBEIABDJIKAHOPJKBLKNPFEOMHFEM(this, image));
+                SetImageFile(image, uri);
+                SetImageFileName(image, GetPathFileName(e.ToString()));
+                SetImageFileNameWithoutExtension(image, GetPathFileNameWithoutExtension(e.ToString()));
+                SetImageFileFormat(image, GetFormatFromPath(GetLocalPath(uri)));
+                SetCurrentOperation(new ThumbnailLoader(this, image));
                 return;
             }
 
@@ -231,13 +231,13 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             dialog.FilterIndex = OpenFileFilterIndex;
             try
             {
-                dialog.Filter = (string)bae(ayt(), AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(20234));
+                dialog.Filter = (string)Translate(GetTranslationManager(), LookupString(20234));
             }
             catch (Exception)
             {
                 dialog.Filter = OpenFileFilter;
             }
-            bax(dialog, true);
+            SetCheckFileExists(dialog, true);
             dialog.Multiselect = false;
 
             bool? result = dialog.ShowDialog((Window)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
@@ -256,17 +256,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
 
             MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN selectedImage = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
             Uri selectedUri = new Uri(dialog.FileName);
-            bao(selectedImage, selectedUri);
-            bap(selectedImage, azl(dialog.FileName));
-            baq(selectedImage, azm(dialog.FileName));
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(selectedImage, GIFPDFNCBDLMFONMCJGENCOBPLLFJCLHKDHN(selectedUri));
-            HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new BMHLJHEJBEIABDJIKAHOPJKBLKNPFEOMHFEM(this, selectedImage));
+            SetImageFile(selectedImage, selectedUri);
+            SetImageFileName(selectedImage, GetPathFileName(dialog.FileName));
+            SetImageFileNameWithoutExtension(selectedImage, GetPathFileNameWithoutExtension(dialog.FileName));
+            SetImageFileFormat(selectedImage, GetFormatFromPath(GetLocalPath(selectedUri)));
+            SetCurrentOperation(new ThumbnailLoader(this, selectedImage));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool CanLoadFile(object e)
         {
-            return OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == null;
+            return GetCurrentOperation() == null;
         }
 
         public ICommand AbortCommand
@@ -276,7 +276,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             {
                 if (OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN == null)
                 {
-                    OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN = new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new Action<object>(ALIEGLPFIPGDHDJIOFMIBNNPACBCBOFLMJMC), new Predicate<object>(LJMGOEMBDJAJOEMIGHJHBBCLLJDLJMJIILEB));
+                    OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN = new Photomizer3.Common.StandardCommand(new Action<object>(ALIEGLPFIPGDHDJIOFMIBNNPACBCBOFLMJMC), new Predicate<object>(LJMGOEMBDJAJOEMIGHJHBBCLLJDLJMJIILEB));
                 }
                 return (ICommand)OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN;
             }

@@ -3,130 +3,130 @@ using System.Collections.Generic;
 
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
 
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA {
-        public void RemoveItemProgressHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current = BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM updated;
+    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase {
+        public void RemoveItemProgressHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler current = BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Remove (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler)Delegate.Remove (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, updated, original);
             } while ((object)current != (object)original);
         }
-        public void OnItemProgress (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, float progress) { AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL (BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, this, item, progress); }
-        public void AddItemStatusHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated;
+        public void OnItemProgress (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, float progress) { InvokeProgress (BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, this, item, progress); }
+        public void AddItemStatusHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler current = PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler)Delegate.Combine (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, updated, original);
             } while ((object)current != (object)original);
         }
-        public void RemoveItemStatusHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated;
+        public void RemoveItemStatusHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler current = PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler)Delegate.Remove (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, updated, original);
             } while ((object)current != (object)original);
         }
-        public void OnItemStatus (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string status) { AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL (PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, this, item, status); }
-        public void AddItemMessageHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated;
+        public void OnItemStatus (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string status) { InvokeImageHandler (PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, this, item, status); }
+        public void AddItemMessageHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler current = DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler)Delegate.Combine (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, updated, original);
             } while ((object)current != (object)original);
         }
-        public void RemoveItemMessageHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated;
+        public void RemoveItemMessageHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler current = DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler)Delegate.Remove (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, updated, original);
             } while ((object)current != (object)original);
         }
-        public void OnItemMessage (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string message) { AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL (DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, this, item, message); }
-        public void AddProgressHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current = DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM updated;
+        public void OnItemMessage (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string message) { InvokeImageHandler (DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, this, item, message); }
+        public void AddProgressHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler current = DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Combine (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler)Delegate.Combine (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, updated, original);
             } while ((object)current != (object)original);
         }
-        public void RemoveProgressHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current = DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM updated;
+        public void RemoveProgressHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler current = DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Remove (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageStartedHandler)Delegate.Remove (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, updated, original);
             } while ((object)current != (object)original);
         }
-        public void OnProgress (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, float progress) { Progress = progress; AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL (DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, this, item, progress); }
-        public void AddItemListHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC current = FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC updated;
+        public void OnProgress (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, float progress) { Progress = progress; InvokeProgress (DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, this, item, progress); }
+        public void AddItemListHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler current = FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Combine (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler)Delegate.Combine (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH, updated, original);
             } while ((object)current != (object)original);
         }
-        public void RemoveItemListHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC current = FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC updated;
+        public void RemoveItemListHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler current = FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Remove (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler)Delegate.Remove (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH, updated, original);
             } while ((object)current != (object)original);
         }
         public void OnItemList (IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items) { if (FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH != null) { FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH (this, items); } }
-        public void AddItemListChangedHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM current = GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM updated;
+        public void AddItemListChangedHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler current = GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM)Delegate.Combine (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler)Delegate.Combine (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC, updated, original);
             } while ((object)current != (object)original);
         }
-        public void RemoveItemListChangedHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM current = GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM updated;
+        public void RemoveItemListChangedHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler current = GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM)Delegate.Remove (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesProcessedHandler)Delegate.Remove (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC, updated, original);
             } while ((object)current != (object)original);
         }
         public void OnItemListChanged (IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items) { if (GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC != null) { GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC (this, items); } }
-        public void AddSecondaryItemListHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler) {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC current = DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC original;
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC updated;
+        public void AddSecondaryItemListHandler (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler handler) {
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler current = DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler original;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler updated;
             do {
                 original = current;
-                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Combine (original, handler);
+                updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler)Delegate.Combine (original, handler);
                 current = System.Threading.Interlocked.CompareExchange (ref DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, original);
             } while ((object)current != (object)original);
         }

@@ -13,7 +13,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     using System.Windows;
     using System.Windows.Controls;
 
-    internal partial class ImageProcessingViewModel : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
     {
         public delegate bool BatchErrorHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error, SafeDispatcher dispatcher = null);
 
@@ -271,7 +271,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static MessageBoxResult InvokeMessageBox(object e, object i, object o, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
         {
-            return ((KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE)e).Invoke(i, (string)o, button, icon, defaultResult, options);
+            return ((ShowMessageHandler)e).Invoke(i, (string)o, button, icon, defaultResult, options);
         }
 
         internal static void InvokePathHandler(object e, object i, object o)
@@ -291,12 +291,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static void InvokeProgress(object e, object i, object o, float progress)
         {
-            ((KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)e).Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
+            ((ImageStartedHandler)e).Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
         }
 
         internal static void InvokeImageProgress(object e, object i, object o, float progress)
         {
-            ((IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH)e).Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
+            ((ImageProgressHandler)e).Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
         }
 
         internal static object ToUpper(object e)

@@ -2,7 +2,9 @@
 
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
-using HDX4SVGLoader;
+using Svg;
+using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using Photomizer3.Imaging;
 using IP2ViewModel;
 using System;
 using System.Collections.Generic;
@@ -27,9 +29,33 @@ namespace PhotomizerQuickPrint
 
         private object viewModel;
         private IP2BatchType batchType;
-        private IList<BatchItemViewModel> items;
+        private IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items;
 
         #endregion  // Declarations
+
+        #region Constructor
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PrintBatchProcessor(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel, IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items, IFrameJob job, Uri destination, ImageFileFormat format)
+            : base(new SafeDispatcher(Application.Current.Dispatcher), (IHDX4ImageProcessor2)viewModel.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA)
+        {
+            this.viewModel = viewModel;
+            this.batchType = batchType;
+            this.items = items;
+            BatchSucceeded += OnCompleted;
+            BatchCanceled += OnCancelled;
+            FileItemProgressed += OnFileProgress;
+            BatchOverallProgressed += OnTotalProgress;
+            FileItemCompleted += OnMovingPath;
+            BatchItem[] list = new BatchItem[items.Count];
+            for (int i = 0; i < items.Count; ++i)
+                list[i] = new BatchItem(items[i].File, items[i].KeepOutputSubdirectorys ? items[i].RelativeFolderPath : null, items[i]);
+            viewModel.IsMultiProcessing = true;
+            viewModel.OnBatchRequested(batchType, items);
+            StartProcessing(viewModel.GetCurrentOperation(), list, job, destination, format, viewModel.PreventEnteringFromSleep, viewModel.CompressionRatio);
+        }
+
+        #endregion // Constructor
 
         #region Private Methods
 
@@ -39,7 +65,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCompleted()
         {
-            BatchProcessorViewModel vm = (BatchProcessorViewModel)viewModel;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK vm = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel;
 
             if (object.ReferenceEquals(vm.GetCurrentOperation(), this))
             {
@@ -47,7 +73,7 @@ namespace PhotomizerQuickPrint
                 vm.IsMultiProcessing = false;
             }
 
-            vm.BatchCompleted(batchType, items);
+            vm.OnBatchEnded(batchType, items);
         }
 
         /// <summary>
@@ -56,7 +82,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCancelled()
         {
-            BatchProcessorViewModel vm = (BatchProcessorViewModel)viewModel;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK vm = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel;
 
             if (object.ReferenceEquals(vm.GetCurrentOperation(), this))
             {
@@ -64,7 +90,7 @@ namespace PhotomizerQuickPrint
                 vm.IsMultiProcessing = false;
             }
 
-            vm.BatchCancelled(batchType, items);
+            vm.OnBatchEnded(batchType, items);
         }
 
         /// <summary>
@@ -77,7 +103,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFileProgress(int index, Uri dest, AsyncBatchProcessor.ProcessStage stage, float percent)
         {
-            ((BatchProcessorViewModel)viewModel).FileProgress(batchType, items, index == items.Count ? items[index - 1] : items[index], percent);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchImageProgress(batchType, items, index == items.Count ? items[index - 1] : items[index], percent);
         }
 
         /// <summary>
@@ -87,7 +113,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnTotalProgress(float percent)
         {
-            ((BatchProcessorViewModel)viewModel).TotalProgress(batchType, items, percent);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchProgress(batchType, items, percent);
         }
 
         /// <summary>
@@ -99,7 +125,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnMovingPath(int index, Uri dest, Uri cur)
         {
-            ((BatchProcessorViewModel)viewModel).MovingPath(batchType, items, index == items.Count ? items[index - 1] : items[index], cur);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnImageSaved(batchType, items, index == items.Count ? items[index - 1] : items[index], cur);
         }
         #endregion // Private Methods
 
@@ -111,12 +137,12 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ApproveSourceAndDestination(Uri Source, ref ImageFileFormat SourceFormat, ref IFrameJob DestJob, ref Uri DestFile, ref ImageFileFormat DestFormat, object UserObject)
         {
-            BatchItemViewModel vm = (BatchItemViewModel)UserObject;
+            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN vm = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)UserObject;
 
             if (vm == null)
                 return false;
 
-            var ret = ((BatchProcessorViewModel)viewModel).ApproveSourceAndDestination(items, vm, ref DestJob, ref DestFile, ref DestFormat);
+            var ret = ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnPrepareSave(items, vm, ref DestJob, ref DestFile, ref DestFormat);
 
             return true;
         }
@@ -138,8 +164,8 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void AsyncAfterJobExecution(ref IImageMetadata MetaData, ref IImageFrame WicHWICHSource)
         {
-            BatchProcessorViewModel vm = (BatchProcessorViewModel)viewModel;
-            PrintJobViewModel job = (PrintJobViewModel)vm.JobViewModel;
+            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK vm = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel;
+            FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN job = (FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)vm.JobViewModel;
 
             if (!job.BordersIsEnabled)
                 return;
@@ -147,17 +173,17 @@ namespace PhotomizerQuickPrint
             if (job.SelectedBorder == null)
                 return;
 
-            System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)BitmapHelper.ToBitmap(WicHWICHSource);
+            System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)FrameBitmapConverter.ToBitmap(WicHWICHSource);
 
             try
             {
-                SvgRenderer renderer = (SvgRenderer)SvgRenderer.FromImage(bmp);
+                ISvgRenderer renderer = SvgRenderer.FromImage(bmp);
 
-                string str = (string)((BorderViewModel)job.SelectedBorder).EffectCommand;
+                string str = (string)((Photomizer3.ViewModels.EffectViewModel)job.SelectedBorder).EffectCommand;
 
                 StreamResourceInfo uriInfo = (StreamResourceInfo)Application.GetResourceStream(new Uri(str));
 
-                SvgDocument doc = (SvgDocument)SvgDocument.Open(uriInfo.Stream);
+                SvgDocument doc = SvgDocument.Open<SvgDocument>(uriInfo.Stream);
 
                 float scaleX = bmp.Width / (float)doc.Width;
                 float scaleY = bmp.Height / (float)doc.Height;
@@ -167,7 +193,7 @@ namespace PhotomizerQuickPrint
 
                 doc.Draw(renderer);
 
-                BitmapHelper.CopyToFrame(vm.ImagingFactory, ref bmp, WicHWICHSource);
+                FrameBitmapConverter.CopyBitmapToFrame(vm.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref bmp, WicHWICHSource);
             }
 
             finally
@@ -185,7 +211,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool HandleItemError(Uri SrcFile, Uri DestFile, AsyncBatchProcessor.ProcessStage stage, Exception ex)
         {
-            BatchItemViewModel bis = null;
+            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN bis = null;
 
             for (int i = 0; i < items.Count; ++i)
             {
@@ -195,17 +221,17 @@ namespace PhotomizerQuickPrint
                 }
             }
 
-            var val = new IP2ErrorInfo();
+            var val = new DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK();
 
-            val.Item = bis;
+            val.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = bis;
 
-            val.Exception = ex;
+            val.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
 
-            val.Code = ResultCode.ErrorUnclassified;
+            val.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
 
-            val.ErrorType = IP2Error.BATCH;
+            val.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
 
-            return ((BatchProcessorViewModel)viewModel).CheckItemError(batchType, items, bis, val, dispatcher);
+            return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchImageConfirm(batchType, items, bis, val, dispatcher);
         }
 
         /// <summary>
@@ -214,17 +240,17 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleBatchError(Exception ex)
         {
-            IP2ErrorInfo error = new IP2ErrorInfo();
+            DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = new DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK();
 
-            error.Item = null;
+            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
 
-            error.Exception = ex;
+            error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
 
-            error.Code = ResultCode.ErrorUnclassified;
+            error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
 
-            error.ErrorType = IP2Error.BATCH;
+            error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
 
-            ((BatchProcessorViewModel)viewModel).CheckItemError(batchType, items, null, error, dispatcher);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchImageConfirm(batchType, items, null, error, dispatcher);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,7 +283,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ApproveLoadingFrame(Uri Source, uint Frame, uint WidthLoad, uint HeightLoad, PixelFormat LoadingPixelFormat, IImageMetadata MetaData)
         {
-            BatchItemViewModel mvm = null;
+            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN mvm = null;
 
             for (int i = 0; i < items.Count; i++)
             {
@@ -298,7 +324,7 @@ namespace PhotomizerQuickPrint
         {
             if (batchType == IP2BatchType.SAVING)
             {
-                var ret = ((BatchProcessorViewModel)viewModel).ApproveSaving(items, (BatchItemViewModel)UserObject, ref DestFile, ref DestFormat);
+                var ret = ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).TryGetOutputTarget(items, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)UserObject, ref DestFile, ref DestFormat);
 
                 return true;
             }

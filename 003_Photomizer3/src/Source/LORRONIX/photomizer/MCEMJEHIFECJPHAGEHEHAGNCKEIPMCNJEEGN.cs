@@ -12,7 +12,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
     /// <summary>
     /// Diese Klasse beinhaltet die Dateiinformationen und die Bilder der geöffneten Datei.
     /// </summary>
-    internal class MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA {
+    internal class MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN : Photomizer3.Common.NotifyPropertyChangedBase {
         
         /// <summary>
         /// Determines whether the current file should be included in the task pool

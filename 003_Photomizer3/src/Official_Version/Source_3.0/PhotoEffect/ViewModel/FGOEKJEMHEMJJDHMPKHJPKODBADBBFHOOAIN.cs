@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Input;
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-	internal class FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN:DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+	internal class FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN:Photomizer3.Common.NotifyPropertyChangedBase
 	{
 		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel;
 
@@ -119,29 +119,29 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private bool isAnalogEffectEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> analogEffects;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> analogEffects;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedAnalogEffect;
+		private Photomizer3.ViewModels.EffectViewModel selectedAnalogEffect;
 
 		private bool isBlackWhiteEffectEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> blackWhiteEffects;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> blackWhiteEffects;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedBlackWhiteEffect;
+		private Photomizer3.ViewModels.EffectViewModel selectedBlackWhiteEffect;
 
 		private bool isDistortionEffectEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> distortionEffects;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> distortionEffects;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedDistortionEffect;
+		private Photomizer3.ViewModels.EffectViewModel selectedDistortionEffect;
 
 		private double distortionEffectIntensity;
 
 		private bool bordersIsEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> borders;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> borders;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedBorder;
+		private Photomizer3.ViewModels.EffectViewModel selectedBorder;
 
 		private ICommand firstCommand;
 
@@ -881,7 +881,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> AnalogEffects
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> AnalogEffects
 		{
 			get
 			{
@@ -894,7 +894,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedAnalogEffect
+		public Photomizer3.ViewModels.EffectViewModel SelectedAnalogEffect
 		{
 			get
 			{
@@ -920,7 +920,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> BlackWhiteEffects
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> BlackWhiteEffects
 		{
 			get
 			{
@@ -933,7 +933,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedBlackWhiteEffect
+		public Photomizer3.ViewModels.EffectViewModel SelectedBlackWhiteEffect
 		{
 			get
 			{
@@ -959,7 +959,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> DistortionEffects
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> DistortionEffects
 		{
 			get
 			{
@@ -972,7 +972,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedDistortionEffect
+		public Photomizer3.ViewModels.EffectViewModel SelectedDistortionEffect
 		{
 			get
 			{
@@ -1011,7 +1011,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> Borders
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> Borders
 		{
 			get
 			{
@@ -1024,7 +1024,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedBorder
+		public Photomizer3.ViewModels.EffectViewModel SelectedBorder
 		{
 			get
 			{
@@ -1041,7 +1041,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			if (firstCommand==null)
 			{
-				firstCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteFirstCommand,CanExecuteFirstCommand);
+				firstCommand=new Photomizer3.Common.StandardCommand(ExecuteFirstCommand,CanExecuteFirstCommand);
 			}
 			return firstCommand;
 		}
@@ -1059,7 +1059,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			if (secondCommand==null)
 			{
-				secondCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteSecondCommand,CanExecuteSecondCommand);
+				secondCommand=new Photomizer3.Common.StandardCommand(ExecuteSecondCommand,CanExecuteSecondCommand);
 			}
 			return secondCommand;
 		}
@@ -1077,7 +1077,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			if (thirdCommand==null)
 			{
-				thirdCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteThirdCommand,CanExecuteThirdCommand);
+				thirdCommand=new Photomizer3.Common.StandardCommand(ExecuteThirdCommand,CanExecuteThirdCommand);
 			}
 			return thirdCommand;
 		}
@@ -1097,7 +1097,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			{
 				if (rotateLeftCommand==null)
 				{
-					rotateLeftCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(RotateLeft,CanRotateLeft);
+					rotateLeftCommand=new Photomizer3.Common.StandardCommand(RotateLeft,CanRotateLeft);
 				}
 				return rotateLeftCommand;
 			}
@@ -1124,7 +1124,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			{
 				if (rotateRightCommand==null)
 				{
-					rotateRightCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(RotateRight,CanRotateRight);
+					rotateRightCommand=new Photomizer3.Common.StandardCommand(RotateRight,CanRotateRight);
 				}
 				return rotateRightCommand;
 			}
@@ -1276,7 +1276,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 			if (IsResizeEnabled&&ResizeTechnicalIsEnabled)
 			{
-				string interpolation = LEAOACLEPLNJLDFGCDECHHHNNLDPDBLLGIJG.HDMLNBCEOMCOFFPMENDHNPNBJKHGPODPAAEF(ResizeInterpolation);
+				string interpolation = Photomizer3.ViewModels.InterpolationCommands.GetCommand(ResizeInterpolation);
 				if (ResizeParams != IP2ViewModel.IP2RESIZEPARAMS.PIXEL)
 				{
 					double scaleHeight = ResizeScaleHeight / 100.0;
@@ -1323,14 +1323,14 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		public void IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC()
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
-			jobViewModel.AMJFEDDFJDAANIDHEKOICEIFMNHPKHCAGLMP(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD(OnResultImageReverted));
+			jobViewModel.AddItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(jobViewModel.CurrentImage,text);
 		}
 
 		private void OnResultImageReverted(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string arguments)
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true);
-			jobViewModel.KFFKPAMGACHAEKCHECPLLMOACGOHOCIPPEMN(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD(OnResultImageReverted));
+			jobViewModel.RemoveItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
 		}
 

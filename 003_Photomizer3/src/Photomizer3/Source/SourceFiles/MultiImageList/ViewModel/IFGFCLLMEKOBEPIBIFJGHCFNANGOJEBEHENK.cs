@@ -9,6 +9,23 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         object owner;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public MultiImageInfoExtractor(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items, bool loadThumbnails)
+            : base(new LORRONIX.ImageProcessor2.SafeDispatcher(System.Windows.Application.Current.Dispatcher), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, owner.ThumbnailSize)
+        {
+            this.owner = owner;
+            this.items = items;
+            ThumbnailExtracted += OnThumbnailExtracted;
+            MetadataExtracted += OnMetadataExtracted;
+            ExtractionStarted += OnExtractionStarted;
+            ExtractionCompleted += OnExtractionCompleted;
+            ExtractionCanceled += OnExtractionCanceled;
+            List<Uri> files = new List<Uri>();
+            for (int index = 0; index < items.Count; index++)
+                files.Add(items[index].File);
+            StartExtraction(owner.GetCurrentOperation(), files);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnThumbnailExtracted(object sender, Uri file, System.Windows.Media.Imaging.WriteableBitmap thumbnail)
         {
             for (int index = 0; index < items.Count; index++)
@@ -29,7 +46,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
                 {
                     items[index].MetaData = metadata;
                     float progress = 100f / items.Count * (index + 1);
-                    ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EFKOFNKFLNCENONHNKAJINEHKFJIGEFCEGKG(items[index], progress);
+                    ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).AddImageToGallery(items[index], progress);
                 }
             }
         }
@@ -37,27 +54,27 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionCompleted(object sender)
         {
-            if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == (object)this)
+            if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation() == (object)this)
             {
-                ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+                ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation(null);
             }
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).IOPPHLOMNBFLFLNDGNFKOIMPJJKEJNJELNFF(items);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnItemListChanged(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionStarted(object sender)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EBOEGLPKMJCKHNFNAPDDPIIALNPEJDFLBNMI(items);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnItemList(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionCanceled(object sender)
         {
-            if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == (object)this)
+            if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation() == (object)this)
             {
-                ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(null);
+                ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation(null);
             }
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).BMEPIOINLGNFHPPILMNGJEMCMLAMNOCCECCG(items);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImagesCollectionChanged(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -68,7 +85,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.LOADING_IMAGE;
             error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
             error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImageProcessed(error, dispatcher);
 
             return true;
         }
@@ -118,19 +135,19 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReportProgress(object owner, object item, float progress)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EFKOFNKFLNCENONHNKAJINEHKFJIGEFCEGKG((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, progress);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).AddImageToGallery((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, progress);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCurrentOperation(object owner)
         {
-            return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA();
+            return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetCurrentOperation(object owner, object operation)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((LORRONIX.ImageProcessor2.CancelableOperation)operation);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation((LORRONIX.ImageProcessor2.CancelableOperation)operation);
         }
     }
 }

@@ -12,7 +12,7 @@ using System.Windows.Threading;
 using System.Windows.Interop;
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-    partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+    partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
 {
     public string CurrentXmlProfile
     {
@@ -25,11 +25,11 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       set
       {
         string profile;
-        profile=(string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19528);
-        profile=(string)azy((object)profile,(object)value);
-        profile=(string)azy((object)profile,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19672));
+        profile=(string)LookupString(19528);
+        profile=(string)ConcatStrings((object)profile,(object)value);
+        profile=(string)ConcatStrings((object)profile,LookupString(19672));
         KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ=profile;
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19718));
+        RaisePropertyChanged(this,LookupString(19718));
       }
     }
     public LORRONIX.ImageProcessor2.Interop.ImageFileFormat TargetFileFormat
@@ -43,8 +43,8 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       set
       {
         LEJHOCGNBEJFGNLJMDAAIAJLOHNGCNHMBCHB=value;
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19756));
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19792));
+        RaisePropertyChanged(this,LookupString(19756));
+        RaisePropertyChanged(this,LookupString(19792));
       }
     }
     public Boolean PreventEnteringFromSleep
@@ -58,7 +58,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       set
       {
         HMOEMAGKFFHAPHDPADHMAALMAFOBLADBCGMI=value;
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19840));
+        RaisePropertyChanged(this,LookupString(19840));
       }
     }
     public string TargetFileFormatString
@@ -69,17 +69,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
           switch(TargetFileFormat)
           {
             case ImageFileFormat.Png:
-              return (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19892);
+              return (string)LookupString(19892);
             case ImageFileFormat.Jpeg:
-              return (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19902);
+              return (string)LookupString(19902);
             case ImageFileFormat.Bmp:
-              return (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19912);
+              return (string)LookupString(19912);
             case ImageFileFormat.Gif:
-              return (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19922);
+              return (string)LookupString(19922);
             case ImageFileFormat.Tiff:
-              return (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19932);
+              return (string)LookupString(19932);
             case ImageFileFormat.Jpeg_xr:
-              return (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19944);
+              return (string)LookupString(19944);
             default:
               return null;
           }
@@ -95,20 +95,20 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=null && BEFJICILLNPJIALHKFOHNGDMHNHFIIDCCIAC!=(object)value)
+        if(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=null && JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=(object)value)
         {
-          azz(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          baa(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          bab(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          bac(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          bad(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
+          SetBitmap(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
+          SetFrame(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
+          SetPreviewBitmap(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
+          SetPreviewFrame(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
+          SetPreviewMetaData(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
         }
         JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM=value;
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19954));
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL();
+        RaisePropertyChanged(this,LookupString(19954));
+        InvalidateCommands();
         if(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=null)
         {
-          AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB,(object)this,JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,ayx(ayw(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM)));
+          InvokeImageHandler((object)FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB,(object)this,JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,GetLocalPath(GetFile(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM)));
         }
       }
     }
@@ -123,7 +123,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       set
       {
         NABBEEMGDJGPHNAPOHJKBLMIINPPOBAOFEGE=value;
-        AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this,AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(15696));
+        RaisePropertyChanged(this,LookupString(15696));
       }
     }
     public virtual ICommand SaveFileCommand
@@ -133,7 +133,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       {
         if(PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG==null)
         {
-          PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new Action<object>(ExecuteSaveFile),new Predicate<object>(CanSaveFile));
+          PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG=new Photomizer3.Common.StandardCommand(new Action<object>(ExecuteSaveFile),new Predicate<object>(CanSaveFile));
         }
         return (ICommand)PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG;
       }
@@ -145,9 +145,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
       string message;
       MessageBoxResult result;
-      if(!ayv((object)SaveDir))
+      if(!DirectoryExists((object)SaveDir))
       {
-        message=(string)baf(bae(ayt(),AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19982)),(object)SaveDir);
+        message=(string)FormatString(Translate(GetTranslationManager(),LookupString(19982)),(object)SaveDir);
         result=System.Windows.MessageBoxResult.None;
         if(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN!=null)
         {
@@ -157,17 +157,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         {
           return;
         }
-        ayy((object)SaveDir);
+        CreateDirectory((object)SaveDir);
       }
       frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
       images=new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
       images.Add(CurrentImage);
-      HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new LDCIJAJGKFJICCOELGIDCHBICPFFAILIAONI(this,IP2ViewModel.IP2BatchType.SAVING,images,frameJob,new System.Uri(SaveDir),TargetFileFormat));
+      SetCurrentOperation(new PhotomizerQuickPrint.PrintBatchProcessor(this,IP2ViewModel.IP2BatchType.SAVING,images,frameJob,new System.Uri(SaveDir),TargetFileFormat));
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     private bool CanSaveFile(object parameter)
     {
-      if(OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA()==null && CurrentImage!=null)
+      if(GetCurrentOperation()==null && CurrentImage!=null)
       {
         return true;
       }
@@ -180,7 +180,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       {
         if(LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK==null)
         {
-          LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new Action<object>(ExecuteSaveAsFile),new Predicate<object>(CanSaveAsFile));
+          LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK=new Photomizer3.Common.StandardCommand(new Action<object>(ExecuteSaveAsFile),new Predicate<object>(CanSaveAsFile));
         }
         return (ICommand)LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK;
       }
@@ -194,54 +194,54 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       dialog=new SaveFileDialog();
       if(parameter!=null)
       {
-        directory=(string)ayz(ayx(ayw((object)CurrentImage)));
-        if(ayv((object)directory))
+        directory=(string)GetDirectoryName(GetLocalPath(GetFile((object)CurrentImage)));
+        if(DirectoryExists((object)directory))
         {
-          bag((object)dialog,(object)directory);
+          SetInitialDirectory((object)dialog,(object)directory);
         }
       }
       else
       {
         try
         {
-          if(!ayv((object)SaveDir))
+          if(!DirectoryExists((object)SaveDir))
           {
-            SaveDir=(string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(System.Environment.SpecialFolder.MyPictures);
+            SaveDir=(string)GetFolderPath(System.Environment.SpecialFolder.MyPictures);
           }
         }
         catch
         {
-          SaveDir=(string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(System.Environment.SpecialFolder.MyPictures);
+          SaveDir=(string)GetFolderPath(System.Environment.SpecialFolder.MyPictures);
         }
-        if(ayv((object)SaveDir))
+        if(DirectoryExists((object)SaveDir))
         {
-          bag((object)dialog,(object)SaveDir);
+          SetInitialDirectory((object)dialog,(object)SaveDir);
         }
       }
-      bah((object)dialog,aza(ayx(ayw((object)CurrentImage))));
-      AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)dialog,SaveFileFilterIndex);
+      SetDefaultExt((object)dialog,GetExtension(GetLocalPath(GetFile((object)CurrentImage))));
+      SetFilterIndex((object)dialog,SaveFileFilterIndex);
       try
       {
-        bai((object)dialog,bae(ayt(),AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(20042)));
+        SetFilter((object)dialog,Translate(GetTranslationManager(),LookupString(20042)));
       }
       catch(System.Exception)
       {
-        bai((object)dialog,(object)SaveFileFilter);
+        SetFilter((object)dialog,(object)SaveFileFilter);
       }
-      baj((object)dialog,azb((object)CurrentImage));
+      SetDialogFileName((object)dialog,GetImageFileNameWithoutExtension((object)CurrentImage));
       dialogResult=dialog.ShowDialog((System.Windows.Window)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
       if(!dialogResult.HasValue || !dialogResult.Value)
       {
         return;
       }
-      fileName=(string)azc((object)dialog);
+      fileName=(string)GetDialogFileName((object)dialog);
       new System.Uri(fileName);
-      HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new HKAKEFNMKIAFEFFGDECJLMBMKHBMAMIKADNK(this,CurrentImage,fileName));
+      SetCurrentOperation(new ImageItemSaver(this,CurrentImage,fileName));
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     private bool CanSaveAsFile(object parameter)
     {
-      if(OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA()==null && CurrentImage!=null)
+      if(GetCurrentOperation()==null && CurrentImage!=null)
       {
         return true;
       }
@@ -254,7 +254,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       {
         if(DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI==null)
         {
-          DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new System.Action<Object>(ExecuteSaveFiles),new System.Predicate<Object>(CanSaveFiles));
+          DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI=new Photomizer3.Common.StandardCommand(new System.Action<Object>(ExecuteSaveFiles),new System.Predicate<Object>(CanSaveFiles));
         }
         return (System.Windows.Input.ICommand)DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI;
       }
@@ -267,9 +267,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       string message;
       MessageBoxResult result;
       IEnumerator<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> enumerator;
-      if(!ayv((object)SaveDir))
+      if(!DirectoryExists((object)SaveDir))
       {
-        message=(string)baf(bae(ayt(),AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(19982)),(object)SaveDir);
+        message=(string)FormatString(Translate(GetTranslationManager(),LookupString(19982)),(object)SaveDir);
         result=System.Windows.MessageBoxResult.None;
         if(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN!=null)
         {
@@ -279,18 +279,18 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         {
           return;
         }
-        ayy((object)SaveDir);
+        CreateDirectory((object)SaveDir);
       }
       frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
       images=new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
       enumerator=Images.GetEnumerator();
       try
       {
-        while(aze((object)enumerator))
+        while(MoveNext((object)enumerator))
         {
           MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image;
           image=(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)enumerator.Current;
-          if(azd((object)image))
+          if(IsImageChecked((object)image))
           {
             images.Add(image);
           }
@@ -300,19 +300,19 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       {
         if(enumerator!=null)
         {
-          azf((object)enumerator);
+          Dispose((object)enumerator);
         }
       }
-      HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new LDCIJAJGKFJICCOELGIDCHBICPFFAILIAONI(this,IP2ViewModel.IP2BatchType.SAVING,images,frameJob,new System.Uri(SaveDir),TargetFileFormat));
+      SetCurrentOperation(new PhotomizerQuickPrint.PrintBatchProcessor(this,IP2ViewModel.IP2BatchType.SAVING,images,frameJob,new System.Uri(SaveDir),TargetFileFormat));
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     private bool CanSaveFiles(object parameter)
     {
-      if(OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA()!=null)
+      if(GetCurrentOperation()!=null)
       {
         return false;
       }
-      if(azg((object)Images)<=0)
+      if(GetCollectionCount((object)Images)<=0)
       {
         return false;
       }
@@ -329,7 +329,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       {
         if(JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ==null)
         {
-          JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(new System.Action<Object>(PEDCNIDMKMBMCHFOCINIEFEKBHJJJDPMDLGN),new System.Predicate<Object>(NCOBOFGCIJCAFFMBFNGDIFOMCBJHKDENPAGH));
+          JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ=new Photomizer3.Common.StandardCommand(new System.Action<Object>(PEDCNIDMKMBMCHFOCINIEFEKBHJJJDPMDLGN),new System.Predicate<Object>(NCOBOFGCIJCAFFMBFNGDIFOMCBJHKDENPAGH));
         }
         return (System.Windows.Input.ICommand)JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ;
       }
