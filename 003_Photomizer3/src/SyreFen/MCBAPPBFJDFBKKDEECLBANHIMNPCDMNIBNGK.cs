@@ -557,5 +557,54 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			IFrameJob job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml((string)LookupString(19528) + transforms + (string)LookupString(19672), null);
 			SetCurrentOperation(new BorderPreviewExecutor(this, image, job, fullRender, transforms));
 		}
+
+		private sealed class u
+		{
+			public static readonly u eh = new u();
+
+			public static Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool> ei;
+
+			internal bool ej(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			{
+				return x.IsChecked;
+			}
+		}
+
+		private sealed class v
+		{
+			public IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel;
+		}
+
+		private sealed class w
+		{
+			public v ek;
+
+			public int i;
+
+			internal bool el(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			{
+				return x.File == ek.imagesViewModel[i].File;
+			}
+		}
+
+		private sealed class z
+		{
+			public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel;
+
+			internal bool em(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			{
+				return x.File == imageViewModel.File;
+			}
+		}
+
+		private sealed class aa
+		{
+			public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel;
+
+			internal bool en(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			{
+				return x.File == imageViewModel.File;
+			}
+		}
 	}
 }

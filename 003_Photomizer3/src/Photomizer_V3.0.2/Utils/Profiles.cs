@@ -146,6 +146,7 @@ namespace PhotoMizer3.Utils
             [DataMember]
             public double ArtefactsValue { get; set; }
 
+           [DataMember]
            public double ArtefactsBlendingIntensity { get; set; }
         }
 

@@ -40,7 +40,7 @@ namespace Photomizer3.Common
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual void OnPropertyChanged(string PropertyName)
+        public virtual void OnPropertyChanged(string PropertyName)
         {
             if (propertyChangedHandler != null)
                 propertyChangedHandler(this, new PropertyChangedEventArgs(PropertyName));

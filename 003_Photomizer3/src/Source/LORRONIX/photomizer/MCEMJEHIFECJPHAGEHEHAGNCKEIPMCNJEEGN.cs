@@ -293,27 +293,27 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             set {
                 this.metaData = value;
                 if ((this.metaData != null)) {
-                    PEFDLHPNBNMLBBKOPIKKCJICGDBDIPMAOEDG InfoVisitor = new PEFDLHPNBNMLBBKOPIKKCJICGDBDIPMAOEDG();
+                    MetadataCollector InfoVisitor = new MetadataCollector();
                     this.metaData.GetAllData(((LORRONIX.ImageProcessor2.Interop.IMetadataVisitor)(InfoVisitor)));
                     FileInfo FileInfo = new FileInfo(this.File.LocalPath);
                     this.MetaSize = ((object)(FileInfo.Length));
-                    if (InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH.ContainsKey(GetString(16772))) {
-                        this.MetaCaptured = InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH[GetString(16772)];
+                    if (InfoVisitor.Metadata.ContainsKey(GetString(16772))) {
+                        this.MetaCaptured = InfoVisitor.Metadata[GetString(16772)];
                     }
-                    if (InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH.ContainsKey(GetString(16820))) {
-                        this.MetaCamera = InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH[GetString(16820)];
+                    if (InfoVisitor.Metadata.ContainsKey(GetString(16820))) {
+                        this.MetaCamera = InfoVisitor.Metadata[GetString(16820)];
                     }
-                    if (InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH.ContainsKey(GetString(16872))) {
-                        this.MetaGeoLatitude = InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH[GetString(16872)];
+                    if (InfoVisitor.Metadata.ContainsKey(GetString(16872))) {
+                        this.MetaGeoLatitude = InfoVisitor.Metadata[GetString(16872)];
                     }
-                    if (InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH.ContainsKey(GetString(16914))) {
-                        this.MetaGeoLongitude = InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH[GetString(16914)];
+                    if (InfoVisitor.Metadata.ContainsKey(GetString(16914))) {
+                        this.MetaGeoLongitude = InfoVisitor.Metadata[GetString(16914)];
                     }
-                    if (InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH.ContainsKey(GetString(16958))) {
-                        this.MetaWidth = InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH[GetString(16958)];
+                    if (InfoVisitor.Metadata.ContainsKey(GetString(16958))) {
+                        this.MetaWidth = InfoVisitor.Metadata[GetString(16958)];
                     }
-                    if (InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH.ContainsKey(GetString(17016))) {
-                        this.MetaHeight = InfoVisitor.KHJOLAMPCCNAMFEFAGDOFMLCEIEGLIHIFNFH[GetString(17016)];
+                    if (InfoVisitor.Metadata.ContainsKey(GetString(17016))) {
+                        this.MetaHeight = InfoVisitor.Metadata[GetString(17016)];
                     }
                 }
                 this.OnPropertyChanged(GetString(17070));
