@@ -7,8 +7,10 @@ namespace Photomizer3.ViewModels
     {
         private object owner;
         private IP2ViewModel.IP2EFFECTS effect;
-        public EffectViewModel()
-        { }
+        public EffectViewModel(object owner)
+        {
+            this.owner = owner;
+        }
         public IP2ViewModel.IP2EFFECTS Effect
         {
             get => effect;

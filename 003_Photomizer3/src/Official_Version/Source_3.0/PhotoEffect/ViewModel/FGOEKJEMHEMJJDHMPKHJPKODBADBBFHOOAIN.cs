@@ -101,7 +101,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private bool redEyesIsEnabled;
 
-		private IList<MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM> redEyesValues;
+		private IList<RedEyeValue> redEyesValues;
 
 		private bool cutIsEnabled;
 
@@ -153,10 +153,80 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private ICommand rotateRightCommand;
 
+		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel)
+		{
+			this.jobViewModel=jobViewModel;
+			jobViewModel.JobViewModel=this;
+			redEyesValues=new List<RedEyeValue>();
+			blackWhiteEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.KODAK_PLUS_X125, IP2ViewModel.IP2EFFECTS.PRINT_100);
+			analogEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.AGFA_OPTIMA, IP2ViewModel.IP2EFFECTS.SEPIA);
+			distortionEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.DISTORTION_GRAIN_REGULAR, IP2ViewModel.IP2EFFECTS.DISTORTION_GRAIN_FRACTAL);
+			borders=CreateEffects(IP2ViewModel.IP2EFFECTS.BORDERS_FILM_0001, IP2ViewModel.IP2EFFECTS.BORDERS_WOODFRAME_0005);
+			PropertyChanged+=OnSettingsPropertyChanged;
+		}
+
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> CreateEffects(IP2ViewModel.IP2EFFECTS first, IP2ViewModel.IP2EFFECTS last)
+		{
+			ObservableCollection<Photomizer3.ViewModels.EffectViewModel> effects=new ObservableCollection<Photomizer3.ViewModels.EffectViewModel>();
+			for (IP2ViewModel.IP2EFFECTS effect=first; effect<=last; effect++)
+			{
+				effects.Add(new Photomizer3.ViewModels.EffectViewModel(this) { Effect=effect });
+			}
+			return effects;
+		}
+
+		public bool Sharpening { get; set; }
+
+		public bool OutputSharpening { get; set; }
+
+		public bool ColorProfile { get; set; }
+
+		public bool Rotation
+		{
+			get
+			{
+				return RotateIsEnabled;
+			}
+			set
+			{
+				RotateIsEnabled=value;
+			}
+		}
+
+		public bool RedEyes
+		{
+			get
+			{
+				return RedEyesIsEnabled;
+			}
+			set
+			{
+				RedEyesIsEnabled=value;
+			}
+		}
+
+		public void Reverse()
+		{
+			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+		}
+
+		// The licence's limits (ApplyImageRestrictions, ApplySizeRestrictions, ApplyFormatRestrictions): the code holds no limit of the job settings to apply.
+		public void ApplyImageRestrictions(bool restrict)
+		{
+		}
+
+		public void ApplySizeRestrictions(bool restrict)
+		{
+		}
+
+		public void ApplyFormatRestrictions(bool restrict)
+		{
+		}
+
 		private void OnSettingsPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
 		{
 			jobViewModel.CurrentXmlProfile=PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
-			IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC();
+			UpdatePreview();
 		}
 
 		public bool NegativeIsEnabled
@@ -757,7 +827,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public IList<MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM> RedEyesValues
+		public IList<RedEyeValue> RedEyesValues
 		{
 			get
 			{
@@ -1311,7 +1381,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			return text;
 		}
 
-		public void CAMBCFGLBEGGINJGJCEMIIHAAEKKGBIKENJA(int x, int y, int width, int height)
+		public void SetCut(int x, int y, int width, int height)
 		{
 			cutX=x;
 			cutY=y;
@@ -1320,7 +1390,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			CutIsEnabled=true;
 		}
 
-		public void IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC()
+		public void UpdatePreview()
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
 			jobViewModel.AddItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
@@ -1334,7 +1404,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
 		}
 
-		public struct MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM
+		public struct RedEyeValue
 		{
 			public double X;
 
