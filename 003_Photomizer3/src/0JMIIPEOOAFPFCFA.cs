@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Runtime;
 using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
 
 namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 {
@@ -31,7 +32,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public string IHBNJBFDAFEGHIJOLNFNAJCFEMKLNJMMOBMF(HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect)
+        public string IHBNJBFDAFEGHIJOLNFNAJCFEMKLNJMMOBMF(LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect)
         {
 
             string str = (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(7110);
@@ -359,43 +360,13 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajc(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).GJGBJJAFJKPMJJKLAJKODBMHHCDJAPODGAGD((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajd(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)value);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void aje(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
 
 
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void aji(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).MCHKNHEHGHONMJHGGJBCBKLJOCDLBJFILHDI((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajj(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).GIFEEOOHCECHKDAGJLJHEBLLEIOJBPOBBJBH((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)value);
-        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ajk(object target, object value)
-        {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)value);
-        }
+
+
     }
 }

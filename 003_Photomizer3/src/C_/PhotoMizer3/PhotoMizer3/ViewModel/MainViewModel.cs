@@ -15,6 +15,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 	using Ralbevel.ApplicationAssembly;
 	using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
 	using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
+	using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
 	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
 	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
 	using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
@@ -228,7 +229,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			{
 				if (convertCommand == null)
 				{
-					convertCommand = new StandardCommand(param => Convert());
+					convertCommand = new StandardCommand(param => ExecuteConvert());
 				}
 				return convertCommand;
 			}
@@ -253,7 +254,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			}
 		}
 
-		public void Convert()
+		public void ExecuteConvert()
 		{
 			if (ConvertViewModel.IsVisible)
 			{

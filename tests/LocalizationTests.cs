@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
+using Ralbevel.Localization;
+using Xunit;
+
+namespace PhotoMizer3.Tests
+{
+    public class LocalizationTests
+    {
+        private class KnowsOneKey : ITranslationProvider
+        {
+            public object Translate(string key) { return key == "Lines" ? @"first\r\nsecond" : null; }
+            public object TranslateDebug(string key) { return Translate(key); }
+            public IList<CultureInfo> Languages { get { return new List<CultureInfo>(); } }
+            public bool HasKey(string key, CultureInfo culture) { return Translate(key) != null; }
+        }
+
+        [Fact]
+        public void MissingKeyFallsBackToMarkedKeyAndTextsGetRealLineBreaks()
+        {
+            TranslationManager manager = new TranslationManager { TranslationProvider = new KnowsOneKey() };
+            Assert.Equal("@No such key", manager.GetString("No such key"));
+            Assert.Equal("first" + Environment.NewLine + "second", manager.GetString("Lines"));
+        }
+
+        // The shipped files as XMLTranslationProvider.ReadLanguages accepts them (language after the last "_" = xml:lang)
+        // and as XmlResourceReader reads them (key = decoded element name): both languages hold the same keys.
+        [Fact]
+        public void ShippedLanguagesNameThemselvesAndHoldTheSameKeys()
+        {
+            string[] files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Translations"), "PhotoMizer3*.resources");
+            List<string[]> keys = new List<string[]>();
+            foreach (string file in files)
+            {
+                XElement root = XDocument.Load(file).Root;
+                Assert.Equal(Path.GetFileNameWithoutExtension(file).Split('_').Last(), (string)root.Attribute(XNamespace.Xml + "lang"));
+                keys.Add(root.Descendants().Select(e => XmlConvert.DecodeName(e.Name.LocalName)).OrderBy(k => k, StringComparer.Ordinal).ToArray());
+            }
+            Assert.Equal(new[] { "PhotoMizer3_de-DE.resources", "PhotoMizer3_en-US.resources" }, files.Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal(keys[0], keys[1]);
+            Assert.Contains("#your_email_is_invalid", keys[0]);
+        }
+    }
+}
