@@ -1,10 +1,103 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using Xunit;
+using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using IP2ViewModel;
 using P = PhotoMizer3.Utils.ProfileLoader;
 
 namespace PhotoMizer3.Tests
 {
+    public class JobSettingsTests
+    {
+        // The image list's constructor creates the COM engine: the job settings get an image list built without it.
+        private static FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN NewJob(out MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK images)
+        {
+            images = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)RuntimeHelpers.GetUninitializedObject(typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK));
+            return new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(images);
+        }
+
+        [Fact]
+        public void OptimizeResizeAndRotateBuildTheirTransformsInOrder()
+        {
+            var job = NewJob(out var images);
+            job.RotateIsEnabled = true;
+            job.RotateValue = 90;
+            job.IsResizeEnabled = true;
+            job.ResizeTechnicalIsEnabled = true;
+            job.ResizeParams = IP2RESIZEPARAMS.PIXEL;
+            job.ResizeInterpolation = IP2INTERPOLATIONS.LANCZOS;
+            job.ResizeScaleWidth = 800;
+            job.ResizeScaleHeight = 600;
+            job.OptimizeValue = 50;
+            job.ColorValue = 20;
+            job.OptimizeIsEnabled = true;
+
+            string transforms = "<auto_enhancement strength=\"1\" strength_limiting=\"0.5\" color_correction=\"0.2\"/>"
+                + "<resize height=\"600\" width=\"800\" filter=\"lanczos\"/><rotate angle=\"90\"/>";
+            Assert.Equal(transforms, job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?><frame type=\"image\"><transforms>" + transforms + "</transforms></frame>", images.CurrentXmlProfile);
+        }
+
+        [Fact]
+        public void DisabledModulesBuildNothing()
+        {
+            var job = NewJob(out _);
+            job.RotateValue = 90;
+            job.ResizeTechnicalIsEnabled = true;
+            job.ResizeScaleWidth = 50;
+            job.OptimizeValue = 50;
+            job.RotateIsEnabled = true;
+            job.RotateValue = 0;
+            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+        }
+
+        [Fact]
+        public void CutGivesItsRectangleAndResetClearsIt()
+        {
+            var job = NewJob(out _);
+            job.SetCut(10, 20, 300, 200);
+            Assert.Equal("<crop_to_rectangle x=\"10\" y=\"20\" width=\"300\" height=\"200\" px=\"1\"/>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+            job.CutIsEnabled = false;
+            Assert.Equal(0, job.CutWidth);
+            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+        }
+
+        [Fact]
+        public void RedEyesListEveryEyeInWholePixelsAndAreSkippedWithoutEffects()
+        {
+            var job = NewJob(out _);
+            job.RedEyesIntensity = 80;
+            job.RedEyesBorderWidth = 3;
+            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 10.7, Y = 20.2, RadiusX = 4.9, RadiusY = 5 });
+            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 30, Y = 40, RadiusX = 6, RadiusY = 6 });
+            job.RedEyesIsEnabled = true;
+            Assert.Equal("<red_eye_removal intensity=\"0.8\" border_width=\"3\">"
+                + "<red_eye x=\"10\" y=\"20\" radiusx=\"4\" radiusy=\"5\"/><red_eye x=\"30\" y=\"40\" radiusx=\"6\" radiusy=\"6\"/>"
+                + "</red_eye_removal>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+        }
+    }
+
+    public class ImageListTests
+    {
+        [Fact]
+        public void OpenFileFilterTakesImagesInLowerOrUpperCaseOnly()
+        {
+            var images = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)RuntimeHelpers.GetUninitializedObject(typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK));
+            images.OpenFileFilterDirectory = MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageExtensions;
+            MethodInfo matches = typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK).GetMethod("MatchesOpenFileFilter", BindingFlags.Instance | BindingFlags.NonPublic);
+            bool Matches(string path) => (bool)matches.Invoke(images, new object[] { path });
+            Assert.True(Matches(@"C:\Pictures\holiday.jpg"));
+            Assert.True(Matches(@"C:\Pictures\HOLIDAY.JPG"));
+            Assert.True(Matches(@"C:\Pictures\raw\img_0001.cr2"));
+            Assert.False(Matches(@"C:\Pictures\notes.txt"));
+            Assert.False(Matches(@"C:\Pictures\holiday.jpg.bak"));
+        }
+    }
+
     public class ProfileTests
     {
         // ProfileLoader's file paths come from AppHelper, whose static init needs WPF: the profile goes through

@@ -12,7 +12,7 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
             { 262, "MaxNumberOfApplyOperations" },
             { 542, "*" },
             { 548, ".*\\.(" },
-            { 562, ")|.*\\.(" },
+            { 562, ")$|[.](" },
             { 580, ")$" },
             { 3566, "CurrentFileName" },
             { 3600, "IsVisible" },

@@ -388,6 +388,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 	
+		/// <summary>The extensions WPFInterop.GetFormatFromPath knows: the images a folder, a drop or the command line adds.</summary>
+		internal const string ImageExtensions = "bmp|ico|jpg|jpeg|gif|png|tif|tiff|jpegxr|hdp|wdp|raw|orf|3fr|raf|nrw|dng|arw|nef|x3f|srw|pef|rw2|mrw|mdc|mef|cr2|dcr|erf|crw|mos|sr2";
+
 		internal object EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA;
 
 		private object KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ;
@@ -407,7 +410,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
 			this.images = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
-			this.openFileFilterDirectory = "bmp|ico|jpg|jpeg|gif|png|tif|tiff|jpegxr|hdp|wdp|raw|orf|3fr|raf|nrw|dng|arw|nef|x3f|srw|pef|rw2|mrw|mdc|mef|cr2|dcr|erf|crw|mos|sr2";
+			this.openFileFilterDirectory = ImageExtensions;
 			this.LoadThumbnails = true;
 		}
 

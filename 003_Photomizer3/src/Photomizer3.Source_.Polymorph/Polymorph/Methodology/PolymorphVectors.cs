@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
+[assembly: InternalsVisibleTo("PhotoMizer3.Tests")]
+
 namespace Photomizer3.Common
 {
     internal class NotifyPropertyChangedBase : INotifyPropertyChanged
