@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
+[assembly: InternalsVisibleTo("PhotoMizer3.Tests")]
+
 namespace Photomizer3.Common
 {
     internal class NotifyPropertyChangedBase : INotifyPropertyChanged
@@ -40,7 +42,7 @@ namespace Photomizer3.Common
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual void OnPropertyChanged(string PropertyName)
+        public virtual void OnPropertyChanged(string PropertyName)
         {
             if (propertyChangedHandler != null)
                 propertyChangedHandler(this, new PropertyChangedEventArgs(PropertyName));

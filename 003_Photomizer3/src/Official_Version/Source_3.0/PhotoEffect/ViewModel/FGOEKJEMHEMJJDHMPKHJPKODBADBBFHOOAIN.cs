@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Input;
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
-	internal class FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN:DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+	internal class FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN:Photomizer3.Common.NotifyPropertyChangedBase
 	{
 		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel;
 
@@ -101,7 +101,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private bool redEyesIsEnabled;
 
-		private IList<MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM> redEyesValues;
+		private IList<RedEyeValue> redEyesValues;
 
 		private bool cutIsEnabled;
 
@@ -119,29 +119,29 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private bool isAnalogEffectEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> analogEffects;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> analogEffects;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedAnalogEffect;
+		private Photomizer3.ViewModels.EffectViewModel selectedAnalogEffect;
 
 		private bool isBlackWhiteEffectEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> blackWhiteEffects;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> blackWhiteEffects;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedBlackWhiteEffect;
+		private Photomizer3.ViewModels.EffectViewModel selectedBlackWhiteEffect;
 
 		private bool isDistortionEffectEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> distortionEffects;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> distortionEffects;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedDistortionEffect;
+		private Photomizer3.ViewModels.EffectViewModel selectedDistortionEffect;
 
 		private double distortionEffectIntensity;
 
 		private bool bordersIsEnabled;
 
-		private ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> borders;
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> borders;
 
-		private LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA selectedBorder;
+		private Photomizer3.ViewModels.EffectViewModel selectedBorder;
 
 		private ICommand firstCommand;
 
@@ -153,10 +153,80 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private ICommand rotateRightCommand;
 
+		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel)
+		{
+			this.jobViewModel=jobViewModel;
+			jobViewModel.JobViewModel=this;
+			redEyesValues=new List<RedEyeValue>();
+			blackWhiteEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.KODAK_PLUS_X125, IP2ViewModel.IP2EFFECTS.PRINT_100);
+			analogEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.AGFA_OPTIMA, IP2ViewModel.IP2EFFECTS.SEPIA);
+			distortionEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.DISTORTION_GRAIN_REGULAR, IP2ViewModel.IP2EFFECTS.DISTORTION_GRAIN_FRACTAL);
+			borders=CreateEffects(IP2ViewModel.IP2EFFECTS.BORDERS_FILM_0001, IP2ViewModel.IP2EFFECTS.BORDERS_WOODFRAME_0005);
+			PropertyChanged+=OnSettingsPropertyChanged;
+		}
+
+		private ObservableCollection<Photomizer3.ViewModels.EffectViewModel> CreateEffects(IP2ViewModel.IP2EFFECTS first, IP2ViewModel.IP2EFFECTS last)
+		{
+			ObservableCollection<Photomizer3.ViewModels.EffectViewModel> effects=new ObservableCollection<Photomizer3.ViewModels.EffectViewModel>();
+			for (IP2ViewModel.IP2EFFECTS effect=first; effect<=last; effect++)
+			{
+				effects.Add(new Photomizer3.ViewModels.EffectViewModel(this) { Effect=effect });
+			}
+			return effects;
+		}
+
+		public bool Sharpening { get; set; }
+
+		public bool OutputSharpening { get; set; }
+
+		public bool ColorProfile { get; set; }
+
+		public bool Rotation
+		{
+			get
+			{
+				return RotateIsEnabled;
+			}
+			set
+			{
+				RotateIsEnabled=value;
+			}
+		}
+
+		public bool RedEyes
+		{
+			get
+			{
+				return RedEyesIsEnabled;
+			}
+			set
+			{
+				RedEyesIsEnabled=value;
+			}
+		}
+
+		public void Reverse()
+		{
+			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+		}
+
+		// The licence's limits (ApplyImageRestrictions, ApplySizeRestrictions, ApplyFormatRestrictions): the code holds no limit of the job settings to apply.
+		public void ApplyImageRestrictions(bool restrict)
+		{
+		}
+
+		public void ApplySizeRestrictions(bool restrict)
+		{
+		}
+
+		public void ApplyFormatRestrictions(bool restrict)
+		{
+		}
+
 		private void OnSettingsPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
 		{
 			jobViewModel.CurrentXmlProfile=PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
-			IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC();
+			UpdatePreview();
 		}
 
 		public bool NegativeIsEnabled
@@ -757,7 +827,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public IList<MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM> RedEyesValues
+		public IList<RedEyeValue> RedEyesValues
 		{
 			get
 			{
@@ -881,7 +951,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> AnalogEffects
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> AnalogEffects
 		{
 			get
 			{
@@ -894,7 +964,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedAnalogEffect
+		public Photomizer3.ViewModels.EffectViewModel SelectedAnalogEffect
 		{
 			get
 			{
@@ -920,7 +990,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> BlackWhiteEffects
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> BlackWhiteEffects
 		{
 			get
 			{
@@ -933,7 +1003,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedBlackWhiteEffect
+		public Photomizer3.ViewModels.EffectViewModel SelectedBlackWhiteEffect
 		{
 			get
 			{
@@ -959,7 +1029,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> DistortionEffects
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> DistortionEffects
 		{
 			get
 			{
@@ -972,7 +1042,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedDistortionEffect
+		public Photomizer3.ViewModels.EffectViewModel SelectedDistortionEffect
 		{
 			get
 			{
@@ -1011,7 +1081,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> Borders
+		public ObservableCollection<Photomizer3.ViewModels.EffectViewModel> Borders
 		{
 			get
 			{
@@ -1024,7 +1094,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA SelectedBorder
+		public Photomizer3.ViewModels.EffectViewModel SelectedBorder
 		{
 			get
 			{
@@ -1041,7 +1111,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			if (firstCommand==null)
 			{
-				firstCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteFirstCommand,CanExecuteFirstCommand);
+				firstCommand=new Photomizer3.Common.StandardCommand(ExecuteFirstCommand,CanExecuteFirstCommand);
 			}
 			return firstCommand;
 		}
@@ -1059,7 +1129,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			if (secondCommand==null)
 			{
-				secondCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteSecondCommand,CanExecuteSecondCommand);
+				secondCommand=new Photomizer3.Common.StandardCommand(ExecuteSecondCommand,CanExecuteSecondCommand);
 			}
 			return secondCommand;
 		}
@@ -1077,7 +1147,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			if (thirdCommand==null)
 			{
-				thirdCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(ExecuteThirdCommand,CanExecuteThirdCommand);
+				thirdCommand=new Photomizer3.Common.StandardCommand(ExecuteThirdCommand,CanExecuteThirdCommand);
 			}
 			return thirdCommand;
 		}
@@ -1097,7 +1167,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			{
 				if (rotateLeftCommand==null)
 				{
-					rotateLeftCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(RotateLeft,CanRotateLeft);
+					rotateLeftCommand=new Photomizer3.Common.StandardCommand(RotateLeft,CanRotateLeft);
 				}
 				return rotateLeftCommand;
 			}
@@ -1124,7 +1194,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			{
 				if (rotateRightCommand==null)
 				{
-					rotateRightCommand=new FEIFJMNMDBEHEAHOIIOKLDEGCEPJDBBFDJOM(RotateRight,CanRotateRight);
+					rotateRightCommand=new Photomizer3.Common.StandardCommand(RotateRight,CanRotateRight);
 				}
 				return rotateRightCommand;
 			}
@@ -1276,7 +1346,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 			if (IsResizeEnabled&&ResizeTechnicalIsEnabled)
 			{
-				string interpolation = LEAOACLEPLNJLDFGCDECHHHNNLDPDBLLGIJG.HDMLNBCEOMCOFFPMENDHNPNBJKHGPODPAAEF(ResizeInterpolation);
+				string interpolation = Photomizer3.ViewModels.InterpolationCommands.GetCommand(ResizeInterpolation);
 				if (ResizeParams != IP2ViewModel.IP2RESIZEPARAMS.PIXEL)
 				{
 					double scaleHeight = ResizeScaleHeight / 100.0;
@@ -1311,7 +1381,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			return text;
 		}
 
-		public void CAMBCFGLBEGGINJGJCEMIIHAAEKKGBIKENJA(int x, int y, int width, int height)
+		public void SetCut(int x, int y, int width, int height)
 		{
 			cutX=x;
 			cutY=y;
@@ -1320,21 +1390,21 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			CutIsEnabled=true;
 		}
 
-		public void IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC()
+		public void UpdatePreview()
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
-			jobViewModel.AMJFEDDFJDAANIDHEKOICEIFMNHPKHCAGLMP(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD(OnResultImageReverted));
+			jobViewModel.AddItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(jobViewModel.CurrentImage,text);
 		}
 
 		private void OnResultImageReverted(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string arguments)
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true);
-			jobViewModel.KFFKPAMGACHAEKCHECPLLMOACGOHOCIPPEMN(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD(OnResultImageReverted));
+			jobViewModel.RemoveItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
 		}
 
-		public struct MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM
+		public struct RedEyeValue
 		{
 			public double X;
 
