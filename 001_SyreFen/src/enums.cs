@@ -33,7 +33,9 @@ namespace Ralbevel.ApplicationUtils
         EMRegSysModelFeatureFlags = 2,
         EMRegSysModelFeatureFlagsEx = 3,
         EMRegSysModelVersion4 = 4,
-        RegSys4 = EMRegSysModelVersion4
+        RegSys4 = EMRegSysModelVersion4,
+        EMRegSysModelVersion1 = EMRegSysModelSerialWithDuration,
+        EMRegSysModelVersion3 = EMRegSysModelFeatureFlagsEx
     }
 
     public enum HDX4VIDEOSITESVERSION

@@ -215,7 +215,6 @@ namespace Ralbevel.ApplicationAssembly
                 }
                 return;
             }
-#if EMREGSYS_LEGACY
 
             if (AppHelper.Instance.RegisterStatus.ApplicationState != EMRegSysLib.ApplicationState.FULL)
             {
@@ -225,7 +224,6 @@ namespace Ralbevel.ApplicationAssembly
             {
                 DialogResult = true;
             }
-#endif
         }
 
         private bool IsStartupRegistration()

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Registration;
+using RegSys = Ralbevel.Registration.RegSys;
 using RegSys4 = Ralbevel.Registration.RegSys4;
 using SyreFen.Messages;
 
@@ -41,34 +42,27 @@ namespace SyreFen.Notifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestServiceNotifier()
         {
-#if EMREGSYS_LEGACY
             if (this.RegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
                 this.RequestNotifier(RegSys.RegSys.NotifierType.SERVICE);
             else
-#endif
                 this.RequestNotifier(RegSys4.RegSys4.NotifierType.SERVICE);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestUpgradeNotifier()
         {
-#if EMREGSYS_LEGACY
             if (this.RegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
                 this.RequestNotifier(RegSys.RegSys.NotifierType.UPGRADE);
             else
-#endif
                 this.RequestNotifier(RegSys4.RegSys4.NotifierType.UPGRADE);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestPluginNotifier()
         {
-#if EMREGSYS_LEGACY
             if (this.RegSysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
                 this.RequestNotifier(RegSys.RegSys.NotifierType.PLUGIN);
             else
-#endif
                 this.RequestNotifier(RegSys4.RegSys4.NotifierType.PLUGIN);
         }
-#if EMREGSYS_LEGACY
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestNotifier(RegSys.RegSys.NotifierType type)
         {
@@ -77,7 +71,6 @@ namespace SyreFen.Notifiers
             else if (!this.pendingRequests.Contains(type))
                 this.pendingRequests.Enqueue(type);
         }
-#endif
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestNotifier(RegSys4.RegSys4.NotifierType type)
         {
@@ -108,9 +101,7 @@ namespace SyreFen.Notifiers
                     Trace.WriteLine(exception.Message);
                     e.Result = "";
                 }
-            }
-#if EMREGSYS_LEGACY
-            else {
+            } else {
                 try {
                     switch ((RegSys.RegSys.NotifierType)e.Argument) {
                         case RegSys.RegSys.NotifierType.SERVICE:
@@ -128,7 +119,6 @@ namespace SyreFen.Notifiers
                     e.Result = "";
                 }
             }
-#endif
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRunWorkerCompleted(object sender,

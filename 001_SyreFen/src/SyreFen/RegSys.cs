@@ -27,6 +27,19 @@ namespace Ralbevel.Registration.RegSys
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		private RegSys(int freeDemoDays, int registeredDemoDays)
+		{
+			object entryAssembly = RegSys.GetEntryAssembly();
+			object attribute = RegSys.GetCustomAttribute(entryAssembly, typeof(AssemblyEMRegSysFreeDemoDays));
+			this.maxFreeDemoDays = (freeDemoDays < 0 && attribute != null) ? RegSys.GetFreeDemoDays(attribute) : freeDemoDays;
+			attribute = RegSys.GetCustomAttribute(entryAssembly, typeof(AssemblyEMRegSysRegisteredDemoDays));
+			this.maxRegisteredDemoDays = (registeredDemoDays < 0 && attribute != null) ? RegSys.GetRegisteredDemoDays(attribute) : registeredDemoDays;
+			attribute = RegSys.GetCustomAttribute(entryAssembly, typeof(AssemblyDescriptionAttribute));
+			this.productKey = (attribute != null) ? (string)RegSys.GetDescription(attribute) : string.Empty;
+			this.emregSys = new EMRegSys();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
 			GC.SuppressFinalize(this);
@@ -304,7 +317,7 @@ namespace Ralbevel.Registration.RegSys
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeRuntime()
 		{
-			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PFEEADDKKPIECKHDMNFADEAKIKNDOABBKFAL();
+			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -316,7 +329,7 @@ namespace Ralbevel.Registration.RegSys
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RuntimeTypeHandle ResolveTypeHandle(int token)
 		{
-			return CFJHKEAEFBAMNECACBCDONAKCBAEICAFJPEJ.BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD.FEBLPHCMFCKJCGKJKIAAMMLMOALGHNEJFBOM(token);
+			return CFJHKEAEFBAMNECACBCDONAKCBAEICAFJPEJ.BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD.JIAAKOEAFPFANBAELOABLBPBKHCPGEPBCLEC(token);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -365,18 +378,6 @@ namespace Ralbevel.Registration.RegSys
 		internal static void TraceEvent(object traceSource, TraceEventType eventType, int id, object message)
 		{
 			((TraceSource)traceSource).TraceEvent(eventType, id, (string)message);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CreateHelper(object source)
-		{
-			return ComObject.OFHPNLLFFGOADCPFHDKIACCEEEHNEMMOBPBK.FIHGGJDICMHKPMMBMKEIOBJNCNLCFKPAAPLF(source);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetComInterface(object comObject, Guid guid)
-		{
-			return ComObject.DDEMKLJNIFIJOJGFLAHMFMNDADBPEPLBBHFJ(comObject, guid);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -469,6 +470,14 @@ namespace Ralbevel.Registration.RegSys
 			get
 			{
 				return this.getProductState();
+			}
+		}
+
+		public ApplicationState ApplicationState
+		{
+			get
+			{
+				return (ApplicationState)this.RegState;
 			}
 		}
 
@@ -596,8 +605,6 @@ namespace Ralbevel.Registration.RegSys
 
 		private RegSys.RegStates regState;
 
-		private ComObject.OFHPNLLFFGOADCPFHDKIACCEEEHNEMMOBPBK emHelper;
-
 		private string productKey;
 
 		private int maxFreeDemoDays;
@@ -647,7 +654,10 @@ namespace Ralbevel.Registration.RegSys
 			FREEDEMO,
 			FREEDEMO_EXPIRED,
 			REGISTEREDDEMO_EXPIRED,
-			UNREGISTERED
+			UNREGISTERED,
+			PART,
+			PRESS,
+			FULL = REGISTERED
 		}
 	}
 }

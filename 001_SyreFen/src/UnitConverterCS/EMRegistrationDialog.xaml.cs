@@ -32,12 +32,9 @@ namespace Ralbevel.ApplicationAssembly {
                 } catch (RegSys4Exception) {
                     new EMMessageDialog(this, TranslationManager.Instance.GetString("RegSys4Error"), EMApplicationAssembly.EMMessageDialogButtons.ButtonOk, EMApplicationAssembly.EMMessageBoxImage.Error).ShowDialog();
                 }
+            } else {
+                response = Ralbevel.Registration.RegSys.RegSys.Instance.GetNewsXML();
             }
-#if EMREGSYS_LEGACY
-            else {
-                response = (string)RegSysRegistration.GetNewsMessages();
-            }
-#endif
 
             if (!string.IsNullOrEmpty(response) && response.Contains("&#x1;")) {
                 btnMessage.Visibility = Visibility.Hidden;

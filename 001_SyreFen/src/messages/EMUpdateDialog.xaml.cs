@@ -19,6 +19,7 @@ namespace Ralbevel.ApplicationAssembly
     using SyreFen.ViewModels;
     using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
     using Ralbevel.ApplicationUtils;
+    using Ralbevel.Registration.RegSys;
     using Ralbevel.Registration.RegSys4;
 
     public partial class EMUpdateDialog : Window
@@ -116,7 +117,6 @@ namespace Ralbevel.ApplicationAssembly
                         (new EMMessageDialog(this, TranslationManager.Instance.Translate("Could_not_activate_license_device_could_not_identified").ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error)).Show();
                     }
                 }
-#if EMREGSYS_LEGACY
                 else
                 {
                     try
@@ -133,7 +133,6 @@ namespace Ralbevel.ApplicationAssembly
                         updateInfoXml = RegSys.Instance.GetUpdateInfoXML();
                     }
                 }
-#endif
             }
 
             checkUpdate();
@@ -559,13 +558,11 @@ namespace Ralbevel.ApplicationAssembly
             gridMessages.Visibility = Visibility.Visible;
 
             string newsInfo = null;
-#if EMREGSYS_LEGACY
             if (regsysModel != EMREGSYSMODEL.EMRegSysModelVersion4)
             {
                 newsInfo = RegSys.Instance.GetNewsXML();
             }
             else
-#endif
             {
                 try
                 {

@@ -2,10 +2,7 @@ using System;
 using System.Windows;
 
 using Ralbevel.ApplicationUtils;
-#if EMREGSYS_LEGACY
 using RegSys = Ralbevel.Registration.RegSys;
-using RegSys3 = Ralbevel.Registration.RegSys3;
-#endif
 using Ralbevel.Localization;
 using RegSys4 = Ralbevel.Registration.RegSys4;
 
@@ -16,6 +13,9 @@ namespace Ralbevel.ApplicationAssembly
     /// </summary>
     public partial class EMRegistrationDialog : Window
     {
+        // licence data of the older registration models (valid-from/to dates); no file of the repo has its type or fills it
+        private dynamic productData = null;
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void RefreshRegistrationDialog()
         {
@@ -57,10 +57,8 @@ namespace Ralbevel.ApplicationAssembly
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
 
-#if EMREGSYS_LEGACY
                     if (productData != null)
                         txtKeyExpireDate.Text = productData.GetValidToDate().ToShortDateString();
-#endif
 
                     return;
                 }
@@ -174,7 +172,6 @@ namespace Ralbevel.ApplicationAssembly
                 if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
                     DateTime beginDate = DateTime.Now, endDate = DateTime.Now;
-#if EMREGSYS_LEGACY
                     if(productData != null)
                     {
                         btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -182,7 +179,6 @@ namespace Ralbevel.ApplicationAssembly
                         beginDate = productData.GetValidFromDate();
                         endDate = productData.GetValidToDate();
                     }
-#endif
 
                     int runtime = (int)(endDate - beginDate).TotalDays;
 
@@ -261,7 +257,6 @@ namespace Ralbevel.ApplicationAssembly
             }
             #endregion
 
-#if EMREGSYS_LEGACY
             if (productData == null)
             {
                 btnBuyFullVersion.Visibility = Visibility.Collapsed;
@@ -279,9 +274,9 @@ namespace Ralbevel.ApplicationAssembly
             {
                 int? runtimeDays;
 
-                if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.FULL)
+                if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.FULL)
                 {
-                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    runtimeDays = RegSys.RegSys.Instance.RemainingDemoDays;
                     if ((int)runtimeDays > 10000)
                     {
                         panelDate.Visibility = Visibility.Visible;
@@ -304,7 +299,7 @@ namespace Ralbevel.ApplicationAssembly
                 }
 
                 // Teilversionen
-                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.PART)
+                else if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.PART)
                 {
 
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
@@ -320,7 +315,7 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Visible;
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
                 }
-                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.PRESS)
+                else if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.PRESS)
                 {
                     panelDate.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
@@ -330,10 +325,10 @@ namespace Ralbevel.ApplicationAssembly
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
                 }
-                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.FREEDEMO)
+                else if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.FREEDEMO)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
-                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    runtimeDays = RegSys.RegSys.Instance.RemainingDemoDays;
                     if (runtimeDays != null)
                     {
                         btnStartDemoVersion.Visibility = Visibility.Visible;
@@ -341,7 +336,7 @@ namespace Ralbevel.ApplicationAssembly
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
 
-                        if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRegistrationNumDaysValid() > 0)
+                        if (RegSys.RegSys.Instance.MaxRegisteredDemoDays > 0)
                         {
                             btnGetFreeLicense.Visibility = Visibility.Collapsed;
                             txtKeyExpireDate.Text = endDate.ToShortDateString();
@@ -365,7 +360,7 @@ namespace Ralbevel.ApplicationAssembly
                         btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.FREEDEMO_EXPIRED)
+                else if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.FREEDEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -377,13 +372,13 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Collapsed;
                 }
 
-                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.REGISTEREDDEMO)
+                else if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.REGISTEREDDEMO)
                 {
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
-                    runtimeDays = ((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    runtimeDays = RegSys.RegSys.Instance.RemainingDemoDays;
                     if (runtimeDays != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
@@ -400,7 +395,7 @@ namespace Ralbevel.ApplicationAssembly
                     }
                 }
 
-                else if (((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys.RegSys.RegStates.REGISTEREDDEMO_EXPIRED)
+                else if (RegSys.RegSys.Instance.RegState == RegSys.RegSys.RegStates.REGISTEREDDEMO_EXPIRED)
                 {
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
@@ -411,7 +406,7 @@ namespace Ralbevel.ApplicationAssembly
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
                 }
 
-                else if ((int)((Ralbevel.Registration.RegSys.RegSys)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
+                else if ((int)RegSys.RegSys.Instance.RegState == 0)
                 {
                     // Unregistered version
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");//Unregistriert
@@ -427,7 +422,7 @@ namespace Ralbevel.ApplicationAssembly
             #region legacy RegSys3
             else if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion3)
             {
-                if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.PREACTIVATED)
+                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
 
@@ -442,10 +437,10 @@ namespace Ralbevel.ApplicationAssembly
                     else
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
 
-                    txtKeyExpireDate.Text = ((DateTime)((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetEndDate()).ToShortDateString();
+                    txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.SERIALKEY)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
                 {
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -453,7 +448,7 @@ namespace Ralbevel.ApplicationAssembly
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
 
                     Nullable<int> days;
-                    days = ((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    days = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (((Nullable<int>)days).HasValue && ((int)days > 0))
                     {
                         DateTime expDate = DateTime.Now.AddDays((int)days);
@@ -464,10 +459,10 @@ namespace Ralbevel.ApplicationAssembly
                     else
                         btnStartFullVersion.Visibility = Visibility.Visible;
                 }
-                else if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.FREEDEMO)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
-                    DateTime? expire = ((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetEndDate();
+                    DateTime? expire = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
                     if (expire != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
@@ -478,14 +473,14 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys3.RegSys3.ApplicationState.REGISTEREDDEMO)
+                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
                 {
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
 
-                    Nullable<int> runtimeDays = ((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
@@ -501,7 +496,7 @@ namespace Ralbevel.ApplicationAssembly
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if ((int)((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
+                else if ((int)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
                 {
                     // Unregistered version
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
@@ -513,7 +508,7 @@ namespace Ralbevel.ApplicationAssembly
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                 }
 
-                else if ((int)((RegSys3.RegSys3)RegSys4.RegSys4.Instance).GetApplicationState() == 1)
+                else if ((int)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == 1)
                 {
                     // Teilversionen
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
@@ -704,7 +699,7 @@ namespace Ralbevel.ApplicationAssembly
                 }
                 else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
-                    DateTime beginDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseBeginDate();
+                    DateTime beginDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseStartDate();
                     DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
 
                     int runtime = (int)(endDate - beginDate).TotalDays;
@@ -728,7 +723,6 @@ namespace Ralbevel.ApplicationAssembly
                 }
             }
             #endregion
-#endif
         }
     }
 }

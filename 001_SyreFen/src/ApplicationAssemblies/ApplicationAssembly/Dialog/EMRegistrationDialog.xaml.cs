@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Text.RegularExpressions;
 
+using Ralbevel.Registration.RegSys;
 using Ralbevel.Registration.RegSys4;
 
 using Ralbevel.ApplicationUtils;
@@ -162,10 +163,9 @@ namespace Ralbevel.ApplicationAssembly
                     this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                 }
             }
-#if EMREGSYS_LEGACY
             else
             {
-                switch (RegSys.Instance.GetKeyType(serial))
+                switch (RegSys.Instance.registerSerial(serial))
                 {
                     case RegSys.KeyType.PLUGINKEY:
                         this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
@@ -174,14 +174,14 @@ namespace Ralbevel.ApplicationAssembly
                         this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         break;
                     case RegSys.KeyType.DEMOKEY:
-                        AppHelper.Instance.WriteConfig(null, Misc.ConfigContainer.AnswerIstance.token, serial);
+                        AppHelper.Instance.SetRegistryString(null, "SerialNumber", serial);
                         this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
                         this.txtKeyInfo.Text = TranslationManager.Instance.GetString("DemoKeyStoredSuccessful");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
                         this.btnCloseLicenseText.Text = TranslationManager.Instance.GetString("CloseRegister");
                         break;
                     case RegSys.KeyType.FULLKEY:
-                        AppHelper.Instance.WriteConfig(null, Misc.ConfigContainer.AnswerIstance.token, serial);
+                        AppHelper.Instance.SetRegistryString(null, "SerialNumber", serial);
                         this.imgKeyInfo.Source = new BitmapImage(new Uri(@"/PhotoMizer3;component/Dialog/Resources/lictrue_24x24.png", UriKind.Relative));
                         this.txtKeyInfo.Text = TranslationManager.Instance.GetString("FullKeyStoredSuccessful");
                         this.dockKeyInfo.Visibility = System.Windows.Visibility.Visible;
@@ -204,7 +204,6 @@ namespace Ralbevel.ApplicationAssembly
                         break;
                 }
             }
-#endif
 
             this.RefreshRegistrationDialog();
         }

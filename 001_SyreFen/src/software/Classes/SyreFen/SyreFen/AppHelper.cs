@@ -25,6 +25,12 @@ namespace Ralbevel.ApplicationUtils
         // "Globale" Instanz dieser Klasse
         public static readonly AppHelper Instance = new AppHelper();
 
+        // licence state of the older registration models (RegSys, EMRegSysLib)
+        public Ralbevel.Registration.RegSys.RegSys RegisterStatus
+        {
+            get { return Ralbevel.Registration.RegSys.RegSys.Instance; }
+        }
+
         //--- Properties
         private string sManufacturer, sCompanyFolder, sTitle, sDescription, sCopyright, sTrademark, cVersion, cSetupVersion, cSetupUpgradeCode;
 

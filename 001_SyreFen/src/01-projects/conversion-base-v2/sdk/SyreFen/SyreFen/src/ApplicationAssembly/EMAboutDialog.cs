@@ -16,6 +16,7 @@ namespace Ralbevel.ApplicationAssembly {
     using Microsoft.Win32;
     using Ralbevel.ApplicationUtils;
     using Ralbevel.Localization;
+    using Ralbevel.Registration.RegSys;
     using Ralbevel.Registration.RegSys4;
     
     public partial class EMAboutDialog : Window {
@@ -87,9 +88,7 @@ namespace Ralbevel.ApplicationAssembly {
                         txtLICENSEType.Text = TranslationManager.Instance.GetString("Text_SUBSCRIPTION");
                         break;
                 }
-            }
-#if EMREGSYS_LEGACY
-            else {
+            } else {
                 switch (RegSys.Instance.RegState) {
                     case RegSys.RegStates.UNREGISTERED:
                         txtLICENSEType.Text = TranslationManager.Instance.GetString("Text_UNREGISTERED");
@@ -105,7 +104,6 @@ namespace Ralbevel.ApplicationAssembly {
                         break;
                 }
             }
-#endif
             
             this.txtAboutCopyright.Text = AppHelper.Instance.ProductCopyright;
             this.txtAboutCompany.Text = AppHelper.Instance.ProductTrademark;
@@ -123,9 +121,7 @@ namespace Ralbevel.ApplicationAssembly {
                     txtKeyExpireDate.Text = TranslationManager.Instance.GetString("Text_UNLIMITED");
                     this.panelDate.Visibility = Visibility.Collapsed;
                 }
-            }
-#if EMREGSYS_LEGACY
-            else if (RegSys.Instance.RegState == RegSys.RegStates.FULL) {
+            } else if (RegSys.Instance.RegState == RegSys.RegStates.FULL) {
                 this.txtKeyExpireDate.Text = DateTime.Now.AddDays(RegSys.Instance.RemainingUpdateDays).ToShortDateString();
                 if (this.emRegSysModel == EMREGSYSMODEL.EMRegSysModelSerialWithDuration) {
                     this.panelDate.Visibility = Visibility.Visible;
@@ -135,7 +131,6 @@ namespace Ralbevel.ApplicationAssembly {
             } else {
                 this.txtKeyExpireDate.Text = DateTime.Now.AddDays(RegSys.Instance.RemainingDemoDays).ToShortDateString();
             }
-#endif
             
             //EULA
             if (string.IsNullOrEmpty(AppHelper.Instance.GetRegistryString("", "EMBEula", null, new[] { Registry.LocalMachine, Registry.CurrentUser })))
