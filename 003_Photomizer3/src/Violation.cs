@@ -272,7 +272,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void InvokeImageHandler(object handler, object sender, object image, object text)
     {
-      ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler) handler).Invoke(sender, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image, (string) text);
+      ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler) handler)?.Invoke(sender, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image, (string) text);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -412,6 +412,18 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			this.images = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
 			this.openFileFilterDirectory = ImageExtensions;
 			this.LoadThumbnails = true;
+			this.CurrentXmlProfile = "";
+			this.CurrentImageChanged += LoadCurrentImage;
+		}
+
+		/// <summary>
+		/// The selected image gets its frame and bitmap (the list's items hold only thumbnails and metadata).
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LoadCurrentImage(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string path)
+		{
+			if (image.Frame == null)
+				SetCurrentOperation(new ThumbnailLoader(this, image));
 		}
 
 		public IBackgroundThreadManager BackgroundThreadManager
@@ -461,6 +473,8 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		public event RequestDestinationHandler BatchImageRequestDestination { add { KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ += value; } remove { KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ -= value; } }
 
 		public event ShowMessageHandler ShowMessage { add { MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN += value; } remove { MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN -= value; } }
+
+		public event ImagesProcessedHandler ImagesLoaded { add { AddItemListChangedHandler(value); } remove { RemoveItemListChangedHandler(value); } }
 
 		public event ImagePathHandler CurrentImageChanged { add { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB += value; } remove { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB -= value; } }
 

@@ -276,7 +276,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static void InvokePathHandler(object e, object i, object o)
         {
-            ((PathHandler)e).Invoke(i, (string)o);
+            ((PathHandler)e)?.Invoke(i, (string)o);
         }
 
         internal static bool GetResizeTechnicalIsEnabled(object e)
@@ -291,12 +291,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static void InvokeProgress(object e, object i, object o, float progress)
         {
-            ((ImageStartedHandler)e).Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
+            ((ImageStartedHandler)e)?.Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
         }
 
         internal static void InvokeImageProgress(object e, object i, object o, float progress)
         {
-            ((ImageProgressHandler)e).Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
+            ((ImageProgressHandler)e)?.Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
         }
 
         internal static object ToUpper(object e)
