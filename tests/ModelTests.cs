@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using Xunit;
 using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
 using IP2ViewModel;
+using LORRONIX.ImageProcessor2.Interop;
 using P = PhotoMizer3.Utils.ProfileLoader;
 
 namespace PhotoMizer3.Tests
@@ -95,6 +96,45 @@ namespace PhotoMizer3.Tests
             Assert.True(Matches(@"C:\Pictures\raw\img_0001.cr2"));
             Assert.False(Matches(@"C:\Pictures\notes.txt"));
             Assert.False(Matches(@"C:\Pictures\holiday.jpg.bak"));
+        }
+    }
+
+    public class ImageMetadataTests
+    {
+        private class Metadata : IImageMetadata
+        {
+            public void GetAllData(IMetadataVisitor visitor)
+            {
+                visitor.VisitDateTime("System.Photo.DateTaken", 2014, 7, 13, 21, 0, 5);
+                visitor.VisitString("System.Photo.CameraModel", "EOS 600D");
+                visitor.VisitUInt32("System.Image.HorizontalSize", 5184);
+                visitor.VisitUInt32("System.Image.VerticalSize", 3456);
+                visitor.VisitString("System.Photo.Orientation", "1");
+            }
+            public void GetValue(string key, IMetadataVisitor visitor) { }
+            public void RemoveValue(string key) { }
+            public bool ContainsValue(string key) { return false; }
+            public IMetadataVisitor SetData() { return null; }
+            public uint CountData() { return 5; }
+            public void RemoveAll() { }
+            public IImageMetadata Clone() { return this; }
+        }
+
+        [Fact]
+        public void MetadataOfTheEngineFillsTheImagesDetails()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[2048]);
+            var image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { File = new System.Uri(file) };
+            image.MetaData = new Metadata();
+            Assert.Equal(new System.DateTime(2014, 7, 13, 21, 0, 5), image.MetaCaptured);
+            Assert.Equal("EOS 600D", image.MetaCamera);
+            Assert.Equal(5184u, image.MetaWidth);
+            Assert.Equal(3456u, image.MetaHeight);
+            Assert.Equal("5184 x 3456", image.MetaResolutionString);
+            Assert.Equal(2048L, image.MetaSize);
+            Assert.Null(image.MetaGeoLatitude);
+            File.Delete(file);
         }
     }
 

@@ -26,7 +26,7 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
             { 3566, "CurrentFileName" },
             { 3600, "IsVisible" },
             { 4302, " x " },
-            { 4328, "g" },
+            { 4328, "D" },
             { 4534, "," },
             { 4540, "." },
             { 4608, "ShutdownAfterConvert" },
