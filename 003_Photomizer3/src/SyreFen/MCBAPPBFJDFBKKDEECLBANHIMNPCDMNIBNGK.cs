@@ -411,6 +411,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
 			this.images = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
 			this.openFileFilterDirectory = ImageExtensions;
+			this.thumbnailSize = 256;
 			this.LoadThumbnails = true;
 			this.CurrentXmlProfile = "";
 			this.CurrentImageChanged += LoadCurrentImage;
