@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -79,6 +80,42 @@ namespace PhotoMizer3.Tests
                 + "<red_eye x=\"10\" y=\"20\" radiusx=\"4\" radiusy=\"5\"/><red_eye x=\"30\" y=\"40\" radiusx=\"6\" radiusy=\"6\"/>"
                 + "</red_eye_removal>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
             Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+        }
+
+        [Fact]
+        public void EveryModuleTogetherGivesWellFormedXml()
+        {
+            var job = NewJob(out var images);
+            job.ArtefactsValue = 40;
+            job.ArtefactsBlendingIntensity = 70;
+            job.ArtefactsIsEnabled = true;
+            job.RepairIsEnabled = true;
+            job.AutoColorIsEnabled = true;
+            job.HDRIsEnabled = true;
+            job.OptimizeIsEnabled = true;
+            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 1, Y = 2, RadiusX = 3, RadiusY = 4 });
+            job.RedEyesIsEnabled = true;
+            job.TiltShiftIsTechnicalEnabled = true;
+            job.NegativeIsEnabled = true;
+            job.InvertNegativeIsEnabled = true;
+            job.SetCut(1, 2, 3, 4);
+            job.ResizeTechnicalIsEnabled = true;
+            job.ResizeScaleWidth = 50;
+            job.IsResizeEnabled = true;
+            job.RotateValue = 180;
+            job.RotateIsEnabled = true;
+            job.SelectedBlackWhiteEffect = job.BlackWhiteEffects[0];
+            job.IsBlackWhiteEffectEnabled = true;
+            job.SelectedAnalogEffect = job.AnalogEffects[0];
+            job.IsAnalogEffectEnabled = true;
+            job.SelectedDistortionEffect = job.DistortionEffects[1];
+            job.IsDistortionEffectEnabled = true;
+            job.SelectedBorder = job.Borders[0];
+            job.BordersIsEnabled = true;
+
+            var transforms = System.Xml.Linq.XDocument.Parse(images.CurrentXmlProfile).Root.Elements().Single().Elements().Select(e => e.Name.LocalName);
+            Assert.Equal(new[] { "noise_removal", "auto_enhancement", "auto_enhancement", "red_eye_removal", "tilt_shift", "invert_negative",
+                "crop_to_rectangle", "zoom", "rotate", "kodakplusx125", "agfaoptima", "grain_fat" }, transforms);
         }
     }
 
