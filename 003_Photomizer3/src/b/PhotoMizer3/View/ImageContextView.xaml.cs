@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SelectionPolygon = Photomizer3.Selection.SelectionCanvas;
 using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using ConvertJobViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
 using PhotoMizer3.ViewModel;
 
 namespace PhotoMizer3.View
