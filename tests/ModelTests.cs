@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -6,6 +7,7 @@ using System.Runtime.Serialization;
 using Xunit;
 using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
 using IP2ViewModel;
+using LORRONIX.ImageProcessor2.Interop;
 using P = PhotoMizer3.Utils.ProfileLoader;
 
 namespace PhotoMizer3.Tests
@@ -79,6 +81,42 @@ namespace PhotoMizer3.Tests
                 + "</red_eye_removal>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
             Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
         }
+
+        [Fact]
+        public void EveryModuleTogetherGivesWellFormedXml()
+        {
+            var job = NewJob(out var images);
+            job.ArtefactsValue = 40;
+            job.ArtefactsBlendingIntensity = 70;
+            job.ArtefactsIsEnabled = true;
+            job.RepairIsEnabled = true;
+            job.AutoColorIsEnabled = true;
+            job.HDRIsEnabled = true;
+            job.OptimizeIsEnabled = true;
+            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 1, Y = 2, RadiusX = 3, RadiusY = 4 });
+            job.RedEyesIsEnabled = true;
+            job.TiltShiftIsTechnicalEnabled = true;
+            job.NegativeIsEnabled = true;
+            job.InvertNegativeIsEnabled = true;
+            job.SetCut(1, 2, 3, 4);
+            job.ResizeTechnicalIsEnabled = true;
+            job.ResizeScaleWidth = 50;
+            job.IsResizeEnabled = true;
+            job.RotateValue = 180;
+            job.RotateIsEnabled = true;
+            job.SelectedBlackWhiteEffect = job.BlackWhiteEffects[0];
+            job.IsBlackWhiteEffectEnabled = true;
+            job.SelectedAnalogEffect = job.AnalogEffects[0];
+            job.IsAnalogEffectEnabled = true;
+            job.SelectedDistortionEffect = job.DistortionEffects[1];
+            job.IsDistortionEffectEnabled = true;
+            job.SelectedBorder = job.Borders[0];
+            job.BordersIsEnabled = true;
+
+            var transforms = System.Xml.Linq.XDocument.Parse(images.CurrentXmlProfile).Root.Elements().Single().Elements().Select(e => e.Name.LocalName);
+            Assert.Equal(new[] { "noise_removal", "auto_enhancement", "auto_enhancement", "red_eye_removal", "tilt_shift", "invert_negative",
+                "crop_to_rectangle", "zoom", "rotate", "kodakplusx125", "agfaoptima", "grain_fat" }, transforms);
+        }
     }
 
     public class ImageListTests
@@ -95,6 +133,45 @@ namespace PhotoMizer3.Tests
             Assert.True(Matches(@"C:\Pictures\raw\img_0001.cr2"));
             Assert.False(Matches(@"C:\Pictures\notes.txt"));
             Assert.False(Matches(@"C:\Pictures\holiday.jpg.bak"));
+        }
+    }
+
+    public class ImageMetadataTests
+    {
+        private class Metadata : IImageMetadata
+        {
+            public void GetAllData(IMetadataVisitor visitor)
+            {
+                visitor.VisitDateTime("System.Photo.DateTaken", 2014, 7, 13, 21, 0, 5);
+                visitor.VisitString("System.Photo.CameraModel", "EOS 600D");
+                visitor.VisitUInt32("System.Image.HorizontalSize", 5184);
+                visitor.VisitUInt32("System.Image.VerticalSize", 3456);
+                visitor.VisitString("System.Photo.Orientation", "1");
+            }
+            public void GetValue(string key, IMetadataVisitor visitor) { }
+            public void RemoveValue(string key) { }
+            public bool ContainsValue(string key) { return false; }
+            public IMetadataVisitor SetData() { return null; }
+            public uint CountData() { return 5; }
+            public void RemoveAll() { }
+            public IImageMetadata Clone() { return this; }
+        }
+
+        [Fact]
+        public void MetadataOfTheEngineFillsTheImagesDetails()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[2048]);
+            var image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { File = new System.Uri(file) };
+            image.MetaData = new Metadata();
+            Assert.Equal(new System.DateTime(2014, 7, 13, 21, 0, 5), image.MetaCaptured);
+            Assert.Equal("EOS 600D", image.MetaCamera);
+            Assert.Equal(5184u, image.MetaWidth);
+            Assert.Equal(3456u, image.MetaHeight);
+            Assert.Equal("5184 x 3456", image.MetaResolutionString);
+            Assert.Equal(2048L, image.MetaSize);
+            Assert.Null(image.MetaGeoLatitude);
+            File.Delete(file);
         }
     }
 
