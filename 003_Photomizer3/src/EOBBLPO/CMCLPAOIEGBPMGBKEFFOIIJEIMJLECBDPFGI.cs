@@ -16,7 +16,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO {
                 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallEffectSettingsMethod(object e) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).IEFHHDECILPFJCKCJKJBKOLDBBEPDHHLGGCC();
+            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).UpdatePreview();
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

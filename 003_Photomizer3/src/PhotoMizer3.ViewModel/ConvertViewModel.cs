@@ -454,8 +454,9 @@ namespace PhotoMizer3.ViewModel
 
             if (sel.Thumbnail == null)
             {
-                this.ImagesViewModel.LoadThumbnails(new List<IP2ImageViewModel>() { sel });
-                this.ImagesViewModel.SetThumbnailsLoadedHandler(new ImageListViewModel.ThumbnailsLoadedHandler(this.OnThumbnailsLoaded));
+                this.ImagesViewModel.ExtractThumbnails(new List<IP2ImageViewModel>() { sel });
+                this.ImagesViewModel.ImagesLoaded -= this.OnThumbnailsLoaded;
+                this.ImagesViewModel.ImagesLoaded += new ImageListViewModel.ImagesProcessedHandler(this.OnThumbnailsLoaded);
             }
 
             if (sel.MetaSize != null)
@@ -892,7 +893,7 @@ namespace PhotoMizer3.ViewModel
             }
             else
             {
-                this.ImagesViewModel.LoadThumbnails(this.ImagesViewModel.Images);
+                this.ImagesViewModel.ExtractThumbnails(this.ImagesViewModel.Images);
             }
         }
 

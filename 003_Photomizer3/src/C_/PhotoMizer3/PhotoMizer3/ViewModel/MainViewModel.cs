@@ -72,7 +72,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 			BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML = applicationAssembly = EMApplicationAssembly.Instance;
 			ImagesViewModel = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK();
 			ImagesViewModel.InputDir = Settings.Default.DefaultInputDir;
-			ConvertJobViewModel = new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN();
+			ConvertJobViewModel = new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(ImagesViewModel);
 			BlackWhiteEffects = CreateEffectItems(ConvertJobViewModel.BlackWhiteEffects);
 			AnalogEffects = CreateEffectItems(ConvertJobViewModel.AnalogEffects);
 			DistortionEffects = CreateEffectItems(ConvertJobViewModel.DistortionEffects);
@@ -85,7 +85,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 
 			ImagesViewModel.AddItemListHandler(OnImagesLoading);
 			ImagesViewModel.RequestToAnalyse += OnImageLoadProgress;
-			ImagesViewModel.AddItemListChangedHandler(OnImagesLoaded);
+			ImagesViewModel.ImagesLoaded += OnImagesLoaded;
 			ImagesViewModel.ImagesCollectionChanged += OnImagesLoadFailed;
 			ImagesViewModel.ImageProcessed += OnImageError;
 			ImagesViewModel.ShowMessage += OnShowMessage;
