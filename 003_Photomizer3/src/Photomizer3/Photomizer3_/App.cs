@@ -219,6 +219,7 @@ namespace PhotoMizer3
                 Application.Current.Shutdown();
                 return;
             }
+            AppHelper.Instance.SetTracing(SourceLevels.Error, null);
             base.OnStartup(e);
         }
 
