@@ -85,15 +85,15 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 				string cb = SettingsViewModel.ExtendFilenameString;
 				if (cb != null && cb.Length > 0)
 				{
-					for (; System.IO.File.Exists(new StringBuilder().Append(x.LocalPath).Append(cb).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString()); cb += SettingsViewModel.ExtendFilenameString)
+					for (; System.IO.File.Exists(new StringBuilder().Append(x.LocalPath).Append(cb).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString()); cb += SettingsViewModel.ExtendFilenameString)
 					{
 					}
-					@as = new StringBuilder().Append(x.LocalPath).Append(cb).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString();
+					@as = new StringBuilder().Append(x.LocalPath).Append(cb).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
 				}
 			}
 			else
 			{
-				@as = new StringBuilder().Append(x.LocalPath).Append("").Append(ImagesViewModel.TargetFileFormatString).ToString();
+				@as = new StringBuilder().Append(x.LocalPath).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
 				if (System.IO.File.Exists(@as) && SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.AUTO_NUMERIC)
 				{
 					@as = EMPath.GetUniqueFilePath(@as);
