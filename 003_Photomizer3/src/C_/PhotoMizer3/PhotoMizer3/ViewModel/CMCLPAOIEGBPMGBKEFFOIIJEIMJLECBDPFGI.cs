@@ -221,6 +221,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 					}
 				}
 				MessagingCenter.Instance.EditMode = value;
+				PhotoMizer3.Properties.Settings.Default.SettingsEditMode = value;
 				OnPropertyChanged("EditModeString");
 				OnPropertyChanged("EditMode");
 			}
