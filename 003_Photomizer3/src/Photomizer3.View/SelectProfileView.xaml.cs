@@ -136,9 +136,6 @@ namespace Photomizer3.View
             if (str.Length <= 0)
                 return;
 
-            if (ProfileLoader.Instance.ProfileExists(str))
-                return;
-
             //Save!
             String strProfileName = str;
             ProfileLoader.PROFILE_ELEMENT_CONTAINER e1 = getActiveProfile();
@@ -178,6 +175,7 @@ namespace Photomizer3.View
 
             //RED_EYES
             red_eyes.Enabled = MainVM.ModulesViewModel.IsRedEyesEnabled;
+            red_eyes.Strength = MainVM.ConvertJobViewModel.RedEyesIntensity;
             container.Elements.Add(red_eyes);
 
             //REPAIR

@@ -551,8 +551,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Save(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image)
 		{
-			CurrentImage = image;
-			ExecuteSaveFile(null);
+			SetCurrentOperation(new ThumbnailLoader(this, image));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

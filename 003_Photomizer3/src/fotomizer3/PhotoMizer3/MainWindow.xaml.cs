@@ -624,7 +624,7 @@ namespace PhotoMizer3
             // Save
             if (Keyboard.IsKeyDown(Key.LeftCtrl) && Keyboard.IsKeyDown(Key.S))
             {
-                if (IsSavingAllowed(1, true))
+                if (IsSavingAllowed(1, true) && vm.ImagesViewModel.SaveFileCommand.CanExecute(null))
                     vm.ImagesViewModel.SaveFileCommand.Execute(null);
                 return;
             }

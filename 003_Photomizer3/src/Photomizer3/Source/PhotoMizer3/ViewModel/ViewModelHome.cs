@@ -86,6 +86,9 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
         {
             set
             {
+                if ((string)FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG == value)
+                    return;
+
                 FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG = value;
                 ProfileLoader.PROFILE_ELEMENT_CONTAINER profile = String.IsNullOrWhiteSpace(value) ? null : ProfileLoader.Instance.LoadProfile(value);
                 if (profile != null)

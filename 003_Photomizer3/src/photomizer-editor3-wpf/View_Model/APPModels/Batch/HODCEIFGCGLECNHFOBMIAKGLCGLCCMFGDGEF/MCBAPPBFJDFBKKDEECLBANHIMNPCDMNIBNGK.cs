@@ -292,6 +292,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
           image=(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)enumerator.Current;
           if(IsImageChecked((object)image))
           {
+            image.KeepOutputSubdirectorys=GetKeepOutputSubdirectories(GetSettings());
             images.Add(image);
           }
         }
