@@ -1116,11 +1116,13 @@ namespace PhotoMizer3.ViewModel
         }
 
         /// <summary>
-        /// Shows the processing state of the preview of the selected image.
+        /// Shows the processing state of the preview of the selected image; a loaded image gets its preview with the job's settings.
         /// </summary>
         public void RenderPreview(bool isProcessing)
         {
             this.IsProcessing = isProcessing;
+            if (!isProcessing)
+                this.MainVM.ConvertJobViewModel.UpdatePreview();
         }
 
         /// <summary>
