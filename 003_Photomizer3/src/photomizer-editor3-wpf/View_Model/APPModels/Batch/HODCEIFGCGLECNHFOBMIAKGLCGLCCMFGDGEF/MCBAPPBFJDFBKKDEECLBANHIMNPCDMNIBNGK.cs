@@ -161,6 +161,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       }
       frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
       images=new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+      CurrentImage.KeepOutputSubdirectorys=GetKeepOutputSubdirectories(GetSettings());
       images.Add(CurrentImage);
       SetCurrentOperation(new PhotomizerQuickPrint.PrintBatchProcessor(this,IP2ViewModel.IP2BatchType.SAVING,images,frameJob,new System.Uri(SaveDir),TargetFileFormat));
     }
