@@ -64,7 +64,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionStarted(object sender)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImagesAdded(items);
+            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnItemList(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
