@@ -1116,11 +1116,13 @@ namespace PhotoMizer3.ViewModel
         }
 
         /// <summary>
-        /// Shows the processing state of the preview of the selected image.
+        /// Shows the processing state of the preview of the selected image; once the image is loaded, its preview is rendered.
         /// </summary>
         public void RenderPreview(bool isProcessing)
         {
             this.IsProcessing = isProcessing;
+            if (!isProcessing)
+                this.MainVM.ConvertJobViewModel.UpdatePreview();
         }
 
         /// <summary>
