@@ -418,13 +418,15 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		/// <summary>
-		/// The selected image gets its frame and bitmap (the list's items hold only thumbnails and metadata).
+		/// The selected image gets its frame and bitmap (the list's items hold only thumbnails and metadata); one loaded already (webcam) without a preview gets it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LoadCurrentImage(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string path)
 		{
 			if (image.Frame == null)
 				SetCurrentOperation(new ThumbnailLoader(this, image));
+			else if (image.PreviewBitmap == null)
+				JobViewModel.UpdatePreview();
 		}
 
 		public IBackgroundThreadManager BackgroundThreadManager
