@@ -196,11 +196,12 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 					printCommand = new StandardCommand(param =>
 					{
 						PrintDialog dialog = new PrintDialog();
-						if (ImagesViewModel.CurrentImage == null || dialog.ShowDialog() != true)
+						System.Windows.Controls.Image preview = ((PhotoMizer3.MainWindow)Application.Current.MainWindow).GetPreviewImage();
+						if (preview.Source == null || dialog.ShowDialog() != true)
 						{
 							return;
 						}
-						System.Drawing.Image image = PhotoMizer3.MainWindow.ConvertWpfImageToImage(((PhotoMizer3.MainWindow)Application.Current.MainWindow).GetPreviewImage());
+						System.Drawing.Image image = PhotoMizer3.MainWindow.ConvertWpfImageToImage(preview);
 						System.Drawing.Printing.PrintDocument document = new System.Drawing.Printing.PrintDocument();
 						document.PrinterSettings.PrinterName = dialog.PrintQueue.FullName;
 						document.PrintPage += (sender, e) => e.Graphics.DrawImage(image, e.MarginBounds);
