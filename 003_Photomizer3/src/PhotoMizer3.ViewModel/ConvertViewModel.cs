@@ -1097,6 +1097,7 @@ namespace PhotoMizer3.ViewModel
                     str3 = str3 + str + "," + str2;
                     Process process = new Process();
                     process.StartInfo.FileName = str3;
+                    process.StartInfo.UseShellExecute = true;
                     try
                     {
                         process.Start();
