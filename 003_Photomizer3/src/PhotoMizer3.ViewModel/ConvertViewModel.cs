@@ -1097,6 +1097,7 @@ namespace PhotoMizer3.ViewModel
                     str3 = str3 + str + "," + str2;
                     Process process = new Process();
                     process.StartInfo.FileName = str3;
+                    process.StartInfo.UseShellExecute = true;
                     try
                     {
                         process.Start();
@@ -1116,7 +1117,7 @@ namespace PhotoMizer3.ViewModel
         }
 
         /// <summary>
-        /// Shows the processing state of the preview of the selected image; a loaded image gets its preview with the job's settings.
+        /// Shows the processing state of the preview of the selected image; once the image is loaded, its preview is rendered.
         /// </summary>
         public void RenderPreview(bool isProcessing)
         {
