@@ -181,6 +181,7 @@ namespace PhotoMizer3.ViewModel
                     this.MainVM.ImagesViewModel.TargetFileFormat = ImageFileFormat.Jpeg_xr;
                 }
                 Settings.Default.SettingsOutputFormat = value;
+                this.MainVM.ImagesViewModel.CompressionRatio = (float)(this.SelectedQuality / 100.0);
                 this.OnPropertyChanged("SelectedOutputFormatIndex");
                 this.OnPropertyChanged("IsJpegFormatSelected");
                 this.OnPropertyChanged("SelectedQuality");
