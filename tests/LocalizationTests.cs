@@ -45,5 +45,18 @@ namespace PhotoMizer3.Tests
             Assert.Equal(keys[0], keys[1]);
             Assert.Contains("#your_email_is_invalid", keys[0]);
         }
+
+        // EffectViewModel.EffectName looks up STR 20402 + the effect's name; the registration dialog looks up its texts by key.
+        [Fact]
+        public void EffectNamesAndRegistrationTextsAreInBothLanguages()
+        {
+            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Translations"), "PhotoMizer3*.resources"))
+            {
+                HashSet<string> keys = new HashSet<string>(XDocument.Load(file).Root.Descendants().Select(e => XmlConvert.DecodeName(e.Name.LocalName)));
+                foreach (string effect in Enum.GetNames(typeof(IP2ViewModel.IP2EFFECTS)))
+                    Assert.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(20402) + effect, keys);
+                Assert.Superset(new HashSet<string> { "InvalidKeyText", "FullKeyStoredSuccessful", "CloseRegister", "285", "286" }, keys);
+            }
+        }
     }
 }

@@ -169,7 +169,7 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
             { 20234, "OpenFileDialog_ImageFileFilter" },
             { 20348, "EffectName" },
             { 20372, "EffectCommand" },
-            { 20402, "EFFECTS_" },
+            { 20402, "Effects_IP2EFFECTS_" },
             { 20444, "<kodakplusx125/>" },
             { 20480, "<agfaapx100/>" },
             { 20510, "<kodakpanatomx/>" },
