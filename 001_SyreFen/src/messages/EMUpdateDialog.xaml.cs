@@ -60,7 +60,7 @@ namespace Ralbevel.ApplicationAssembly
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ralbevel.ApplicationAssembly.dll.config"));
-                productVersion = xmlDocument.DocumentElement.SelectSingleNode("//ProductRevision").Value;
+                productVersion = xmlDocument.DocumentElement.SelectSingleNode("//ProductRevision").InnerText;
             }
             catch
             {
@@ -252,7 +252,7 @@ namespace Ralbevel.ApplicationAssembly
             {
                 System.Xml.XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(configFile);
-                currentVersionString = xmlDocument.DocumentElement.SelectSingleNode("//ProductRevision").Value;
+                currentVersionString = xmlDocument.DocumentElement.SelectSingleNode("//ProductRevision").InnerText;
             }
             catch
             {
