@@ -1097,6 +1097,7 @@ namespace PhotoMizer3.ViewModel
                     str3 = str3 + str + "," + str2;
                     Process process = new Process();
                     process.StartInfo.FileName = str3;
+                    process.StartInfo.UseShellExecute = true;
                     try
                     {
                         process.Start();
@@ -1116,11 +1117,13 @@ namespace PhotoMizer3.ViewModel
         }
 
         /// <summary>
-        /// Shows the processing state of the preview of the selected image.
+        /// Shows the processing state of the preview of the selected image; once the image is loaded, its preview is rendered.
         /// </summary>
         public void RenderPreview(bool isProcessing)
         {
             this.IsProcessing = isProcessing;
+            if (!isProcessing)
+                this.MainVM.ConvertJobViewModel.UpdatePreview();
         }
 
         /// <summary>
