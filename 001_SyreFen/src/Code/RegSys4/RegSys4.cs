@@ -1724,7 +1724,7 @@ namespace Ralbevel.Registration.RegSys4
             Expired = FREE_TRIAL_EXPIRED,
             LICENSED = FULL,
             RunningReal = FULL,
-            NOT_FORTRIAL = PURE_FEATURE,
+            NOT_FORTRIAL = FREE_DEMO, // the demo with limited runs: after a save with its counted modules the runs MainWindow.IsSavingAllowed reads go down
         }
 
         /// <summary>
