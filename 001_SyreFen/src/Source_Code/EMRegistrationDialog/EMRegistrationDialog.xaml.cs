@@ -16,13 +16,17 @@ namespace Ralbevel.ApplicationAssembly
         // licence data of the older registration models (valid-from/to dates); no file of the repo has its type or fills it
         private dynamic productData = null;
 
+        // the dialog's registration model and licence object (RegSys4 for Version4) under the names this piece uses
+        private EMREGSYSMODEL registrationModel { get { return _eREGSYSMODEL; } }
+        private object registrationData { get { return RegSys4.RegSys4.Instance; } }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void RefreshRegistrationDialog()
         {
             #region RegSys
-            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4)
+            if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion4)
             {
-                if (RegSys4.RegSys4.Instance == null)
+                if (registrationData == null)
                 {
                     btnBuyFullVersion.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
@@ -35,7 +39,7 @@ namespace Ralbevel.ApplicationAssembly
                     return;
                 }
 
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() != RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() != RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
                 {
                     btnBuyFullVersion.Visibility = Visibility.Visible;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -46,7 +50,7 @@ namespace Ralbevel.ApplicationAssembly
                 {
                     btnBuyFullVersion.Visibility = Visibility.Visible;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
                 {
                     // Subscription license is expired
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
@@ -62,7 +66,7 @@ namespace Ralbevel.ApplicationAssembly
 
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PRESS_EXPIRED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PRESS_EXPIRED)
                 {
                     // License is not valid for this EaziColor version
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
@@ -74,14 +78,14 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
                 {
                     RegisterHeaderText.Text = TranslationManager.Instance.GetString("DialogFreeTrial").ToString();
                     btnStartFullVersion.Visibility = Visibility.Visible;
 
-                    if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion4)
+                    if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion4)
                     {
-                        Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                        Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                         if (runtimeDays != null)
                         {
                             txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeTrial");
@@ -97,7 +101,7 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -108,10 +112,10 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
-                    Nullable<DateTime> expire = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
+                    Nullable<DateTime> expire = ((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
                     if (expire != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
@@ -123,7 +127,7 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -135,11 +139,11 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
                 {
                     
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -157,7 +161,7 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -169,7 +173,7 @@ namespace Ralbevel.ApplicationAssembly
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
                     DateTime beginDate = DateTime.Now, endDate = DateTime.Now;
                     if(productData != null)
@@ -188,15 +192,15 @@ namespace Ralbevel.ApplicationAssembly
                     else
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
 
-                    if(((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
+                    if(((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
                     else
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString();
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString();
 
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
                 {
                     // License ist abgelaufen !!!!
                     btnBuyFullVersion.Visibility = Visibility.Visible;
@@ -209,41 +213,41 @@ namespace Ralbevel.ApplicationAssembly
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseExpired"));
 
-                    if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
+                    if (((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
                     else
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString();
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString();
 
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnStartFullVersion.Visibility = Visibility.Collapsed;
 
-                        if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
-                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString());
+                        if (((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString());
                         else
-                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString());
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString());
                     }
                     else
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                         btnStartDemoVersion.Visibility = Visibility.Visible;
                     }
-                    if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
+                    if (((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
                     else
-                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString();
+                        txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString();
 
                     panelDate.Visibility = Visibility.Collapsed;
                     return;
                 }
-                if ((int)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
+                if ((int)((RegSys4.RegSys4)registrationData).GetApplicationState() == 0)
                 {
                     // Unregistered version
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");//Unregistriert
@@ -270,7 +274,7 @@ namespace Ralbevel.ApplicationAssembly
 
             #region legacy RegSys1
             // Old regsys system
-            if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion1)
+            if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion1)
             {
                 int? runtimeDays;
 
@@ -420,9 +424,9 @@ namespace Ralbevel.ApplicationAssembly
             #endregion
 
             #region legacy RegSys3
-            else if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelVersion3)
+            else if (registrationModel == EMREGSYSMODEL.EMRegSysModelVersion3)
             {
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
 
@@ -437,10 +441,10 @@ namespace Ralbevel.ApplicationAssembly
                     else
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
 
-                    txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString();
+                    txtKeyExpireDate.Text = ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString();
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
                 {
                     panelDate.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -448,7 +452,7 @@ namespace Ralbevel.ApplicationAssembly
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
 
                     Nullable<int> days;
-                    days = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    days = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (((Nullable<int>)days).HasValue && ((int)days > 0))
                     {
                         DateTime expDate = DateTime.Now.AddDays((int)days);
@@ -459,10 +463,10 @@ namespace Ralbevel.ApplicationAssembly
                     else
                         btnStartFullVersion.Visibility = Visibility.Visible;
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
-                    DateTime? expire = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
+                    DateTime? expire = ((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
                     if (expire != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)expire).ToShortDateString());
@@ -473,14 +477,14 @@ namespace Ralbevel.ApplicationAssembly
                     }
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
                 {
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     btnGetDemoLicense.Visibility = Visibility.Collapsed;
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
 
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
@@ -496,7 +500,7 @@ namespace Ralbevel.ApplicationAssembly
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if ((int)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == 0)
+                else if ((int)((RegSys4.RegSys4)registrationData).GetApplicationState() == 0)
                 {
                     // Unregistered version
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
@@ -508,7 +512,7 @@ namespace Ralbevel.ApplicationAssembly
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                 }
 
-                else if ((int)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == 1)
+                else if ((int)((RegSys4.RegSys4)registrationData).GetApplicationState() == 1)
                 {
                     // Teilversionen
                     btnGetFreeLicense.Visibility = Visibility.Collapsed;
@@ -524,19 +528,19 @@ namespace Ralbevel.ApplicationAssembly
             #endregion
 
             #region RegSys4
-            else if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
+            else if (registrationModel == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
             {
                 btnGetDemoLicense.Visibility = Visibility.Collapsed;
 
-                if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
+                if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLictenseTypeSubscription");
 
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if(runtimeDays != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidForDays"), runtimeDays);
-                        DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate();
+                        DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate();
                         txtKeyExpireDate.Text = endDate.ToShortDateString();
                     }
                     else
@@ -546,7 +550,7 @@ namespace Ralbevel.ApplicationAssembly
                         btnStartDemoVersion.Visibility = Visibility.Visible;
                     }
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.SUBSCRIPTION_EXPIRED)
                 {
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseSubscriptionNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
@@ -555,20 +559,20 @@ namespace Ralbevel.ApplicationAssembly
                     btnBuyFullVersion.Visibility = Visibility.Visible;
 
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLictenseTypeSubscription");
-                    DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate();
+                    DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate();
                     txtKeyExpireDate.Text = endDate.ToShortDateString();
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
 
                     if (runtimeDays != null)
                     {
-                        if(((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate() != null)
-                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate()).ToShortDateString());
+                        if(((RegSys4.RegSys4)registrationData).GetLicenseEndDate() != null)
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), ((DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate()).ToShortDateString());
                         else
-                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLictenseTypeSubscription"), ((DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetSubscriptionEndDate()).ToShortDateString());
+                            txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLictenseTypeSubscription"), ((DateTime)((RegSys4.RegSys4)registrationData).GetSubscriptionEndDate()).ToShortDateString());
 
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
@@ -582,7 +586,7 @@ namespace Ralbevel.ApplicationAssembly
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FULL_EXPIRED)
                 {
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
@@ -591,16 +595,16 @@ namespace Ralbevel.ApplicationAssembly
                     btnBuyFullVersion.Visibility = Visibility.Visible;
 
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
-                    DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
+                    DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
                     txtKeyExpireDate.Text = endDate.ToShortDateString();
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
-                        DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
+                        DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDate.ToShortDateString());
                     }
                     else
@@ -610,7 +614,7 @@ namespace Ralbevel.ApplicationAssembly
                     }
 
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_TRIAL_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -621,17 +625,17 @@ namespace Ralbevel.ApplicationAssembly
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeFreeDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidFor30Days"), runtimeDays);
                         DateTime today = DateTime.Now;
                         DateTime endDate = today.AddDays((int)runtimeDays);
 
-                        if (_eREGSYSMODEL == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
+                        if (registrationModel == EMREGSYSMODEL.EMRegSysModelSerialWithDuration)
                         {
                             btnGetFreeLicense.Visibility = Visibility.Collapsed;
                             txtKeyExpireDate.Text = endDate.ToShortDateString();
@@ -655,7 +659,7 @@ namespace Ralbevel.ApplicationAssembly
                         btnGetFreeLicense.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.FREE_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -666,10 +670,10 @@ namespace Ralbevel.ApplicationAssembly
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseFreeDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO)
                 {
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseTypeRegisteredDemo");
-                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetRemainingRuntimeDays();
+                    Nullable<int> runtimeDays = ((RegSys4.RegSys4)registrationData).GetRemainingRuntimeDays();
                     if (runtimeDays != null)
                     {
                         btnGetDemoLicense.Visibility = Visibility.Collapsed;
@@ -686,7 +690,7 @@ namespace Ralbevel.ApplicationAssembly
                         panelDate.Visibility = Visibility.Collapsed;
                     }
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.REGISTERED_DEMO_EXPIRED)
                 {
                     btnStartDemoVersion.Visibility = Visibility.Collapsed;
                     btnStartFullVersion.Visibility = Visibility.Collapsed;
@@ -697,10 +701,10 @@ namespace Ralbevel.ApplicationAssembly
                     txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseRegisteredDemoNotValidForCurrentVersion"));
                     panelDate.Visibility = Visibility.Collapsed;
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.PREACTIVATED)
                 {
-                    DateTime beginDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseStartDate();
-                    DateTime endDate = (DateTime)((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetLicenseEndDate();
+                    DateTime beginDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseStartDate();
+                    DateTime endDate = (DateTime)((RegSys4.RegSys4)registrationData).GetLicenseEndDate();
 
                     int runtime = (int)(endDate - beginDate).TotalDays;
 
@@ -710,7 +714,7 @@ namespace Ralbevel.ApplicationAssembly
                     else
                         txtRegisterStatus.Text = String.Format(TranslationManager.Instance.GetString("DialogLicenseValidTill"), endDateTemp.ToShortDateString());
                 }
-                else if (((RegSys4.RegSys4)RegSys4.RegSys4.Instance).GetApplicationState() == RegSys4.RegSys4.ApplicationState.UNKOWN)
+                else if (((RegSys4.RegSys4)registrationData).GetApplicationState() == RegSys4.RegSys4.ApplicationState.UNKOWN)
                 {
                     // Unregistered version
                     txtLICENSEType.Text = TranslationManager.Instance.GetString("DialogLicenseType1");
