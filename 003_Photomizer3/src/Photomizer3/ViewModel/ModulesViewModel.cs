@@ -28,15 +28,7 @@ namespace PhotoMizer3.ViewModel
         }
 
         /// <summary>
-        /// While the main window initializes, enabling an unlicensed module does not open the licence overview.
-        /// </summary>
-        public void SetInitializing(bool initializing)
-        {
-            suppressLicenseOverview = initializing;
-        }
-
-        /// <summary>
-        /// The module whose settings the user changed last (shown in the edit mode hint).
+        /// Handed to updateEditModeString when a module changes; the edit mode hint is built from the edit mode alone.
         /// </summary>
         public string ActiveModule { get; set; }
 
@@ -61,26 +53,6 @@ namespace PhotoMizer3.ViewModel
             {
                 ResetMaximumAvailableModulesEnabled();
             }
-        }
-
-        public void ExecuteFirstMenuAction()
-        {
-            CollapseAllModules();
-        }
-
-        public void ExecuteSecondMenuAction()
-        {
-            ExpandAllModules();
-        }
-
-        public void ExecuteThirdMenuAction()
-        {
-            ExpandEnabledModules();
-        }
-
-        public void ExecuteFourthMenuAction()
-        {
-            DisableAllModules();
         }
 
         bool suppressLicenseOverview;

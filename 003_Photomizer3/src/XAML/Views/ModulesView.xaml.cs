@@ -143,25 +143,25 @@ namespace PhotoMizer3.View
         private void FirstMenuItem_Click(object sender, RoutedEventArgs e)
         {
             ModulesViewModel viewModel = (ModulesViewModel)DataContext;
-            viewModel.ExecuteFirstMenuAction();
+            viewModel.CollapseAllModules();
         }
 
         private void SecondMenuItem_Click(object sender, RoutedEventArgs e)
         {
             ModulesViewModel viewModel = (ModulesViewModel)DataContext;
-            viewModel.ExecuteSecondMenuAction();
+            viewModel.ExpandAllModules();
         }
 
         private void ThirdMenuItem_Click(object sender, RoutedEventArgs e)
         {
             ModulesViewModel viewModel = (ModulesViewModel)DataContext;
-            viewModel.ExecuteThirdMenuAction();
+            viewModel.ExpandEnabledModules();
         }
 
         private void FourthMenuItem_Click(object sender, RoutedEventArgs e)
         {
             ModulesViewModel viewModel = (ModulesViewModel)DataContext;
-            viewModel.ExecuteFourthMenuAction();
+            viewModel.DisableAllModules();
         }
 
         private void Grid_FocusableChanged(object sender, DependencyPropertyChangedEventArgs e)

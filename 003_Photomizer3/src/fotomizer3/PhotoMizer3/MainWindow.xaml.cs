@@ -263,7 +263,7 @@ namespace PhotoMizer3
         private void MainWindow_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             CommonApplicationViewModel vm = (CommonApplicationViewModel)this.DataContext;
-            vm.ModulesViewModel.SetInitializing(true);
+            vm.ModulesViewModel.SuppressLicenseOverview = true;
             vm.Initialize();
 
             // Check Licence
@@ -293,7 +293,7 @@ namespace PhotoMizer3
                 this.WindowState = WindowState.Maximized;
             }
 
-            vm.ModulesViewModel.SetInitializing(false);
+            vm.ModulesViewModel.SuppressLicenseOverview = false;
         }
 
         /// <summary>
