@@ -22,23 +22,30 @@ namespace Ralbevel.ApplicationAssembly
         private void txtKey_Paste(object sender, RoutedEventArgs e)
         {
             IDataObject clipboardData = Clipboard.GetDataObject();
-            if (clipboardData == null || !clipboardData.GetDataPresent(DataFormats.Text))
+            if (clipboardData != null && clipboardData.GetDataPresent(DataFormats.Text))
             {
-                return;
+                FillKeyFields(clipboardData.GetData(DataFormats.Text).ToString());
+            }
+        }
+
+        /// <summary>
+        /// Fills the five key fields from the first licence key (6-character groups, 34 characters) in text; false when it holds none.
+        /// </summary>
+        private bool FillKeyFields(string text)
+        {
+            string keyText = Regex.Match(text, "[A-Z0-9]{6}(-[A-Z0-9]{6}){4}", RegexOptions.IgnoreCase).Value.ToUpper();
+            if (String.IsNullOrEmpty(keyText) || keyText.Length != 34)
+            {
+                return false;
             }
 
-            string key = Regex.Match(clipboardData.GetData(DataFormats.Text).ToString(), "[A-Z0-9]{6}(-[A-Z0-9]{6}){4}", RegexOptions.IgnoreCase).Value.ToUpper();
-            if (string.IsNullOrEmpty(key) || key.Length != 34)
-            {
-                return;
-            }
-
-            string[] keyParts = key.Split('-');
-            txtKey1.Text = keyParts[0];
-            txtKey2.Text = keyParts[1];
-            txtKey3.Text = keyParts[2];
-            txtKey4.Text = keyParts[3];
-            txtKey5.Text = keyParts[4];
+            string[] keyParts = keyText.Split('-');
+            this.txtKey1.Text = keyParts[0];
+            this.txtKey2.Text = keyParts[1];
+            this.txtKey3.Text = keyParts[2];
+            this.txtKey4.Text = keyParts[3];
+            this.txtKey5.Text = keyParts[4];
+            return true;
         }
 
         private void txtKey_Update(object sender, RoutedEventArgs e)

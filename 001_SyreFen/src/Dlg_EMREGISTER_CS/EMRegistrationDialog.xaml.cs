@@ -85,35 +85,19 @@ namespace Ralbevel.ApplicationAssembly
 
             _isStartupRegistration = IsStartupRegistration();
 
-			if(serial != null && serial.Length > 0)
+			if(serial != null && serial.Length > 0 && FillKeyFields(serial))
 			{
-				string keyText = Regex.Match(serial, "[A-Z0-9]{6}(-[A-Z0-9]{6}){4}", RegexOptions.IgnoreCase).Value.ToUpper();
+				this.OnEnterLicenseKeyClick(btnEnterLicenseKey, null);
 
-				if(!String.IsNullOrEmpty(keyText) && keyText.Length == 34)
-				{
-					string[] keyParts = keyText.Split('-');
+				this.RegisterHeaderText.Text = TranslationManager.Instance.GetString("LICENSE_KEY_HEADER");
 
-					if (keyParts.Length == 5)
-					{
-						this.txtKey1.Text = keyParts[0];
-						this.txtKey2.Text = keyParts[1];
-						this.txtKey3.Text = keyParts[2];
-						this.txtKey4.Text = keyParts[3];
-						this.txtKey5.Text = keyParts[4];
+				this.btnCopyFromClipboard.IsEnabled = false;
 
-						this.OnEnterLicenseKeyClick(btnEnterLicenseKey, null);
-
-						this.RegisterHeaderText.Text = TranslationManager.Instance.GetString("LICENSE_KEY_HEADER");
-
-						this.btnCopyFromClipboard.IsEnabled = false;
-
-						this.txtKey1.IsReadOnly = true;
-						this.txtKey2.IsReadOnly = true;
-						this.txtKey3.IsReadOnly = true;
-						this.txtKey4.IsReadOnly = true;
-						this.txtKey5.IsReadOnly = true;
-					}
-				}
+				this.txtKey1.IsReadOnly = true;
+				this.txtKey2.IsReadOnly = true;
+				this.txtKey3.IsReadOnly = true;
+				this.txtKey4.IsReadOnly = true;
+				this.txtKey5.IsReadOnly = true;
 			}
 
             addonsView.btnApply.Click += new RoutedEventHandler(btnApply_Click_AddonsView);
