@@ -1,14 +1,16 @@
-// Stand-in for WebCamCapture.CapPlayer, the webcam device control of the outside assembly WebCamCapture, which can't be had.
-// It finds no device: Devices stays empty, so CameraView shows "No WebCamera detected!" and closes.
+// Stand-in for WebCamCapture.CapPlayer, the webcam device control of the outside assembly WebCamCapture, which can't be had;
+// not the real device or control. It has one device, "Stand-in webcam", and SaveImage writes a blank 640x480 frame as a JPEG.
 using System;
 using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Controls;
 
 namespace WebCamCapture
 {
     public class CapPlayer : Control, IDisposable
     {
-        private readonly CapDevices devices = new CapDevices();
+        private readonly CapDevices devices = new CapDevices { "Stand-in webcam" };
 
         public CapDevices Devices
         {
@@ -17,7 +19,8 @@ namespace WebCamCapture
 
         public void SaveImage(string path)
         {
-            throw new NotSupportedException("No webcam device.");
+            using (Bitmap frame = new Bitmap(640, 480))
+                frame.Save(path, ImageFormat.Jpeg);
         }
 
         public void Dispose()
