@@ -115,12 +115,19 @@ namespace Ralbevel.ApplicationAssembly
         /// <returns>true: the application closes</returns>
         public bool CheckUpdateAsync()
         {
-            XElement product = XElement.Parse(RegSys4.Instance.GetUpdateInfoXML()).XPathSelectElement("Root/Product");
-            if (product == null || product.Element("GAV") == null || product.Element("Url") == null)
+            try
+            {
+                XElement product = XElement.Parse(RegSys4.Instance.GetUpdateInfoXML()).XPathSelectElement("Root/Product");
+                if (product == null || product.Element("GAV") == null || product.Element("Url") == null)
+                    return false;
+                if (!EMUpdateDialog.CompareVersions(AppHelper.Instance.SetupVersion, product.Element("GAV").Value) || !product.Element("Url").Value.IsValidUrl())
+                    return false;
+            }
+            catch (Exception ex)
+            {
+                AppHelper.Instance.Tracer.TraceInformation(ex.Message);
                 return false;
-            UpdateInfo updateInfo = new UpdateInfo(product.Element("GAV").Value, product.Element("Url").Value, (string)product.Element("Info"), AppHelper.Instance.SetupUpgradeCode);
-            if (!updateInfo.IsUpdateAvailable)
-                return false;
+            }
             ShowUpdateDialog();
             return false;
         }

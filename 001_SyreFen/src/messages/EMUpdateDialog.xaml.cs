@@ -307,7 +307,7 @@ namespace Ralbevel.ApplicationAssembly
             }
         }
 
-        bool CompareVersions(string currentVersion, string newVersion)
+        internal static bool CompareVersions(string currentVersion, string newVersion)
         {
             bool result = false;
 
@@ -342,7 +342,7 @@ namespace Ralbevel.ApplicationAssembly
             return result;
         }
 
-        void GetVersionNumbers(string version, out int major, out int minor, out int revision, out int build)
+        static void GetVersionNumbers(string version, out int major, out int minor, out int revision, out int build)
         {
             major = 0; minor = 0; revision = 0; build = 0;
             int counter = 1;
@@ -381,6 +381,7 @@ namespace Ralbevel.ApplicationAssembly
         {
             Process process = new Process();
             process.StartInfo.FileName = downloadFilePath;
+            process.StartInfo.UseShellExecute = true;
             try
             {
                 process.Start();
