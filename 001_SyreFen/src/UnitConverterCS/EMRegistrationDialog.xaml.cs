@@ -86,6 +86,10 @@ namespace Ralbevel.ApplicationAssembly {
             System.Diagnostics.Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
         }
 
+        private void btnMessageClick(object sender, RoutedEventArgs e) {
+            FillMessages();
+        }
+
         private void btnNews1Click(object sender, RoutedEventArgs e) {
             if (string.IsNullOrEmpty((string)btnNews1.Content))
                 return;
