@@ -136,6 +136,12 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
             ModulesViewModel.updateEditModeString(ModulesViewModel.ActiveModule);
         }
 
+        private void OnImagesChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "CurrentImage")
+                ExecuteCommand(GetSelectionChangedCommand(ConvertViewModel), GetCurrentImage(ImagesViewModel));
+        }
+
         private void OnImageError(object sender, ImageProcessingError error, LORRONIX.ImageProcessor2.SafeDispatcher dispatcher = null)
         {
             if((error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK == IP2ViewModel.IP2Error.LOADING_IMAGE))
