@@ -44,6 +44,19 @@ namespace PhotoMizer3.Tests
         }
 
         [Fact]
+        public void RepairOverItsSliderRangeGivesItsTransformAboveZero()
+        {
+            var job = NewJob(out _);
+            job.ArtefactsValue = job.ArtefactsMaxValue;
+            job.ArtefactsBlendingIntensity = job.ArtefactsMaxBlendingIntensity;
+            job.ArtefactsIsEnabled = true;
+            job.RepairIsEnabled = true;
+            Assert.Equal("<noise_removal artefacts_level=\"50\" blending_factor=\"1\" blocksize=\"7\" quality=\"normal\"/>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            job.ArtefactsValue = job.ArtefactsMinValue;
+            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+        }
+
+        [Fact]
         public void DisabledModulesBuildNothing()
         {
             var job = NewJob(out _);

@@ -146,6 +146,10 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 		{
 			SettingsViewModel.Initialize();
 			UpdateRegistrationState();
+			if (!Settings.Default.SettingsShowSplitView)
+			{
+				ConvertViewModel.ChangeModeToConvert();
+			}
 			if (!string.IsNullOrWhiteSpace(Settings.Default.SettingsDefaultPreset))
 			{
 				SelectedProfile = Settings.Default.SettingsDefaultPreset;

@@ -49,7 +49,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private int artefactsValue;
 
-		private int artefactsMaxValue;
+		private int artefactsMaxValue = 100;
 
 		private int artefactsMinValue;
 
@@ -57,7 +57,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private int artefactsMinBlendingIntensity;
 
-		private int artefactsMaxBlendingIntensity;
+		private int artefactsMaxBlendingIntensity = 100;
 
 		private bool repairOptimizeIsEnabled;
 
@@ -71,13 +71,13 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private int optimizeValue;
 
-		private int optimizeMaxValue;
+		private int optimizeMaxValue = 100;
 
 		private int optimizeMinValue;
 
 		private int colorValue;
 
-		private int colorMaxValue;
+		private int colorMaxValue = 100;
 
 		private int colorMinValue;
 
