@@ -68,7 +68,7 @@ namespace LORRONIX.ImageProcessor2
                             {
                                 var handler = FileItemCompleted_internal;
                                 if (handler != null)
-                                    handler(item_number, the_file.SourcePath, the_file.DestinationPath);
+                                    handler(item_number, the_file.SourcePath, aBadReceiver.m_DestinationPath);
                             }), null);
                         }
                         finally
@@ -200,7 +200,7 @@ namespace LORRONIX.ImageProcessor2
         {
             AsyncBatchProcessor m_Owner;
             Uri m_SourcePath;
-            Uri m_DestinationPath;
+            internal Uri m_DestinationPath;
             object m_Context;
             ImageFileFormat m_DestinationFormat;
             IImageMetadata m_FrameMetadata;
