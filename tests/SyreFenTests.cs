@@ -13,7 +13,7 @@ namespace PhotoMizer3.Tests
         [Fact]
         public void TracingOptionsAreReadFromTheCommandLine()
         {
-            var parser = new ParametersParser("PhotoMizer3.exe /LogFile=\"C:\\My Logs\\p3.log\" /loglevel=DEBUG /Broken=", false, '=');
+            var parser = new ParametersParser("\"C:\\Program Files\\Photomizer 3\\PhotoMizer3.exe\" /LogFile=\"C:\\My Logs\\p3.log\" /loglevel=DEBUG /Broken=", false, '=');
 
             Assert.True(parser.HasKeyAndValue("/LogFile"));
             Assert.Equal("C:\\My Logs\\p3.log", parser.GetFirstParameterOrDefault("/LogFile").Value);

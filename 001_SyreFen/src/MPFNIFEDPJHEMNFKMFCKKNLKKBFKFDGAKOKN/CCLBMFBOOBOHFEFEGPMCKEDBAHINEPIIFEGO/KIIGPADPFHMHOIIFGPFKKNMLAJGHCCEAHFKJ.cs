@@ -71,7 +71,7 @@ namespace CommandLineParsing
 		{
 			if (this.GetPrevious() == null)
 			{
-				return false;
+				return this.Value == '"';
 			}
 			if (this.Value == '"')
 			{
