@@ -86,6 +86,7 @@ namespace PhotoMizer3
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             MainWindow mainWindow;
+            string[] paths = Array.ConvertAll(e.Args, Path.GetFullPath);
             this.splashScreen = new SplashScreen("SplashScreen.png");
             this.splashScreen.Show(true, true);
 
@@ -98,7 +99,7 @@ namespace PhotoMizer3
             {
                 if (e.Args.Length != 0)
                 {
-                    singleInstance.PassArgumentsToFirstInstance(e.Args);
+                    singleInstance.PassArgumentsToFirstInstance(paths);
                 }
                 Environment.Exit(0);
             }
@@ -142,7 +143,7 @@ namespace PhotoMizer3
             }
             
             ArgumentsReceivedEventArgs argumentsReceivedEventArgs = new ArgumentsReceivedEventArgs();
-            argumentsReceivedEventArgs.Args = e.Args;
+            argumentsReceivedEventArgs.Args = paths;
             this.SingleInstance_ArgumentsReceived(this, argumentsReceivedEventArgs);
         }
 
