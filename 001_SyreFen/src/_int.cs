@@ -42,7 +42,6 @@ namespace Ralbevel.ApplicationAssembly
         public Encryption()
         {
             InitializeRuntime();
-            il( ( object ) this );
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -162,7 +161,7 @@ namespace Ralbevel.ApplicationAssembly
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime()
         {
-            GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PFEEADDKKPIECKHDMNFADEAKIKNDOABBKFAL();
+            GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
         }
 
     }

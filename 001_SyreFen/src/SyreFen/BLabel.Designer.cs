@@ -8,7 +8,6 @@ namespace NBOEHNDLKNDFEJGIMDEBCCJLEHCOANAIDNNL
         public KMIGBPLGJHAPFFOJNECCKPKDAFKMDJFCFDOH(string text)
         {
             Initialize();
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this);
             System.Text.RegularExpressions.Match match = (System.Text.RegularExpressions.Match)MatchText(text, GetString(10986));
             if (IsSuccess(match))
             {
@@ -19,7 +18,7 @@ namespace NBOEHNDLKNDFEJGIMDEBCCJLEHCOANAIDNNL
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void Initialize()
         {
-            GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PFEEADDKKPIECKHDMNFADEAKIKNDOABBKFAL();
+            GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

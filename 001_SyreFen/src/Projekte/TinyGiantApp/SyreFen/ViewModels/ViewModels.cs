@@ -1,5 +1,3 @@
-using SyreFen.ViewModels.EMCommands;
-
 namespace SyreFen.ViewModels
 {
     class ViewModels
@@ -9,7 +7,7 @@ namespace SyreFen.ViewModels
         /// </summary>
         public static object MainViewModel
         {
-            get { return EMApplicationViewModel.Instance; }
+            get { return JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI.MainVM; }
         }
     }
 }

@@ -88,7 +88,6 @@ namespace ProxyRuntime
             : base()
         {
             ProxyDelegateInitializer.Initialize();
-            ProxyDelegateInitializer.bta(this);
         }
 
 
