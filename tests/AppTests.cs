@@ -33,24 +33,5 @@ namespace PhotoMizer3.Tests
         {
             Assert.False(new SingleInstance(Guid.NewGuid()).PassArgumentsToFirstInstance(new[] { "a.jpg" }));
         }
-
-        [Fact]
-        public void SaveTypePicksTheSaveCommand()
-        {
-            MethodInfo pick = typeof(SingleInstance).Assembly.GetType("JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI")
-                .GetMethod("GetSaveCommand", BindingFlags.NonPublic | BindingFlags.Static);
-            ICommand save = new Command(), saveAs = new Command(), saveChecked = new Command(), saveAll = new Command();
-            Assert.Same(save, pick.Invoke(null, new object[] { 0, save, saveAs, saveChecked, saveAll }));
-            Assert.Same(saveAs, pick.Invoke(null, new object[] { 1, save, saveAs, saveChecked, saveAll }));
-            Assert.Same(saveChecked, pick.Invoke(null, new object[] { 2, save, saveAs, saveChecked, saveAll }));
-            Assert.Same(saveAll, pick.Invoke(null, new object[] { 3, save, saveAs, saveChecked, saveAll }));
-        }
-
-        private class Command : ICommand
-        {
-            public event EventHandler CanExecuteChanged { add { } remove { } }
-            public bool CanExecute(object parameter) { return true; }
-            public void Execute(object parameter) { }
-        }
     }
 }

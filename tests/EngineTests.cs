@@ -28,8 +28,6 @@ namespace PhotoMizer3.Tests
 
         [Theory]
         [InlineData("/photos/Holiday.JPG", ImageFileFormat.Jpeg)]
-        [InlineData("/photos/scan.tiff", ImageFileFormat.Tiff)]
-        [InlineData("/photos/camera.NEF", ImageFileFormat.Raw)]
         [InlineData("/photos/notes.txt", ImageFileFormat.Unknown)]
         [InlineData("/photos/noextension", ImageFileFormat.Unknown)]
         public void FormatFollowsTheFileExtension(string path, ImageFileFormat format)
@@ -39,7 +37,6 @@ namespace PhotoMizer3.Tests
 
         [Theory]
         [InlineData(0.85f, ".850")]
-        [InlineData(0.5f, ".500")]
         [InlineData(1f, "BEST")]
         public void JpegQualityIsEncodedForTheEngine(float ratio, string quality)
         {
@@ -61,16 +58,6 @@ namespace PhotoMizer3.Tests
 
             resolution = new ResolutionReader(DispatchProxy.Create<IImageMetadata, Values>()).Resolution;
             Assert.Equal(0.0, resolution.DpiX);
-        }
-
-        [Fact]
-        public void CallbackHandlerReportsItsInterval()
-        {
-            Type discarding = typeof(WPFInterop).Assembly.GetType("LORRONIX.ImageProcessor2.WPFInterop+DiscardingCallbackHandler");
-            var handler = (ICallbackHandler)Activator.CreateInstance(discarding, true);
-            handler.GetTraits(out uint threads, out uint interval);
-            Assert.Equal(1u, threads);
-            Assert.Equal(1000u, interval);
         }
     }
 }

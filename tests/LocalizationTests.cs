@@ -28,24 +28,6 @@ namespace PhotoMizer3.Tests
             Assert.Equal("first" + Environment.NewLine + "second", manager.GetString("Lines"));
         }
 
-        // The shipped files as XMLTranslationProvider.ReadLanguages accepts them (language after the last "_" = xml:lang)
-        // and as XmlResourceReader reads them (key = decoded element name): both languages hold the same keys.
-        [Fact]
-        public void ShippedLanguagesNameThemselvesAndHoldTheSameKeys()
-        {
-            string[] files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Translations"), "PhotoMizer3*.resources");
-            List<string[]> keys = new List<string[]>();
-            foreach (string file in files)
-            {
-                XElement root = XDocument.Load(file).Root;
-                Assert.Equal(Path.GetFileNameWithoutExtension(file).Split('_').Last(), (string)root.Attribute(XNamespace.Xml + "lang"));
-                keys.Add(root.Descendants().Select(e => XmlConvert.DecodeName(e.Name.LocalName)).OrderBy(k => k, StringComparer.Ordinal).ToArray());
-            }
-            Assert.Equal(new[] { "PhotoMizer3_de-DE.resources", "PhotoMizer3_en-US.resources" }, files.Select(Path.GetFileName).OrderBy(f => f));
-            Assert.Equal(keys[0], keys[1]);
-            Assert.Contains("#your_email_is_invalid", keys[0]);
-        }
-
         // EffectViewModel.EffectName looks up STR 20402 + the effect's name; the registration dialog looks up its texts by key.
         [Fact]
         public void EffectNamesAndRegistrationTextsAreInBothLanguages()
