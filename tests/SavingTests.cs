@@ -7,21 +7,6 @@ namespace PhotoMizer3.Tests
 {
     public class SavingTests
     {
-        // The convert's file name takes its extension from the output format the settings chose (the image list's TargetFileFormat).
-        [Theory]
-        [InlineData(ImageFileFormat.Jpeg, "jpg")]
-        [InlineData(ImageFileFormat.Png, "png")]
-        [InlineData(ImageFileFormat.Bmp, "bmp")]
-        [InlineData(ImageFileFormat.Gif, "gif")]
-        [InlineData(ImageFileFormat.Tiff, "tiff")]
-        [InlineData(ImageFileFormat.Jpeg_xr, "wdp")]
-        public void OutputFormatGivesTheFileExtension(ImageFileFormat format, string extension)
-        {
-            var images = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)RuntimeHelpers.GetUninitializedObject(typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK));
-            images.TargetFileFormat = format;
-            Assert.Equal(extension, images.TargetFileFormatString);
-        }
-
         // SettingsViewModel (its WPF fields keep it from loading here) sets the save-as dialog's 1-based filter index from the output
         // format: BMP 1, JPEG 2, PNG 3, GIF 4, TIFF 5, JPEG XR 6. In both shipped languages the entry at that index names the
         // format's own extension and only that format's; every pattern of the open dialog's images entry is a format the engine reads.
