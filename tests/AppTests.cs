@@ -1,7 +1,5 @@
 using System;
-using System.Reflection;
 using System.Threading;
-using System.Windows.Input;
 using PhotoMizer3;
 using Xunit;
 

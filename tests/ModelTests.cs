@@ -3,12 +3,10 @@ using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Runtime.Serialization;
 using Xunit;
 using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
 using IP2ViewModel;
 using LORRONIX.ImageProcessor2.Interop;
-using P = PhotoMizer3.Utils.ProfileLoader;
 
 namespace PhotoMizer3.Tests
 {
