@@ -25,6 +25,7 @@ namespace LORRONIX.ImageProcessor2
                 }
 
                 bool file_created = false;
+                FileItemReceiver aBadReceiver = null;
 
                 try
                 {
@@ -37,7 +38,7 @@ namespace LORRONIX.ImageProcessor2
                         ApproveLoading(the_file.SourcePath, the_file.SourceFormat, file_size,
                             out load_metadata, ref prio_raw)), new object[0]))
                     {
-                        var aBadReceiver = new FileItemReceiver(
+                        aBadReceiver = new FileItemReceiver(
                             this, i, the_file.SourcePath,
                             the_file.DestinationPath, the_file.DestinationFormat, the_file.Context);
 
@@ -91,7 +92,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     if (file_created)
                     {
-                        File.Delete(the_file.DestinationPath.LocalPath);
+                        File.Delete(aBadReceiver.m_DestinationPath.LocalPath);
                     }
                     throw; // propergate to outer catch clause
                 }
@@ -99,7 +100,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     if (file_created)
                     {
-                        File.Delete(the_file.DestinationPath.LocalPath);
+                        File.Delete(aBadReceiver.m_DestinationPath.LocalPath);
                     }
 
                     bool bContinue = (bool)dispatcher.Invoke(new WPFInterop.ApproveDelegate(() =>
