@@ -86,7 +86,7 @@ namespace PhotoMizer3
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             MainWindow mainWindow;
-            string[] paths = Array.ConvertAll(e.Args, Path.GetFullPath);
+            string[] paths = Array.ConvertAll(e.Args, arg => string.IsNullOrWhiteSpace(arg) ? arg : Path.GetFullPath(arg));
             this.splashScreen = new SplashScreen("SplashScreen.png");
             this.splashScreen.Show(true, true);
 
