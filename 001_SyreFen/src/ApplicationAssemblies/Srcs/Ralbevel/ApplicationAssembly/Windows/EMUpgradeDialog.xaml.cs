@@ -58,7 +58,10 @@ namespace Ralbevel.ApplicationAssembly
         {
             string updatesAddress = AppHelper.Instance.GetRegistryString("", "RegulationUpdates", null, Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser);
             string resolvedAddress = updatesAddress.ResolveParameter();
-            Process.Start(new ProcessStartInfo(resolvedAddress) { UseShellExecute = true });
+            if (!string.IsNullOrEmpty(resolvedAddress))
+            {
+                Process.Start(new ProcessStartInfo(resolvedAddress) { UseShellExecute = true });
+            }
             this.DialogResult = true;
         }
     }
