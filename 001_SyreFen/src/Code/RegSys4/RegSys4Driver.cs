@@ -96,7 +96,7 @@ namespace Ralbevel.Registration.RegSys4
             public bool Cancel
             {
                 get { return this.bc; }
-                set { this.bc = true; }
+                set { this.bc = value; }
             }
         }
 
