@@ -71,8 +71,8 @@ namespace Ralbevel.ApplicationUtils
         public static RegistryKey GetParent(this RegistryKey key, bool writable)
         {
             var path = key.Name.Split('\\');
-            var top = path.First();
-            var tail = string.Join("", path.Skip(1).Reverse().Skip(1).Reverse());
+            var top = path.First().Replace("HKEY_", "").Replace("_", "");
+            var tail = string.Join("\\", path.Skip(1).Reverse().Skip(1).Reverse());
             using (var baseKey = RegistryKey.OpenBaseKey(ToBaseKey(top), key.View))
             {
                 return baseKey.OpenSubKey(tail, writable);
