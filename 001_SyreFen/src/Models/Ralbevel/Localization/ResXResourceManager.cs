@@ -20,7 +20,9 @@ namespace Ralbevel.Localization {
 				if (culture.Name.Length == 5 && !resourceSets.Contains(culture.Name) && createIfNotExists) {
 					resourceSets.Add(culture.Name, new ResXResourceSet(culture));
 				} else if (culture.Name.Length < 5 && resourceSets.Count > 0) {
-					return resourceSets.Values.GetEnumerator() as ResourceSet;
+					IEnumerator values = resourceSets.Values.GetEnumerator();
+					values.MoveNext();
+					return values.Current as ResourceSet;
 				}
 
 				return resourceSets[culture.Name] as ResourceSet;
