@@ -71,7 +71,7 @@ public class XMLTranslationProvider : ITranslationProvider
                 foreach (DictionaryEntry de in new ResourceReader(entryAssembly.GetManifestResourceStream(resourceName))) {
 					string resourceKey = (string)de.Key;
 
-					if (!System.Text.RegularExpressions.Regex.IsMatch(resourceKey, "Translations/.*resources")) {
+					if (!System.Text.RegularExpressions.Regex.IsMatch(resourceKey, "Translations/.*resources", RegexOptions.IgnoreCase)) {
 						continue;
 					}
 
