@@ -214,7 +214,7 @@ namespace Ralbevel.Localization
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
             Binding binding = new Binding("CurrentUICulture");
-            binding.Source = Thread.CurrentThread.CurrentUICulture;
+            binding.Source = Thread.CurrentThread;
             return binding.ProvideValue(serviceProvider);
         }
     }
