@@ -534,9 +534,17 @@ namespace Ralbevel.ApplicationUtils
         {
             string sMyDocuments = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Videos");     // drive:\Users\<current user>\Documents\Videos
 
-            return Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
+            string sFolder = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
                 "Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\User Shell Folders")
                 .GetValue("CommonVideo", sMyDocuments) as string;
+
+            if (!StringExtensionsClass.IsNullOrWhiteSpace(subfolder))
+                sFolder = Path.Combine(sFolder, subfolder);
+
+            if (create && !Directory.Exists(sFolder))
+                Directory.CreateDirectory(sFolder);
+
+            return sFolder;
         }
 
         /// <summary>
@@ -635,6 +643,7 @@ namespace Ralbevel.ApplicationUtils
                                     return objReturn;
                                 }
                                 Trace.WriteLine("Registry value has an unexpected kind", "Registry: " + Path.Combine(sKey, key));
+                                objReturn = null;
                             }
                         }
                     }
