@@ -20,7 +20,7 @@ namespace Ralbevel.ValueConverter
                 return null;
             }
 
-            if (value.GetType().Equals(typeof(string)) && Uri.IsWellFormedUriString(value.ToString(), UriKind.RelativeOrAbsolute))
+            if (value.GetType().Equals(typeof(string)))
             {
                 return value;
             }
