@@ -64,9 +64,9 @@ namespace PhotoMizer3.View
             foreach (Match m in hyperlink.Matches(msg)) {
 
                 string link = m.Groups[0].Value;
-                int start = m.Groups[0].Index - 9;
-                string descr = m.Groups[3].Value;
-                int descrEnd = m.Groups[3].Index + descr.Length;
+                int start = m.Groups[0].Index;
+                string descr = m.Groups[0].Value;
+                int descrEnd = m.Groups[0].Index + descr.Length;
 
                 if (start > endPos) {
                     mw = msg.Substring(endPos, start - endPos);
@@ -82,7 +82,7 @@ namespace PhotoMizer3.View
 
                 txtMessage.Inlines.Add(l);
 
-                endPos = descrEnd + 4;
+                endPos = descrEnd;
             }
 
             if (matchResults.Count > 0 && endPos < msg.Length) {
