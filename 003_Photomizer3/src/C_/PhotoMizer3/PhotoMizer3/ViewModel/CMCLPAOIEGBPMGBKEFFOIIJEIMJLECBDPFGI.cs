@@ -79,7 +79,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 				by.Owner = Application.Current.MainWindow;
 				by.Show();
 			}
-			@as = "";
+			@as = new StringBuilder().Append(x.LocalPath).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
 			if (SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.EXTEND_WITH)
 			{
 				string cb = SettingsViewModel.ExtendFilenameString;
