@@ -133,6 +133,8 @@ namespace LORRONIX.ImageProcessor2 {
                     if (com_exc.ErrorCode != OperationCanceledHResult) {
                         dispatcher.AsyncInvoke(() => HandleError(com_exc));
                         this.requested_cancel = false;
+                    } else {
+                        dispatcher.AsyncInvoke(RemoveProcessingHandlersForDispatching);
                     }
                 } catch (Exception exception) {
                     dispatcher.AsyncInvoke(() => HandleError(exception));
@@ -167,6 +169,7 @@ namespace LORRONIX.ImageProcessor2 {
                         this.requested_cancel = false;
                         throw;
                     }
+                    dispatcher.AsyncInvoke(RemoveProcessingHandlersForDispatching);
                 } catch (Exception exception) {
                     dispatcher.AsyncInvoke(() => HandleError(exception));
                     this.requested_cancel = false;
