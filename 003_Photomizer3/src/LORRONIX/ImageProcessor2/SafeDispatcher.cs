@@ -140,8 +140,10 @@ namespace LORRONIX.ImageProcessor2
 				{
 					Method();
 				}
-				catch (TargetInvocationException e)
+				catch (Exception e)
 				{
+					if (handler == null)
+						throw;
 					handler(e);
 				}
 			}
