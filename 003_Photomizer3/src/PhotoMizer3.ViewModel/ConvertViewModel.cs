@@ -518,7 +518,7 @@ namespace PhotoMizer3.ViewModel
                     NormalizedGeoCoordinates coordinates = new NormalizedGeoCoordinates(this.m_GeoLatitude, this.m_GeoLongitude);
                     string latitude = coordinates.FormatLatitude();
                     string longitude = coordinates.FormatLongitude();
-                    this.CurrentGeo = "N" + latitude + "  E" + longitude;
+                    this.CurrentGeo = (this.m_GeoLatitude < 0.0 ? "S" : "N") + latitude + "  " + (this.m_GeoLongitude < 0.0 ? "W" : "E") + longitude;
                 }
                 catch
                 {
@@ -1087,7 +1087,7 @@ namespace PhotoMizer3.ViewModel
         {
             try
             {
-                if ((this.m_GeoLatitude > 0.0) && (this.m_GeoLongitude > 0.0))
+                if ((this.m_GeoLatitude != 0.0) || (this.m_GeoLongitude != 0.0))
                 {
                     string str = this.m_GeoLatitude.ToString();
                     str = str.Replace(",", ".");
