@@ -260,7 +260,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
                 {
                     if((ImagesViewModel.CurrentImage == null))
                     {
-                        ImagesViewModel.CurrentImage = images.FirstOrDefault();
+                        ImagesViewModel.CurrentImage = ImagesViewModel.Images.FirstOrDefault();
                         ConvertViewModel.SelectionChangedCommand.Execute(ImagesViewModel.CurrentImage);
                     }
                 }
