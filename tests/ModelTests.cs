@@ -153,6 +153,7 @@ namespace PhotoMizer3.Tests
         {
             public void GetAllData(IMetadataVisitor visitor)
             {
+                visitor.VisitDateTime("System.Photo.DateAcquired", 0, 0, 0, 0, 0, 0);
                 visitor.VisitDateTime("System.Photo.DateTaken", 2014, 7, 13, 21, 0, 5);
                 visitor.VisitString("System.Photo.CameraModel", "EOS 600D");
                 visitor.VisitUInt32("System.Image.HorizontalSize", 5184);
@@ -163,7 +164,7 @@ namespace PhotoMizer3.Tests
             public void RemoveValue(string key) { }
             public bool ContainsValue(string key) { return false; }
             public IMetadataVisitor SetData() { return null; }
-            public uint CountData() { return 5; }
+            public uint CountData() { return 6; }
             public void RemoveAll() { }
             public IImageMetadata Clone() { return this; }
         }

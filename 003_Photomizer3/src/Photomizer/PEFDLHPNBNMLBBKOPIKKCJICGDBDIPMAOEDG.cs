@@ -70,6 +70,8 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void VisitDate(string key, int year, uint month, uint day)
 		{
+			if (year == 0 && month == 0 && day == 0)
+				return;
 			Metadata.Add(key, new DateTime(year, checked((int)month), checked((int)day)));
 		}
 
@@ -82,6 +84,8 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void VisitDateTime(string key, int year, uint month, uint day, uint hour, uint minute, uint second)
 		{
+			if (year == 0 && month == 0 && day == 0)
+				return;
 			Metadata.Add(key, new DateTime(year, checked((int)month), checked((int)day), checked((int)hour), checked((int)minute), checked((int)second)));
 		}
 
