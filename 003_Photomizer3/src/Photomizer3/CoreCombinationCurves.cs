@@ -85,6 +85,7 @@ namespace LORRONIX.EnfuseMate {
             LDFMONKPDNLBMKMPJEJBCOGNODGDPIJIBGIL = null;
 
             ImagesViewModel.CbackBatchPrepare -= ExecuteImagesViewModel_CbackBatchPrepare;
+            ImagesViewModel.CbackBatchStart -= ExecuteImagesViewModel_CbackBatchStart;
             ImagesViewModel.CbackBatchStop -= ExecuteImagesViewModel_CbackBatchStop;
             ImagesViewModel.CbackBatchResult -= ExecuteImagesViewModel_CbackBatchResult;
             ImagesViewModel.CbackBatchFrameComplete -= ExecuteImagesViewModel_CbackBatchFrameComplete;
@@ -115,6 +116,7 @@ namespace LORRONIX.EnfuseMate {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ImagesViewModel_CbackJobStop(object e, IP2ViewModel.IP2BatchType i, IList<BatchVM> o) {
             ImagesViewModel.CbackBatchPrepare -= ExecuteImagesViewModel_CbackBatchPrepare;
+            ImagesViewModel.CbackBatchStart -= ExecuteImagesViewModel_CbackBatchStart;
             ImagesViewModel.CbackBatchStop -= ExecuteImagesViewModel_CbackBatchStop;
             ImagesViewModel.CbackBatchResult -= ExecuteImagesViewModel_CbackBatchResult;
             ImagesViewModel.CbackBatchFrameComplete -= ExecuteImagesViewModel_CbackBatchFrameComplete;
