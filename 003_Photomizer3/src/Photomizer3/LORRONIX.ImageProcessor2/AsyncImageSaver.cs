@@ -296,6 +296,10 @@ namespace LORRONIX.ImageProcessor2
           DataStorage.CommitAndClose();
         dispatcher.AsyncInvoke(new Action(FinalFlowJobBlowjob), null);
       }
+      catch (TaskCanceledException)
+      {
+        throw;
+      }
       catch (Exception exception)
       {
         if (DestroyStorage)
