@@ -683,7 +683,7 @@ namespace PhotoMizer3.ViewModel
         public string EffectsString
         {
             get { return ToString(); }
-            set { OnPropertyChanged("ToString()"); }
+            set { OnPropertyChanged("EffectsString"); }
         }
 
         private string Translate(string toTranslate)
@@ -802,7 +802,7 @@ namespace PhotoMizer3.ViewModel
 
         public void RefreshEffectsString()
         {
-            OnPropertyChanged("ToString()");
+            OnPropertyChanged("EffectsString");
         }
 
         /// <summary>
