@@ -441,7 +441,7 @@ namespace PhotoMizer3.ViewModel
         /// </summary>
         public string TotalRunTimeString
         {
-            get { return string.Format(TranslationManager.Instance.Translate("The average time saving per photo was {0} hours and {1} minutes").ToString(), TotalRunTime.Hours, TotalRunTime.Minutes); }
+            get { return string.Format(TranslationManager.Instance.Translate("The average time saving per photo was {0} hours and {1} minutes").ToString(), (int)TotalRunTime.TotalHours, TotalRunTime.Minutes); }
         }
 
         /// <summary>
