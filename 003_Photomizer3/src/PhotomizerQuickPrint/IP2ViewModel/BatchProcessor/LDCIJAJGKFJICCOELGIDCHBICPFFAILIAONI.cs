@@ -271,7 +271,7 @@ namespace PhotomizerQuickPrint
             if (batchType == IP2BatchType.NONE)
                 return true;
 
-            if (batchType == IP2BatchType.SAVING)
+            if (batchType == IP2BatchType.SAVING || batchType == IP2BatchType.TRANSORMING)
                 return true;
 
             return false;
