@@ -183,6 +183,7 @@ namespace PhotoMizer3.Utils
         public class NEGATIVE : PROFILE_ELEMENT
         { }
 
+        [DataContract]
         public class TILT_SHIFT : PROFILE_ELEMENT
         {
             [DataMember]
