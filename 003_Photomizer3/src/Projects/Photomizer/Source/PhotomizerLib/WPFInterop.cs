@@ -610,7 +610,9 @@ namespace LORRONIX.ImageProcessor2
             ||  Width != (uint) Destination.PixelWidth
             ||  Height != (uint) Destination.PixelHeight )
             {
-                Destination = DeclareMutableBitmap(new Params(Source, (int) Width, (int) Height, SourceResolution.DpiX, SourceResolution.DpiY, ToWPFFormat(PixelFormat).Value)).UnlockForGui();
+                LockedWBitmap NewBitmap = DeclareMutableBitmap(new Params(Source, (int) Width, (int) Height, SourceResolution.DpiX, SourceResolution.DpiY, ToWPFFormat(PixelFormat).Value));
+                Source.CopyToBuffer(NewBitmap.BufferPtr, new UIntPtr((ulong) NewBitmap.Stride * Height), (uint) NewBitmap.Stride, null);
+                Destination = NewBitmap.UnlockForGui();
             }
             else
             {
