@@ -44,6 +44,8 @@ namespace Photomizer3.Selection
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonUp(e);
+            if (IsMouseCaptured && selectionShape == null)
+                ReleaseMouseCapture();
             if (IsMouseCaptured && selectionShape != null)
             {
                 ReleaseMouseCapture();
