@@ -28,11 +28,10 @@ namespace Ralbevel.Controls
 
         private void TextBoxInteger_Pasting(object sender, DataObjectPastingEventArgs e)
         {
-            e.CancelCommand();
-
             // Ensure the data has the appropriate format to paste into our textbox.
             if (!e.SourceDataObject.GetDataPresent(DataFormats.UnicodeText, true))
             {
+                e.CancelCommand();
                 return;
             }
 
@@ -52,7 +51,7 @@ namespace Ralbevel.Controls
         private void CheckInput(object sender, TextCompositionEventArgs e)
         {
             Regex regEx = new Regex("^[0-9.]*$");
-            e.Handled = regEx.IsMatch(e.Text);
+            e.Handled = !regEx.IsMatch(e.Text);
         }
 
 
