@@ -190,6 +190,8 @@ namespace LORRONIX.ImageProcessor2
             {
                 if (cancel_requested)
                 {
+                    if (try_close_storage)
+                        storage.Close();
                     dispatcher.AsyncInvoke(new Action(CanceledForLoadingProgress), (object[])null);
                     return;
                 }
@@ -223,6 +225,8 @@ namespace LORRONIX.ImageProcessor2
                 // a little check again if the decoder hasn't started decoding yet
                 if (cancel_requested)
                 {
+                    if (try_close_storage)
+                        storage.Close();
                     dispatcher.AsyncInvoke(new Action(CanceledForLoadingProgress), (object[])null);
                     return;
                 }
