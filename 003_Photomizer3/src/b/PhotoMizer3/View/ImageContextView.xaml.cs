@@ -557,12 +557,12 @@ namespace PhotoMizer3.View
                 Point cutBottomRight = cutRectangle.PointToScreen(new Point(cutRectangle.ActualWidth, cutRectangle.ActualHeight));
                 Point imageTopLeft = previewImage.PointToScreen(new Point(0, 0));
                 Point imageBottomRight = previewImage.PointToScreen(new Point(previewImage.ActualWidth, previewImage.ActualHeight));
-                Point imageExtent = new Point(imageTopLeft.X + imageBottomRight.X, imageTopLeft.Y + imageBottomRight.Y);
+                Point imageExtent = new Point(imageBottomRight.X - imageTopLeft.X, imageBottomRight.Y - imageTopLeft.Y);
 
-                double left = 100d * cutTopLeft.X / imageExtent.X;
-                double top = 100d * cutTopLeft.Y / imageExtent.Y;
-                double right = 100d * cutBottomRight.X / imageExtent.X;
-                double bottom = 100d * cutBottomRight.Y / imageExtent.Y;
+                double left = 100d * (cutTopLeft.X - imageTopLeft.X) / imageExtent.X;
+                double top = 100d * (cutTopLeft.Y - imageTopLeft.Y) / imageExtent.Y;
+                double right = 100d * (cutBottomRight.X - imageTopLeft.X) / imageExtent.X;
+                double bottom = 100d * (cutBottomRight.Y - imageTopLeft.Y) / imageExtent.Y;
 
                 var currentImage = MainViewModel.MainVM.ConvertViewModel.ImagesViewModel.CurrentImage;
                 uint imageHeight = uint.Parse(currentImage.MetaHeight.ToString());
@@ -571,8 +571,8 @@ namespace PhotoMizer3.View
                 MainViewModel.MainVM.ConvertJobViewModel.SetCut(
                     checked((int)(left * imageWidth / 100d)),
                     checked((int)(top * imageHeight / 100d)),
-                    checked((int)(right * imageWidth / 100d)),
-                    checked((int)(bottom * imageHeight / 100d)));
+                    checked((int)((right - left) * imageWidth / 100d)),
+                    checked((int)((bottom - top) * imageHeight / 100d)));
             }
 
             if (!CutMouseIsDown)
@@ -798,8 +798,9 @@ namespace PhotoMizer3.View
                 }
                 else if (job.RotateValue == 270)
                 {
+                    double previousX = x;
                     x = y;
-                    y = imageWidth - x;
+                    y = imageWidth - previousX;
                 }
 
                 if (job.RotateValue == 270 || job.RotateValue == 90)
@@ -872,8 +873,8 @@ namespace PhotoMizer3.View
             ConvertSelectionToImage(left, top, width, height, displayWidth, displayHeight, out x, out y, out selectionWidth, out selectionHeight);
 
             var job = model.MainVM.ConvertJobViewModel;
-            job.CutX = checked(job.CutX + (int)(x - selectionWidth / 2d));
-            job.CutY = checked(job.CutY + (int)(y - selectionHeight / 2d));
+            job.CutX = checked((int)(x - selectionWidth / 2d));
+            job.CutY = checked((int)(y - selectionHeight / 2d));
             job.CutWidth = checked((int)selectionWidth);
             job.CutHeight = checked((int)selectionHeight);
             job.CutIsEnabled = true;
