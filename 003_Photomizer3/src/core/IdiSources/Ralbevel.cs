@@ -50,17 +50,17 @@ namespace Ralbevel {
             [PreserveSig]
             int EnumObjects(IntPtr hwnd, int grfFlags, out IntPtr ppenumIDList);
             [PreserveSig]
-            int BindToObject(IntPtr pidl, IntPtr pbc, [In] Guid riid, out IntPtr ppv);
+            int BindToObject(IntPtr pidl, IntPtr pbc, [In, MarshalAs(UnmanagedType.LPStruct)] Guid riid, out IntPtr ppv);
             [PreserveSig]
-            int BindToStorage(IntPtr pidl, IntPtr pbc, [In] Guid riid, out IntPtr ppv);
+            int BindToStorage(IntPtr pidl, IntPtr pbc, [In, MarshalAs(UnmanagedType.LPStruct)] Guid riid, out IntPtr ppv);
             [PreserveSig]
             int CompareIDs(int lParam, IntPtr pidl1, IntPtr pidl2);
             [PreserveSig]
-            int CreateViewObject(IntPtr hwndOwner, [In] Guid riid, out IntPtr ppv);
+            int CreateViewObject(IntPtr hwndOwner, [In, MarshalAs(UnmanagedType.LPStruct)] Guid riid, out IntPtr ppv);
             [PreserveSig]
             int GetAttributesOf(uint cidl, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=0), In, Out] IntPtr[] apidl, ref uint rgfInOut);
             [PreserveSig]
-            int GetUIObjectOf(IntPtr hwndOwner, uint cidl, [In] IntPtr[] apidl, [In] Guid riid, ref uint rgfReserved, out IntPtr ppv);
+            int GetUIObjectOf(IntPtr hwndOwner, uint cidl, [In] IntPtr[] apidl, [In, MarshalAs(UnmanagedType.LPStruct)] Guid riid, ref uint rgfReserved, out IntPtr ppv);
             [PreserveSig]
             int GetDisplayNameOf(IntPtr pidl, uint uFlags, out ShellApi.STRRET pName);
             [PreserveSig]
