@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
 using PhotoMizer3.ViewModel;
 using Xunit;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 
 namespace PhotoMizer3.Tests
 {

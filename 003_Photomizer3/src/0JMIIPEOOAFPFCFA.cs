@@ -6,9 +6,9 @@ using System.Runtime;
 using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
 using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
 
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+namespace PhotoMizer3.Main
 {
-    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void EPEBCKOPOCPFKPEMCPCBIBFCACIPEANCPPJA(int effect)

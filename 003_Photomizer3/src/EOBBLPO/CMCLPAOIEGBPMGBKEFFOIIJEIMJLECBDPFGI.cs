@@ -1,4 +1,4 @@
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO {
+namespace PhotoMizer3.Main {
     using System;
     using System.Runtime.CompilerServices;
     using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
@@ -7,7 +7,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO {
     using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
     
     
-    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF {
+    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF {
                 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConvertIsProcessing(object e, bool i) {

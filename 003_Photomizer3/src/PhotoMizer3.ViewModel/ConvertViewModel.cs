@@ -16,7 +16,7 @@ using LORRONIX.ImageProcessor2.Interop;
 using PhotoMizer3.Properties;
 using BindableBase = Photomizer3.Common.NotifyPropertyChangedBase;
 using DelegateCommand = Photomizer3.Common.StandardCommand;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 using ImageListViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
 using IP2ImageViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN;
 

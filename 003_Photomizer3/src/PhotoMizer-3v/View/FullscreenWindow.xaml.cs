@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using PhotoMizer3.ViewModel;
 using PhotoMizer3.View;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 
 namespace PhotoMizer3.View
 {

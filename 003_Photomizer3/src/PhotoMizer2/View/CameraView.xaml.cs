@@ -9,7 +9,7 @@ using Ralbevel.Localization;
 using Ralbevel.ApplicationUtils;
 using PhotoMizer3.ViewModel;
 using PhotoMizer3.Properties;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
 
 namespace PhotoMizer3.View

@@ -14,9 +14,9 @@ using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
 using SelectionItem = Photomizer.BeforeImageObject;
 using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
 
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+namespace PhotoMizer3.Main
 {
-    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         private Object applicationAssembly;
         private global::PhotoMizer3.View.MessageWindow errorMessageWindow;

@@ -3,7 +3,7 @@ using Ralbevel.ApplicationUtils;
 using Ralbevel.Exceptions;
 using Ralbevel.Localization;
 using PhotoMizer3.Properties;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using System.Windows;
 using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
 using ViewModelBase = Photomizer3.Common.NotifyPropertyChangedBase;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
 using ConvertJobViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
 

@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using LORRONIX.ImageProcessor2.Interop;
 using CTViewModel = Photomizer3.Common.NotifyPropertyChangedBase;
 using CommandHandler = Photomizer3.Common.StandardCommand;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 
 namespace PhotoMizer3.ViewModel
 {

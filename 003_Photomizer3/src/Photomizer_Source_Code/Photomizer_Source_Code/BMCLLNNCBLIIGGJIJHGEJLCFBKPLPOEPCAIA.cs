@@ -6,9 +6,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
 using EffectItem = Photomizer.BeforeImageObject;
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+namespace PhotoMizer3.Main
 {
-    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         /// <summary>
         /// Selected Resize Type

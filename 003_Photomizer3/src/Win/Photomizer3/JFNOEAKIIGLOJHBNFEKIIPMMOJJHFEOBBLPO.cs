@@ -15,9 +15,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Imaging;
 
 #pragma warning disable
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+namespace PhotoMizer3.Main
 {
-    internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting1(object target, object value)

@@ -26,7 +26,7 @@ using Application = System.Windows.Application;
 using Image = System.Windows.Controls.Image;
 using MessageBox = System.Windows.MessageBox;
 using Orientation = System.Windows.Controls.Orientation;
-using CommonApplicationViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 
 namespace PhotoMizer3
 {
@@ -109,7 +109,7 @@ namespace PhotoMizer3
         /// </summary>
         public bool IsSavingAllowed(int nNumberOfFilesToSave, bool bShowMessage = false)
         {
-            CommonApplicationViewModel viewModel = (CommonApplicationViewModel)this.DataContext;
+            MainViewModel viewModel = (MainViewModel)this.DataContext;
 
             // Only this registration model has limitations
             if (_appAssembly.emRegSysModel != EMREGSYSMODEL.RegSys4)
@@ -262,7 +262,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MainWindow_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            CommonApplicationViewModel vm = (CommonApplicationViewModel)this.DataContext;
+            MainViewModel vm = (MainViewModel)this.DataContext;
             vm.ModulesViewModel.SuppressLicenseOverview = true;
             vm.Initialize();
 
@@ -301,7 +301,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_PrintImage(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel viewModel = CommonApplicationViewModel.MainVM;
+            MainViewModel viewModel = MainViewModel.MainVM;
             ICommand command = viewModel.PrintCommand;
             command.Execute(null);
         }
@@ -311,7 +311,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_NormalView(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel.MainVM.ConvertViewModel.ChangeModeToConvert();
+            MainViewModel.MainVM.ConvertViewModel.ChangeModeToConvert();
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_SplitView(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel.MainVM.ConvertViewModel.ChangeModeToSplit();
+            MainViewModel.MainVM.ConvertViewModel.ChangeModeToSplit();
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace PhotoMizer3
         private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Close loader
-            CommonApplicationViewModel vm = CommonApplicationViewModel.MainVM;
+            MainViewModel vm = MainViewModel.MainVM;
             if (vm != null && vm.LoaderViewModel != null && vm.LoaderViewModel.IsVisible)
             {
                 vm.LoaderViewModel.Close();
@@ -370,7 +370,7 @@ namespace PhotoMizer3
             }
 
             // Stop Thread
-            CommonApplicationViewModel.MainVM.ImagesViewModel.BackgroundThreadManager.StopAllBackgroundThreads();
+            MainViewModel.MainVM.ImagesViewModel.BackgroundThreadManager.StopAllBackgroundThreads();
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_ProfileEditor(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             ProfileEditorWindow profileEditorWindow = new ProfileEditorWindow();
             profileEditorWindow.DataContext = vm.ProfileEditorViewModel;
             profileEditorWindow.Owner = this;
@@ -397,7 +397,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_Cut(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
 
             if (vm.ImagesViewModel.CurrentImage != null)
             {
@@ -410,7 +410,7 @@ namespace PhotoMizer3
         /// </summary>
         private void Button_Click_CutReset(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             vm.ConvertJobViewModel.CutIsEnabled = false;
         }
 
@@ -419,7 +419,7 @@ namespace PhotoMizer3
         /// </summary>
         private void ComboBoxSelectionMode_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
 
             if (vm == null)
             {
@@ -462,7 +462,7 @@ namespace PhotoMizer3
                 return;
             }
 
-            CommonApplicationViewModel vm = (CommonApplicationViewModel)this.DataContext;
+            MainViewModel vm = (MainViewModel)this.DataContext;
 
             foreach (string path in droppedPaths)
             {
@@ -493,7 +493,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_NormalView(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             vm.ConvertViewModel.ChangeModeToConvert();
         }
 
@@ -502,7 +502,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_SplitView(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             vm.ConvertViewModel.ChangeModeToSplit();
         }
 
@@ -511,7 +511,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_Fullscreen(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             var window = (MainWindow)Application.Current.MainWindow;
 
             if (vm.ImagesViewModel.CurrentImage == null)
@@ -537,7 +537,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_NormalMode(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             vm.EditMode = false;
             comboBoxSelectionMode.SelectedIndex = 0;
         }
@@ -547,7 +547,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_EditMode(object sender, RoutedEventArgs e)
         {
-            var vm = (CommonApplicationViewModel)this.DataContext;
+            var vm = (MainViewModel)this.DataContext;
             vm.EditMode = true;
             comboBoxSelectionMode.SelectedIndex = 1;
         }
@@ -557,7 +557,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_CheckAll(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel vm = ((CommonApplicationViewModel)this.DataContext);
+            MainViewModel vm = ((MainViewModel)this.DataContext);
             vm.ConvertViewModel.CheckAllCommand.Execute(null);
         }
 
@@ -566,7 +566,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_UncheckAll(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel vm = ((CommonApplicationViewModel)this.DataContext);
+            MainViewModel vm = ((MainViewModel)this.DataContext);
             vm.ConvertViewModel.UncheckAllCommand.Execute(null);
         }
 
@@ -575,7 +575,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_RemoveAll(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel vm = ((CommonApplicationViewModel)this.DataContext);
+            MainViewModel vm = ((MainViewModel)this.DataContext);
             vm.ConvertViewModel.RemoveAllItemsCommand.Execute(null);
         }
 
@@ -584,7 +584,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MenuItem_Click_OpenContainingFolder(object sender, RoutedEventArgs e)
         {
-            CommonApplicationViewModel vm = ((CommonApplicationViewModel)this.DataContext);
+            MainViewModel vm = ((MainViewModel)this.DataContext);
             vm.ConvertViewModel.OpenContainingFolderCommand.Execute(null);
         }
 
@@ -593,7 +593,7 @@ namespace PhotoMizer3
         /// </summary>
         private void MainWindow_KeyUpDown(object sender, KeyEventArgs e)
         {
-            CommonApplicationViewModel vm = (CommonApplicationViewModel)this.DataContext;
+            MainViewModel vm = (MainViewModel)this.DataContext;
 
             if (vm == null)
             {

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using SelectionPolygon = Photomizer3.Selection.SelectionCanvas;
-using MainViewModel = JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI;
+using PhotoMizer3.Main;
 using ConvertJobViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
 using PhotoMizer3.ViewModel;
 

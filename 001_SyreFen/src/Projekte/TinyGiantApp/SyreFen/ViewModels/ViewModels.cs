@@ -7,7 +7,7 @@ namespace SyreFen.ViewModels
         /// </summary>
         public static object MainViewModel
         {
-            get { return JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO.CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI.MainVM; }
+            get { return PhotoMizer3.Main.MainViewModel.MainVM; }
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+namespace PhotoMizer3.Main
 {
 	using System;
 	using System.Collections.Generic;
@@ -25,7 +25,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
 	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
 
-	internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+	internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
 	{
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private bool EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA(object e, IP2ViewModel.IP2BatchType i, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> o, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN s, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK x, SafeDispatcher y = null)
@@ -175,12 +175,12 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 				return new ObservableCollection<CultureInfo>((IEnumerable<CultureInfo>)TranslationManager.Instance.Languages);
 			}
 		}
-		public static CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI MainVM
+		public static MainViewModel MainVM
 		{
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI)GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP;
+				return (MainViewModel)GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP;
 			}
 		}
 		public bool EditMode
@@ -203,7 +203,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 					SelectedConvertType = 0;
 					if (ConvertJobViewModel.RedEyesValues.Count() > 0 || ConvertJobViewModel.Sharpening || ConvertJobViewModel.OutputSharpening)
 					{
-						k e = new CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI.k();
+						k e = new MainViewModel.k();
 						e.mb = new PhotoMizer3.View.MessageWindow(TranslationManager.Instance["EditMode_ExitWarningMsg"].ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
 						e.mb.Owner = Application.Current.MainWindow;
 						e.mb.Closed += new EventHandler(e.dr);

@@ -1,4 +1,4 @@
-namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
+namespace PhotoMizer3.Main
 {
 	using System;
 	using System.Collections.Generic;
@@ -21,9 +21,9 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 	using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
 
 	/// <summary>
-	/// The main window's view model (MainViewModel, CommonApplicationViewModel, MainWindowViewModel): it owns the child view models.
+	/// The main window's view model: it owns the child view models.
 	/// </summary>
-	internal partial class CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+	internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
 	{
 		public const string PhotoMizerSettingsSeperator = ";";
 
@@ -66,7 +66,7 @@ namespace JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO
 		private ICommand convertCommand;
 		private ICommand backCommand;
 
-		public CMCLPAOIEGBPMGBKEFFOIIJEIMJLECBDPFGI()
+		public MainViewModel()
 		{
 			GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP = this;
 			BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML = applicationAssembly = EMApplicationAssembly.Instance;
