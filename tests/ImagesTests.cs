@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using PhotoMizer3.ViewModel;
 using Xunit;
 using PhotoMizer3.Main;
@@ -17,27 +17,27 @@ namespace PhotoMizer3.Tests
     {
         private static T New<T>() { return (T)RuntimeHelpers.GetUninitializedObject(typeof(T)); }
 
-        private static MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK NewList(params MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN[] items)
+        private static ImagesViewModel NewList(params ImageViewModel[] items)
         {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK images = New<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK>();
-            images.Images = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(items);
+            ImagesViewModel images = New<ImagesViewModel>();
+            images.Images = new ObservableCollection<ImageViewModel>(items);
             return images;
         }
 
         [Fact]
         public void ExtractionFillsTheListAndReachesTheMainViewModelsHandlers()
         {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK images = NewList();
+            ImagesViewModel images = NewList();
             List<string> log = new List<string>();
             // hooked as the main view model hooks OnImagesLoading, OnImageLoadProgress and OnImagesLoaded
             images.AddItemListHandler((s, l) => log.Add("loading " + l.Count));
             images.RequestToAnalyse += (s, image, progress) => log.Add("progress " + progress);
             images.ImagesLoaded += (s, l) => log.Add("loaded " + l.Count);
 
-            List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>
+            List<ImageViewModel> items = new List<ImageViewModel>
             {
-                new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { File = new Uri("file:///photos/a.jpg") },
-                new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { File = new Uri("file:///photos/sub/b.png") },
+                new ImageViewModel { File = new Uri("file:///photos/a.jpg") },
+                new ImageViewModel { File = new Uri("file:///photos/sub/b.png") },
             };
             MultiImageInfoExtractor extractor = New<MultiImageInfoExtractor>();
             typeof(MultiImageInfoExtractor).GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(extractor, images);
@@ -57,8 +57,8 @@ namespace PhotoMizer3.Tests
         [Fact]
         public void CheckAllUncheckAllAndRemoveAllWorkOnTheListsImages()
         {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK images = NewList(new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN(),
-                new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { IsChecked = true }, new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN());
+            ImagesViewModel images = NewList(new ImageViewModel(),
+                new ImageViewModel { IsChecked = true }, new ImageViewModel());
             MainViewModel main = New<MainViewModel>();
             typeof(MainViewModel).GetProperty("ImagesViewModel").SetValue(main, images);
             FieldInfo mainVM = typeof(MainViewModel).GetField("GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP", BindingFlags.Static | BindingFlags.NonPublic);

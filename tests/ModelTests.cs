@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Xunit;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using IP2ViewModel;
 using LORRONIX.ImageProcessor2.Interop;
 
@@ -13,10 +13,10 @@ namespace PhotoMizer3.Tests
     public class JobSettingsTests
     {
         // The image list's constructor creates the COM engine: the job settings get an image list built without it.
-        private static FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN NewJob(out MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK images)
+        private static ConvertJobViewModel NewJob(out ImagesViewModel images)
         {
-            images = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)RuntimeHelpers.GetUninitializedObject(typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK));
-            return new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(images);
+            images = (ImagesViewModel)RuntimeHelpers.GetUninitializedObject(typeof(ImagesViewModel));
+            return new ConvertJobViewModel(images);
         }
 
         [Fact]
@@ -84,8 +84,8 @@ namespace PhotoMizer3.Tests
             var job = NewJob(out _);
             job.RedEyesIntensity = 80;
             job.RedEyesBorderWidth = 3;
-            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 10.7, Y = 20.2, RadiusX = 4.9, RadiusY = 5 });
-            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 30, Y = 40, RadiusX = 6, RadiusY = 6 });
+            job.RedEyesValues.Add(new ConvertJobViewModel.RedEyeValue { X = 10.7, Y = 20.2, RadiusX = 4.9, RadiusY = 5 });
+            job.RedEyesValues.Add(new ConvertJobViewModel.RedEyeValue { X = 30, Y = 40, RadiusX = 6, RadiusY = 6 });
             job.RedEyesIsEnabled = true;
             Assert.Equal("<red_eye_removal intensity=\"0.8\" border_width=\"3\">"
                 + "<red_eye x=\"10\" y=\"20\" radiusx=\"4\" radiusy=\"5\"/><red_eye x=\"30\" y=\"40\" radiusx=\"6\" radiusy=\"6\"/>"
@@ -104,7 +104,7 @@ namespace PhotoMizer3.Tests
             job.AutoColorIsEnabled = true;
             job.HDRIsEnabled = true;
             job.OptimizeIsEnabled = true;
-            job.RedEyesValues.Add(new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.RedEyeValue { X = 1, Y = 2, RadiusX = 3, RadiusY = 4 });
+            job.RedEyesValues.Add(new ConvertJobViewModel.RedEyeValue { X = 1, Y = 2, RadiusX = 3, RadiusY = 4 });
             job.RedEyesIsEnabled = true;
             job.TiltShiftIsTechnicalEnabled = true;
             job.NegativeIsEnabled = true;
@@ -135,9 +135,9 @@ namespace PhotoMizer3.Tests
         [Fact]
         public void OpenFileFilterTakesImagesInLowerOrUpperCaseOnly()
         {
-            var images = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)RuntimeHelpers.GetUninitializedObject(typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK));
-            images.OpenFileFilterDirectory = MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageExtensions;
-            MethodInfo matches = typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK).GetMethod("MatchesOpenFileFilter", BindingFlags.Instance | BindingFlags.NonPublic);
+            var images = (ImagesViewModel)RuntimeHelpers.GetUninitializedObject(typeof(ImagesViewModel));
+            images.OpenFileFilterDirectory = ImagesViewModel.ImageExtensions;
+            MethodInfo matches = typeof(ImagesViewModel).GetMethod("MatchesOpenFileFilter", BindingFlags.Instance | BindingFlags.NonPublic);
             bool Matches(string path) => (bool)matches.Invoke(images, new object[] { path });
             Assert.True(Matches(@"C:\Pictures\holiday.jpg"));
             Assert.True(Matches(@"C:\Pictures\HOLIDAY.JPG"));
@@ -174,7 +174,7 @@ namespace PhotoMizer3.Tests
         {
             string file = Path.GetTempFileName();
             File.WriteAllBytes(file, new byte[2048]);
-            var image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { File = new System.Uri(file) };
+            var image = new ImageViewModel { File = new System.Uri(file) };
             image.MetaData = new Metadata();
             Assert.Equal(new System.DateTime(2014, 7, 13, 21, 0, 5), image.MetaCaptured);
             Assert.Equal("EOS 600D", image.MetaCamera);

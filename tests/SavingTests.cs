@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using LORRONIX.ImageProcessor2.Interop;
 using Xunit;
 
@@ -14,7 +14,7 @@ namespace PhotoMizer3.Tests
         public void SaveAsFilterEntryAtEachFormatsIndexNamesThatFormatAndOpenFilterNamesKnownFormats()
         {
             ImageFileFormat[] byFilterIndex = { ImageFileFormat.Bmp, ImageFileFormat.Jpeg, ImageFileFormat.Png, ImageFileFormat.Gif, ImageFileFormat.Tiff, ImageFileFormat.Jpeg_xr };
-            var images = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)RuntimeHelpers.GetUninitializedObject(typeof(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK));
+            var images = (ImagesViewModel)RuntimeHelpers.GetUninitializedObject(typeof(ImagesViewModel));
             foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Translations"), "PhotoMizer3*.resources"))
             {
                 System.Xml.Linq.XElement texts = System.Xml.Linq.XDocument.Load(file).Root;

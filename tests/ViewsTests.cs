@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using Photomizer.People;
 using ViewModels;
 using Xunit;
@@ -12,9 +12,9 @@ namespace PhotoMizer3.Tests
         [Fact]
         public void LoaderProgressFollowsTheCurrentImageAndCloseReachesTheWindow()
         {
-            List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+            List<ImageViewModel> images = new List<ImageViewModel>();
             for (int i = 0; i < 4; i++)
-                images.Add(new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN { File = new Uri("file:///photos/" + i + ".jpg") });
+                images.Add(new ImageViewModel { File = new Uri("file:///photos/" + i + ".jpg") });
             ImageLoadingViewModel vm = new ImageLoadingViewModel(images);
             Assert.Equal(4.0, vm.ProgressMax);
             vm.Current = vm.ImageViewModels[2];

@@ -336,7 +336,7 @@ namespace PhotoMizer3.Main
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(object target, object value)
         {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).InputDir = (string)value;
+            ((PhotoMizer3.Images.ImagesViewModel)target).InputDir = (string)value;
         }
 
 
@@ -349,14 +349,14 @@ namespace PhotoMizer3.Main
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void aiz(object target, object value)
         {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).SaveDir = (string)value;
+            ((PhotoMizer3.Images.ImagesViewModel)target).SaveDir = (string)value;
         }
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(object target, uint size)
         {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).ThumbnailSize = size;
+            ((PhotoMizer3.Images.ImagesViewModel)target).ThumbnailSize = size;
         }
 
 

@@ -1,10 +1,10 @@
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using System;
 using System.Threading;
 using System.Linq;
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
+    internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
     {
         public void HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(ImagePathHandler e)
         {
@@ -32,7 +32,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             }
             while ((object)i != (object)o);
         }
-        public void NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
+        public void NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(ImageViewModel e, string i)
         {
             z o = new z {imageViewModel = e};
             if (!Images.Contains (o.imageViewModel) && Images.Count (o.em) == 0)
@@ -69,7 +69,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             }
             while ((object)i != (object)o);
         }
-        public void GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
+        public void GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(ImageViewModel e, string i)
         {
             InvokeImageHandler(EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, this, e, i);
         }
@@ -99,7 +99,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             }
             while ((object)i != (object)o);
         }
-        public void CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e,float i)
+        public void CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(ImageViewModel e,float i)
         {
             InvokeProgress(ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, this, e,i);
         }
@@ -129,7 +129,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             }
             while ((object)i != (object)o);
         }
-        public void BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
+        public void BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB(ImageViewModel e, string i)
         {
             InvokeImageHandler(LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, this, e, i);
         }
@@ -159,7 +159,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
             }
             while ((object)i != (object)o);
         }
-        public void IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string i)
+        public void IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ(ImageViewModel e, string i)
         {
             InvokeImageHandler(CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, this, e, i);
         }

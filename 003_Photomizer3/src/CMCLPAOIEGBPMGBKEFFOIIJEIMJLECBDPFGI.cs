@@ -1,5 +1,5 @@
 using GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using System;
 using System.Collections;
 using System.IO;
@@ -21,7 +21,7 @@ namespace PhotoMizer3.Main
 		[MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ais(object e)
         {
-            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).IsChecked;
+            return ((ImageViewModel)e).IsChecked;
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -177,7 +177,7 @@ namespace PhotoMizer3.Main
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dw(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+            internal bool dw(ImageViewModel x)
             {
                 return IsChecked(x);
             }
@@ -209,14 +209,14 @@ namespace PhotoMizer3.Main
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool IsChecked(object e)
             {
-                return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).IsChecked;
+                return ((ImageViewModel)e).IsChecked;
             }
 
             public static readonly l ds;
 
             public static Func<string, bool> dt;
 
-            public static Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool> du;
+            public static Func<ImageViewModel, bool> du;
         }
 
         private sealed class m

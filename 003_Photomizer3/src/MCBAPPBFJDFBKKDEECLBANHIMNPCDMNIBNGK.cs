@@ -7,12 +7,12 @@ using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
 using IP2ViewModel;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
-	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
+	internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool TryGetOutputTarget(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, ref Uri outputUri, ref ImageFileFormat outputFormat)
+		public bool TryGetOutputTarget(IList<ImageViewModel> images, ImageViewModel image, ref Uri outputUri, ref ImageFileFormat outputFormat)
 		{
 			return KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ != null && KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ.Invoke(this, images, image, ref outputUri, ref outputFormat);
 		}
@@ -48,7 +48,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnBatchImageProgress(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, float progress)
+		public void OnBatchImageProgress(IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, float progress)
 		{
 			BatchImageProgressHandler handler = this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
 			handler?.Invoke(this, batchType, images, image, progress);
@@ -85,7 +85,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnBatchProgress(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, float progress)
+		public void OnBatchProgress(IP2BatchType batchType, IList<ImageViewModel> images, float progress)
 		{
 			BatchProgressHandler handler = this.ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
 			handler?.Invoke(this, batchType, images, progress);
@@ -122,7 +122,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnBatchRequested(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+		public void OnBatchRequested(IP2BatchType batchType, IList<ImageViewModel> images)
 		{
 			v requestState = new v();
 			requestState.imagesViewModel = images;
@@ -135,7 +135,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 				{
 					while (loopState.i < loopState.ek.imagesViewModel.Count)
 					{
-						if (!Images.Contains(loopState.ek.imagesViewModel[loopState.i]) && Images.Where(new Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool>(loopState.el)).Count() == 0)
+						if (!Images.Contains(loopState.ek.imagesViewModel[loopState.i]) && Images.Where(new Func<ImageViewModel, bool>(loopState.el)).Count() == 0)
 						{
 							Images.Add(loopState.ek.imagesViewModel[loopState.i]);
 							OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(19132));
@@ -179,7 +179,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnBatchEnded(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+		public void OnBatchEnded(IP2BatchType batchType, IList<ImageViewModel> images)
 		{
 			BatchCompletedHandler handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
 			handler?.Invoke(this, batchType, images);
@@ -216,7 +216,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool OnBatchImageConfirm(IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK settings, SafeDispatcher dispatcher = null)
+		public bool OnBatchImageConfirm(IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, ImageProcessingError settings, SafeDispatcher dispatcher = null)
 		{
 			BatchErrorHandler handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
 			return handler == null || handler.Invoke(this, batchType, images, image, settings, dispatcher);

@@ -11,76 +11,76 @@ using IImageFrame = LORRONIX.ImageProcessor2.Interop.IImageFrame;
 using LORRONIX.ImageProcessor2;
 using System.Threading;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
-  internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
+  internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
   {
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler ImagesAdded
+    public event ImagesViewModel.ImagesHandler ImagesAdded
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
+        ImagesViewModel.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
+        ImagesViewModel.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void OnImagesAdded(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+    public void OnImagesAdded(IList<ImageViewModel> images)
     {
       if (this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB == null)
         return;
       this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB(this, images);
     }
 
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler ImagesCollectionChanged
+    public event ImagesViewModel.ImagesHandler ImagesCollectionChanged
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
+        ImagesViewModel.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler snapshot,
+        ImagesViewModel.ImagesHandler snapshot,
         updated;
         do
         {
           snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void OnImagesCollectionChanged(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+    public void OnImagesCollectionChanged(IList<ImageViewModel> images)
     {
       if (this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB == null)
         return;
@@ -88,11 +88,11 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void AddImageToGallery(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, float closeness)
+    public void AddImageToGallery(ImageViewModel image, float closeness)
     {
-      MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.aa state = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.aa();
+      ImagesViewModel.aa state = new ImagesViewModel.aa();
       state.imageViewModel = image;
-      if (!this.Images.Contains(state.imageViewModel) && ((IEnumerable<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>) this.Images).Where<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(new Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool>(state.en)).Count<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>() == 0)
+      if (!this.Images.Contains(state.imageViewModel) && ((IEnumerable<ImageViewModel>) this.Images).Where<ImageViewModel>(new Func<ImageViewModel, bool>(state.en)).Count<ImageViewModel>() == 0)
       {
         this.Images.Add(state.imageViewModel);
         RaisePropertyChanged((object) this, LookupString(19132));
@@ -102,64 +102,64 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       InvokeImageProgress((object) this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, (object) this, (object) state.imageViewModel, closeness);
     }
 
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler RequestToAnalyse
+    public event ImagesViewModel.ImageProgressHandler RequestToAnalyse
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler snapshot,
+        ImagesViewModel.ImageProgressHandler snapshot,
         updated;
         do
         {
           snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+          updated = (ImagesViewModel.ImageProgressHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ImageProgressHandler) Interlocked.CompareExchange<ImagesViewModel.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler snapshot,
+        ImagesViewModel.ImageProgressHandler snapshot,
         updated;
         do
         {
           snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+          updated = (ImagesViewModel.ImageProgressHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ImageProgressHandler) Interlocked.CompareExchange<ImagesViewModel.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
     }
 
-    public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler ImageProcessed
+    public event ImagesViewModel.ErrorHandler ImageProcessed
     {
       [MethodImpl(MethodImplOptions.NoInlining)] add
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler snapshot,
+        ImagesViewModel.ErrorHandler snapshot,
         updated;
         do
         {
           snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+          updated = (ImagesViewModel.ErrorHandler) CombineDelegates((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ErrorHandler) Interlocked.CompareExchange<ImagesViewModel.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
       [MethodImpl(MethodImplOptions.NoInlining)] remove
       {
-        MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler snapshot,
+        ImagesViewModel.ErrorHandler snapshot,
         updated;
         do
         {
           snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler) Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+          updated = (ImagesViewModel.ErrorHandler) RemoveDelegate((object) snapshot, (object) value);
+          updated = (ImagesViewModel.ErrorHandler) Interlocked.CompareExchange<ImagesViewModel.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void OnImageProcessed(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK e, SafeDispatcher dispatcher = null)
+    public void OnImageProcessed(ImageProcessingError e, SafeDispatcher dispatcher = null)
     {
       if (this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI == null)
         return;
@@ -230,37 +230,37 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetBitmap(object image, object bitmap)
     {
-      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).Bitmap = (WriteableBitmap) bitmap;
+      ((ImageViewModel) image).Bitmap = (WriteableBitmap) bitmap;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetFrame(object image, object frame)
     {
-      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).Frame = (IImageFrame) frame;
+      ((ImageViewModel) image).Frame = (IImageFrame) frame;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetPreviewBitmap(object image, object bitmap)
     {
-      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).PreviewBitmap = (WriteableBitmap) bitmap;
+      ((ImageViewModel) image).PreviewBitmap = (WriteableBitmap) bitmap;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetPreviewFrame(object image, object frame)
     {
-      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).PreviewFrame = (IImageFrame) frame;
+      ((ImageViewModel) image).PreviewFrame = (IImageFrame) frame;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetPreviewMetaData(object image, object metadata)
     {
-      ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).PreviewMetaData = (IImageMetadata) metadata;
+      ((ImageViewModel) image).PreviewMetaData = (IImageMetadata) metadata;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object GetFile(object image)
     {
-      return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image).File;
+      return ((ImageViewModel) image).File;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -272,7 +272,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void InvokeImageHandler(object handler, object sender, object image, object text)
     {
-      ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler) handler)?.Invoke(sender, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN) image, (string) text);
+      ((ImagesViewModel.ImagePathHandler) handler)?.Invoke(sender, (ImageViewModel) image, (string) text);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

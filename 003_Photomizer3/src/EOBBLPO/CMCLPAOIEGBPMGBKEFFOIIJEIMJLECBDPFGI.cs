@@ -16,17 +16,17 @@ namespace PhotoMizer3.Main {
                 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallEffectSettingsMethod(object e) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).UpdatePreview();
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).UpdatePreview();
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetTiltShiftIsTechnicalEnabled(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).TiltShiftIsTechnicalEnabled;
+            return ((PhotoMizer3.Images.ConvertJobViewModel)e).TiltShiftIsTechnicalEnabled;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetCutIsEnabled(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).CutIsEnabled;
+            return ((PhotoMizer3.Images.ConvertJobViewModel)e).CutIsEnabled;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -36,7 +36,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetCurrentImage(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).CurrentImage;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).CurrentImage;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -66,12 +66,12 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetMetaHeight(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).MetaHeight;
+            return ((PhotoMizer3.Images.ImageViewModel)e).MetaHeight;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetMetaWidth(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).MetaWidth;
+            return ((PhotoMizer3.Images.ImageViewModel)e).MetaWidth;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,12 +106,12 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetBordersIsEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).BordersIsEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).BordersIsEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetIsDistortionEffectEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).IsDistortionEffectEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).IsDistortionEffectEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -121,52 +121,52 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedBorder(object e, object i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).SelectedBorder = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedBorder = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedDistortionEffect(object e, object i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).SelectedDistortionEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedDistortionEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetIsAnalogEffectEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).IsAnalogEffectEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).IsAnalogEffectEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetIsBlackWhiteEffectEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).IsBlackWhiteEffectEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).IsBlackWhiteEffectEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetInvertNegativeIsEnabled(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).InvertNegativeIsEnabled;
+            return ((PhotoMizer3.Images.ConvertJobViewModel)e).InvertNegativeIsEnabled;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetNegativeIsEnabled(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).NegativeIsEnabled;
+            return ((PhotoMizer3.Images.ConvertJobViewModel)e).NegativeIsEnabled;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetInvertNegativeIsEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).InvertNegativeIsEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).InvertNegativeIsEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetNegativeIsEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).NegativeIsEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).NegativeIsEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedAnalogEffect(object e, object i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).SelectedAnalogEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedAnalogEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedBlackWhiteEffect(object e, object i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).SelectedBlackWhiteEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedBlackWhiteEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,7 +211,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetHdrIsEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).HDRIsEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).HDRIsEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -231,7 +231,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRedEyesIntensity(object e, double i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).RedEyesIntensity = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).RedEyesIntensity = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -246,7 +246,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRotateValue(object e, int i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).RotateValue = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).RotateValue = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -311,7 +311,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTiltShiftBlurRadius(object e, double i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).TiltShiftBlurRadius = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).TiltShiftBlurRadius = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -321,7 +321,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTiltShiftBorderSize(object e, double i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).TiltShiftBorderSize = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).TiltShiftBorderSize = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -366,7 +366,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetDistortionEffectIntensity(object e, double i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).DistortionEffectIntensity = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).DistortionEffectIntensity = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -421,7 +421,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSaveFileCommand(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).SaveFileCommand;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).SaveFileCommand;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -431,7 +431,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSaveAsFileCommand(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).SaveAsFileCommand;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).SaveAsFileCommand;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -446,12 +446,12 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSaveFilesCommand(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).SaveFilesCommand;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).SaveFilesCommand;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSaveAllFilesCommand(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).SaveAllFilesCommand;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).SaveAllFilesCommand;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -466,12 +466,12 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetIsMultiProcessing(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).IsMultiProcessing;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).IsMultiProcessing;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetAbortCommand(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).AbortCommand;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).AbortCommand;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -481,17 +481,17 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResizeTechnicalIsEnabled(object e, bool i) {
-            ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).ResizeTechnicalIsEnabled = i;
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).ResizeTechnicalIsEnabled = i;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetLoadFilesCommand(object e) {
-            return ((HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)e).LoadFilesCommand;
+            return ((PhotoMizer3.Images.ImagesViewModel)e).LoadFilesCommand;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetImageCount(object e) {
-            return ((global::System.Collections.ObjectModel.Collection<HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>)e).Count;
+            return ((global::System.Collections.ObjectModel.Collection<PhotoMizer3.Images.ImageViewModel>)e).Count;
         }
     }
 }

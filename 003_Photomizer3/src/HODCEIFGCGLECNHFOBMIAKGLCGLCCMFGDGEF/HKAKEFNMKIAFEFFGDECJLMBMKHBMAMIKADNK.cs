@@ -3,7 +3,7 @@ using LORRONIX;
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
 	internal class ImageItemSaver : AsyncImageSaver
 	{
@@ -14,7 +14,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		private object targetPath;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public ImageItemSaver(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string path)
+		public ImageItemSaver(ImagesViewModel owner, ImageViewModel item, string path)
 			: base(new SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, GetCompressionRatio(owner), new Uri(path), 200, (IImageMetadata)GetPreviewMetaData(item))
 		{
 			this.owner = owner;
@@ -31,30 +31,30 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void NotifySaved()
 		{
-			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner;
+			ImagesViewModel viewModel = (ImagesViewModel)owner;
 			if (viewModel.GetCurrentOperation() == this)
 			{
 				viewModel.SetCurrentOperation(null);
 			}
-			viewModel.BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, (string)targetPath);
+			viewModel.BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((ImageViewModel)item, (string)targetPath);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void NotifyProgress(float progress)
 		{
-			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner;
-			viewModel.OnItemProgress((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, progress);
+			ImagesViewModel viewModel = (ImagesViewModel)owner;
+			viewModel.OnItemProgress((ImageViewModel)item, progress);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void NotifyStopped()
 		{
-			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner;
+			ImagesViewModel viewModel = (ImagesViewModel)owner;
 			if (viewModel.GetCurrentOperation() == this)
 			{
 				viewModel.SetCurrentOperation(null);
 			}
-			viewModel.IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, (string)targetPath);
+			viewModel.IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((ImageViewModel)item, (string)targetPath);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -66,15 +66,15 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void HandleError(System.Exception ex)
 		{
-			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
+			ImageProcessingError error = default(ImageProcessingError);
 			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.SAVING_IMAGE;
 			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
 			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item;
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImageProcessed(error, dispatcher);
-			if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation() == this)
+			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (ImageViewModel)item;
+			((ImagesViewModel)owner).OnImageProcessed(error, dispatcher);
+			if (((ImagesViewModel)owner).GetCurrentOperation() == this)
 			{
-				((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation(null);
+				((ImagesViewModel)owner).SetCurrentOperation(null);
 			}
 		}
 
@@ -93,25 +93,25 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static float GetCompressionRatio(object viewModel)
 		{
-			return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).CompressionRatio;
+			return ((ImagesViewModel)viewModel).CompressionRatio;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object GetCurrentOperation(object viewModel)
 		{
-			return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).GetCurrentOperation();
+			return ((ImagesViewModel)viewModel).GetCurrentOperation();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object GetPreviewFrame(object imageItem)
 		{
-			return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem).PreviewFrame;
+			return ((ImageViewModel)imageItem).PreviewFrame;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object GetPreviewMetaData(object imageItem)
 		{
-			return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem).PreviewMetaData;
+			return ((ImageViewModel)imageItem).PreviewMetaData;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -135,25 +135,25 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SetCurrentOperation(object viewModel, object operation)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).SetCurrentOperation((CancelableOperation)operation);
+			((ImagesViewModel)viewModel).SetCurrentOperation((CancelableOperation)operation);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeSaved(object viewModel, object imageItem, object path)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem, (string)path);
+			((ImagesViewModel)viewModel).BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((ImageViewModel)imageItem, (string)path);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeProgress(object viewModel, object imageItem, float progress)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnItemProgress((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem, progress);
+			((ImagesViewModel)viewModel).OnItemProgress((ImageViewModel)imageItem, progress);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeStopped(object viewModel, object imageItem, object path)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)imageItem, (string)path);
+			((ImagesViewModel)viewModel).IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((ImageViewModel)imageItem, (string)path);
 		}
 	}
 }

@@ -17,8 +17,7 @@ using PhotoMizer3.Properties;
 using BindableBase = Photomizer3.Common.NotifyPropertyChangedBase;
 using DelegateCommand = Photomizer3.Common.StandardCommand;
 using PhotoMizer3.Main;
-using ImageListViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
-using IP2ImageViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN;
+using PhotoMizer3.Images;
 
 
 namespace PhotoMizer3.ViewModel
@@ -67,7 +66,7 @@ namespace PhotoMizer3.ViewModel
             }
         }
 
-        public ImageListViewModel ImagesViewModel
+        public ImagesViewModel ImagesViewModel
         {
             get
             {
@@ -79,11 +78,11 @@ namespace PhotoMizer3.ViewModel
         private double m_GeoLongitude;
 
         private object m_SelectedIP2ImageViewModel;
-        public IP2ImageViewModel SelectedIP2ImageViewModel
+        public ImageViewModel SelectedIP2ImageViewModel
         {
             get
             {
-                return (IP2ImageViewModel)this.m_SelectedIP2ImageViewModel;
+                return (ImageViewModel)this.m_SelectedIP2ImageViewModel;
             }
             set
             {
@@ -420,7 +419,7 @@ namespace PhotoMizer3.ViewModel
             }
         }
 
-        private void SelectionPropertyChanged(IP2ImageViewModel sel)
+        private void SelectionPropertyChanged(ImageViewModel sel)
         {
             this.SelectedIP2ImageViewModel = sel;
             if (sel == null)
@@ -454,9 +453,9 @@ namespace PhotoMizer3.ViewModel
 
             if (sel.Thumbnail == null)
             {
-                this.ImagesViewModel.ExtractThumbnails(new List<IP2ImageViewModel>() { sel });
+                this.ImagesViewModel.ExtractThumbnails(new List<ImageViewModel>() { sel });
                 this.ImagesViewModel.ImagesLoaded -= this.OnThumbnailsLoaded;
-                this.ImagesViewModel.ImagesLoaded += new ImageListViewModel.ImagesProcessedHandler(this.OnThumbnailsLoaded);
+                this.ImagesViewModel.ImagesLoaded += new ImagesViewModel.ImagesProcessedHandler(this.OnThumbnailsLoaded);
             }
 
             if (sel.MetaSize != null)
@@ -559,12 +558,12 @@ namespace PhotoMizer3.ViewModel
                 ListView lView = (ListView)sender;
                 if (lView.SelectedItem != null)
                 {
-                    this.ImagesViewModel.Images.Remove((IP2ImageViewModel)lView.SelectedItem);
+                    this.ImagesViewModel.Images.Remove((ImageViewModel)lView.SelectedItem);
                 }
             }
-            else if (sender.GetType() == typeof(IP2ImageViewModel))
+            else if (sender.GetType() == typeof(ImageViewModel))
             {
-                IP2ImageViewModel imageViewModel = (IP2ImageViewModel)sender;
+                ImageViewModel imageViewModel = (ImageViewModel)sender;
                 if (imageViewModel != null)
                 {
                     this.ImagesViewModel.Images.Remove(imageViewModel);
@@ -587,17 +586,17 @@ namespace PhotoMizer3.ViewModel
 
         private void SelectionChanged(object sender)
         {
-            IP2ImageViewModel selectedItem = null;
+            ImageViewModel selectedItem = null;
             if (sender != null)
             {
                 if (sender.GetType() == typeof(ListView))
                 {
                     ListView list = (ListView)sender;
-                    selectedItem = (IP2ImageViewModel)list.SelectedItem;
+                    selectedItem = (ImageViewModel)list.SelectedItem;
                 }
-                else if (sender.GetType() == typeof(IP2ImageViewModel))
+                else if (sender.GetType() == typeof(ImageViewModel))
                 {
-                    selectedItem = (IP2ImageViewModel)sender;
+                    selectedItem = (ImageViewModel)sender;
                 }
             }
             if (this.SelectedIP2ImageViewModel != selectedItem)
@@ -606,7 +605,7 @@ namespace PhotoMizer3.ViewModel
             }
         }
 
-        private void OnThumbnailsLoaded(object sender, IList<IP2ImageViewModel> images)
+        private void OnThumbnailsLoaded(object sender, IList<ImageViewModel> images)
         {
             if ((this.SelectedIP2ImageViewModel != null) && (this.SelectedIP2ImageViewModel.Thumbnail != null))
             {
@@ -641,9 +640,9 @@ namespace PhotoMizer3.ViewModel
             {
                 str = "/e, \"" + (string)sender + "\"";
             }
-            else if (sender.GetType() == typeof(IP2ImageViewModel))
+            else if (sender.GetType() == typeof(ImageViewModel))
             {
-                IP2ImageViewModel info = (IP2ImageViewModel)sender;
+                ImageViewModel info = (ImageViewModel)sender;
                 if (info != null)
                 {
                     str = "/select, \"" + info.File.LocalPath + "\"";
@@ -667,23 +666,23 @@ namespace PhotoMizer3.ViewModel
 
         private void Edit(object sender)
         {
-            IP2ImageViewModel imageViewModel = null;
+            ImageViewModel imageViewModel = null;
             MainWindow application = null;
             if (sender != null)
             {
                 if (sender.GetType() == typeof(ListView))
                 {
                     ListView list = (ListView)sender;
-                    imageViewModel = (IP2ImageViewModel)list.SelectedItem;
+                    imageViewModel = (ImageViewModel)list.SelectedItem;
                 }
                 else if (sender.GetType() == typeof(ListBox))
                 {
                     ListBox box = (ListBox)sender;
-                    imageViewModel = (IP2ImageViewModel)box.SelectedItem;
+                    imageViewModel = (ImageViewModel)box.SelectedItem;
                 }
-                else if (sender.GetType() == typeof(IP2ImageViewModel))
+                else if (sender.GetType() == typeof(ImageViewModel))
                 {
-                    imageViewModel = (IP2ImageViewModel)sender;
+                    imageViewModel = (ImageViewModel)sender;
                     this.SelectionPropertyChanged(imageViewModel);
                     this.Select(sender);
                     this.MainVM.EditMode = true;
@@ -726,7 +725,7 @@ namespace PhotoMizer3.ViewModel
 
         private void Check(object sender)
         {
-            IP2ImageViewModel imageViewModel = (IP2ImageViewModel)sender;
+            ImageViewModel imageViewModel = (ImageViewModel)sender;
             if (imageViewModel != null)
             {
                 imageViewModel.IsChecked = true;
@@ -748,7 +747,7 @@ namespace PhotoMizer3.ViewModel
 
         private void Uncheck(object sender)
         {
-            IP2ImageViewModel imageViewModel = (IP2ImageViewModel)sender;
+            ImageViewModel imageViewModel = (ImageViewModel)sender;
             if (imageViewModel != null)
             {
                 imageViewModel.IsChecked = false;
@@ -770,7 +769,7 @@ namespace PhotoMizer3.ViewModel
 
         private void CheckAll(object sender)
         {
-            foreach (IP2ImageViewModel imageViewModel in this.MainVM.ImagesViewModel.Images)
+            foreach (ImageViewModel imageViewModel in this.MainVM.ImagesViewModel.Images)
             {
                 imageViewModel.IsChecked = true;
             }
@@ -791,7 +790,7 @@ namespace PhotoMizer3.ViewModel
 
         private void UncheckAll(object sender)
         {
-            foreach (IP2ImageViewModel imageViewModel in this.MainVM.ImagesViewModel.Images)
+            foreach (ImageViewModel imageViewModel in this.MainVM.ImagesViewModel.Images)
             {
                 imageViewModel.IsChecked = false;
             }
@@ -812,7 +811,7 @@ namespace PhotoMizer3.ViewModel
 
         private void RemoveItem(object sender)
         {
-            IP2ImageViewModel imageViewModel = (IP2ImageViewModel)sender;
+            ImageViewModel imageViewModel = (ImageViewModel)sender;
             if (imageViewModel != null)
             {
                 this.ImagesViewModel.Images.Remove(imageViewModel);
@@ -852,20 +851,20 @@ namespace PhotoMizer3.ViewModel
 
         private void Select(object sender)
         {
-            IP2ImageViewModel selectedItem = null;
+            ImageViewModel selectedItem = null;
             if (sender.GetType() == typeof(ListBox))
             {
                 ListBox box = (ListBox)sender;
-                selectedItem = (IP2ImageViewModel)box.SelectedItem;
+                selectedItem = (ImageViewModel)box.SelectedItem;
             }
             else if (sender.GetType() == typeof(ListView))
             {
                 ListView list = (ListView)sender;
-                selectedItem = (IP2ImageViewModel)list.SelectedItem;
+                selectedItem = (ImageViewModel)list.SelectedItem;
             }
-            else if (sender.GetType() == typeof(IP2ImageViewModel))
+            else if (sender.GetType() == typeof(ImageViewModel))
             {
-                selectedItem = (IP2ImageViewModel)sender;
+                selectedItem = (ImageViewModel)sender;
             }
 
             if (selectedItem == null)

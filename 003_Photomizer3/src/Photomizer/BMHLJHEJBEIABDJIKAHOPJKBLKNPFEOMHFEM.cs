@@ -5,18 +5,18 @@ using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
 using IP2ViewModel;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
 	internal class ThumbnailLoader : AsyncImageLoader
 	{
-		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner;
+		private ImagesViewModel owner;
 
-		private MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item;
+		private ImageViewModel item;
 
 		private string localPath;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ThumbnailLoader(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item)
+		public ThumbnailLoader(ImagesViewModel owner, ImageViewModel item)
 			: base(new SafeDispatcher(System.Windows.Application.Current.Dispatcher), (IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, item.File)
 		{
 			this.owner = owner;
@@ -57,7 +57,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void HandleError(Exception e)
 		{
-			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
+			ImageProcessingError error = default(ImageProcessingError);
 			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.LOADING_IMAGE;
 			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
 			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = e;

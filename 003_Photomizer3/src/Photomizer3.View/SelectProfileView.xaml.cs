@@ -1,7 +1,7 @@
 using System.Windows;
 using PhotoMizer3.Infrastructure;
 using PhotoMizer3.Main;
-using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
+using PhotoMizer3.Images;
 using PhotoMizer3.Utils;
 using PhotoMizer3.Properties;
 using PhotoMizer3.ViewModel;

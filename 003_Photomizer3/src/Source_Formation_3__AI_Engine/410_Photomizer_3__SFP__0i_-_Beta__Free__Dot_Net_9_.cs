@@ -11,7 +11,7 @@ namespace ViewModels
     {
         private bool _shutdownAfterConvert;
 
-        private ObservableCollection<HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> _imageViewModels;
+        private ObservableCollection<PhotoMizer3.Images.ImageViewModel> _imageViewModels;
 
         private object _current;
 
@@ -54,9 +54,9 @@ namespace ViewModels
 
         public MainViewModel MainVM => (MainViewModel)MainViewModel.MainVM;
 
-        public HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK ImagesViewModel => (HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)MainVM.ImagesViewModel;
+        public PhotoMizer3.Images.ImagesViewModel ImagesViewModel => (PhotoMizer3.Images.ImagesViewModel)MainVM.ImagesViewModel;
 
-        public ObservableCollection<HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> ImageViewModels
+        public ObservableCollection<PhotoMizer3.Images.ImageViewModel> ImageViewModels
         {
             get
             {
@@ -76,11 +76,11 @@ namespace ViewModels
             }
         }
 
-        public HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN Current
+        public PhotoMizer3.Images.ImageViewModel Current
         {
             get
             {
-                return (HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)_current;
+                return (PhotoMizer3.Images.ImageViewModel)_current;
             }
             set
             {

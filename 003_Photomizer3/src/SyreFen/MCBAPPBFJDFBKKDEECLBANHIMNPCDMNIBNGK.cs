@@ -6,9 +6,9 @@ using System.Runtime.CompilerServices;
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
-	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
+	internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
 	{
 		public object object1;
 
@@ -24,7 +24,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private object jobViewModel;
 
-		private ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
+		private ObservableCollection<ImageViewModel> images;
 
 		private double progress;
 
@@ -155,12 +155,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			InvalidateCommands();
 		}
 
-		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN JobViewModel
+		public ConvertJobViewModel JobViewModel
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)this.jobViewModel;
+				return (ConvertJobViewModel)this.jobViewModel;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -170,7 +170,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			}
 		}
 
-		public ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> Images
+		public ObservableCollection<ImageViewModel> Images
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -406,10 +406,10 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		private object PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG, LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK, DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI, JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ, AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN, MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM, JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK, OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK()
+		public ImagesViewModel()
 		{
 			this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
-			this.images = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			this.images = new ObservableCollection<ImageViewModel>();
 			this.openFileFilterDirectory = ImageExtensions;
 			this.thumbnailSize = 256;
 			this.LoadThumbnails = true;
@@ -421,7 +421,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		/// The selected image gets its frame and bitmap (the list's items hold only thumbnails and metadata); one loaded already (webcam) without a preview gets it.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LoadCurrentImage(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string path)
+		private void LoadCurrentImage(object sender, ImageViewModel image, string path)
 		{
 			if (image.Frame == null)
 				SetCurrentOperation(new ThumbnailLoader(this, image));
@@ -435,7 +435,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 			get { return (IBackgroundThreadManager)this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA; }
 		}
 
-		public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN SelectedImage
+		public ImageViewModel SelectedImage
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return CurrentImage; }
@@ -488,14 +488,14 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void OnImageSaved(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, Uri targetPath)
+		internal void OnImageSaved(IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, Uri targetPath)
 		{
 			if (callback5 != null)
 				callback5(this, batchType, images, image, targetPath);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal bool OnPrepareSave(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, ref IFrameJob job, ref Uri destination, ref ImageFileFormat format)
+		internal bool OnPrepareSave(IList<ImageViewModel> images, ImageViewModel image, ref IFrameJob job, ref Uri destination, ref ImageFileFormat format)
 		{
 			return callback6 == null || callback6(this, images, image, ref job, ref destination, ref format);
 		}
@@ -528,10 +528,10 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddFiles(List<Tuple<string, string>> files)
 		{
-			IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> list = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			IList<ImageViewModel> list = new List<ImageViewModel>();
 			foreach (Tuple<string, string> file in files)
 			{
-				MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+				ImageViewModel image = new ImageViewModel();
 				Uri uri = new Uri(file.Item1);
 				SetImageFile(image, uri);
 				SetImageFileName(image, GetPathFileName(file.Item1));
@@ -545,31 +545,31 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void ExtractThumbnails(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> list)
+		public void ExtractThumbnails(IList<ImageViewModel> list)
 		{
 			SetCurrentOperation(new MultiImageInfoExtractor(this, list, true));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Save(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image)
+		public void Save(ImageViewModel image)
 		{
 			SetCurrentOperation(new ThumbnailLoader(this, image));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string transforms)
+		public void PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(ImageViewModel image, string transforms)
 		{
 			StartPreview(image, transforms, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string transforms)
+		public void INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(ImageViewModel image, string transforms)
 		{
 			StartPreview(image, transforms, true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void StartPreview(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string transforms, bool fullRender)
+		private void StartPreview(ImageViewModel image, string transforms, bool fullRender)
 		{
 			if (image == null || image.Frame == null)
 				return;
@@ -581,9 +581,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		{
 			public static readonly u eh = new u();
 
-			public static Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool> ei;
+			public static Func<ImageViewModel, bool> ei;
 
-			internal bool ej(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			internal bool ej(ImageViewModel x)
 			{
 				return x.IsChecked;
 			}
@@ -591,7 +591,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private sealed class v
 		{
-			public IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel;
+			public IList<ImageViewModel> imagesViewModel;
 		}
 
 		private sealed class w
@@ -600,7 +600,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 			public int i;
 
-			internal bool el(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			internal bool el(ImageViewModel x)
 			{
 				return x.File == ek.imagesViewModel[i].File;
 			}
@@ -608,9 +608,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private sealed class z
 		{
-			public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel;
+			public ImageViewModel imageViewModel;
 
-			internal bool em(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			internal bool em(ImageViewModel x)
 			{
 				return x.File == imageViewModel.File;
 			}
@@ -618,9 +618,9 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private sealed class aa
 		{
-			public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel;
+			public ImageViewModel imageViewModel;
 
-			internal bool en(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN x)
+			internal bool en(ImageViewModel x)
 			{
 				return x.File == imageViewModel.File;
 			}

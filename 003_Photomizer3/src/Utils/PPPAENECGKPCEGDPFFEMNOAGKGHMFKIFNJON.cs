@@ -1,5 +1,5 @@
 using System;
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
     class BorderPreviewExecutor : LORRONIX.ImageProcessor2.AsyncJobExecutor
     {
@@ -9,7 +9,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         private bool isFullRender;
         private object label;
 
-        public BorderPreviewExecutor(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, LORRONIX.ImageProcessor2.Interop.IFrameJob job, bool isFullRender, string label)
+        public BorderPreviewExecutor(ImagesViewModel owner, ImageViewModel item, LORRONIX.ImageProcessor2.Interop.IFrameJob job, bool isFullRender, string label)
             : base(new LORRONIX.ImageProcessor2.SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, job, item.Frame, item.MetaData)
         {
             this.owner = owner;
@@ -64,12 +64,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         protected override void HandleError(System.Exception ex)
         {
-            DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
+            ImageProcessingError error = default(ImageProcessingError);
             error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.EXECUTING;
             error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
             error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item;
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImageProcessed(error, dispatcher);
+            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (ImageViewModel)item;
+            ((ImagesViewModel)owner).OnImageProcessed(error, dispatcher);
             if (GetCurrentOperation(owner) == (object)this)
             {
                 SetCurrentOperation(owner, null);
@@ -98,7 +98,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
                 SetSvgWidth(doc, new Svg.SvgUnit(GetSvgWidth(doc).Type, ToSingle(GetSvgWidth(doc)) * f));
                 SetSvgHeight(doc, new Svg.SvgUnit(GetSvgHeight(doc).Type, ToSingle(GetSvgHeight(doc)) * g));
                 DrawSvg(doc, renderer);
-                Photomizer3.Imaging.FrameBitmapConverter.CopyBitmapToFrame(((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref sourceBitmap, frame);
+                Photomizer3.Imaging.FrameBitmapConverter.CopyBitmapToFrame(((ImagesViewModel)owner).EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref sourceBitmap, frame);
             }
             finally
             {
@@ -115,26 +115,26 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         }
         internal static void Initialize() { }
         internal static object GetDispatcher(object dispatcherObject) { return ((System.Windows.Threading.DispatcherObject)dispatcherObject).Dispatcher; }
-        internal static object GetMetaData(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).MetaData; }
-        internal static object GetFile(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).File; }
+        internal static object GetMetaData(object jobItem) { return ((ImageViewModel)jobItem).MetaData; }
+        internal static object GetFile(object jobItem) { return ((ImageViewModel)jobItem).File; }
         internal static object GetLocalPath(object uri) { return ((System.Uri)uri).LocalPath; }
-        internal static object GetCurrentOperation(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).GetCurrentOperation(); }
-        internal static uint GetThumbnailSize(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).ThumbnailSize; }
-        internal static void NotifyJobFinished(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnItemStatus((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
-        internal static void SetCurrentOperation(object viewModel, object operation) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).SetCurrentOperation((LORRONIX.ImageProcessor2.CancelableOperation)operation); }
-        internal static void SetProgress(object viewModel, object jobItem, float progress) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnProgress((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, progress); }
-        internal static void NotifyJobStopped(object viewModel, object jobItem, object text) { ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnItemMessage((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem, (string)text); }
-        internal static object GetPreviewFrame(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewFrame; }
-        internal static void SetPreviewFrame(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewFrame = (LORRONIX.ImageProcessor2.Interop.IImageFrame)value; }
-        internal static void SetPreviewBitmap(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewBitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
-        internal static void SetPreviewMetaData(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).PreviewMetaData = (LORRONIX.ImageProcessor2.Interop.IImageMetadata)value; }
-        internal static bool GetLoadThumbnails(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).LoadThumbnails; }
-        internal static object GetThumbnail(object jobItem) { return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).Thumbnail; }
-        internal static void SetThumbnail(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).Thumbnail = (System.Windows.Media.Imaging.WriteableBitmap)value; }
-        internal static void SetBitmap(object jobItem, object value) { ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)jobItem).Bitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
-        internal static object GetJobViewModel(object viewModel) { return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).JobViewModel; }
-        internal static bool GetBordersIsEnabled(object jobViewModel) { return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)jobViewModel).BordersIsEnabled; }
-        internal static object GetSelectedBorder(object jobViewModel) { return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)jobViewModel).SelectedBorder; }
+        internal static object GetCurrentOperation(object viewModel) { return ((ImagesViewModel)viewModel).GetCurrentOperation(); }
+        internal static uint GetThumbnailSize(object viewModel) { return ((ImagesViewModel)viewModel).ThumbnailSize; }
+        internal static void NotifyJobFinished(object viewModel, object jobItem, object text) { ((ImagesViewModel)viewModel).OnItemStatus((ImageViewModel)jobItem, (string)text); }
+        internal static void SetCurrentOperation(object viewModel, object operation) { ((ImagesViewModel)viewModel).SetCurrentOperation((LORRONIX.ImageProcessor2.CancelableOperation)operation); }
+        internal static void SetProgress(object viewModel, object jobItem, float progress) { ((ImagesViewModel)viewModel).OnProgress((ImageViewModel)jobItem, progress); }
+        internal static void NotifyJobStopped(object viewModel, object jobItem, object text) { ((ImagesViewModel)viewModel).OnItemMessage((ImageViewModel)jobItem, (string)text); }
+        internal static object GetPreviewFrame(object jobItem) { return ((ImageViewModel)jobItem).PreviewFrame; }
+        internal static void SetPreviewFrame(object jobItem, object value) { ((ImageViewModel)jobItem).PreviewFrame = (LORRONIX.ImageProcessor2.Interop.IImageFrame)value; }
+        internal static void SetPreviewBitmap(object jobItem, object value) { ((ImageViewModel)jobItem).PreviewBitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
+        internal static void SetPreviewMetaData(object jobItem, object value) { ((ImageViewModel)jobItem).PreviewMetaData = (LORRONIX.ImageProcessor2.Interop.IImageMetadata)value; }
+        internal static bool GetLoadThumbnails(object viewModel) { return ((ImagesViewModel)viewModel).LoadThumbnails; }
+        internal static object GetThumbnail(object jobItem) { return ((ImageViewModel)jobItem).Thumbnail; }
+        internal static void SetThumbnail(object jobItem, object value) { ((ImageViewModel)jobItem).Thumbnail = (System.Windows.Media.Imaging.WriteableBitmap)value; }
+        internal static void SetBitmap(object jobItem, object value) { ((ImageViewModel)jobItem).Bitmap = (System.Windows.Media.Imaging.WriteableBitmap)value; }
+        internal static object GetJobViewModel(object viewModel) { return ((ImagesViewModel)viewModel).JobViewModel; }
+        internal static bool GetBordersIsEnabled(object jobViewModel) { return ((ConvertJobViewModel)jobViewModel).BordersIsEnabled; }
+        internal static object GetSelectedBorder(object jobViewModel) { return ((ConvertJobViewModel)jobViewModel).SelectedBorder; }
         internal static object ToBitmap(object imageFrame) { return Photomizer3.Imaging.FrameBitmapConverter.ToBitmap(imageFrame); }
         internal static object CreateRenderer(object image) { return Svg.SvgRenderer.FromImage((System.Drawing.Image)image); }
         internal static object GetEffectCommand(object border) { return ((Photomizer3.ViewModels.EffectViewModel)border).EffectCommand; }

@@ -8,8 +8,8 @@ using Ralbevel.Util;
 using LORRONIX.ImageProcessor2.Interop;
 using Microsoft.Win32;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase {
+namespace PhotoMizer3.Images {
+    internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PEDCNIDMKMBMCHFOCINIEFEKBHJJJDPMDLGN(object e)
@@ -30,8 +30,8 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             }
 
             IFrameJob frameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
-            IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
-            foreach (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image in Images)
+            IList<ImageViewModel> images = new List<ImageViewModel>();
+            foreach (ImageViewModel image in Images)
             {
                 image.KeepOutputSubdirectorys = GetKeepOutputSubdirectories(GetSettings());
                 images.Add(image);
@@ -84,13 +84,13 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
             Uri selectedUri = new Uri((string)GetSelectedPath(dialog));
             InputDir = (string)GetLocalPath(selectedUri);
 
-            IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+            IList<ImageViewModel> images = new List<ImageViewModel>();
             IEnumerable<string> files = ((IEnumerable<string>)GetFiles(InputDir, LookupString(542), SearchOption.AllDirectories))
                 .Where(new Func<string, bool>(MatchesOpenFileFilter))
                 .AsEnumerable();
             foreach (string file in files)
             {
-                MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+                ImageViewModel image = new ImageViewModel();
                 Uri uri = new Uri(file);
                 string subDirectory = (string)TrimStart(RemoveChars(GetDirectoryName(file), 0, InputDir.Length), new char[] { '\\' });
                 SetImageFile(image, uri);
@@ -158,12 +158,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
                 return;
             }
 
-            IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+            IList<ImageViewModel> images = new List<ImageViewModel>();
             string[] fileNames = dialog.FileNames;
             for (int index = 0; index < fileNames.Length; index++)
             {
                 string file = fileNames[index];
-                MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+                ImageViewModel image = new ImageViewModel();
                 Uri uri = new Uri(file);
                 SetImageFile(image, uri);
                 SetImageFileName(image, GetPathFileName(file));
@@ -202,7 +202,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
         {
             if (e != null)
             {
-                MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+                ImageViewModel image = new ImageViewModel();
                 Uri uri = new Uri(e.ToString());
                 SetImageFile(image, uri);
                 SetImageFileName(image, GetPathFileName(e.ToString()));
@@ -254,7 +254,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
                 OpenFileFilterIndex = dialog.FilterIndex;
             }
 
-            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN selectedImage = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+            ImageViewModel selectedImage = new ImageViewModel();
             Uri selectedUri = new Uri(dialog.FileName);
             SetImageFile(selectedImage, selectedUri);
             SetImageFileName(selectedImage, GetPathFileName(dialog.FileName));

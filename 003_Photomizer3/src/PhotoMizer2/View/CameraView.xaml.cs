@@ -10,7 +10,7 @@ using Ralbevel.ApplicationUtils;
 using PhotoMizer3.ViewModel;
 using PhotoMizer3.Properties;
 using PhotoMizer3.Main;
-using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
+using PhotoMizer3.Images;
 
 namespace PhotoMizer3.View
 {

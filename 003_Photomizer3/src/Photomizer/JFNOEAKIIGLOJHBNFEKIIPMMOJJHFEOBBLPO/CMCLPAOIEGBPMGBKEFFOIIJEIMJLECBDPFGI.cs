@@ -8,8 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Ralbevel.ApplicationAssembly;
 using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-using ImageEditViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN;
-using ImageProcessingError = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK;
+using PhotoMizer3.Images;
 using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
 using SelectionItem = Photomizer.BeforeImageObject;
 using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
@@ -20,7 +19,7 @@ namespace PhotoMizer3.Main
     {
         private Object applicationAssembly;
         private global::PhotoMizer3.View.MessageWindow errorMessageWindow;
-        private IDictionary<ImageEditViewModel, String> convertedFiles;
+        private IDictionary<ImageViewModel, String> convertedFiles;
         private Boolean flag1;
         private static Object sharedValue;
         private Boolean flag2;
@@ -69,7 +68,7 @@ namespace PhotoMizer3.Main
         private Object value21;
         private IList<String> stringList;
 
-        private bool OnTargetFileResolving(object sender, IList<ImageEditViewModel> images, ImageEditViewModel image, ref Uri targetFile, ref LORRONIX.ImageProcessor2.Interop.ImageFileFormat format)
+        private bool OnTargetFileResolving(object sender, IList<ImageViewModel> images, ImageViewModel image, ref Uri targetFile, ref LORRONIX.ImageProcessor2.Interop.ImageFileFormat format)
         {
             if (SettingsViewModel.ExtendFilenames == global::PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.AUTO_NUMERIC)
             {
@@ -190,7 +189,7 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnImagesLoaded(object sender, IList<ImageEditViewModel> images)
+        private void OnImagesLoaded(object sender, IList<ImageViewModel> images)
         {
             if((LoaderViewModel != null))
             {
@@ -212,7 +211,7 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnImageLoadProgress(object sender, ImageEditViewModel image, float progress)
+        private void OnImageLoadProgress(object sender, ImageViewModel image, float progress)
         {
             LoaderViewModel.Current = image;
             if((ConvertViewModel.SelectedIP2ImageViewModel == image))
@@ -221,7 +220,7 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnImagesLoading(object sender, IList<ImageEditViewModel> images)
+        private void OnImagesLoading(object sender, IList<ImageViewModel> images)
         {
             SettingsViewModel.DefaultInputDir = ImagesViewModel.InputDir;
             if((LoaderViewModel == null))
@@ -234,7 +233,7 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnImagesLoadFailed(object sender, IList<ImageEditViewModel> images)
+        private void OnImagesLoadFailed(object sender, IList<ImageViewModel> images)
         {
             if((LoaderViewModel != null))
             {
@@ -267,7 +266,7 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnBatchFinished(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageEditViewModel> images)
+        private void OnBatchFinished(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images)
         {
             if((ConvertProgressViewModel != null))
             {
@@ -286,7 +285,7 @@ namespace PhotoMizer3.Main
                 }
                 if((SettingsViewModel.KeepOriginalCreatedDate))
                 {
-                    foreach (System.Collections.Generic.KeyValuePair<ImageEditViewModel, String> kvp in convertedFiles)
+                    foreach (System.Collections.Generic.KeyValuePair<ImageViewModel, String> kvp in convertedFiles)
                     {
                         try
                         {
@@ -306,14 +305,14 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnBatchImageProgress(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageEditViewModel> images, ImageEditViewModel image, float progress)
+        private void OnBatchImageProgress(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, float progress)
         {
             ConvertProgressViewModel.Current = image;
             ConvertProgressViewModel.Progress = progress;
             ConvertProgressViewModel.CurrentFileName = Path.GetFileName(image.File.LocalPath);
         }
 
-        private void OnBatchProgress(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageEditViewModel> images, float progress)
+        private void OnBatchProgress(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images, float progress)
         {
             if(progress > ConvertProgressViewModel.TotalProgress)
             {
@@ -321,7 +320,7 @@ namespace PhotoMizer3.Main
             }
         }
 
-        private void OnBatchImageSaved(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageEditViewModel> images, ImageEditViewModel image, Uri targetFile)
+        private void OnBatchImageSaved(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, Uri targetFile)
         {
             if(!(convertedFiles.ContainsKey(image)))
             {

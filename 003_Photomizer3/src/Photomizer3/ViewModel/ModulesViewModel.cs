@@ -6,8 +6,7 @@ using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
 using ViewModelBase = Photomizer3.Common.NotifyPropertyChangedBase;
 using PhotoMizer3.Main;
-using ImagesViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK;
-using ConvertJobViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
+using PhotoMizer3.Images;
 
 namespace PhotoMizer3.ViewModel
 {

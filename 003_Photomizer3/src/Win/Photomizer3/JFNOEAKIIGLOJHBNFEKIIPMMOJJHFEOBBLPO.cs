@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
 using Ralbevel.Registration.RegSys4.RegSys4;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using IP2ViewModel;
 using PhotoMizer3.View;
 using PhotoMizer3.ViewModel;
@@ -22,112 +22,112 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting1(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).BODKHDACMHIPGFNJCCHDPFCKDAFCJGPKOPID((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.BJGDHIMFAMNIOEAGPKBMGCCDMPFMFPPBEGAD)value);
+            ((ImagesViewModel)target).BODKHDACMHIPGFNJCCHDPFCKDAFCJGPKOPID((ImagesViewModel.BJGDHIMFAMNIOEAGPKBMGCCDMPFMFPPBEGAD)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting2(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).FGHDKKHGEOPJFEPDPLCGJFNJEOPHOIANOAOM((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NPLPHPLFMEDAFIOFPAFECPOOEJKCBNJLDOBL)value);
+            ((ImagesViewModel)target).FGHDKKHGEOPJFEPDPLCGJFNJEOPHOIANOAOM((ImagesViewModel.NPLPHPLFMEDAFIOFPAFECPOOEJKCBNJLDOBL)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting3(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).JEOACOLFPNOFGNNIAIHALFEDANBHMBHJPEKJ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)value);
+            ((ImagesViewModel)target).JEOACOLFPNOFGNNIAIHALFEDANBHMBHJPEKJ((ImagesViewModel.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting4(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).PGFGAMKHIPMNKFHDPEKIGKPIDIFNGOELIIOL((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)value);
+            ((ImagesViewModel)target).PGFGAMKHIPMNKFHDPEKIGKPIDIFNGOELIIOL((ImagesViewModel.BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting5(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).BFIBCCABEMABBKPDLLPNAEDOOLGEGALMJJOB((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.EKNMFMEFJBPOJOPCGAKCGKLMNEDEHJKMKBKA)value);
+            ((ImagesViewModel)target).BFIBCCABEMABBKPDLLPNAEDOOLGEGALMJJOB((ImagesViewModel.EKNMFMEFJBPOJOPCGAKCGKLMNEDEHJKMKBKA)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting6(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).KIEDFCHGDHFLCAMMFNEFIDLOIFOLADDPHDCF((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)value);
+            ((ImagesViewModel)target).KIEDFCHGDHFLCAMMFNEFIDLOIFOLADDPHDCF((ImagesViewModel.PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting7(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).DNIJOFLEIPAIDJIEAAPKOCFLCPADKLHHMPOD((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)value);
+            ((ImagesViewModel)target).DNIJOFLEIPAIDJIEAAPKOCFLCPADKLHHMPOD((ImagesViewModel.MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting8(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).OOICEFKJBEGDHIHNMCAMPEFCBDDPFLGKAGJJ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)value);
+            ((ImagesViewModel)target).OOICEFKJBEGDHIHNMCAMPEFCBDDPFLGKAGJJ((ImagesViewModel.DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting9(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).EIJGMNNIIPPDCKCCHCIJPGJBALNECBOBGADA((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)value);
+            ((ImagesViewModel)target).EIJGMNNIIPPDCKCCHCIJPGJBALNECBOBGADA((ImagesViewModel.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting10(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).KPBJBGFLOABHMOJNEMAOIKGMLMANEJGBNOHC((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH)value);
+            ((ImagesViewModel)target).KPBJBGFLOABHMOJNEMAOIKGMLMANEJGBNOHC((ImagesViewModel.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting11(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).CBKBHBBMJCDJEDFBBKLHNBKAPKNAHJEAEIPI((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)value);
+            ((ImagesViewModel)target).CBKBHBBMJCDJEDFBBKLHNBKAPKNAHJEAEIPI((ImagesViewModel.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting12(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).CHNAKFEPDLJPHEMNLGGFPJLFGNBBHLOMJHMJ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM)value);
+            ((ImagesViewModel)target).CHNAKFEPDLJPHEMNLGGFPJLFGNBBHLOMJHMJ((ImagesViewModel.NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting13(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).FOOFEIONFMCGGKBHKGMEDDCHIBPIJAOFPMGJ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH)value);
+            ((ImagesViewModel)target).FOOFEIONFMCGGKBHKGMEDDCHIBPIJAOFPMGJ((ImagesViewModel.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting14(object target, object value)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)target).OECCHJINGKJBJCGHDHDFBOFCIFKHLOAOFJJK((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE)value);
+            ((ImagesViewModel)target).OECCHJINGKJBJCGHDHDFBOFCIFKHLOAOFJJK((ImagesViewModel.KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResizeInterpolation(object target, IP2ViewModel.IP2INTERPOLATIONS value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ResizeInterpolation = value;
+            ((ConvertJobViewModel)target).ResizeInterpolation = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResizeParams(object target, IP2ViewModel.IP2RESIZEPARAMS value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ResizeParams = value;
+            ((ConvertJobViewModel)target).ResizeParams = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResizeScaleHeight(object target, double value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ResizeScaleHeight = value;
+            ((ConvertJobViewModel)target).ResizeScaleHeight = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResizeScaleWidth(object target, double value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ResizeScaleWidth = value;
+            ((ConvertJobViewModel)target).ResizeScaleWidth = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetArtefactsValue(object target, int value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ArtefactsValue = value;
+            ((ConvertJobViewModel)target).ArtefactsValue = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetArtefactsBlendingIntensity(object target, int value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ArtefactsBlendingIntensity = value;
+            ((ConvertJobViewModel)target).ArtefactsBlendingIntensity = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetColorValue(object target, int value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ColorValue = value;
+            ((ConvertJobViewModel)target).ColorValue = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetOptimizeValue(object target, int value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).OptimizeValue = value;
+            ((ConvertJobViewModel)target).OptimizeValue = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyModulesToggle(object target, bool value)
@@ -162,7 +162,7 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double GetResizeScaleHeight(object target)
         {
-            return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).ResizeScaleHeight;
+            return ((ConvertJobViewModel)target).ResizeScaleHeight;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTranslationManager()
@@ -252,17 +252,17 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetOptimizeIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).OptimizeIsEnabled = value;
+            ((ConvertJobViewModel)target).OptimizeIsEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAutoColorIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).AutoColorIsEnabled = value;
+            ((ConvertJobViewModel)target).AutoColorIsEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAutoOptimizeIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).AutoOptimizeIsEnabled = value;
+            ((ConvertJobViewModel)target).AutoOptimizeIsEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetSettingsEditMode(object target)
@@ -277,7 +277,7 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCurrent(object target, object value)
         {
-            ((ICMJMPMJOMNDCFODGLBBEOOOLNPMHOKDKMKK)target).Current = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)value;
+            ((ICMJMPMJOMNDCFODGLBBEOOOLNPMHOKDKMKK)target).Current = (ImageViewModel)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSelectedImageViewModel(object target)
@@ -287,7 +287,7 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetThumbnail(object target)
         {
-            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)target).Thumbnail;
+            return ((ImageViewModel)target).Thumbnail;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCurrentThumbnail(object target, object value)
@@ -377,7 +377,7 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCutIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).CutIsEnabled = value;
+            ((ConvertJobViewModel)target).CutIsEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetModulesTiltShiftEnabled(object target, bool value)
@@ -387,12 +387,12 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTiltShiftIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).TiltShiftIsEnabled = value;
+            ((ConvertJobViewModel)target).TiltShiftIsEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTiltShiftIsTechnicalEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).TiltShiftIsTechnicalEnabled = value;
+            ((ConvertJobViewModel)target).TiltShiftIsTechnicalEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetModulesRedEyesEnabled(object target, bool value)
@@ -402,17 +402,17 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRedEyesIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).RedEyesIsEnabled = value;
+            ((ConvertJobViewModel)target).RedEyesIsEnabled = value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearItems(object target)
         {
-            ((ICollection<FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN.MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM>)target).Clear();
+            ((ICollection<ConvertJobViewModel.MCGGEFBKAHECNHLLIBPBJMPDOMAPFBGEMPJM>)target).Clear();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRedEyesUndoIsEnabled(object target, bool value)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)target).RedEyesUndoIsEnabled = value;
+            ((ConvertJobViewModel)target).RedEyesUndoIsEnabled = value;
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
     using LORRONIX.ImageProcessor2;
     using LORRONIX.ImageProcessor2.Interop;
@@ -13,19 +13,19 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     using System.Windows;
     using System.Windows.Controls;
 
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
+    internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
     {
-        public delegate bool BatchErrorHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error, SafeDispatcher dispatcher = null);
+        public delegate bool BatchErrorHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> imagesViewModel, ImageViewModel imageViewModel, ImageProcessingError error, SafeDispatcher dispatcher = null);
 
-        public delegate void ImagePathHandler(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel, string path);
+        public delegate void ImagePathHandler(object sender, ImageViewModel imageViewModel, string path);
 
-        public delegate void ImagesHandler(object sender, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel);
+        public delegate void ImagesHandler(object sender, IList<ImageViewModel> imagesViewModel);
 
-        public delegate bool PrepareSaveHandler(object sender, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel, ref IFrameJob SuggestedJob, ref Uri DestinationPath, ref ImageFileFormat DestinationImageFormat);
+        public delegate bool PrepareSaveHandler(object sender, IList<ImageViewModel> imagesViewModel, ImageViewModel imageViewModel, ref IFrameJob SuggestedJob, ref Uri DestinationPath, ref ImageFileFormat DestinationImageFormat);
 
-        public delegate void ImageSavedHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN imageViewModel, Uri targetPath);
+        public delegate void ImageSavedHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> imagesViewModel, ImageViewModel imageViewModel, Uri targetPath);
 
-        public delegate void BatchCompletedHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> imagesViewModel);
+        public delegate void BatchCompletedHandler(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> imagesViewModel);
 
         public delegate void PathHandler(object sender, string path);
 
@@ -66,7 +66,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static object GetImageFileNameWithoutExtension(object e)
         {
-            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).FileNameWithoutExtension;
+            return ((ImageViewModel)e).FileNameWithoutExtension;
         }
 
         internal static void SetDialogFileName(object e, object i)
@@ -81,7 +81,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static bool IsImageChecked(object e)
         {
-            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).IsChecked;
+            return ((ImageViewModel)e).IsChecked;
         }
 
         internal static bool MoveNext(object e)
@@ -96,7 +96,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static int GetCollectionCount(object e)
         {
-            return ((Collection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>)e).Count;
+            return ((Collection<ImageViewModel>)e).Count;
         }
 
         internal static object GetSettings()
@@ -176,7 +176,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static void SetImageFile(object e, object i)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).File = (Uri)i;
+            ((ImageViewModel)e).File = (Uri)i;
         }
 
         internal static object GetPathFileName(object e)
@@ -186,7 +186,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static void SetImageFileName(object e, object i)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).FileName = (string)i;
+            ((ImageViewModel)e).FileName = (string)i;
         }
 
         internal static object GetPathFileNameWithoutExtension(object e)
@@ -196,17 +196,17 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static void SetImageFileNameWithoutExtension(object e, object i)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).FileNameWithoutExtension = (string)i;
+            ((ImageViewModel)e).FileNameWithoutExtension = (string)i;
         }
 
         internal static void SetImageFileFormat(object e, ImageFileFormat i)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).FileFormat = i;
+            ((ImageViewModel)e).FileFormat = i;
         }
 
         internal static void SetRelativeFolderPath(object e, object i)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).RelativeFolderPath = (string)i;
+            ((ImageViewModel)e).RelativeFolderPath = (string)i;
         }
 
         internal static void SetCheckFileExists(object e, bool i)
@@ -226,7 +226,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static int GetImageCount(object e)
         {
-            return ((ICollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>)e).Count;
+            return ((ICollection<ImageViewModel>)e).Count;
         }
 
         internal static int GetFilterIndex(object e)
@@ -256,7 +256,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static object GetImageFrame(object e)
         {
-            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)e).Frame;
+            return ((ImageViewModel)e).Frame;
         }
 
         internal static object CombineDelegates(object e, object i)
@@ -281,22 +281,22 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
         internal static bool GetResizeTechnicalIsEnabled(object e)
         {
-            return ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).ResizeTechnicalIsEnabled;
+            return ((ConvertJobViewModel)e).ResizeTechnicalIsEnabled;
         }
 
         internal static void SetResizeTechnicalIsEnabled(object e, bool i)
         {
-            ((FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)e).ResizeTechnicalIsEnabled = i;
+            ((ConvertJobViewModel)e).ResizeTechnicalIsEnabled = i;
         }
 
         internal static void InvokeProgress(object e, object i, object o, float progress)
         {
-            ((ImageStartedHandler)e)?.Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
+            ((ImageStartedHandler)e)?.Invoke(i, (ImageViewModel)o, progress);
         }
 
         internal static void InvokeImageProgress(object e, object i, object o, float progress)
         {
-            ((ImageProgressHandler)e)?.Invoke(i, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)o, progress);
+            ((ImageProgressHandler)e)?.Invoke(i, (ImageViewModel)o, progress);
         }
 
         internal static object ToUpper(object e)

@@ -3,7 +3,7 @@
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
 using Svg;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using PhotoMizer3.Images;
 using Photomizer3.Imaging;
 using IP2ViewModel;
 using System;
@@ -29,14 +29,14 @@ namespace PhotomizerQuickPrint
 
         private object viewModel;
         private IP2BatchType batchType;
-        private IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items;
+        private IList<ImageViewModel> items;
 
         #endregion  // Declarations
 
         #region Constructor
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PrintBatchProcessor(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel, IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items, IFrameJob job, Uri destination, ImageFileFormat format)
+        public PrintBatchProcessor(ImagesViewModel viewModel, IP2BatchType batchType, IList<ImageViewModel> items, IFrameJob job, Uri destination, ImageFileFormat format)
             : base(new SafeDispatcher(Application.Current.Dispatcher), (IHDX4ImageProcessor2)viewModel.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA)
         {
             this.viewModel = viewModel;
@@ -65,7 +65,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCompleted()
         {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK vm = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel;
+            ImagesViewModel vm = (ImagesViewModel)viewModel;
 
             if (object.ReferenceEquals(vm.GetCurrentOperation(), this))
             {
@@ -82,7 +82,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCancelled()
         {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK vm = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel;
+            ImagesViewModel vm = (ImagesViewModel)viewModel;
 
             if (object.ReferenceEquals(vm.GetCurrentOperation(), this))
             {
@@ -103,7 +103,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFileProgress(int index, Uri dest, AsyncBatchProcessor.ProcessStage stage, float percent)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchImageProgress(batchType, items, index == items.Count ? items[index - 1] : items[index], percent);
+            ((ImagesViewModel)viewModel).OnBatchImageProgress(batchType, items, index == items.Count ? items[index - 1] : items[index], percent);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnTotalProgress(float percent)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchProgress(batchType, items, percent);
+            ((ImagesViewModel)viewModel).OnBatchProgress(batchType, items, percent);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnMovingPath(int index, Uri dest, Uri cur)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnImageSaved(batchType, items, index == items.Count ? items[index - 1] : items[index], cur);
+            ((ImagesViewModel)viewModel).OnImageSaved(batchType, items, index == items.Count ? items[index - 1] : items[index], cur);
         }
         #endregion // Private Methods
 
@@ -137,12 +137,12 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ApproveSourceAndDestination(Uri Source, ref ImageFileFormat SourceFormat, ref IFrameJob DestJob, ref Uri DestFile, ref ImageFileFormat DestFormat, object UserObject)
         {
-            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN vm = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)UserObject;
+            ImageViewModel vm = (ImageViewModel)UserObject;
 
             if (vm == null)
                 return false;
 
-            var ret = ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnPrepareSave(items, vm, ref DestJob, ref DestFile, ref DestFormat);
+            var ret = ((ImagesViewModel)viewModel).OnPrepareSave(items, vm, ref DestJob, ref DestFile, ref DestFormat);
 
             return true;
         }
@@ -164,8 +164,8 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void AsyncAfterJobExecution(ref IImageMetadata MetaData, ref IImageFrame WicHWICHSource)
         {
-            MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK vm = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel;
-            FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN job = (FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN)vm.JobViewModel;
+            ImagesViewModel vm = (ImagesViewModel)viewModel;
+            ConvertJobViewModel job = (ConvertJobViewModel)vm.JobViewModel;
 
             if (!job.BordersIsEnabled)
                 return;
@@ -211,7 +211,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool HandleItemError(Uri SrcFile, Uri DestFile, AsyncBatchProcessor.ProcessStage stage, Exception ex)
         {
-            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN bis = null;
+            ImageViewModel bis = null;
 
             for (int i = 0; i < items.Count; ++i)
             {
@@ -221,7 +221,7 @@ namespace PhotomizerQuickPrint
                 }
             }
 
-            var val = new DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK();
+            var val = new ImageProcessingError();
 
             val.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = bis;
 
@@ -231,7 +231,7 @@ namespace PhotomizerQuickPrint
 
             val.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
 
-            return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchImageConfirm(batchType, items, bis, val, dispatcher);
+            return ((ImagesViewModel)viewModel).OnBatchImageConfirm(batchType, items, bis, val, dispatcher);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void HandleBatchError(Exception ex)
         {
-            DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = new DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK();
+            ImageProcessingError error = new ImageProcessingError();
 
             error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
 
@@ -250,7 +250,7 @@ namespace PhotomizerQuickPrint
 
             error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
 
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).OnBatchImageConfirm(batchType, items, null, error, dispatcher);
+            ((ImagesViewModel)viewModel).OnBatchImageConfirm(batchType, items, null, error, dispatcher);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -283,7 +283,7 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool ApproveLoadingFrame(Uri Source, uint Frame, uint WidthLoad, uint HeightLoad, PixelFormat LoadingPixelFormat, IImageMetadata MetaData)
         {
-            MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN mvm = null;
+            ImageViewModel mvm = null;
 
             for (int i = 0; i < items.Count; i++)
             {
@@ -324,7 +324,7 @@ namespace PhotomizerQuickPrint
         {
             if (batchType == IP2BatchType.SAVING)
             {
-                var ret = ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)viewModel).TryGetOutputTarget(items, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)UserObject, ref DestFile, ref DestFormat);
+                var ret = ((ImagesViewModel)viewModel).TryGetOutputTarget(items, (ImageViewModel)UserObject, ref DestFile, ref DestFormat);
 
                 return true;
             }

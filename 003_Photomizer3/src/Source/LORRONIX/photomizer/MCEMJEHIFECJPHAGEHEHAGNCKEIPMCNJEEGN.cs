@@ -1,4 +1,4 @@
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
+namespace PhotoMizer3.Images {
     using System;
     using System.Windows.Media.Imaging;
     using System.Globalization;
@@ -12,7 +12,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF {
     /// <summary>
     /// Diese Klasse beinhaltet die Dateiinformationen und die Bilder der geöffneten Datei.
     /// </summary>
-    internal class MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN : Photomizer3.Common.NotifyPropertyChangedBase {
+    internal class ImageViewModel : Photomizer3.Common.NotifyPropertyChangedBase {
         
         /// <summary>
         /// Determines whether the current file should be included in the task pool

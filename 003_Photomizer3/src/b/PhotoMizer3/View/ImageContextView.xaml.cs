@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SelectionPolygon = Photomizer3.Selection.SelectionCanvas;
 using PhotoMizer3.Main;
-using ConvertJobViewModel = HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF.FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN;
+using PhotoMizer3.Images;
 using PhotoMizer3.ViewModel;
 
 namespace PhotoMizer3.View

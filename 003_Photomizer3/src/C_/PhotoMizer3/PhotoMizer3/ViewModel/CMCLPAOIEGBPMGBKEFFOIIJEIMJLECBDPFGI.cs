@@ -7,7 +7,7 @@ namespace PhotoMizer3.Main
 	using System.Runtime.CompilerServices;
 	using System.Text;
 	using System.Windows;
-	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+	using PhotoMizer3.Images;
 	using PhotoMizer3;
 	using PhotoMizer3.ViewModel;
 	using LORRONIX.ImageProcessor2;
@@ -28,12 +28,12 @@ namespace PhotoMizer3.Main
 	internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
 	{
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private bool EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA(object e, IP2ViewModel.IP2BatchType i, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> o, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN s, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK x, SafeDispatcher y = null)
+		private bool EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA(object e, IP2ViewModel.IP2BatchType i, IList<ImageViewModel> o, ImageViewModel s, ImageProcessingError x, SafeDispatcher y = null)
 		{
 			return true;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void ENBJNPEHCCDCLPDPBJOICKJCGOKBNJNHAEFL(object e, IP2ViewModel.IP2BatchType i, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> o)
+		private void ENBJNPEHCCDCLPDPBJOICKJCGOKBNJNHAEFL(object e, IP2ViewModel.IP2BatchType i, IList<ImageViewModel> o)
 		{
 			if (ConvertProgressViewModel != null)
 			{
@@ -43,7 +43,7 @@ namespace PhotoMizer3.Main
 				ConvertProgressViewModel = null;
 				if (SettingsViewModel.KeepOriginalCreatedDate)
 				{
-					foreach (KeyValuePair<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string> y in convertedFiles)
+					foreach (KeyValuePair<ImageViewModel, string> y in convertedFiles)
 					{
 						try
 						{
@@ -63,14 +63,14 @@ namespace PhotoMizer3.Main
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private bool FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ(object e, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> i, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN o, ref IFrameJob s, ref Uri x, ref ImageFileFormat y)
+		private bool FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ(object e, IList<ImageViewModel> i, ImageViewModel o, ref IFrameJob s, ref Uri x, ref ImageFileFormat y)
 		{
 			string @as;
 			if (ConvertProgressViewModel == null)
 			{
-				convertedFiles = new Dictionary<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string>();
+				convertedFiles = new Dictionary<ImageViewModel, string>();
 				ConvertProgressViewModel = new ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC();
-				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(i);
+				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<ImageViewModel>(i);
 				ConvertProgressViewModel.Output = ImagesViewModel.TargetFileFormatString;
 				ConvertProgressViewModel.Path = ImagesViewModel.SaveDir;
 				ConvertProgressViewModel.IsVisible = true;
@@ -103,22 +103,22 @@ namespace PhotoMizer3.Main
 			return true;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void IOEELFNMEHNMJOMKCHNCIAMMIBNGHNHMILDI(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void IOEELFNMEHNMJOMKCHNCIAMMIBNGHNHMILDI(object e, ImageViewModel i, string o)
 		{
 			PhotoMizer3.ViewModel.SettingsViewModel y = SettingsViewModel;
 			y.CountExecutedPhotoJobs = checked(y.CountExecutedPhotoJobs + 1);
 			OnPropertyChanged(string.Empty);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void PBMHLOECAEDKGANAKLONEBMCECPEIKCIKFIN(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, float o)
+		private void PBMHLOECAEDKGANAKLONEBMCECPEIKCIKFIN(object e, ImageViewModel i, float o)
 		{
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void GIMCNEIOPJODGGPPLNGJFADEIANHPAMGIFFC(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void GIMCNEIOPJODGGPPLNGJFADEIANHPAMGIFFC(object e, ImageViewModel i, string o)
 		{
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH(object e, ImageViewModel i, string o)
 		{
 			ConvertJobViewModel.Sharpening = false;
 			ModulesViewModel.SharpenView = false;
@@ -134,7 +134,7 @@ namespace PhotoMizer3.Main
 			s.ConvertView.ResetZoomScale(true, false);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN(object e, ImageViewModel i, string o)
 		{
 			ConvertViewModel.RenderPreview(false);
 			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
@@ -146,25 +146,25 @@ namespace PhotoMizer3.Main
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, float o)
+		private void IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH(object e, ImageViewModel i, float o)
 		{
 			ConvertViewModel.RenderPreview(true);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void CKNOJFIGEIHHMEOENJEAFPHMCIGCPIMPCGJA(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void CKNOJFIGEIHHMEOENJEAFPHMCIGCPIMPCGJA(object e, ImageViewModel i, string o)
 		{
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void MAOCIIPHDMLPHKPAOGFMMLHELEDCCCLBAOIG(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void MAOCIIPHDMLPHKPAOGFMMLHELEDCCCLBAOIG(object e, ImageViewModel i, string o)
 		{
 			ConvertJobViewModel.Reverse();
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void NNIJIKOOKFOIKDKEGFICIKNOGNNKLBEAIKHB(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, float o)
+		private void NNIJIKOOKFOIKDKEGFICIKNOGNNKLBEAIKHB(object e, ImageViewModel i, float o)
 		{
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void MBOPNBMMGNHNCKJJKCPIKHFEOLJBHLPNBHPC(object e, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN i, string o)
+		private void MBOPNBMMGNHNCKJJKCPIKHFEOLJBHLPNBHPC(object e, ImageViewModel i, string o)
 		{
 		}
 		public ObservableCollection<CultureInfo> Languages

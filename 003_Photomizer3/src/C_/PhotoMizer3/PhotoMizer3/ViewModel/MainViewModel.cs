@@ -8,7 +8,7 @@ namespace PhotoMizer3.Main
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Input;
-	using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+	using PhotoMizer3.Images;
 	using Photomizer3.Common;
 	using PhotoMizer3.Properties;
 	using PhotoMizer3.ViewModel;
@@ -32,7 +32,7 @@ namespace PhotoMizer3.Main
 		private object PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN;
 		private object FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
 		private bool FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH;
-		private Dictionary<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, string> FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL;
+		private Dictionary<ImageViewModel, string> FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL;
 		private object BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML;
 		private object PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF;
 		private object FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG;
@@ -70,9 +70,9 @@ namespace PhotoMizer3.Main
 		{
 			GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP = this;
 			BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML = applicationAssembly = EMApplicationAssembly.Instance;
-			ImagesViewModel = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK();
+			ImagesViewModel = new ImagesViewModel();
 			ImagesViewModel.InputDir = Settings.Default.DefaultInputDir;
-			ConvertJobViewModel = new FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(ImagesViewModel);
+			ConvertJobViewModel = new ConvertJobViewModel(ImagesViewModel);
 			BlackWhiteEffects = CreateEffectItems(ConvertJobViewModel.BlackWhiteEffects);
 			AnalogEffects = CreateEffectItems(ConvertJobViewModel.AnalogEffects);
 			DistortionEffects = CreateEffectItems(ConvertJobViewModel.DistortionEffects);
@@ -120,7 +120,7 @@ namespace PhotoMizer3.Main
 			return items;
 		}
 
-		public MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK ImagesViewModel { get; private set; }
+		public ImagesViewModel ImagesViewModel { get; private set; }
 
 		public ConvertViewModel ConvertViewModel { get; private set; }
 
@@ -128,7 +128,7 @@ namespace PhotoMizer3.Main
 
 		public SettingsViewModel SettingsViewModel { get; private set; }
 
-		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN ConvertJobViewModel { get; private set; }
+		public ConvertJobViewModel ConvertJobViewModel { get; private set; }
 
 		public ImageLoaderViewModel LoaderViewModel { get; set; }
 

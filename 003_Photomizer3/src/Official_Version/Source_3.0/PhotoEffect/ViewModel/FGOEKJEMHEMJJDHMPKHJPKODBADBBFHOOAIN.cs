@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows.Input;
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
-	internal class FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN:Photomizer3.Common.NotifyPropertyChangedBase
+	internal class ConvertJobViewModel:Photomizer3.Common.NotifyPropertyChangedBase
 	{
-		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel;
+		private ImagesViewModel jobViewModel;
 
 		private bool negativeIsEnabled;
 
@@ -153,7 +153,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 
 		private ICommand rotateRightCommand;
 
-		public FGOEKJEMHEMJJDHMPKHJPKODBADBBFHOOAIN(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK jobViewModel)
+		public ConvertJobViewModel(ImagesViewModel jobViewModel)
 		{
 			this.jobViewModel=jobViewModel;
 			jobViewModel.JobViewModel=this;
@@ -1393,14 +1393,14 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		public void UpdatePreview()
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
-			jobViewModel.AddItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
+			jobViewModel.AddItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(jobViewModel.CurrentImage,text);
 		}
 
-		private void OnResultImageReverted(object sender, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, string arguments)
+		private void OnResultImageReverted(object sender, ImageViewModel image, string arguments)
 		{
 			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true);
-			jobViewModel.RemoveItemStatusHandler(new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.ImagePathHandler(OnResultImageReverted));
+			jobViewModel.RemoveItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
 		}
 

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
     class MultiImageInfoExtractor : LORRONIX.ImageProcessor2.AsyncMetaThumbnailExtractor
     {
-        IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items;
+        IList<ImageViewModel> items;
         object owner;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public MultiImageInfoExtractor(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK owner, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items, bool loadThumbnails)
+        public MultiImageInfoExtractor(ImagesViewModel owner, IList<ImageViewModel> items, bool loadThumbnails)
             : base(new LORRONIX.ImageProcessor2.SafeDispatcher(System.Windows.Application.Current.Dispatcher), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, owner.ThumbnailSize)
         {
             this.owner = owner;
@@ -46,7 +46,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
                 {
                     items[index].MetaData = metadata;
                     float progress = 100f / items.Count * (index + 1);
-                    ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).AddImageToGallery(items[index], progress);
+                    ((ImagesViewModel)owner).AddImageToGallery(items[index], progress);
                 }
             }
         }
@@ -54,38 +54,38 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionCompleted(object sender)
         {
-            if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation() == (object)this)
+            if (((ImagesViewModel)owner).GetCurrentOperation() == (object)this)
             {
-                ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation(null);
+                ((ImagesViewModel)owner).SetCurrentOperation(null);
             }
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnItemListChanged(items);
+            ((ImagesViewModel)owner).OnItemListChanged(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionStarted(object sender)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnItemList(items);
+            ((ImagesViewModel)owner).OnItemList(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnExtractionCanceled(object sender)
         {
-            if (((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation() == (object)this)
+            if (((ImagesViewModel)owner).GetCurrentOperation() == (object)this)
             {
-                ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation(null);
+                ((ImagesViewModel)owner).SetCurrentOperation(null);
             }
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImagesCollectionChanged(items);
+            ((ImagesViewModel)owner).OnImagesCollectionChanged(items);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override bool HandleExtractionError(object sender, uint index, Uri file, Exception exception)
         {
-            DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = new DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK();
+            ImageProcessingError error = new ImageProcessingError();
             error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
             error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.LOADING_IMAGE;
             error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
             error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OnImageProcessed(error, dispatcher);
+            ((ImagesViewModel)owner).OnImageProcessed(error, dispatcher);
 
             return true;
         }
@@ -93,7 +93,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetFile(object item)
         {
-            return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).File;
+            return ((ImageViewModel)item).File;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -105,13 +105,13 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetThumbnail(object item, object thumbnail)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).Thumbnail = (System.Windows.Media.Imaging.WriteableBitmap)thumbnail;
+            ((ImageViewModel)item).Thumbnail = (System.Windows.Media.Imaging.WriteableBitmap)thumbnail;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static int GetCount(object list)
         {
-            return ((ICollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>)list).Count;
+            return ((ICollection<ImageViewModel>)list).Count;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -129,25 +129,25 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetMetaData(object item, object metadata)
         {
-            ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).MetaData = (LORRONIX.ImageProcessor2.Interop.IImageMetadata)metadata;
+            ((ImageViewModel)item).MetaData = (LORRONIX.ImageProcessor2.Interop.IImageMetadata)metadata;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReportProgress(object owner, object item, float progress)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).AddImageToGallery((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item, progress);
+            ((ImagesViewModel)owner).AddImageToGallery((ImageViewModel)item, progress);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCurrentOperation(object owner)
         {
-            return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GetCurrentOperation();
+            return ((ImagesViewModel)owner).GetCurrentOperation();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetCurrentOperation(object owner, object operation)
         {
-            ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).SetCurrentOperation((LORRONIX.ImageProcessor2.CancelableOperation)operation);
+            ((ImagesViewModel)owner).SetCurrentOperation((LORRONIX.ImageProcessor2.CancelableOperation)operation);
         }
     }
 }

@@ -10,9 +10,9 @@ using System.Runtime.CompilerServices;
 using LORRONIX;
 using System.Windows.Threading;
 using System.Windows.Interop;
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace PhotoMizer3.Images
 {
-    partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : Photomizer3.Common.NotifyPropertyChangedBase
+    partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
 {
     public string CurrentXmlProfile
     {
@@ -85,12 +85,12 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
           }
       }
     }
-    public MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN CurrentImage
+    public ImageViewModel CurrentImage
     {
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM;
+        return (ImageViewModel)JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
@@ -142,7 +142,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     private void ExecuteSaveFile(object parameter)
     {
       IFrameJob frameJob;
-      IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
+      IList<ImageViewModel> images;
       string message;
       MessageBoxResult result;
       if(!DirectoryExists((object)SaveDir))
@@ -160,7 +160,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         CreateDirectory((object)SaveDir);
       }
       frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
-      images=new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+      images=new List<ImageViewModel>();
       CurrentImage.KeepOutputSubdirectorys=GetKeepOutputSubdirectories(GetSettings());
       images.Add(CurrentImage);
       SetCurrentOperation(new PhotomizerQuickPrint.PrintBatchProcessor(this,IP2ViewModel.IP2BatchType.SAVING,images,frameJob,new System.Uri(SaveDir),TargetFileFormat));
@@ -264,10 +264,10 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
     private void ExecuteSaveFiles(object parameter)
     {
       IFrameJob frameJob;
-      IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
+      IList<ImageViewModel> images;
       string message;
       MessageBoxResult result;
-      IEnumerator<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> enumerator;
+      IEnumerator<ImageViewModel> enumerator;
       if(!DirectoryExists((object)SaveDir))
       {
         message=(string)FormatString(Translate(GetTranslationManager(),LookupString(19982)),(object)SaveDir);
@@ -283,14 +283,14 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
         CreateDirectory((object)SaveDir);
       }
       frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
-      images=new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+      images=new List<ImageViewModel>();
       enumerator=Images.GetEnumerator();
       try
       {
         while(MoveNext((object)enumerator))
         {
-          MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image;
-          image=(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)enumerator.Current;
+          ImageViewModel image;
+          image=(ImageViewModel)enumerator.Current;
           if(IsImageChecked((object)image))
           {
             image.KeepOutputSubdirectorys=GetKeepOutputSubdirectories(GetSettings());
@@ -318,7 +318,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
       {
         return false;
       }
-      if(System.Linq.Enumerable.Count<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>(System.Linq.Enumerable.Where<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>((IEnumerable<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>)Images,MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.u.ei ?? (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.u.ei=new System.Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN,bool>(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.u.eh.ej))))>0)
+      if(System.Linq.Enumerable.Count<ImageViewModel>(System.Linq.Enumerable.Where<ImageViewModel>((IEnumerable<ImageViewModel>)Images,ImagesViewModel.u.ei ?? (ImagesViewModel.u.ei=new System.Func<ImageViewModel,bool>(ImagesViewModel.u.eh.ej))))>0)
       {
         return true;
       }
