@@ -3,12 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Runtime;
-using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
+using Photomizer3.Common;
+using Photomizer3.ViewModels;
 
 namespace PhotoMizer3.Main
 {
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : NotifyPropertyChangedBase
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void EPEBCKOPOCPFKPEMCPCBIBFCACIPEANCPPJA(int effect)
@@ -32,7 +32,7 @@ namespace PhotoMizer3.Main
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public string IHBNJBFDAFEGHIJOLNFNAJCFEMKLNJMMOBMF(LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect)
+        public string IHBNJBFDAFEGHIJOLNFNAJCFEMKLNJMMOBMF(EffectViewModel effect)
         {
 
             string str = (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(7110);

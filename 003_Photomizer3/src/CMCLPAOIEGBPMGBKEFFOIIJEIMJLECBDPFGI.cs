@@ -10,13 +10,13 @@ using PhotoMizer3;
 using PhotoMizer3.Properties;
 using PhotoMizer3.Utils;
 using PhotoMizer3.View;
-using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
-using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
+using Photomizer3.Common;
+using Photomizer;
+using Photomizer3.ViewModels;
 
 namespace PhotoMizer3.Main
 {
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : NotifyPropertyChangedBase
     {
 		[MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ais(object e)
@@ -93,7 +93,7 @@ namespace PhotoMizer3.Main
 		[MethodImpl(MethodImplOptions.NoInlining)]
         internal static IP2ViewModel.IP2EFFECTS aix(object e)
         {
-            return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+            return ((EffectViewModel)e).Effect;
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -228,7 +228,7 @@ namespace PhotoMizer3.Main
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dx(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            internal bool dx(BeforeImageObject effect)
             {
                 return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.val));
             }
@@ -242,13 +242,13 @@ namespace PhotoMizer3.Main
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object GetEntry(object e)
             {
-                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+                return ((BeforeImageObject)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
             {
-                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+                return ((EffectViewModel)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -275,7 +275,7 @@ namespace PhotoMizer3.Main
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dy(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            internal bool dy(BeforeImageObject effect)
             {
                 return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.val));
             }
@@ -289,13 +289,13 @@ namespace PhotoMizer3.Main
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object GetEntry(object e)
             {
-                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+                return ((BeforeImageObject)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
             {
-                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+                return ((EffectViewModel)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -322,7 +322,7 @@ namespace PhotoMizer3.Main
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dz(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            internal bool dz(BeforeImageObject effect)
             {
                 return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileDistortion(this.val));
             }
@@ -336,13 +336,13 @@ namespace PhotoMizer3.Main
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object GetEntry(object e)
             {
-                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+                return ((BeforeImageObject)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
             {
-                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+                return ((EffectViewModel)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -369,7 +369,7 @@ namespace PhotoMizer3.Main
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool ea(GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD effect)
+            internal bool ea(BeforeImageObject effect)
             {
                 return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileBorder(this.val));
             }
@@ -383,13 +383,13 @@ namespace PhotoMizer3.Main
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object GetEntry(object e)
             {
-                return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+                return ((BeforeImageObject)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static IP2ViewModel.IP2EFFECTS GetEffectKind(object e)
             {
-                return ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)e).Effect;
+                return ((EffectViewModel)e).Effect;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,13 +1,13 @@
 namespace PhotoMizer3.Main {
     using System;
     using System.Runtime.CompilerServices;
-    using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-    using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
-    using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
-    using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
+    using Photomizer3.Common;
+    using Photomizer;
+    using Photomizer3.ViewModels;
+    using Photomizer3.View;
     
     
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF {
+    internal partial class MainViewModel : NotifyPropertyChangedBase {
                 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConvertIsProcessing(object e, bool i) {
@@ -116,17 +116,17 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetEffect(object e) {
-            return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)e).Effect;
+            return ((BeforeImageObject)e).Effect;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedBorder(object e, object i) {
-            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedBorder = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedBorder = ((EffectViewModel)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedDistortionEffect(object e, object i) {
-            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedDistortionEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedDistortionEffect = ((EffectViewModel)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -161,12 +161,12 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedAnalogEffect(object e, object i) {
-            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedAnalogEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedAnalogEffect = ((EffectViewModel)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedBlackWhiteEffect(object e, object i) {
-            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedBlackWhiteEffect = ((LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)i);
+            ((PhotoMizer3.Images.ConvertJobViewModel)e).SelectedBlackWhiteEffect = ((EffectViewModel)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -406,7 +406,7 @@ namespace PhotoMizer3.Main {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSelectedProfile(object e, object i) {
-            ((BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA)e).SelectedProfile = ((string)i);
+            ((SelectProfileViewModel)e).SelectedProfile = ((string)i);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,7 +14,7 @@ using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
 using LORRONIX.ImageProcessor2.Interop;
 using PhotoMizer3.Properties;
-using BindableBase = Photomizer3.Common.NotifyPropertyChangedBase;
+using Photomizer3.Common;
 using DelegateCommand = Photomizer3.Common.StandardCommand;
 using PhotoMizer3.Main;
 using PhotoMizer3.Images;
@@ -22,7 +22,7 @@ using PhotoMizer3.Images;
 
 namespace PhotoMizer3.ViewModel
 {
-    internal class ConvertViewModel : BindableBase
+    internal class ConvertViewModel : NotifyPropertyChangedBase
     {
         public ConvertViewModel()
             : base()
@@ -30,7 +30,7 @@ namespace PhotoMizer3.ViewModel
             TranslationManager.Instance.LanguageChanged += OnCurrentLanguageChanged;
         }
 
-        public class Item : BindableBase
+        public class Item : NotifyPropertyChangedBase
         {
             private string m_Text;
             public string Text

@@ -7,15 +7,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Ralbevel.ApplicationAssembly;
-using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
+using Photomizer3.Common;
 using PhotoMizer3.Images;
 using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
-using SelectionItem = Photomizer.BeforeImageObject;
+using Photomizer;
 using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
 
 namespace PhotoMizer3.Main
 {
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : NotifyPropertyChangedBase
     {
         private Object applicationAssembly;
         private global::PhotoMizer3.View.MessageWindow errorMessageWindow;
@@ -34,21 +34,21 @@ namespace PhotoMizer3.Main
         private Boolean flag5;
         private Boolean flag6;
         private Object selectedItem1;
-        private System.Collections.ObjectModel.ObservableCollection<SelectionItem> items1;
+        private System.Collections.ObjectModel.ObservableCollection<BeforeImageObject> items1;
         private Object selectedItem2;
-        private System.Collections.ObjectModel.ObservableCollection<SelectionItem> items2;
+        private System.Collections.ObjectModel.ObservableCollection<BeforeImageObject> items2;
         private Boolean flag7;
         private Boolean flag8;
         private Boolean flag9;
         private Boolean flag10;
         private Object selectedItem3;
-        private System.Collections.ObjectModel.ObservableCollection<SelectionItem> items3;
+        private System.Collections.ObjectModel.ObservableCollection<BeforeImageObject> items3;
         private Object selectedItem4;
-        private System.Collections.ObjectModel.ObservableCollection<SelectionItem> items4;
+        private System.Collections.ObjectModel.ObservableCollection<BeforeImageObject> items4;
         private Object selectedItem5;
-        private System.Collections.ObjectModel.ObservableCollection<SelectionItem> items5;
+        private System.Collections.ObjectModel.ObservableCollection<BeforeImageObject> items5;
         private Object selectedItem6;
-        private System.Collections.ObjectModel.ObservableCollection<SelectionItem> items6;
+        private System.Collections.ObjectModel.ObservableCollection<BeforeImageObject> items6;
         private Object value5;
         private Object value6;
         private Object value7;

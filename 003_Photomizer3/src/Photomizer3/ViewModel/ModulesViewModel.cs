@@ -4,13 +4,13 @@ using System.Diagnostics;
 using System.Windows;
 using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
-using ViewModelBase = Photomizer3.Common.NotifyPropertyChangedBase;
+using Photomizer3.Common;
 using PhotoMizer3.Main;
 using PhotoMizer3.Images;
 
 namespace PhotoMizer3.ViewModel
 {
-    class ModulesViewModel : ViewModelBase
+    class ModulesViewModel : NotifyPropertyChangedBase
     {
         private const string TrialFeature = "Trial";
 

@@ -9,7 +9,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Controls;
 using LORRONIX.ImageProcessor2.Interop;
-using CTViewModel = Photomizer3.Common.NotifyPropertyChangedBase;
+using Photomizer3.Common;
 using CommandHandler = Photomizer3.Common.StandardCommand;
 using PhotoMizer3.Main;
 
@@ -18,7 +18,7 @@ namespace PhotoMizer3.ViewModel
     /// <summary>
     /// Stellt das VM(View-Model) für die SettingsDialogView-Klasse bereit.
     /// </summary>
-    class SettingsViewModel : CTViewModel
+    class SettingsViewModel : NotifyPropertyChangedBase
     {
         #region Static Fields
 

@@ -4,11 +4,11 @@ using System.Globalization;
 using System.Windows;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-using EffectItem = Photomizer.BeforeImageObject;
+using Photomizer3.Common;
+using Photomizer;
 namespace PhotoMizer3.Main
 {
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : NotifyPropertyChangedBase
     {
         /// <summary>
         /// Selected Resize Type
@@ -209,12 +209,12 @@ namespace PhotoMizer3.Main
         /// <summary>
         /// Selected Border Effect
         /// </summary>
-        public EffectItem SelectedBorderEffect
+        public BeforeImageObject SelectedBorderEffect
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (EffectItem)selectedBorderEffect;
+                return (BeforeImageObject)selectedBorderEffect;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -228,7 +228,7 @@ namespace PhotoMizer3.Main
         /// <summary>
         /// Border Effects
         /// </summary>
-        public ObservableCollection<EffectItem> BorderEffects
+        public ObservableCollection<BeforeImageObject> BorderEffects
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -245,12 +245,12 @@ namespace PhotoMizer3.Main
         /// <summary>
         /// Selected Distortion Effect
         /// </summary>
-        public EffectItem SelectedDistortionEffect
+        public BeforeImageObject SelectedDistortionEffect
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (EffectItem)selectedDistortionEffect;
+                return (BeforeImageObject)selectedDistortionEffect;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -264,7 +264,7 @@ namespace PhotoMizer3.Main
         /// <summary>
         /// Distortion Effects
         /// </summary>
-        public ObservableCollection<EffectItem> DistortionEffects
+        public ObservableCollection<BeforeImageObject> DistortionEffects
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -369,12 +369,12 @@ namespace PhotoMizer3.Main
         /// <summary>
         /// Selected Analog Effect
         /// </summary>
-        public EffectItem SelectedAnalogEffect
+        public BeforeImageObject SelectedAnalogEffect
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (EffectItem)selectedAnalogEffect;
+                return (BeforeImageObject)selectedAnalogEffect;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -388,7 +388,7 @@ namespace PhotoMizer3.Main
         /// <summary>
         /// Analog Effects
         /// </summary>
-        public ObservableCollection<EffectItem> AnalogEffects
+        public ObservableCollection<BeforeImageObject> AnalogEffects
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get

@@ -17,7 +17,7 @@ using System.Windows.Media.Imaging;
 #pragma warning disable
 namespace PhotoMizer3.Main
 {
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : NotifyPropertyChangedBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplySetting1(object target, object value)
@@ -137,27 +137,27 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetEffect(object target, object value)
         {
-            ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)target).Effect = (LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA)value;
+            ((BeforeImageObject)target).Effect = (EffectViewModel)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetImageFilePath(object target, object value)
         {
-            ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)target).ImageFilePath = (string)value;
+            ((BeforeImageObject)target).ImageFilePath = (string)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetImageFilePath(object target)
         {
-            return ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)target).ImageFilePath;
+            return ((BeforeImageObject)target).ImageFilePath;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetImage(object target, object value)
         {
-            ((GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)target).Image = (BitmapImage)value;
+            ((BeforeImageObject)target).Image = (BitmapImage)value;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetEffectCount(object target)
         {
-            return ((Collection<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA>)target).Count;
+            return ((Collection<EffectViewModel>)target).Count;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double GetResizeScaleHeight(object target)
@@ -372,7 +372,7 @@ namespace PhotoMizer3.Main
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RaisePropertyChanged(object target, object value)
         {
-            ((LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF)target).OnPropertyChanged((string)value);
+            ((NotifyPropertyChangedBase)target).OnPropertyChanged((string)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCutIsEnabled(object target, bool value)

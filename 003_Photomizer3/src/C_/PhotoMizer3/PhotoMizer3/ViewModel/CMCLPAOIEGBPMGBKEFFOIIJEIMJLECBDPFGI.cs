@@ -21,11 +21,11 @@ namespace PhotoMizer3.Main
 	using Ralbevel.Registration.RegSys4;
 	using Microsoft.Win32;
 	using System.Resources;
-	using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
-	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
+	using Photomizer3.Common;
+	using Photomizer3.View;
+	using ViewModels;
 
-	internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+	internal partial class MainViewModel : NotifyPropertyChangedBase
 	{
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private bool EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA(object e, IP2ViewModel.IP2BatchType i, IList<ImageViewModel> o, ImageViewModel s, ImageProcessingError x, SafeDispatcher y = null)
@@ -69,7 +69,7 @@ namespace PhotoMizer3.Main
 			if (ConvertProgressViewModel == null)
 			{
 				convertedFiles = new Dictionary<ImageViewModel, string>();
-				ConvertProgressViewModel = new ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC();
+				ConvertProgressViewModel = new ConversionViewModel();
 				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<ImageViewModel>(i);
 				ConvertProgressViewModel.Output = ImagesViewModel.TargetFileFormatString;
 				ConvertProgressViewModel.Path = ImagesViewModel.SaveDir;
@@ -265,12 +265,12 @@ namespace PhotoMizer3.Main
 				OnPropertyChanged("EditModeString");
 			}
 		}
-		public BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA ProfileEditorViewModel
+		public SelectProfileViewModel ProfileEditorViewModel
 		{
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA)FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
+				return (SelectProfileViewModel)FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
 			}
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set

@@ -13,17 +13,16 @@ namespace PhotoMizer3.Main
 	using PhotoMizer3.Properties;
 	using PhotoMizer3.ViewModel;
 	using Ralbevel.ApplicationAssembly;
-	using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-	using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
-	using LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA = Photomizer3.ViewModels.EffectViewModel;
-	using BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA = Photomizer3.View.SelectProfileViewModel;
-	using ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC = ViewModels.ConversionViewModel;
+	using Photomizer;
+	using Photomizer3.ViewModels;
+	using Photomizer3.View;
+	using ViewModels;
 	using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
 
 	/// <summary>
 	/// The main window's view model: it owns the child view models.
 	/// </summary>
-	internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+	internal partial class MainViewModel : NotifyPropertyChangedBase
 	{
 		public const string PhotoMizerSettingsSeperator = ";";
 
@@ -37,11 +36,11 @@ namespace PhotoMizer3.Main
 		private object PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF;
 		private object FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG;
 		private object FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ;
-		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA;
+		private ObservableCollection<BeforeImageObject> KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA;
 		private object PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD;
-		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB;
+		private ObservableCollection<BeforeImageObject> CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB;
 		private object BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO;
-		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ;
+		private ObservableCollection<BeforeImageObject> PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ;
 		private int selectedResizeType;
 		private string resizeHeightString = "100";
 		private string resizeWidthString = "100";
@@ -51,15 +50,15 @@ namespace PhotoMizer3.Main
 		private bool isBorderEffectsEnabled;
 		private bool isDistortionEffectsEnabled;
 		private object selectedBorderEffect;
-		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> borderEffects;
+		private ObservableCollection<BeforeImageObject> borderEffects;
 		private object selectedDistortionEffect;
-		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> distortionEffects;
+		private ObservableCollection<BeforeImageObject> distortionEffects;
 		private bool isAnalogEffectsEnabled;
 		private bool isBlackWhiteEffectsEnabled;
 		private bool isArtisticEffectsEnabled;
 		private bool isT3DEffectsEnabled;
 		private object selectedAnalogEffect;
-		private ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> analogEffects;
+		private ObservableCollection<BeforeImageObject> analogEffects;
 		private IP2ViewModel.IP2ConvertType selectedConvertType;
 		private ICommand resizeApplyCommand;
 		private ICommand printCommand;
@@ -81,7 +80,7 @@ namespace PhotoMizer3.Main
 			ConvertViewModel.IsVisible = true;
 			SettingsViewModel = new SettingsViewModel();
 			ModulesViewModel = new ModulesViewModel();
-			ProfileEditorViewModel = new BFLHCCPFEEMJNJGEMPKLLMJLNKMMPAOGIJJA();
+			ProfileEditorViewModel = new SelectProfileViewModel();
 
 			ImagesViewModel.AddItemListHandler(OnImagesLoading);
 			ImagesViewModel.RequestToAnalyse += OnImageLoadProgress;
@@ -108,12 +107,12 @@ namespace PhotoMizer3.Main
 		/// <summary>
 		/// The selectable items of one effect list of the job.
 		/// </summary>
-		private static ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> CreateEffectItems(IEnumerable<LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA> effects)
+		private static ObservableCollection<BeforeImageObject> CreateEffectItems(IEnumerable<EffectViewModel> effects)
 		{
-			ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> items = new ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD>();
-			foreach (LFLABPPONMCPNCELFMPIIBCBNBMPKBOMOIOA effect in effects)
+			ObservableCollection<BeforeImageObject> items = new ObservableCollection<BeforeImageObject>();
+			foreach (EffectViewModel effect in effects)
 			{
-				GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD item = new GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD();
+				BeforeImageObject item = new BeforeImageObject();
 				item.Effect = effect;
 				items.Add(item);
 			}
@@ -132,7 +131,7 @@ namespace PhotoMizer3.Main
 
 		public ImageLoaderViewModel LoaderViewModel { get; set; }
 
-		public ELHDDDIIGGDPHGEIHGECEGMPEJPJBDMKDOCC ConvertProgressViewModel { get; set; }
+		public ConversionViewModel ConvertProgressViewModel { get; set; }
 
 		public IP2ViewModel.IP2ConvertType SelectedConvertType
 		{

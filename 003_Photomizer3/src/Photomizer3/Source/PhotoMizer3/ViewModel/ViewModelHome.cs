@@ -4,20 +4,20 @@ using System.Linq;
 using System.Windows;
 using PhotoMizer3.Utils;
 using PhotoMizer3.Properties;
-using LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF = Photomizer3.Common.NotifyPropertyChangedBase;
-using GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD = Photomizer.BeforeImageObject;
+using Photomizer3.Common;
+using Photomizer;
 
 namespace PhotoMizer3.Main
 {
-    internal partial class MainViewModel : LOMGFCFDHHOKCBIKABMFJKKHEHCEDGNMCFPF
+    internal partial class MainViewModel : NotifyPropertyChangedBase
     {
         //=====================================
         //// GENERAL EFFECT PROPERTIES
 
-        public GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD SelectedBlackWhiteEffect
+        public BeforeImageObject SelectedBlackWhiteEffect
         {
             // EFFECT BLACKWHITE
-            get { return (GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ; }
+            get { return (BeforeImageObject)FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ; }
             set
             {
                 FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ = value;
@@ -26,37 +26,37 @@ namespace PhotoMizer3.Main
             }
         }
 
-        public ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> BlackWhiteEffects
+        public ObservableCollection<BeforeImageObject> BlackWhiteEffects
         {
             // EFFECTS BLACKWHITE
             get { return KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA; }
             set { KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA = value; OnPropertyChanged("BlackWhiteEffects"); }
         }
 
-        public GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD SelectedArtisticEffect
+        public BeforeImageObject SelectedArtisticEffect
         {
             // EFFECT ARTISTIC
-            get { return (GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD; }
+            get { return (BeforeImageObject)PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD; }
             set { PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD = value; OnPropertyChanged("SelectedArtisticEffect"); }
         }
 
-        public ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> ArtisticEffects
+        public ObservableCollection<BeforeImageObject> ArtisticEffects
         {
             // EFFECT ARTISTIC
             get { return CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB; }
             set { CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB = value; OnPropertyChanged("ArtisticEffects"); }
         }
 
-        public GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD SelectedT3DEffect
+        public BeforeImageObject SelectedT3DEffect
         {
-            get { return (GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD)BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO; }
+            get { return (BeforeImageObject)BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO; }
             set { BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO = value; OnPropertyChanged("SelectedT3DEffect"); }
         }
 
         //// GENERAL EFFECT PROPERTIES END
         //=====================================
 
-        public ObservableCollection<GGKHDBFKHNEEBGHGHPEKJNJHNCPIBNCLPFMD> T3DEffects
+        public ObservableCollection<BeforeImageObject> T3DEffects
         {
             get { return PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ; }
             set { PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ = value; OnPropertyChanged("T3DEffects"); }
