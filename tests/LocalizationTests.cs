@@ -36,7 +36,7 @@ namespace PhotoMizer3.Tests
             {
                 HashSet<string> keys = new HashSet<string>(XDocument.Load(file).Root.Descendants().Select(e => XmlConvert.DecodeName(e.Name.LocalName)));
                 foreach (string effect in Enum.GetNames(typeof(IP2ViewModel.IP2EFFECTS)))
-                    Assert.Contains(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(20402) + effect, keys);
+                    Assert.Contains(Photomizer3.Resources.StringTable.Get(20402) + effect, keys);
                 Assert.Superset(new HashSet<string> { "InvalidKeyText", "FullKeyStoredSuccessful", "CloseRegister", "285", "286" }, keys);
             }
         }

@@ -61,7 +61,7 @@ namespace Ralbevel.Registration.RegSys4
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetMessageText(int id)
         {
-            return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+            return Photomizer3.Resources.StringTable.Get(id);
         }
     }
 }

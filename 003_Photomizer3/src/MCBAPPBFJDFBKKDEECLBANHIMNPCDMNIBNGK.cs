@@ -138,7 +138,7 @@ namespace PhotoMizer3.Images
 						if (!Images.Contains(loopState.ek.imagesViewModel[loopState.i]) && Images.Where(new Func<ImageViewModel, bool>(loopState.el)).Count() == 0)
 						{
 							Images.Add(loopState.ek.imagesViewModel[loopState.i]);
-							OnPropertyChanged(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(19132));
+							OnPropertyChanged(Photomizer3.Resources.StringTable.Get(19132));
 						}
 						loopState.i++;
 					}

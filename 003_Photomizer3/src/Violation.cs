@@ -194,7 +194,7 @@ namespace PhotoMizer3.Images
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object LookupString(int id)
     {
-      return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+      return Photomizer3.Resources.StringTable.Get(id);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

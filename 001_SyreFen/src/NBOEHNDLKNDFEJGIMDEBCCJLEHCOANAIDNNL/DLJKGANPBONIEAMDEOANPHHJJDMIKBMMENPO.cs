@@ -145,8 +145,8 @@ namespace SyreFen.Notifiers
         }
         private static string GetString(int id)
         {
-            return (string)MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE
-                .DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+            return (string)Photomizer3.Resources.StringTable
+                .Get(id);
         }
         static NotifierService() {
             NotifierService.

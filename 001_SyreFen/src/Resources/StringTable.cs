@@ -7,7 +7,7 @@ namespace SyreFen.Resources
     {
         public static string Get(int id)
         {
-            return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+            return Photomizer3.Resources.StringTable.Get(id);
         }
     }
 }

@@ -293,7 +293,7 @@ namespace Ralbevel.Registration.RegSys
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static string GetString(int id)
 		{
-			return (string)MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+			return (string)Photomizer3.Resources.StringTable.Get(id);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.IO;
-using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
+using STR = Photomizer3.Resources.StringTable;
 using PhotoMizer3.Main;
 
 namespace ViewModels
@@ -48,7 +48,7 @@ namespace ViewModels
             set
             {
                 _shutdownAfterConvert = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4608));
+                OnPropertyChanged(STR.Get(4608));
             }
         }
 
@@ -65,8 +65,8 @@ namespace ViewModels
             set
             {
                 _imageViewModels = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4652));
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4686));
+                OnPropertyChanged(STR.Get(4652));
+                OnPropertyChanged(STR.Get(4686));
                 ProgressMin = 0.0;
                 ProgressMax = 100.0;
                 Progress = 0.0;
@@ -89,10 +89,10 @@ namespace ViewModels
                     return;
                 }
                 _current = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4700));
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4718));
+                OnPropertyChanged(STR.Get(4700));
+                OnPropertyChanged(STR.Get(4718));
                 _progress = 0.0;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4744));
+                OnPropertyChanged(STR.Get(4744));
             }
         }
 
@@ -105,7 +105,7 @@ namespace ViewModels
             set
             {
                 _isVisible = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(3600));
+                OnPropertyChanged(STR.Get(3600));
                 if (MainVM != null)
                 {
                     MainVM.IsVisible = !value;
@@ -122,7 +122,7 @@ namespace ViewModels
             set
             {
                 _output = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4764));
+                OnPropertyChanged(STR.Get(4764));
             }
         }
 
@@ -135,7 +135,7 @@ namespace ViewModels
             set
             {
                 _path = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4780));
+                OnPropertyChanged(STR.Get(4780));
             }
         }
 
@@ -148,7 +148,7 @@ namespace ViewModels
             set
             {
                 _currentFileName = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(3566));
+                OnPropertyChanged(STR.Get(3566));
             }
         }
 
@@ -185,7 +185,7 @@ namespace ViewModels
             set
             {
                 _progress = checked((int)value);
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4744));
+                OnPropertyChanged(STR.Get(4744));
             }
         }
 
@@ -198,7 +198,7 @@ namespace ViewModels
             set
             {
                 _progressMin = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4792));
+                OnPropertyChanged(STR.Get(4792));
             }
         }
 
@@ -211,7 +211,7 @@ namespace ViewModels
             set
             {
                 _progressMax = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4818));
+                OnPropertyChanged(STR.Get(4818));
             }
         }
 
@@ -224,7 +224,7 @@ namespace ViewModels
             set
             {
                 _totalProgress = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4844));
+                OnPropertyChanged(STR.Get(4844));
             }
         }
 
@@ -237,7 +237,7 @@ namespace ViewModels
             set
             {
                 _totalMin = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4874));
+                OnPropertyChanged(STR.Get(4874));
             }
         }
 
@@ -250,7 +250,7 @@ namespace ViewModels
             set
             {
                 _totalMax = value;
-                OnPropertyChanged(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4894));
+                OnPropertyChanged(STR.Get(4894));
             }
         }
 

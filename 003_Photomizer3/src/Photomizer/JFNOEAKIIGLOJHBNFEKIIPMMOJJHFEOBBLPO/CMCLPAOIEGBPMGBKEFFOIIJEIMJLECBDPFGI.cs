@@ -11,7 +11,7 @@ using Photomizer3.Common;
 using PhotoMizer3.Images;
 using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
 using Photomizer;
-using STR = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE;
+using STR = Photomizer3.Resources.StringTable;
 
 namespace PhotoMizer3.Main
 {
@@ -89,7 +89,7 @@ namespace PhotoMizer3.Main
                         {
                             while(File.Exists(path))
                             {
-                                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileNameWithoutExtension(path) + SettingsViewModel.ExtendFilenameString + STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4540) + ImagesViewModel.TargetFileFormatString);
+                                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileNameWithoutExtension(path) + SettingsViewModel.ExtendFilenameString + STR.Get(4540) + ImagesViewModel.TargetFileFormatString);
                             }
                             targetFile = new Uri(path);
                         }
@@ -147,7 +147,7 @@ namespace PhotoMizer3.Main
             {
                 if((errorMessageWindow == null))
                 {
-                    errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4966)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
+                    errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(4966)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
                     errorMessageWindow.Owner = System.Windows.Application.Current.MainWindow;
                     errorMessageWindow.Closed += new System.EventHandler(this.EDLGNGBAIPODJBFNDLMJGAMHLLOPOBOODMIH);
                     errorMessageWindow.Show();
@@ -159,7 +159,7 @@ namespace PhotoMizer3.Main
                 {
                     if((errorMessageWindow == null))
                     {
-                        errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5030)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
+                        errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5030)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
                         errorMessageWindow.Owner = System.Windows.Application.Current.MainWindow;
                         errorMessageWindow.Closed += new System.EventHandler(this.LEAEAOAOHGBOOIKMGBMKIAOEFMFOHCHAANLE);
                         errorMessageWindow.ShowDialog();
@@ -240,7 +240,7 @@ namespace PhotoMizer3.Main
                 j closure = new j();
                 LoaderViewModel.Close();
                 LoaderViewModel = null;
-                closure.mb = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
+                closure.mb = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
                 closure.mb.Owner = System.Windows.Application.Current.MainWindow;
                 closure.mb.Closed += new System.EventHandler(closure.dq);
                 Nullable<bool> result;
@@ -277,7 +277,7 @@ namespace PhotoMizer3.Main
                 ConvertProgressViewModel = null;
                 if((shutdown))
                 {
-                    System.Diagnostics.Process.Start(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5136), STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5156));
+                    System.Diagnostics.Process.Start(STR.Get(5136), STR.Get(5156));
                 }
                 if((SettingsViewModel.ConvertEndSound))
                 {
@@ -326,7 +326,7 @@ namespace PhotoMizer3.Main
             {
                 convertedFiles.Add(image, targetFile.LocalPath);
             }
-            if(((EMApplicationAssembly)applicationAssembly).GetFeatureRunsAvailable(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(262)) > 0)
+            if(((EMApplicationAssembly)applicationAssembly).GetFeatureRunsAvailable(STR.Get(262)) > 0)
             {
                 Ralbevel.Registration.RegSys4.RegSys4.ApplicationState state = ((EMApplicationAssembly)applicationAssembly).GetRegistrationAppState();
                 if(((state == Ralbevel.Registration.RegSys4.RegSys4.ApplicationState.LICENSED) || (state == Ralbevel.Registration.RegSys4.RegSys4.ApplicationState.NOT_FORTRIAL)))
@@ -343,7 +343,7 @@ namespace PhotoMizer3.Main
                                 || (this.ModulesViewModel.IsDistortionEnabled) 
                                 || (this.ModulesViewModel.IsBordersEnabled)))
                     {
-                        ((EMApplicationAssembly)applicationAssembly).DecrementFeatureRuns(STR.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(262), 1);
+                        ((EMApplicationAssembly)applicationAssembly).DecrementFeatureRuns(STR.Get(262), 1);
                     }
                 }
             }

@@ -579,7 +579,7 @@ namespace PhotoMizer3.Images {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static string GetString(int id) {
-            return ((string)(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id)));
+            return ((string)(Photomizer3.Resources.StringTable.Get(id)));
         }
     }
 }

@@ -46,7 +46,7 @@ namespace LORRONIX.ImageProcessor2
 
 		internal static object GetString(int id)
 		{
-			return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
+			return Photomizer3.Resources.StringTable.Get(id);
 		}
 
 		internal static bool MetadataContains(object metadata, object key)

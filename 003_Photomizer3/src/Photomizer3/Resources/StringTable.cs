@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 
-namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
+namespace Photomizer3.Resources
 {
     /// <summary>
     /// The program's string table: each id is the byte offset of its string, so the next id is id + 2 * length + 4.
     /// </summary>
-    public static class OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE
+    public static class StringTable
     {
         private static readonly Dictionary<int, string> Strings = new Dictionary<int, string>
         {
@@ -339,7 +339,7 @@ namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
             { 27166, "System.Image.VerticalResolution" },
         };
 
-        public static string DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(int id)
+        public static string Get(int id)
         {
             return Strings[id];
         }
