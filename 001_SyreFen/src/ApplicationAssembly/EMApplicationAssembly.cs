@@ -55,7 +55,7 @@ namespace Ralbevel.ApplicationAssembly
             AssemblyEMRegSysVersionAttribute attribute = Attribute.GetCustomAttribute(Assembly.GetEntryAssembly(), typeof(AssemblyEMRegSysVersionAttribute)) as AssemblyEMRegSysVersionAttribute;
             emRegSysModel = attribute != null ? attribute.EMRegSysVersion : EMREGSYSMODEL.EMRegSysModelUnkown;
             Instance = this;
-            Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/PhotoMizer3;component/001_SyreFen/src/Dlg_EMREGISTER_CS/RegistrationResources.xaml", UriKind.Relative) });
+            Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/PhotoMizer3;component/001_SyreFen/src/Ralbevel/ApplicationAssembly/RegistrationResources.xaml", UriKind.Relative) });
         }
 
         public RegSys4 GetRegSys4()
