@@ -1,5 +1,5 @@
 // Interop of EMRegSysLib, the maker's licence server of the older registration models (IEMRegSys7), which
-// SyreFen/RegSys.cs calls. It declares only the shape of the interface RegSys.cs uses: the server itself is a
+// Ralbevel/Registration/RegSys/RegSys.cs calls. It declares only the shape of the interface RegSys.cs uses: the server itself is a
 // host that registers its own classes; there is no stand-in. No file of the repo names its GUIDs: the three
 // GUIDs below (IEMRegSys7, EMRegSysClass, ERequestType) are placeholders.
 using System.Runtime.CompilerServices;
