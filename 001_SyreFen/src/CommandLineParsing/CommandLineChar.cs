@@ -17,15 +17,15 @@ namespace CommandLineParsing
 		private readonly Lazy<bool> _isInQuotes;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CommandLineChar(char c, char e = '=', char[] h = null)
+		public CommandLineChar(char value, char assignmentChar = '=', char[] prefixChars = null)
 		{
-			this._prefixChars = ((h != null) ? h : new char[]
+			this._prefixChars = ((prefixChars != null) ? prefixChars : new char[]
 			{
 				'/',
 				'-'
 			});
-			this._assignmentChar = e;
-			this.Value = c;
+			this._assignmentChar = assignmentChar;
+			this.Value = value;
 			this._isInQuotes = new Lazy<bool>(new Func<bool>(this.ComputeIsInQuotes));
 		}
 
