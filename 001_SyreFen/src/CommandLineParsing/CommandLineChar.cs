@@ -40,9 +40,9 @@ namespace CommandLineParsing
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetPrevious(CommandLineChar c)
+		public void SetPrevious(CommandLineChar previous)
 		{
-			this._previous = c;
+			this._previous = previous;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -54,9 +54,9 @@ namespace CommandLineParsing
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetNext(CommandLineChar c)
+		public void SetNext(CommandLineChar next)
 		{
-			this._next = c;
+			this._next = next;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
