@@ -9,7 +9,7 @@ namespace CommandlineParsing
 	internal class CommandlineParser
 	{
 		private readonly char _separator;
-		private readonly object _commandline;
+		private readonly string _commandline;
 
 		public CommandlineParser(string commandline, char separator = '=')
 		{
@@ -19,7 +19,7 @@ namespace CommandlineParsing
 
 		private IEnumerable<CommandLineChar> Tokenize()
 		{
-			CharEnumerator enumerator = ((string)_commandline).GetEnumerator();
+			CharEnumerator enumerator = _commandline.GetEnumerator();
 			if (!enumerator.MoveNext())
 			{
 				yield break;
