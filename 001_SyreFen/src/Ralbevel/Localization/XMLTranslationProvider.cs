@@ -85,7 +85,7 @@ public class XMLTranslationProvider : ITranslationProvider
 
 					string sXMLLanguage = xmlTranslation.DocumentElement.Attributes["xml:lang"].Value;
 
-					string dar = resourceKey.Substring(resourceKey.LastIndexOf("_") + 1, 5);
+					string sFilenameLanguage = resourceKey.Substring(resourceKey.LastIndexOf("_") + 1, 5);
 
 					if (!System.Globalization.CultureInfo.GetCultures(CultureTypes.AllCultures).Any(c => c.Name.Equals(sXMLLanguage)))
 					{
@@ -93,7 +93,7 @@ public class XMLTranslationProvider : ITranslationProvider
 						continue;
 					}
 
-					if (String.Compare(dar, sXMLLanguage, true) != 0)
+					if (String.Compare(sFilenameLanguage, sXMLLanguage, true) != 0)
 					{
 						Trace.WriteLine("Ralbevel.Localization : Read language [" + sXMLLanguage + "] which mismatches the filename, from resources in file " + resourceKey);
 						continue;
