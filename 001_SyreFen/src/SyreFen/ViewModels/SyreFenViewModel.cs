@@ -7,7 +7,7 @@ namespace SyreFen.ViewModels
 {
 	internal class SyreFenViewModel : Photomizer3.Common.NotifyPropertyChangedBase
 	{           
-		private static volatile SyreFenViewModel fields;
+		private static volatile SyreFenViewModel instance;
 
 		private static object syncRoot = new Object();
 
@@ -15,17 +15,17 @@ namespace SyreFen.ViewModels
 		{
 			get
 			{
-				if (fields == null)
+				if (instance == null)
 				{
 					lock (syncRoot)
 					{
-						if (fields == null)
+						if (instance == null)
 						{
-							fields = new SyreFenViewModel();
+							instance = new SyreFenViewModel();
 						}
 					}
 				}
-				return fields;
+				return instance;
 			}
 		}
 
