@@ -26,9 +26,9 @@ namespace Ralbevel.Localization
             if (disposing)
             {
                 LanguageChangedEventManager.RemoveListener(TranslationManager.Instance, this);
-                if (local_PropertyChanged != null)
+                if (propertyChanged != null)
                 {   
-                    Delegate[] evtHandlers = local_PropertyChanged.GetInvocationList();
+                    Delegate[] evtHandlers = propertyChanged.GetInvocationList();
                     for (int i = 0; i < evtHandlers.Length; i++)
                     {
                         PropertyChangedEventHandler evtHandler = (PropertyChangedEventHandler)evtHandlers[i];
@@ -69,14 +69,14 @@ namespace Ralbevel.Localization
             return false;
         }
 
-        private PropertyChangedEventHandler local_PropertyChanged;
+        private PropertyChangedEventHandler propertyChanged;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnLanguageChanged(object c, EventArgs e)
         {
-            if (local_PropertyChanged != null)
+            if (propertyChanged != null)
             {
-                local_PropertyChanged(this, new PropertyChangedEventArgs("Value"));
+                propertyChanged(this, new PropertyChangedEventArgs("Value"));
             }
         }
 
@@ -86,29 +86,29 @@ namespace Ralbevel.Localization
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                PropertyChangedEventHandler local_System_ComponentModel_PropertyChangedEventHandler;
-                PropertyChangedEventHandler local_System_ComponentModel_PropertyChangedEventHandler2;
-                PropertyChangedEventHandler local_PropertyChanged = this.local_PropertyChanged;
+                PropertyChangedEventHandler previous;
+                PropertyChangedEventHandler updated;
+                PropertyChangedEventHandler current = this.propertyChanged;
                 do
                 {
-                    local_System_ComponentModel_PropertyChangedEventHandler = local_PropertyChanged;
-                    local_System_ComponentModel_PropertyChangedEventHandler2 = (PropertyChangedEventHandler)Delegate.Combine(local_System_ComponentModel_PropertyChangedEventHandler, value);
-                    local_PropertyChanged = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.local_PropertyChanged, local_System_ComponentModel_PropertyChangedEventHandler2, local_System_ComponentModel_PropertyChangedEventHandler);
-                } while (local_PropertyChanged != local_System_ComponentModel_PropertyChangedEventHandler);
+                    previous = current;
+                    updated = (PropertyChangedEventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, updated, previous);
+                } while (current != previous);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                PropertyChangedEventHandler local_System_ComponentModel_PropertyChangedEventHandler;
-                PropertyChangedEventHandler local_System_ComponentModel_PropertyChangedEventHandler2;
-                PropertyChangedEventHandler local_PropertyChanged = this.local_PropertyChanged;
+                PropertyChangedEventHandler previous;
+                PropertyChangedEventHandler updated;
+                PropertyChangedEventHandler current = this.propertyChanged;
                 do
                 {
-                    local_System_ComponentModel_PropertyChangedEventHandler = local_PropertyChanged;
-                    local_System_ComponentModel_PropertyChangedEventHandler2 = (PropertyChangedEventHandler)Delegate.Remove(local_System_ComponentModel_PropertyChangedEventHandler, value);
-                    local_PropertyChanged = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.local_PropertyChanged, local_System_ComponentModel_PropertyChangedEventHandler2, local_System_ComponentModel_PropertyChangedEventHandler);
-                } while (local_PropertyChanged != local_System_ComponentModel_PropertyChangedEventHandler);
+                    previous = current;
+                    updated = (PropertyChangedEventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, updated, previous);
+                } while (current != previous);
             }
         }
     }
