@@ -72,7 +72,7 @@ namespace Ralbevel.Localization
         private PropertyChangedEventHandler propertyChanged;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnLanguageChanged(object c, EventArgs e)
+        private void OnLanguageChanged(object sender, EventArgs e)
         {
             if (propertyChanged != null)
             {
@@ -131,9 +131,9 @@ namespace Ralbevel.Localization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnLanguageChanged(object c, EventArgs e)
+        private void OnLanguageChanged(object sender, EventArgs e)
         {
-            DeliverEvent(c, e);
+            DeliverEvent(sender, e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
