@@ -82,10 +82,10 @@ namespace Ralbevel.Localization
         /// <summary>
         /// Initialize the resource reader.
         /// </summary>
-        /// <param name="c">Current culture info</param>
-        private void Init(CultureInfo c)
+        /// <param name="cultureInfo">Current culture info</param>
+        private void Init(CultureInfo cultureInfo)
         {
-            string cultureInfoName = c.Name;
+            string cultureInfoName = cultureInfo.Name;
             
             string currentExecutingAssemblyName = Assembly.GetEntryAssembly().GetName().Name;
             string fileName = currentExecutingAssemblyName + "." + cultureInfoName + ".resx";

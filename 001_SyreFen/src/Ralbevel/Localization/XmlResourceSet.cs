@@ -4,7 +4,7 @@ namespace Ralbevel.Localization;
 
 public partial class XmlResourceSet : ResourceSet
 {
-    public XmlResourceSet(System.Globalization.CultureInfo c) : base(new XmlResourceReader(c))
+    public XmlResourceSet(System.Globalization.CultureInfo cultureInfo) : base(new XmlResourceReader(cultureInfo))
     {
     }
 
