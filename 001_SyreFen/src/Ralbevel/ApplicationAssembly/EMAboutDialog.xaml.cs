@@ -143,7 +143,7 @@ namespace Ralbevel.ApplicationAssembly {
             }
         }
         
-        void gridHeaderMouseLeftButtonDown(object c, MouseButtonEventArgs e) {
+        void gridHeaderMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
             try {
                 this.DragMove();
             } catch(Exception) {
@@ -151,20 +151,20 @@ namespace Ralbevel.ApplicationAssembly {
             }
         }
 
-        void btnClose_Click(object c, RoutedEventArgs e) {
+        void btnClose_Click(object sender, RoutedEventArgs e) {
             if (!this.DialogResult.HasValue) {
                 this.DialogResult = false;
             }
         }
 
-        void btnMinimize_Click(object c, RoutedEventArgs e) {
+        void btnMinimize_Click(object sender, RoutedEventArgs e) {
             this.WindowState = WindowState.Minimized;
             if (this.Owner != null) {
                 this.Owner.WindowState = WindowState.Minimized;
             }
         }
 
-        void txtAboutCompany_MouseLeftButtonDown(object c, MouseButtonEventArgs e) {
+        void txtAboutCompany_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
             string strCompanyPage = AppHelper.Instance.ProductTrademark;
 
             if (strCompanyPage != null && strCompanyPage.Length > 0) {
@@ -172,7 +172,7 @@ namespace Ralbevel.ApplicationAssembly {
             }
         }
 
-        void btnPrivacyPolicy_Click(object c, RoutedEventArgs e) {
+        void btnPrivacyPolicy_Click(object sender, RoutedEventArgs e) {
             // from registry
             string privacyFile = AppHelper.Instance.GetRegistryString("", "EMBPrivacyPolicy", null, new[] { Registry.LocalMachine, Registry.CurrentUser });
 
@@ -181,7 +181,7 @@ namespace Ralbevel.ApplicationAssembly {
             }
         }
 
-        void btnEula_Click(object c, RoutedEventArgs e) {
+        void btnEula_Click(object sender, RoutedEventArgs e) {
             // from registry
             string eula = AppHelper.Instance.GetRegistryString("", "EMBEula", null, new[] { Registry.LocalMachine, Registry.CurrentUser });
 
@@ -190,7 +190,7 @@ namespace Ralbevel.ApplicationAssembly {
             }
         }
 
-        void btnCloseAbout_Click(object c, RoutedEventArgs e) {
+        void btnCloseAbout_Click(object sender, RoutedEventArgs e) {
             this.Close();
         }
     }
