@@ -550,13 +550,13 @@ namespace Ralbevel.ApplicationUtils
         /// <summary>
         /// Returns product data folder
         /// </summary>
-        /// <param name="c">Is one of the System.Environment.SpecialFolders</param>
+        /// <param name="specialFolder">Is one of the System.Environment.SpecialFolders</param>
         /// <param name="sSubPath">Subfolder (default: null)</param>
         /// <param name="create">True: Folder and subfolder will be created (if not exist)</param>
         /// <returns></returns>
-        string GetSpecialDataFolder(System.Environment.SpecialFolder c, string sSubPath = null, bool create = false)
+        string GetSpecialDataFolder(System.Environment.SpecialFolder specialFolder, string sSubPath = null, bool create = false)
         {
-            string sFolder = Path.Combine(Environment.GetFolderPath(c), sCompanyFolder);
+            string sFolder = Path.Combine(Environment.GetFolderPath(specialFolder), sCompanyFolder);
             string productCode = null;
 
             //--- Use productCode to create profile folder (e.g. single user editions)
