@@ -80,21 +80,21 @@ namespace Ralbevel.ApplicationUtils
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static RegistryHive ToBaseKey(string c)
+        private static RegistryHive ToBaseKey(string hiveName)
         {
-            if (c.Equals("LocalMachine", StringComparison.OrdinalIgnoreCase))
+            if (hiveName.Equals("LocalMachine", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.LocalMachine;
-            if (c.Equals("CurrentUser", StringComparison.OrdinalIgnoreCase))
+            if (hiveName.Equals("CurrentUser", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.CurrentUser;
-            if (c.Equals("PerformanceData", StringComparison.OrdinalIgnoreCase))
+            if (hiveName.Equals("PerformanceData", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.PerformanceData;
-            if (c.Equals("ClassesRoot", StringComparison.OrdinalIgnoreCase))
+            if (hiveName.Equals("ClassesRoot", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.ClassesRoot;
-            if (c.Equals("CurrentConfig", StringComparison.OrdinalIgnoreCase))
+            if (hiveName.Equals("CurrentConfig", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.CurrentConfig;
-            if (c.Equals("Users", StringComparison.OrdinalIgnoreCase))
+            if (hiveName.Equals("Users", StringComparison.OrdinalIgnoreCase))
                 return RegistryHive.Users;
-            throw new System.NotImplementedException(c);
+            throw new System.NotImplementedException(hiveName);
         }
     }
 }
