@@ -24,7 +24,7 @@ namespace Ralbevel.ApplicationAssembly
             MessageBoxImage.Visibility = Visibility.Visible;
             MessageBoxImage.Source = new BitmapImage(new Uri("pack://application:,,,/Resources/images/ProgramUpdate_Big.png"));
             txtHeaderInformation.Text = TranslationManager.Instance.GetString("$Core_TUG_AvailableUpdatesOf($Core_CaptionUpgradeService)");
-            string message = (string)TranslationManager.Instance.GetString("$Core_TUG_RevitRunning");
+            string message = TranslationManager.Instance.GetString("$Core_TUG_RevitRunning");
             txtContent.Text = txtContent.Text + message;
             txtContent.Text = txtContent.Text.Replace("\\n", Environment.NewLine);
             txtContent.Visibility = Visibility.Visible;
