@@ -211,7 +211,7 @@ namespace Ralbevel.ApplicationAssembly
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string GetString(int id)
 		{
-			return (string)Photomizer3.Resources.StringTable.Get(id);
+			return Photomizer3.Resources.StringTable.Get(id);
 		}
 	}
 }

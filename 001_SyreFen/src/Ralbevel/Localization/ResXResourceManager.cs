@@ -78,7 +78,7 @@ namespace Ralbevel.Localization {
 			GC.SuppressFinalize(this);
 		}
 		private static string GetText(int id) {
-			return (string)global::Photomizer3.Resources.StringTable.Get(id);
+			return global::Photomizer3.Resources.StringTable.Get(id);
 		}
 	}
 }

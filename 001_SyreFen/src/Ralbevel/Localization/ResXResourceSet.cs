@@ -68,7 +68,7 @@ namespace Ralbevel.Localization {
 			return h[c];
 		}
 		private static string GetText(int id) {
-			return (string)global::Photomizer3.Resources.StringTable.Get(id);
+			return global::Photomizer3.Resources.StringTable.Get(id);
 		}
 	}
 }

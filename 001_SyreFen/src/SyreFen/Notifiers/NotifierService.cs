@@ -145,7 +145,7 @@ namespace SyreFen.Notifiers
         }
         private static string GetString(int id)
         {
-            return (string)Photomizer3.Resources.StringTable
+            return Photomizer3.Resources.StringTable
                 .Get(id);
         }
         static NotifierService() {
