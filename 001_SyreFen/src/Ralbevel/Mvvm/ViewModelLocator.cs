@@ -93,13 +93,13 @@ namespace Ralbevel.Mvvm {
 					object[] atts = t.GetCustomAttributes(true);
 
 					for (int k = 0; k < atts.Length; k++) {
-						LocatorAttribute ea = atts[k] as LocatorAttribute;
-						if (ea != null) {
-							if (!_viewModels.ContainsKey(ea.Name)) {
+						LocatorAttribute locatorAttribute = atts[k] as LocatorAttribute;
+						if (locatorAttribute != null) {
+							if (!_viewModels.ContainsKey(locatorAttribute.Name)) {
 								// The viewmodel is registered by the name attribute defined on the view
 								// To override this registration in code behind, call register method with desired name
 								object viewModel = Activator.CreateInstance(t);
-								_viewModels.Add(ea.Name, viewModel);
+								_viewModels.Add(locatorAttribute.Name, viewModel);
 							}
 						}
 					}
