@@ -6,7 +6,7 @@ namespace Ralbevel.Mvvm
     /// </summary>
     public interface ILocator
     {
-        void Register(string name, object o);
+        void Register(string name, object viewModel);
 
         void Reset();
 

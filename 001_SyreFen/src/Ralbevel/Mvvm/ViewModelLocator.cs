@@ -32,7 +32,7 @@ namespace Ralbevel.Mvvm {
 		/// Register the viewmodel with the desired key
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public void Register(string name, object o) {
+		public void Register(string name, object viewModel) {
 			if (string.IsNullOrEmpty(name)) {
 				throw new ArgumentNullException("name");
 			}
@@ -41,7 +41,7 @@ namespace Ralbevel.Mvvm {
 				throw new Exception(string.Format("A viewmodel with the key {0} already exists.", name));
 			}
 
-			_viewModels.Add(name, o);
+			_viewModels.Add(name, viewModel);
 		}
 
 		/// <summary>
