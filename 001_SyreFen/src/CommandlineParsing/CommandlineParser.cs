@@ -45,7 +45,7 @@ namespace CommandlineParsing
 		public IEnumerable<Parameter> GetParameters()
 		{
 			List<CommandLineChar> list = new List<CommandLineChar>();
-			int j = 0;
+			int index = 0;
 			foreach (CommandLineChar current in Tokenize())
 			{
 				if (!current.IsUnpairedQuote() && !current.IsSeparator())
@@ -54,14 +54,14 @@ namespace CommandlineParsing
 				}
 				if (current.IsFirstSeparator() && list.Any<CommandLineChar>())
 				{
-					yield return new Parameter(list, j);
+					yield return new Parameter(list, index);
 					list = new List<CommandLineChar>();
-					j += 1;
+					index += 1;
 				}
 			}
 			if (list.Any<CommandLineChar>())
 			{
-				yield return new Parameter(list, j);
+				yield return new Parameter(list, index);
 			}
 		}
 	}
