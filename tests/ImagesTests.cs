@@ -61,7 +61,7 @@ namespace PhotoMizer3.Tests
                 new ImageViewModel { IsChecked = true }, new ImageViewModel());
             MainViewModel main = New<MainViewModel>();
             typeof(MainViewModel).GetProperty("ImagesViewModel").SetValue(main, images);
-            FieldInfo mainVM = typeof(MainViewModel).GetField("GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo mainVM = typeof(MainViewModel).GetField("mainVM", BindingFlags.Static | BindingFlags.NonPublic);
             mainVM.SetValue(null, main);
             try
             {

@@ -86,10 +86,10 @@ namespace PhotoMizer3.Main
         {
             set
             {
-                if ((string)FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG == value)
+                if ((string)selectedProfile == value)
                     return;
 
-                FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG = value;
+                selectedProfile = value;
                 ProfileLoader.PROFILE_ELEMENT_CONTAINER profile = String.IsNullOrWhiteSpace(value) ? null : ProfileLoader.Instance.LoadProfile(value);
                 if (profile != null)
                 {
@@ -186,7 +186,7 @@ namespace PhotoMizer3.Main
                 OnPropertyChanged("SelectedProfile");
             }
 
-            get { return (string)FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG; }
+            get { return (string)selectedProfile; }
         }
     }
 }

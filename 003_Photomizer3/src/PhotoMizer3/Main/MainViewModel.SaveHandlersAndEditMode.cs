@@ -180,7 +180,7 @@ namespace PhotoMizer3.Main
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (MainViewModel)GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP;
+				return (MainViewModel)mainVM;
 			}
 		}
 		public bool EditMode
@@ -188,13 +188,13 @@ namespace PhotoMizer3.Main
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA;
+				return editMode;
 			}
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set
 			{
-				NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA = value;
-				if (NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA)
+				editMode = value;
+				if (editMode)
 				{
 					SelectedConvertType = IP2ViewModel.IP2ConvertType.IMAGE;
 				}
@@ -231,12 +231,12 @@ namespace PhotoMizer3.Main
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (string)PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN;
+				return (string)productLogoResourcePath;
 			}
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set
 			{
-				PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN = value;
+				productLogoResourcePath = value;
 				OnPropertyChanged("ProductLogoResourcePath");
 			}
 		}
@@ -253,7 +253,7 @@ namespace PhotoMizer3.Main
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				if (NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA)
+				if (editMode)
 				{
 					return string.Concat(TranslationManager.Instance["_JFNOEAKIIGLOJHBNFEKIIPMMOJJHFEOBBLPO"], "\t(", TranslationManager.Instance["EditMode_MouseHintText"].ToString());
 				}
@@ -270,12 +270,12 @@ namespace PhotoMizer3.Main
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			get
 			{
-				return (SelectProfileViewModel)FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
+				return (SelectProfileViewModel)profileEditorViewModel;
 			}
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set
 			{
-				FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG = value;
+				profileEditorViewModel = value;
 				OnPropertyChanged("ProfileEditorViewModel");
 			}
 		}

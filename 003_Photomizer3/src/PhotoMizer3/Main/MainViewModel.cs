@@ -26,15 +26,15 @@ namespace PhotoMizer3.Main
 	{
 		public const string PhotoMizerSettingsSeperator = ";";
 
-		private static object GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP;
-		private bool NAKNKBDDCFAOPMFHEMODFFBEGHHLCLGPLEGA;
-		private object PDIFIKFELOGDFHKPKFBBIMGFIPOMLOHEEOFN;
-		private object FPBHMNGOJLDLGCFFLPNPFLHJBGJJEBHNJFJG;
+		private static object mainVM;
+		private bool editMode;
+		private object productLogoResourcePath;
+		private object profileEditorViewModel;
 		private bool FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH;
 		private Dictionary<ImageViewModel, string> FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL;
 		private object BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML;
 		private object PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF;
-		private object FHPFGEHFMLHCMMFCEAINEEKOHJPMCPJFKHOG;
+		private object selectedProfile;
 		private object FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ;
 		private ObservableCollection<BeforeImageObject> KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA;
 		private object PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD;
@@ -67,7 +67,7 @@ namespace PhotoMizer3.Main
 
 		public MainViewModel()
 		{
-			GBNAAEBGDDBFBIMJEIJHMGKAEJDOJHBFMMHP = this;
+			mainVM = this;
 			BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML = applicationAssembly = EMApplicationAssembly.Instance;
 			ImagesViewModel = new ImagesViewModel();
 			ImagesViewModel.InputDir = Settings.Default.DefaultInputDir;
