@@ -17,10 +17,10 @@ namespace PhotoMizer3.Main
         public BeforeImageObject SelectedBlackWhiteEffect
         {
             // EFFECT BLACKWHITE
-            get { return (BeforeImageObject)FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ; }
+            get { return (BeforeImageObject)selectedBlackWhiteEffect; }
             set
             {
-                FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ = value;
+                selectedBlackWhiteEffect = value;
                 this.ConvertJobViewModel.SelectedBlackWhiteEffect = value != null ? value.Effect : null;
                 OnPropertyChanged("SelectedBlackWhiteEffect");
             }
@@ -29,28 +29,28 @@ namespace PhotoMizer3.Main
         public ObservableCollection<BeforeImageObject> BlackWhiteEffects
         {
             // EFFECTS BLACKWHITE
-            get { return KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA; }
-            set { KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA = value; OnPropertyChanged("BlackWhiteEffects"); }
+            get { return blackWhiteEffects; }
+            set { blackWhiteEffects = value; OnPropertyChanged("BlackWhiteEffects"); }
         }
 
         public BeforeImageObject SelectedArtisticEffect
         {
             // EFFECT ARTISTIC
-            get { return (BeforeImageObject)PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD; }
-            set { PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD = value; OnPropertyChanged("SelectedArtisticEffect"); }
+            get { return (BeforeImageObject)selectedArtisticEffect; }
+            set { selectedArtisticEffect = value; OnPropertyChanged("SelectedArtisticEffect"); }
         }
 
         public ObservableCollection<BeforeImageObject> ArtisticEffects
         {
             // EFFECT ARTISTIC
-            get { return CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB; }
-            set { CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB = value; OnPropertyChanged("ArtisticEffects"); }
+            get { return artisticEffects; }
+            set { artisticEffects = value; OnPropertyChanged("ArtisticEffects"); }
         }
 
         public BeforeImageObject SelectedT3DEffect
         {
-            get { return (BeforeImageObject)BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO; }
-            set { BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO = value; OnPropertyChanged("SelectedT3DEffect"); }
+            get { return (BeforeImageObject)selectedT3DEffect; }
+            set { selectedT3DEffect = value; OnPropertyChanged("SelectedT3DEffect"); }
         }
 
         //// GENERAL EFFECT PROPERTIES END
@@ -58,8 +58,8 @@ namespace PhotoMizer3.Main
 
         public ObservableCollection<BeforeImageObject> T3DEffects
         {
-            get { return PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ; }
-            set { PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ = value; OnPropertyChanged("T3DEffects"); }
+            get { return t3DEffects; }
+            set { t3DEffects = value; OnPropertyChanged("T3DEffects"); }
         }
 
         public ObservableCollection<string> Profiles 

@@ -35,12 +35,12 @@ namespace PhotoMizer3.Main
 		private object BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML;
 		private object PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF;
 		private object selectedProfile;
-		private object FGDJLNMHMHGGOHIMIGLHIPAKOCDACNGPFMLJ;
-		private ObservableCollection<BeforeImageObject> KDBBLDODGKHHLKGBJMHMOAOCGMHDENJDFKOA;
-		private object PFCIJOJGFKOPNIABJHHKBCFBCMABIEOJPCOD;
-		private ObservableCollection<BeforeImageObject> CLGGFOKGDFFDLKHLAHKLIGJCPNPFNCOMCLCB;
-		private object BMBOGKKAFJEANBLAABIOCFOPNFCINEJGLCBO;
-		private ObservableCollection<BeforeImageObject> PEOJONLKKNGIENMHDAFCNLMGPMGJMDMFKDMJ;
+		private object selectedBlackWhiteEffect;
+		private ObservableCollection<BeforeImageObject> blackWhiteEffects;
+		private object selectedArtisticEffect;
+		private ObservableCollection<BeforeImageObject> artisticEffects;
+		private object selectedT3DEffect;
+		private ObservableCollection<BeforeImageObject> t3DEffects;
 		private int selectedResizeType;
 		private string resizeHeightString = "100";
 		private string resizeWidthString = "100";
