@@ -28,7 +28,7 @@ namespace PhotoMizer3.Main
 	internal partial class MainViewModel : NotifyPropertyChangedBase
 	{
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private bool EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA(object e, IP2ViewModel.IP2BatchType i, IList<ImageViewModel> o, ImageViewModel s, ImageProcessingError x, SafeDispatcher y = null)
+		private bool OnBatchImageConfirm(object e, IP2ViewModel.IP2BatchType i, IList<ImageViewModel> o, ImageViewModel s, ImageProcessingError x, SafeDispatcher y = null)
 		{
 			return true;
 		}
@@ -63,7 +63,7 @@ namespace PhotoMizer3.Main
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private bool FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ(object e, IList<ImageViewModel> i, ImageViewModel o, ref IFrameJob s, ref Uri x, ref ImageFileFormat y)
+		private bool OnBatchImagePrepareSave(object e, IList<ImageViewModel> i, ImageViewModel o, ref IFrameJob s, ref Uri x, ref ImageFileFormat y)
 		{
 			string @as;
 			if (ConvertProgressViewModel == null)

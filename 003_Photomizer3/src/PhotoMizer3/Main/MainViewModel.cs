@@ -90,9 +90,9 @@ namespace PhotoMizer3.Main
 			ImagesViewModel.ShowMessage += OnShowMessage;
 			ImagesViewModel.InputDirChanged += OnSourceFolderChanged;
 			ImagesViewModel.SaveDirChanged += OnTargetFolderChanged;
-			ImagesViewModel.BatchImagePrepareSave += FMGAKNPNHNLFDGGMPPGFICDDMNPONPBBNNOJ;
+			ImagesViewModel.BatchImagePrepareSave += OnBatchImagePrepareSave;
 			ImagesViewModel.BatchImageRequestDestination += OnTargetFileResolving;
-			ImagesViewModel.BatchImageConfirm += EEENHCEBLIDNDNPKEBMJKMHAHBNBNGBCJIMA;
+			ImagesViewModel.BatchImageConfirm += OnBatchImageConfirm;
 			ImagesViewModel.BatchImageProgress += OnBatchImageProgress;
 			ImagesViewModel.BatchProgress += OnBatchProgress;
 			ImagesViewModel.BatchImageSaved += OnBatchImageSaved;
