@@ -118,7 +118,7 @@ namespace PhotoMizer3.Main
 		{
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH(object e, ImageViewModel i, string o)
+		private void OnImageSaved(object e, ImageViewModel i, string o)
 		{
 			ConvertJobViewModel.Sharpening = false;
 			ModulesViewModel.SharpenView = false;
@@ -128,25 +128,25 @@ namespace PhotoMizer3.Main
 			ConvertJobViewModel.Rotation = false;
 			ConvertJobViewModel.RedEyesValues.Clear();
 			ConvertJobViewModel.RedEyes = false;
-			FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH = true;
+			reloadAfterSave = true;
 			ImagesViewModel.Save(i);
 			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
 			s.ConvertView.ResetZoomScale(true, false);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN(object e, ImageViewModel i, string o)
+		private void OnThumbnailLoadCompleted(object e, ImageViewModel i, string o)
 		{
 			ConvertViewModel.RenderPreview(false);
 			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
-			if (FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH)
+			if (reloadAfterSave)
 			{
 				ConvertViewModel.ReloadImageData();
 				s.ConvertView.ResetZoomScale(true, false);
-				FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH = false;
+				reloadAfterSave = false;
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH(object e, ImageViewModel i, float o)
+		private void OnThumbnailLoadProgress(object e, ImageViewModel i, float o)
 		{
 			ConvertViewModel.RenderPreview(true);
 		}

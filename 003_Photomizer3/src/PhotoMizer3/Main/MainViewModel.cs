@@ -30,7 +30,7 @@ namespace PhotoMizer3.Main
 		private bool editMode;
 		private object productLogoResourcePath;
 		private object profileEditorViewModel;
-		private bool FNFAEINJMPBBHJFMLFMMGKBOOFJCAMONNGJH;
+		private bool reloadAfterSave;
 		private Dictionary<ImageViewModel, string> FFEIIANHENOGKKCMNHHGAPEMHDIIODINNMKL;
 		private object BIEFOCIOLHHMNDMDECMJADICMAHKEPOEHJML;
 		private object PBFCFHCJIPCFBBMJKGELFBOFDNGHLNFIFKHF;
@@ -97,9 +97,9 @@ namespace PhotoMizer3.Main
 			ImagesViewModel.BatchProgress += OnBatchProgress;
 			ImagesViewModel.BatchImageSaved += OnBatchImageSaved;
 			ImagesViewModel.BatchEnded += OnBatchFinished;
-			ImagesViewModel.HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN);
-			ImagesViewModel.PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH);
-			ImagesViewModel.EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH);
+			ImagesViewModel.HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(OnThumbnailLoadCompleted);
+			ImagesViewModel.PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(OnThumbnailLoadProgress);
+			ImagesViewModel.EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(OnImageSaved);
 			ModulesViewModel.PropertyChanged += OnModulesChanged;
 			ImagesViewModel.PropertyChanged += OnImagesChanged;
 		}
