@@ -149,7 +149,7 @@ namespace PhotoMizer3.Main
                 {
                     errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(4966)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
                     errorMessageWindow.Owner = System.Windows.Application.Current.MainWindow;
-                    errorMessageWindow.Closed += new System.EventHandler(this.EDLGNGBAIPODJBFNDLMJGAMHLLOPOBOODMIH);
+                    errorMessageWindow.Closed += new System.EventHandler(this.OnLoadingErrorWindowClosed);
                     errorMessageWindow.Show();
                 }
             }
@@ -161,7 +161,7 @@ namespace PhotoMizer3.Main
                     {
                         errorMessageWindow = (new PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5030)).ToString(), MessageBoxButton.OK, MessageBoxImage.None));
                         errorMessageWindow.Owner = System.Windows.Application.Current.MainWindow;
-                        errorMessageWindow.Closed += new System.EventHandler(this.LEAEAOAOHGBOOIKMGBMKIAOEFMFOHCHAANLE);
+                        errorMessageWindow.Closed += new System.EventHandler(this.OnExecutingErrorWindowClosed);
                         errorMessageWindow.ShowDialog();
                     }
                 }

@@ -245,13 +245,13 @@ namespace PhotoMizer3.Main
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void EDLGNGBAIPODJBFNDLMJGAMHLLOPOBOODMIH(object sender, System.EventArgs args)
+        private void OnLoadingErrorWindowClosed(object sender, System.EventArgs args)
         {
             errorMessageWindow = null;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void LEAEAOAOHGBOOIKMGBMKIAOEFMFOHCHAANLE(object sender, System.EventArgs args)
+        private void OnExecutingErrorWindowClosed(object sender, System.EventArgs args)
         {
             errorMessageWindow = null;
         }
