@@ -237,14 +237,14 @@ namespace PhotoMizer3.Main
         {
             if((LoaderViewModel != null))
             {
-                j closure = new j();
+                LoadFailedMessageClosure closure = new LoadFailedMessageClosure();
                 LoaderViewModel.Close();
                 LoaderViewModel = null;
-                closure.mb = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
-                closure.mb.Owner = System.Windows.Application.Current.MainWindow;
-                closure.mb.Closed += new System.EventHandler(closure.dq);
+                closure.messageWindow = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
+                closure.messageWindow.Owner = System.Windows.Application.Current.MainWindow;
+                closure.messageWindow.Closed += new System.EventHandler(closure.OnMessageWindowClosed);
                 Nullable<bool> result;
-                result = (closure.mb.ShowDialog());
+                result = (closure.messageWindow.ShowDialog());
                 if((((result).HasValue) && ((result).Value)))
                 {
                     for(Int32 index = ImagesViewModel.Images.Count - 1; index >= 0; index--)

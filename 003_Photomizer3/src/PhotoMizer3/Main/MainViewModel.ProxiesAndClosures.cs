@@ -108,18 +108,18 @@ namespace PhotoMizer3.Main
             return string.Concat((string)e, (string)i);
         }
 
-        private sealed class j
+        private sealed class LoadFailedMessageClosure
         {
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            public j()
+            public LoadFailedMessageClosure()
             {
                 InitializeRuntime();
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal void dq(object senderNew, EventArgs args)
+            internal void OnMessageWindowClosed(object senderNew, EventArgs args)
             {
-                this.mb = null;
+                this.messageWindow = null;
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,21 +128,21 @@ namespace PhotoMizer3.Main
                 GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
             }
 
-            public MessageWindow mb;
+            public MessageWindow messageWindow;
         }
 
-        private sealed class k
+        private sealed class ExitEditModeMessageClosure
         {
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            public k()
+            public ExitEditModeMessageClosure()
             {
                 InitializeRuntime();
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal void dr(object senderNew, EventArgs args)
+            internal void OnMessageWindowClosed(object senderNew, EventArgs args)
             {
-                this.mb = null;
+                this.messageWindow = null;
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -151,7 +151,7 @@ namespace PhotoMizer3.Main
                 GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.PKPDOFNPCKNPPAAPCCEAGGFILGPGIIDENPKF();
             }
 
-            public MessageWindow mb;
+            public MessageWindow messageWindow;
         }
 
         [Serializable]

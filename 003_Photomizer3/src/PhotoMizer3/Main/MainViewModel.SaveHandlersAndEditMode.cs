@@ -203,12 +203,12 @@ namespace PhotoMizer3.Main
 					SelectedConvertType = 0;
 					if (ConvertJobViewModel.RedEyesValues.Count() > 0 || ConvertJobViewModel.Sharpening || ConvertJobViewModel.OutputSharpening)
 					{
-						k e = new MainViewModel.k();
-						e.mb = new PhotoMizer3.View.MessageWindow(TranslationManager.Instance["EditMode_ExitWarningMsg"].ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
-						e.mb.Owner = Application.Current.MainWindow;
-						e.mb.Closed += new EventHandler(e.dr);
-						bool? i = e.mb.ShowDialog();
-						if (i.HasValue && i.Value)
+						ExitEditModeMessageClosure closure = new MainViewModel.ExitEditModeMessageClosure();
+						closure.messageWindow = new PhotoMizer3.View.MessageWindow(TranslationManager.Instance["EditMode_ExitWarningMsg"].ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
+						closure.messageWindow.Owner = Application.Current.MainWindow;
+						closure.messageWindow.Closed += new EventHandler(closure.OnMessageWindowClosed);
+						bool? result = closure.messageWindow.ShowDialog();
+						if (result.HasValue && result.Value)
 						{
 							SelectedConvertType = IP2ViewModel.IP2ConvertType.PROFILE;
 						}
