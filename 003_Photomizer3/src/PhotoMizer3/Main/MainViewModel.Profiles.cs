@@ -147,32 +147,32 @@ namespace PhotoMizer3.Main
                         }
                         else if (element.GetType() == typeof(ProfileLoader.EFFECT_BLACKWHITE))
                         {
-                            m effect = new m();
-                            effect.val = (ProfileLoader.EFFECT_BLACKWHITE)element;
+                            BlackWhiteEffectMatch match = new BlackWhiteEffectMatch();
+                            match.element = (ProfileLoader.EFFECT_BLACKWHITE)element;
                             ModulesViewModel.IsBlackWhiteEffectsEnabled = element.Enabled;
-                            SelectedBlackWhiteEffect = String.IsNullOrEmpty(effect.val.Effect) ? SelectedBlackWhiteEffect : BlackWhiteEffects.FirstOrDefault(effect.dx);
+                            SelectedBlackWhiteEffect = String.IsNullOrEmpty(match.element.Effect) ? SelectedBlackWhiteEffect : BlackWhiteEffects.FirstOrDefault(match.Matches);
                         }
                         else if (element.GetType() == typeof(ProfileLoader.EFFECT_ANALOG))
                         {
-                            n effect = new n();
-                            effect.val = (ProfileLoader.EFFECT_ANALOG)element;
+                            AnalogEffectMatch match = new AnalogEffectMatch();
+                            match.element = (ProfileLoader.EFFECT_ANALOG)element;
                             ModulesViewModel.IsAnalogEffectsEnabled = element.Enabled;
-                            SelectedAnalogEffect = String.IsNullOrEmpty(effect.val.Effect) ? SelectedAnalogEffect : AnalogEffects.FirstOrDefault(effect.dy);
+                            SelectedAnalogEffect = String.IsNullOrEmpty(match.element.Effect) ? SelectedAnalogEffect : AnalogEffects.FirstOrDefault(match.Matches);
                         }
                         else if (element.GetType() == typeof(ProfileLoader.DISTORTION))
                         {
-                            p effect = new p();
-                            effect.val = (ProfileLoader.DISTORTION)element;
+                            DistortionEffectMatch match = new DistortionEffectMatch();
+                            match.element = (ProfileLoader.DISTORTION)element;
                             ModulesViewModel.IsDistortionEnabled = element.Enabled;
-                            SelectedDistortionEffect = String.IsNullOrEmpty(effect.val.Distortion) ? SelectedDistortionEffect : DistortionEffects.FirstOrDefault(effect.dz);
-                            ConvertJobViewModel.DistortionEffectIntensity = effect.val.Strength;
+                            SelectedDistortionEffect = String.IsNullOrEmpty(match.element.Distortion) ? SelectedDistortionEffect : DistortionEffects.FirstOrDefault(match.Matches);
+                            ConvertJobViewModel.DistortionEffectIntensity = match.element.Strength;
                         }
                         else if (element.GetType() == typeof(ProfileLoader.BORDER))
                         {
-                            q effect = new q();
-                            effect.val = (ProfileLoader.BORDER)element;
+                            BorderEffectMatch match = new BorderEffectMatch();
+                            match.element = (ProfileLoader.BORDER)element;
                             ModulesViewModel.IsBordersEnabled = element.Enabled;
-                            SelectedBorderEffect = String.IsNullOrEmpty(effect.val.Border) ? SelectedBorderEffect : BorderEffects.FirstOrDefault(effect.ea);
+                            SelectedBorderEffect = String.IsNullOrEmpty(match.element.Border) ? SelectedBorderEffect : BorderEffects.FirstOrDefault(match.Matches);
                         }
                         else if (element.GetType() == typeof(ProfileLoader.OUTPUT_FORMAT))
                         {

@@ -219,18 +219,18 @@ namespace PhotoMizer3.Main
             public static Func<ImageViewModel, bool> du;
         }
 
-        private sealed class m
+        private sealed class BlackWhiteEffectMatch
         {
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            public m()
+            public BlackWhiteEffectMatch()
             {
                 InitializeRuntime();
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dx(BeforeImageObject effect)
+            internal bool Matches(BeforeImageObject effect)
             {
-                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.val));
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.element));
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -263,21 +263,21 @@ namespace PhotoMizer3.Main
                 return (string)e == (string)i;
             }
 
-            public ProfileLoader.EFFECT_BLACKWHITE val;
+            public ProfileLoader.EFFECT_BLACKWHITE element;
         }
 
-        private sealed class n
+        private sealed class AnalogEffectMatch
         {
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            public n()
+            public AnalogEffectMatch()
             {
                 InitializeRuntime();
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dy(BeforeImageObject effect)
+            internal bool Matches(BeforeImageObject effect)
             {
-                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.val));
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileEffect(this.element));
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -310,21 +310,21 @@ namespace PhotoMizer3.Main
                 return (string)e == (string)i;
             }
 
-            public ProfileLoader.EFFECT_ANALOG val;
+            public ProfileLoader.EFFECT_ANALOG element;
         }
 
-        private sealed class p
+        private sealed class DistortionEffectMatch
         {
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            public p()
+            public DistortionEffectMatch()
             {
                 InitializeRuntime();
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool dz(BeforeImageObject effect)
+            internal bool Matches(BeforeImageObject effect)
             {
-                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileDistortion(this.val));
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileDistortion(this.element));
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -357,21 +357,21 @@ namespace PhotoMizer3.Main
                 return (string)e == (string)i;
             }
 
-            public ProfileLoader.DISTORTION val;
+            public ProfileLoader.DISTORTION element;
         }
 
-        private sealed class q
+        private sealed class BorderEffectMatch
         {
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            public q()
+            public BorderEffectMatch()
             {
                 InitializeRuntime();
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool ea(BeforeImageObject effect)
+            internal bool Matches(BeforeImageObject effect)
             {
-                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileBorder(this.val));
+                return AreEqual(GetEffectKind(GetEntry(effect)).ToString(), GetProfileBorder(this.element));
             }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -404,7 +404,7 @@ namespace PhotoMizer3.Main
                 return (string)e == (string)i;
             }
 
-            public ProfileLoader.BORDER val;
+            public ProfileLoader.BORDER element;
         }
     }
 }
