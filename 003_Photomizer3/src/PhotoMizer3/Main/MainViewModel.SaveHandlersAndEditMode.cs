@@ -28,7 +28,7 @@ namespace PhotoMizer3.Main
 	internal partial class MainViewModel : NotifyPropertyChangedBase
 	{
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private bool OnBatchImageConfirm(object e, IP2ViewModel.IP2BatchType i, IList<ImageViewModel> o, ImageViewModel s, ImageProcessingError x, SafeDispatcher y = null)
+		private bool OnBatchImageConfirm(object sender, IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, ImageProcessingError error, SafeDispatcher dispatcher = null)
 		{
 			return true;
 		}
@@ -43,16 +43,16 @@ namespace PhotoMizer3.Main
 				ConvertProgressViewModel = null;
 				if (SettingsViewModel.KeepOriginalCreatedDate)
 				{
-					foreach (KeyValuePair<ImageViewModel, string> y in convertedFiles)
+					foreach (KeyValuePair<ImageViewModel, string> kvp in convertedFiles)
 					{
 						try
 						{
-							DateTime @as = System.IO.File.GetCreationTime(y.Key.File.LocalPath);
-							DateTime by = System.IO.File.GetLastWriteTime(y.Key.File.LocalPath);
-							DateTime cb = System.IO.File.GetLastAccessTime(y.Key.File.LocalPath);
-							System.IO.File.SetCreationTime(y.Value, @as);
-							System.IO.File.SetLastWriteTime(y.Value, by);
-							System.IO.File.SetLastAccessTime(y.Value, cb);
+							DateTime created = System.IO.File.GetCreationTime(kvp.Key.File.LocalPath);
+							DateTime lastWrite = System.IO.File.GetLastWriteTime(kvp.Key.File.LocalPath);
+							DateTime lastAccess = System.IO.File.GetLastAccessTime(kvp.Key.File.LocalPath);
+							System.IO.File.SetCreationTime(kvp.Value, created);
+							System.IO.File.SetLastWriteTime(kvp.Value, lastWrite);
+							System.IO.File.SetLastAccessTime(kvp.Value, lastAccess);
 						}
 						catch (Exception)
 						{
@@ -63,50 +63,50 @@ namespace PhotoMizer3.Main
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private bool OnBatchImagePrepareSave(object e, IList<ImageViewModel> i, ImageViewModel o, ref IFrameJob s, ref Uri x, ref ImageFileFormat y)
+		private bool OnBatchImagePrepareSave(object sender, IList<ImageViewModel> images, ImageViewModel image, ref IFrameJob job, ref Uri targetFile, ref ImageFileFormat format)
 		{
-			string @as;
+			string targetPath;
 			if (ConvertProgressViewModel == null)
 			{
 				convertedFiles = new Dictionary<ImageViewModel, string>();
 				ConvertProgressViewModel = new ConversionViewModel();
-				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<ImageViewModel>(i);
+				ConvertProgressViewModel.ImageViewModels = new ObservableCollection<ImageViewModel>(images);
 				ConvertProgressViewModel.Output = ImagesViewModel.TargetFileFormatString;
 				ConvertProgressViewModel.Path = ImagesViewModel.SaveDir;
 				ConvertProgressViewModel.IsVisible = true;
-				PhotoMizer3.View.LoaderProgressWindow by = new PhotoMizer3.View.LoaderProgressWindow();
-				by.DataContext = ConvertProgressViewModel;
-				by.Owner = Application.Current.MainWindow;
-				by.Show();
+				PhotoMizer3.View.LoaderProgressWindow progressWindow = new PhotoMizer3.View.LoaderProgressWindow();
+				progressWindow.DataContext = ConvertProgressViewModel;
+				progressWindow.Owner = Application.Current.MainWindow;
+				progressWindow.Show();
 			}
-			@as = new StringBuilder().Append(x.LocalPath).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
+			targetPath = new StringBuilder().Append(targetFile.LocalPath).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
 			if (SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.EXTEND_WITH)
 			{
-				string cb = SettingsViewModel.ExtendFilenameString;
-				if (cb != null && cb.Length > 0)
+				string suffix = SettingsViewModel.ExtendFilenameString;
+				if (suffix != null && suffix.Length > 0)
 				{
-					for (; System.IO.File.Exists(new StringBuilder().Append(x.LocalPath).Append(cb).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString()); cb += SettingsViewModel.ExtendFilenameString)
+					for (; System.IO.File.Exists(new StringBuilder().Append(targetFile.LocalPath).Append(suffix).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString()); suffix += SettingsViewModel.ExtendFilenameString)
 					{
 					}
-					@as = new StringBuilder().Append(x.LocalPath).Append(cb).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
+					targetPath = new StringBuilder().Append(targetFile.LocalPath).Append(suffix).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
 				}
 			}
 			else
 			{
-				@as = new StringBuilder().Append(x.LocalPath).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
-				if (System.IO.File.Exists(@as) && SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.AUTO_NUMERIC)
+				targetPath = new StringBuilder().Append(targetFile.LocalPath).Append(".").Append(ImagesViewModel.TargetFileFormatString).ToString();
+				if (System.IO.File.Exists(targetPath) && SettingsViewModel.ExtendFilenames == PhotoMizer3.ViewModel.SettingsViewModel.TYPE_EXTEND_FILENAMES.AUTO_NUMERIC)
 				{
-					@as = EMPath.GetUniqueFilePath(@as);
+					targetPath = EMPath.GetUniqueFilePath(targetPath);
 				}
 			}
-			x = new Uri(@as);
+			targetFile = new Uri(targetPath);
 			return true;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void IOEELFNMEHNMJOMKCHNCIAMMIBNGHNHMILDI(object e, ImageViewModel i, string o)
 		{
-			PhotoMizer3.ViewModel.SettingsViewModel y = SettingsViewModel;
-			y.CountExecutedPhotoJobs = checked(y.CountExecutedPhotoJobs + 1);
+			PhotoMizer3.ViewModel.SettingsViewModel settings = SettingsViewModel;
+			settings.CountExecutedPhotoJobs = checked(settings.CountExecutedPhotoJobs + 1);
 			OnPropertyChanged(string.Empty);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -118,7 +118,7 @@ namespace PhotoMizer3.Main
 		{
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void OnImageSaved(object e, ImageViewModel i, string o)
+		private void OnImageSaved(object sender, ImageViewModel image, string path)
 		{
 			ConvertJobViewModel.Sharpening = false;
 			ModulesViewModel.SharpenView = false;
@@ -129,24 +129,24 @@ namespace PhotoMizer3.Main
 			ConvertJobViewModel.RedEyesValues.Clear();
 			ConvertJobViewModel.RedEyes = false;
 			reloadAfterSave = true;
-			ImagesViewModel.Save(i);
-			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
-			s.ConvertView.ResetZoomScale(true, false);
+			ImagesViewModel.Save(image);
+			PhotoMizer3.MainWindow mainWindow = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
+			mainWindow.ConvertView.ResetZoomScale(true, false);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void OnThumbnailLoadCompleted(object e, ImageViewModel i, string o)
+		private void OnThumbnailLoadCompleted(object sender, ImageViewModel image, string path)
 		{
 			ConvertViewModel.RenderPreview(false);
-			PhotoMizer3.MainWindow s = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
+			PhotoMizer3.MainWindow mainWindow = (PhotoMizer3.MainWindow)Application.Current.MainWindow;
 			if (reloadAfterSave)
 			{
 				ConvertViewModel.ReloadImageData();
-				s.ConvertView.ResetZoomScale(true, false);
+				mainWindow.ConvertView.ResetZoomScale(true, false);
 				reloadAfterSave = false;
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		private void OnThumbnailLoadProgress(object e, ImageViewModel i, float o)
+		private void OnThumbnailLoadProgress(object sender, ImageViewModel image, float progress)
 		{
 			ConvertViewModel.RenderPreview(true);
 		}
