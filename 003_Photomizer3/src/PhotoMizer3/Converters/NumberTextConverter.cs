@@ -5,14 +5,14 @@ namespace PhotoMizer3.Converters
 {
     class NumberTextConverter : IValueConverter
     {
-        public object Convert(object e, Type i, object o, System.Globalization.CultureInfo s)
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return e.ToString();
+            return value.ToString();
         }
 
-        public object ConvertBack(object e, Type i, object o, System.Globalization.CultureInfo s)
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return double.Parse(e.ToString());
+            return double.Parse(value.ToString());
         }
     }
 }

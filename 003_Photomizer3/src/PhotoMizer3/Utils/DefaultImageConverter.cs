@@ -7,14 +7,14 @@ namespace PhotoMizer3.Utils
 {
 	class DefaultImageConverter : IValueConverter
 	{
-		public object Convert(object imagePath, Type targetType, object stuff, CultureInfo culture)
+		public object Convert(object imagePath, Type targetType, object defaultImagePath, CultureInfo culture)
 		{
 			if(imagePath == null)
-				return new BitmapImage(new Uri(stuff.ToString(), UriKind.Relative));
+				return new BitmapImage(new Uri(defaultImagePath.ToString(), UriKind.Relative));
 			return imagePath;
 		}
 
-		public object ConvertBack(object imagePath, Type targetType, object stuff, CultureInfo culture)
+		public object ConvertBack(object imagePath, Type targetType, object defaultImagePath, CultureInfo culture)
 		{
 			throw new NotImplementedException();
 		}

@@ -7,14 +7,14 @@ namespace PhotoMizer3.Utils
 {
 	class NullToVisibilityConverter : IValueConverter
 	{
-		public object Convert(object obj, Type i, object o, CultureInfo s)
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			if (obj == null)
+			if (value == null)
 				return Visibility.Visible;
 			return Visibility.Collapsed;
 		}
 
-		public object ConvertBack(object obj, Type i, object o, CultureInfo s)
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			throw new NotImplementedException();
 		}

@@ -5,17 +5,17 @@ namespace PhotoMizer3.Utils
 {
 	class PixelRoundConverter : IValueConverter
 	{
-		public object Convert(object pt, Type i, object o, System.Globalization.CultureInfo s)
+		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			int x;
-			if (pt != null)
-				x = checked((int)double.Parse(pt.ToString()));
+			if (value != null)
+				x = checked((int)double.Parse(value.ToString()));
 			else
 				x = 0;
 			return (double)x;
 		}
 
-		public object ConvertBack(object pt, Type i, object o, System.Globalization.CultureInfo s)
+		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			throw new NotImplementedException();
 		}
