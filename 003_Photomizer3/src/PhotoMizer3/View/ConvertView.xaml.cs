@@ -50,11 +50,11 @@ namespace PhotoMizer3.View
         
        private void ImageContextView_Loaded(object sender, RoutedEventArgs e)
         {
-           InputStringView poop = new InputStringView();
-           poop.Owner =  (MainWindow)Application.Current.MainWindow;
+           InputStringView inputStringView = new InputStringView();
+           inputStringView.Owner =  (MainWindow)Application.Current.MainWindow;
 
           
-           poop.ShowDialog();
+           inputStringView.ShowDialog();
          
         }
 
