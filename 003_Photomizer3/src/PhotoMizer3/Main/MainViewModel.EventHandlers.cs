@@ -240,7 +240,7 @@ namespace PhotoMizer3.Main
                 LoadFailedMessageClosure closure = new LoadFailedMessageClosure();
                 LoaderViewModel.Close();
                 LoaderViewModel = null;
-                closure.messageWindow = new global::PhotoMizer3.View.MessageWindow(((object)(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5098)))).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
+                closure.messageWindow = new global::PhotoMizer3.View.MessageWindow(Ralbevel.Localization.TranslationManager.Instance.Translate(STR.Get(5098)).ToString(), MessageBoxButton.YesNo, MessageBoxImage.None);
                 closure.messageWindow.Owner = System.Windows.Application.Current.MainWindow;
                 closure.messageWindow.Closed += new System.EventHandler(closure.OnMessageWindowClosed);
                 Nullable<bool> result;
