@@ -38,8 +38,7 @@ namespace PhotoMizer3.View
                 txtMessage.Text = msg;
             }
 
-            MessageBoxButton buttons2 = btns;
-            switch (buttons2) {
+            switch (btns) {
                 case MessageBoxButton.OK:
                     buttonOk.Visibility = Visibility.Visible;
                     break;
