@@ -1088,14 +1088,14 @@ namespace PhotoMizer3.ViewModel
             {
                 if ((this.m_GeoLatitude != 0.0) || (this.m_GeoLongitude != 0.0))
                 {
-                    string str = this.m_GeoLatitude.ToString();
-                    str = str.Replace(",", ".");
-                    string str2 = this.m_GeoLongitude.ToString();
-                    str2 = str2.Replace(",", ".");
-                    string str3 = "http://maps.google.com/maps?q=";
-                    str3 = str3 + str + "," + str2;
+                    string latitude = this.m_GeoLatitude.ToString();
+                    latitude = latitude.Replace(",", ".");
+                    string longitude = this.m_GeoLongitude.ToString();
+                    longitude = longitude.Replace(",", ".");
+                    string url = "http://maps.google.com/maps?q=";
+                    url = url + latitude + "," + longitude;
                     Process process = new Process();
-                    process.StartInfo.FileName = str3;
+                    process.StartInfo.FileName = url;
                     process.StartInfo.UseShellExecute = true;
                     try
                     {
