@@ -138,8 +138,8 @@ namespace Photomizer3.View
 
             //Save!
             String strProfileName = str;
-            ProfileLoader.PROFILE_ELEMENT_CONTAINER e1 = getActiveProfile();
-            ProfileLoader.Instance.SaveProfile(strProfileName, e1);
+            ProfileLoader.PROFILE_ELEMENT_CONTAINER profile = getActiveProfile();
+            ProfileLoader.Instance.SaveProfile(strProfileName, profile);
 
             MainVM.Profiles = null;
         }
