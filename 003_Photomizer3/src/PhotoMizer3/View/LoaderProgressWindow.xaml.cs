@@ -25,8 +25,8 @@ namespace PhotoMizer3.View
 
         private void LoaderProgress_Loaded(object sender, RoutedEventArgs e)
         {
-            ConversionViewModel m = this.DataContext as ConversionViewModel;
-            m.RequestClose += CloseInputDialog;
+            ConversionViewModel viewModel = this.DataContext as ConversionViewModel;
+            viewModel.RequestClose += CloseInputDialog;
             Application.Current.MainWindow.Effect = new System.Windows.Media.Effects.BlurEffect();
             Application.Current.MainWindow.IsEnabled = false; //Main Window deaktivieren.
         }
@@ -38,10 +38,10 @@ namespace PhotoMizer3.View
 
         void LoaderProgress_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            ConversionViewModel m = this.DataContext as ConversionViewModel;
-            if (m != null && e.Key == Key.Escape)
+            ConversionViewModel viewModel = this.DataContext as ConversionViewModel;
+            if (viewModel != null && e.Key == Key.Escape)
             {
-                m.MainVM.AbortCommand.Execute(null);
+                viewModel.MainVM.AbortCommand.Execute(null);
             }
         }
     }
