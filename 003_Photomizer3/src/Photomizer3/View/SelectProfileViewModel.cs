@@ -120,11 +120,11 @@ namespace Photomizer3.View
 
         private void saveCurrent(object e)
         {
-            PhotoMizer3.View.InputStringView w = new PhotoMizer3.View.InputStringView();
-            w.Owner = Application.Current.MainWindow;
-            w.DataContext = this;
+            PhotoMizer3.View.InputStringView inputStringView = new PhotoMizer3.View.InputStringView();
+            inputStringView.Owner = Application.Current.MainWindow;
+            inputStringView.DataContext = this;
 
-            bool? dialogResult = w.ShowDialog();
+            bool? dialogResult = inputStringView.ShowDialog();
 
             if (!dialogResult.HasValue || !dialogResult.Value)
                 return;
