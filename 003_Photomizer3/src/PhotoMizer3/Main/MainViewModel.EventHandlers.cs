@@ -9,7 +9,7 @@ using System.Windows.Input;
 using Ralbevel.ApplicationAssembly;
 using Photomizer3.Common;
 using PhotoMizer3.Images;
-using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
+using Photomizer.People;
 using Photomizer;
 using STR = Photomizer3.Resources.StringTable;
 
@@ -225,7 +225,7 @@ namespace PhotoMizer3.Main
             SettingsViewModel.DefaultInputDir = ImagesViewModel.InputDir;
             if((LoaderViewModel == null))
             {
-                LoaderViewModel = new ImageLoaderViewModel(images);
+                LoaderViewModel = new ImageLoadingViewModel(images);
                 PhotoMizer3.View.LoaderWindow loaderWindow = new PhotoMizer3.View.LoaderWindow();
                 loaderWindow.DataContext = LoaderViewModel;
                 loaderWindow.Owner = System.Windows.Application.Current.MainWindow;

@@ -17,7 +17,7 @@ namespace PhotoMizer3.Main
 	using Photomizer3.ViewModels;
 	using Photomizer3.View;
 	using ViewModels;
-	using ImageLoaderViewModel = Photomizer.People.ImageLoadingViewModel;
+	using Photomizer.People;
 
 	/// <summary>
 	/// The main window's view model: it owns the child view models.
@@ -129,7 +129,7 @@ namespace PhotoMizer3.Main
 
 		public ConvertJobViewModel ConvertJobViewModel { get; private set; }
 
-		public ImageLoaderViewModel LoaderViewModel { get; set; }
+		public ImageLoadingViewModel LoaderViewModel { get; set; }
 
 		public ConversionViewModel ConvertProgressViewModel { get; set; }
 
