@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using SelectionPolygon = Photomizer3.Selection.SelectionCanvas;
+using Photomizer3.Selection;
 using PhotoMizer3.Main;
 using PhotoMizer3.Images;
 using PhotoMizer3.ViewModel;
@@ -21,7 +21,7 @@ namespace PhotoMizer3.View
         Point? ScrollPosOrg;
         Point? ScrollPosPrev;
         Point? DragStartPoint;
-        SelectionPolygon MoveSelection;
+        SelectionCanvas MoveSelection;
         Point MoveSelectionStartPos, MoveSelectionCurrentPos;
         double splitPosition = 0.5;
         bool RedEyeDrawing;
@@ -650,10 +650,10 @@ namespace PhotoMizer3.View
             scrollSplitPreview.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(this.OnPreviewMouseLeftButtonDown);
             scrollSplitPreview.MouseLeftButtonUp -= new MouseButtonEventHandler(this.OnPreviewMouseLeftButtonUp);
 
-            MoveSelection = new SelectionPolygon(SelectionPolygon.SELECTION_TYPE.RECT, scrollGridPreview);
+            MoveSelection = new SelectionCanvas(SelectionCanvas.SELECTION_TYPE.RECT, scrollGridPreview);
             MoveSelection.Background = Brushes.Transparent;
             MoveSelection.Visibility = Visibility.Visible;
-            MoveSelection.SetRectangleSelectedHandler(new SelectionPolygon.RectangleSelectedHandler(OnTiltShiftSelected));
+            MoveSelection.SetRectangleSelectedHandler(new SelectionCanvas.RectangleSelectedHandler(OnTiltShiftSelected));
             MoveSelection.Width = scrollGridPreview.ActualWidth;
             MoveSelection.Height = scrollGridPreview.ActualHeight;
             scrollGridPreview.Children.Add(MoveSelection);
@@ -670,10 +670,10 @@ namespace PhotoMizer3.View
             scrollSplitPreview.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(this.OnPreviewMouseLeftButtonDown);
             scrollSplitPreview.MouseLeftButtonUp -= new MouseButtonEventHandler(this.OnPreviewMouseLeftButtonUp);
 
-            MoveSelection = new SelectionPolygon(SelectionPolygon.SELECTION_TYPE.CIRCLE, scrollGridPreview);
+            MoveSelection = new SelectionCanvas(SelectionCanvas.SELECTION_TYPE.CIRCLE, scrollGridPreview);
             MoveSelection.Background = Brushes.Transparent;
             MoveSelection.Visibility = Visibility.Visible;
-            MoveSelection.SetEllipseSelectedHandler(new SelectionPolygon.EllipseSelectedHandler(OnRedEyeSelected));
+            MoveSelection.SetEllipseSelectedHandler(new SelectionCanvas.EllipseSelectedHandler(OnRedEyeSelected));
             MoveSelection.Width = scrollGridPreview.ActualWidth;
             MoveSelection.Height = scrollGridPreview.ActualHeight;
             scrollGridPreview.Children.Add(MoveSelection);
@@ -690,10 +690,10 @@ namespace PhotoMizer3.View
             scrollSplitPreview.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(this.OnPreviewMouseLeftButtonDown);
             scrollSplitPreview.MouseLeftButtonUp -= new MouseButtonEventHandler(this.OnPreviewMouseLeftButtonUp);
 
-            MoveSelection = new SelectionPolygon(SelectionPolygon.SELECTION_TYPE.RECT, scrollGridPreview);
+            MoveSelection = new SelectionCanvas(SelectionCanvas.SELECTION_TYPE.RECT, scrollGridPreview);
             MoveSelection.Background = Brushes.Transparent;
             MoveSelection.Visibility = Visibility.Visible;
-            MoveSelection.SetRectangleSelectedHandler(new SelectionPolygon.RectangleSelectedHandler(OnCutSelected));
+            MoveSelection.SetRectangleSelectedHandler(new SelectionCanvas.RectangleSelectedHandler(OnCutSelected));
             MoveSelection.Width = scrollGridPreview.ActualWidth;
             MoveSelection.Height = scrollGridPreview.ActualHeight;
             scrollGridPreview.Children.Add(MoveSelection);
