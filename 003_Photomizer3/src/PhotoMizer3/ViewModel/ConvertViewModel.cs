@@ -15,7 +15,6 @@ using Ralbevel.Localization;
 using LORRONIX.ImageProcessor2.Interop;
 using PhotoMizer3.Properties;
 using Photomizer3.Common;
-using DelegateCommand = Photomizer3.Common.StandardCommand;
 using PhotoMizer3.Main;
 using PhotoMizer3.Images;
 
@@ -541,7 +540,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_DeleteSelectionCommand == null)
                 {
-                    this.m_DeleteSelectionCommand = new DelegateCommand(new Action<object>(this.DeleteSelection));
+                    this.m_DeleteSelectionCommand = new StandardCommand(new Action<object>(this.DeleteSelection));
                 }
                 return this.m_DeleteSelectionCommand;
             }
@@ -578,7 +577,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_SelectionChangedCommand == null)
                 {
-                    this.m_SelectionChangedCommand = new DelegateCommand(new Action<object>(this.SelectionChanged));
+                    this.m_SelectionChangedCommand = new StandardCommand(new Action<object>(this.SelectionChanged));
                 }
                 return this.m_SelectionChangedCommand;
             }
@@ -620,7 +619,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_OpenContainingFolderCommand == null)
                 {
-                    this.m_OpenContainingFolderCommand = new DelegateCommand(new Action<object>(this.OpenContainingFolder));
+                    this.m_OpenContainingFolderCommand = new StandardCommand(new Action<object>(this.OpenContainingFolder));
                 }
                 return this.m_OpenContainingFolderCommand;
             }
@@ -658,7 +657,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_EditCommand == null)
                 {
-                    this.m_EditCommand = new DelegateCommand(new Action<object>(this.Edit));
+                    this.m_EditCommand = new StandardCommand(new Action<object>(this.Edit));
                 }
                 return this.m_EditCommand;
             }
@@ -717,7 +716,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_CheckCommand == null)
                 {
-                    this.m_CheckCommand = new DelegateCommand(new Action<object>(this.Check));
+                    this.m_CheckCommand = new StandardCommand(new Action<object>(this.Check));
                 }
                 return this.m_CheckCommand;
             }
@@ -739,7 +738,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_UncheckCommand == null)
                 {
-                    this.m_UncheckCommand = new DelegateCommand(new Action<object>(this.Uncheck));
+                    this.m_UncheckCommand = new StandardCommand(new Action<object>(this.Uncheck));
                 }
                 return this.m_UncheckCommand;
             }
@@ -761,7 +760,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_CheckAllCommand == null)
                 {
-                    this.m_CheckAllCommand = new DelegateCommand(new Action<object>(this.CheckAll));
+                    this.m_CheckAllCommand = new StandardCommand(new Action<object>(this.CheckAll));
                 }
                 return this.m_CheckAllCommand;
             }
@@ -782,7 +781,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_UncheckAllCommand == null)
                 {
-                    this.m_UncheckAllCommand = new DelegateCommand(new Action<object>(this.UncheckAll));
+                    this.m_UncheckAllCommand = new StandardCommand(new Action<object>(this.UncheckAll));
                 }
                 return this.m_UncheckAllCommand;
             }
@@ -803,7 +802,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_RemoveItemCommand == null)
                 {
-                    this.m_RemoveItemCommand = new DelegateCommand(new Action<object>(this.RemoveItem));
+                    this.m_RemoveItemCommand = new StandardCommand(new Action<object>(this.RemoveItem));
                 }
                 return this.m_RemoveItemCommand;
             }
@@ -825,7 +824,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_RemoveAllItemsCommand == null)
                 {
-                    this.m_RemoveAllItemsCommand = new DelegateCommand(new Action<object>(this.RemoveAllItems));
+                    this.m_RemoveAllItemsCommand = new StandardCommand(new Action<object>(this.RemoveAllItems));
                 }
                 return this.m_RemoveAllItemsCommand;
             }
@@ -843,7 +842,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_SelectCommand == null)
                 {
-                    this.m_SelectCommand = new DelegateCommand(new Action<object>(this.Select));
+                    this.m_SelectCommand = new StandardCommand(new Action<object>(this.Select));
                 }
                 return this.m_SelectCommand;
             }
@@ -903,7 +902,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_SelectNextCommand == null)
                 {
-                    this.m_SelectNextCommand = new DelegateCommand(new Action<object>(this.SelectNext));
+                    this.m_SelectNextCommand = new StandardCommand(new Action<object>(this.SelectNext));
                 }
                 return this.m_SelectNextCommand;
             }
@@ -933,7 +932,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_SelectPreviousCommand == null)
                 {
-                    this.m_SelectPreviousCommand = new DelegateCommand(new Action<object>(this.SelectPrevious));
+                    this.m_SelectPreviousCommand = new StandardCommand(new Action<object>(this.SelectPrevious));
                 }
                 return this.m_SelectPreviousCommand;
             }
@@ -963,7 +962,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_TogglePreviewCommand == null)
                 {
-                    this.m_TogglePreviewCommand = new DelegateCommand(new Action<object>(this.TogglePreview));
+                    this.m_TogglePreviewCommand = new StandardCommand(new Action<object>(this.TogglePreview));
                 }
                 return this.m_TogglePreviewCommand;
             }
@@ -990,7 +989,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_PreviewSizeChangedCommand == null)
                 {
-                    this.m_PreviewSizeChangedCommand = new DelegateCommand(new Action<object>(this.PreviewSizeChanged));
+                    this.m_PreviewSizeChangedCommand = new StandardCommand(new Action<object>(this.PreviewSizeChanged));
                 }
                 return this.m_PreviewSizeChangedCommand;
             }
@@ -1008,7 +1007,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_NoActionCommand1 == null)
                 {
-                    this.m_NoActionCommand1 = new DelegateCommand(new Action<object>(this.NoAction1));
+                    this.m_NoActionCommand1 = new StandardCommand(new Action<object>(this.NoAction1));
                 }
                 return this.m_NoActionCommand1;
             }
@@ -1025,7 +1024,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_NoActionCommand2 == null)
                 {
-                    this.m_NoActionCommand2 = new DelegateCommand(new Action<object>(this.NoAction2));
+                    this.m_NoActionCommand2 = new StandardCommand(new Action<object>(this.NoAction2));
                 }
                 return this.m_NoActionCommand2;
             }
@@ -1042,7 +1041,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_NoActionCommand3 == null)
                 {
-                    this.m_NoActionCommand3 = new DelegateCommand(new Action<object>(this.NoAction3));
+                    this.m_NoActionCommand3 = new StandardCommand(new Action<object>(this.NoAction3));
                 }
                 return this.m_NoActionCommand3;
             }
@@ -1059,7 +1058,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_NoActionCommand4 == null)
                 {
-                    this.m_NoActionCommand4 = new DelegateCommand(new Action<object>(this.NoAction4));
+                    this.m_NoActionCommand4 = new StandardCommand(new Action<object>(this.NoAction4));
                 }
                 return this.m_NoActionCommand4;
             }
@@ -1076,7 +1075,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_OpenGeoCommand == null)
                 {
-                    this.m_OpenGeoCommand = new DelegateCommand(new Action<object>(this.OpenGeo));
+                    this.m_OpenGeoCommand = new StandardCommand(new Action<object>(this.OpenGeo));
                 }
                 return this.m_OpenGeoCommand;
             }

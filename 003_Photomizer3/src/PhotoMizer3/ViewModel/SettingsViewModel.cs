@@ -10,7 +10,6 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using LORRONIX.ImageProcessor2.Interop;
 using Photomizer3.Common;
-using CommandHandler = Photomizer3.Common.StandardCommand;
 using PhotoMizer3.Main;
 
 namespace PhotoMizer3.ViewModel
@@ -504,7 +503,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_ChangeTargetDirectoryCommand == null)
                 {
-                    this.m_ChangeTargetDirectoryCommand = new CommandHandler(param => this.DoChangeTargetDirectoy(param));
+                    this.m_ChangeTargetDirectoryCommand = new StandardCommand(param => this.DoChangeTargetDirectoy(param));
                 }
                 return this.m_ChangeTargetDirectoryCommand;
             }
@@ -539,7 +538,7 @@ namespace PhotoMizer3.ViewModel
             {
                 if (this.m_ResetSettingsCommand == null)
                 {
-                    this.m_ResetSettingsCommand = new CommandHandler(param => this.DoResetSettings(param), p => this.DoCanResetSettings(p));
+                    this.m_ResetSettingsCommand = new StandardCommand(param => this.DoResetSettings(param), p => this.DoCanResetSettings(p));
                 }
                 return this.m_ResetSettingsCommand;
             }
