@@ -52,9 +52,9 @@ namespace ViewModels
             }
         }
 
-        public MainViewModel MainVM => (MainViewModel)MainViewModel.MainVM;
+        public MainViewModel MainVM => MainViewModel.MainVM;
 
-        public PhotoMizer3.Images.ImagesViewModel ImagesViewModel => (PhotoMizer3.Images.ImagesViewModel)MainVM.ImagesViewModel;
+        public PhotoMizer3.Images.ImagesViewModel ImagesViewModel => MainVM.ImagesViewModel;
 
         public ObservableCollection<PhotoMizer3.Images.ImageViewModel> ImageViewModels
         {

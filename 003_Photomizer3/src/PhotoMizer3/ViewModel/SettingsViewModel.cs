@@ -390,7 +390,7 @@ namespace PhotoMizer3.ViewModel
         /// </summary>
         public string ExtendFilenameString
         {
-            get { return (string)Settings.Default.SettingsExtendFilenameString; }
+            get { return Settings.Default.SettingsExtendFilenameString; }
             set
             {
                 Settings.Default.SettingsExtendFilenameString = value;

@@ -23,7 +23,7 @@ namespace Photomizer3.View
 
         public ImagesViewModel ImagesViewModel
         {
-            get { return (ImagesViewModel)MainVM.ImagesViewModel; }
+            get { return MainVM.ImagesViewModel; }
         }
 
         string inputStringName;
