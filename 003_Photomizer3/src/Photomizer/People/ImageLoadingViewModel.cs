@@ -28,10 +28,10 @@ namespace Photomizer.People
         #endregion
 
         #region Constructor
-        public ImageLoadingViewModel(IList<ImageViewModel> loader)
+        public ImageLoadingViewModel(IList<ImageViewModel> images)
         {
             imageViewModels = new ObservableCollection<ImageViewModel>();
-            this.ImageViewModels = new ObservableCollection<ImageViewModel>(loader);
+            this.ImageViewModels = new ObservableCollection<ImageViewModel>(images);
             this.IsVisible = true;
             this.ProgressMin = 0.0;
             this.ProgressMax = this.ImageViewModels.Count;
