@@ -61,7 +61,7 @@ namespace PhotoMizer3
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            EMExceptionReporter eMExceptionReporter = new EMExceptionReporter(e.Exception);
+            new EMExceptionReporter(e.Exception);
             e.Handled = true;
         }
 
@@ -73,13 +73,13 @@ namespace PhotoMizer3
             {
                 return;
             }
-            EMExceptionReporter eMExceptionReporter = new EMExceptionReporter(ex);
+            new EMExceptionReporter(ex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void OnCurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            EMExceptionReporter eMExceptionReporter = new EMExceptionReporter(e.ExceptionObject as Exception);
+            new EMExceptionReporter(e.ExceptionObject as Exception);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
