@@ -44,9 +44,9 @@ namespace PhotoMizer3
                 app.InitializeComponent();
                 app.Run();
             }
-            catch (Exception value)
+            catch (Exception ex)
             {
-                new EMExceptionReporter(value);
+                new EMExceptionReporter(ex);
             }
         }
 
