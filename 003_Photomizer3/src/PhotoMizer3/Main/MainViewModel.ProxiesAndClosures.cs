@@ -19,43 +19,43 @@ namespace PhotoMizer3.Main
     internal partial class MainViewModel : NotifyPropertyChangedBase
     {
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ais(object e)
+        internal static bool GetIsChecked(object e)
         {
             return ((ImageViewModel)e).IsChecked;
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ait(object e)
+        internal static bool MoveNext(object e)
         {
             return ((IEnumerator)e).MoveNext();
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void aiu(object e)
+        internal static void DisposeObject(object e)
         {
             ((IDisposable)e).Dispose();
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object afl()
+        internal static object GetTempPath()
         {
             return Path.GetTempPath();
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object akx(object e, object i)
+        internal static object CombinePaths(object e, object i)
         {
             return Path.Combine((string)e, (string)i);
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool aiv(object e)
+        internal static bool DirectoryExists(object e)
         {
             return Directory.Exists((string)e);
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object aiw(object e)
+        internal static object CreateDirectory(object e)
         {
             return Directory.CreateDirectory((string)e);
         }
