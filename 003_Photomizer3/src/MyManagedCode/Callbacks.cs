@@ -1,4 +1,4 @@
-namespace PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA { using System; using System.IO; using System.Windows; using System.Diagnostics;
+namespace ManagedCallbacks { using System; using System.IO; using System.Windows; using System.Diagnostics;
 using System.Runtime.CompilerServices;
 internal abstract partial class ImageProcessorCallbackHandler : LORRONIX.ImageProcessor2.Interop.ICallbackHandler {
     uint eventMask; uint interval;

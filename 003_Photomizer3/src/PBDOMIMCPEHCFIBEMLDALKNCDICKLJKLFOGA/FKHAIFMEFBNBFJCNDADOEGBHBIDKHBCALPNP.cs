@@ -1,4 +1,4 @@
-namespace PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA
+namespace ManagedCallbacks
 {
 	internal partial class MetadataValueVisitor
 	{

@@ -149,7 +149,7 @@ namespace LORRONIX.ImageProcessor2
             }
         }
 
-        partial class Progressor : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
+        partial class Progressor : ManagedCallbacks.ImageProcessorCallbackHandler
         {
             AsyncBatchProcessor m_Owner;
             Uri m_Path;

@@ -409,7 +409,7 @@ namespace LORRONIX.ImageProcessor2
 
         #region Receiver interface implementations (callbacks from LORRONIX xImageProcessor)
 
-        private partial class _CallbackHandler : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
+        private partial class _CallbackHandler : ManagedCallbacks.ImageProcessorCallbackHandler
         {
             private AsyncImageLoader parent;
 

@@ -380,7 +380,7 @@ namespace LORRONIX.ImageProcessor2
       }
     }
 
-    private partial class CallbackRelay : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
+    private partial class CallbackRelay : ManagedCallbacks.ImageProcessorCallbackHandler
     {
       AsyncImageSaver Owner;
 

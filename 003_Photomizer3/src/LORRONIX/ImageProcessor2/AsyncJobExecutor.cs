@@ -274,7 +274,7 @@ namespace LORRONIX.ImageProcessor2 {
             return true;
         }
 
-        private class CustomCallbackHandler : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler {
+        private class CustomCallbackHandler : ManagedCallbacks.ImageProcessorCallbackHandler {
 
             private object owner;
             public CustomCallbackHandler(object owner, uint maxInternalThreads, uint callbackIntervalMs)

@@ -141,7 +141,7 @@ namespace LORRONIX.ImageProcessor2
                 extraction_event(this);
         }
 
-        private class _CallbackHandler : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
+        private class _CallbackHandler : ManagedCallbacks.ImageProcessorCallbackHandler
         {
             private AsyncMetaThumbnailExtractor parent;
 

@@ -403,7 +403,7 @@ namespace LORRONIX.ImageProcessor2
         public delegate bool WarningHandler(string Message, ResultCode WarningCode);
         public delegate void CompletionHandler();
 
-        private class DiscardingCallbackHandler : PBDOMIMCPEHCFIBEMLDALKNCDICKLJKLFOGA.ImageProcessorCallbackHandler
+        private class DiscardingCallbackHandler : ManagedCallbacks.ImageProcessorCallbackHandler
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             public DiscardingCallbackHandler()
