@@ -37,7 +37,7 @@ namespace PhotoMizer3.Tests
 
             string transforms = "<auto_enhancement strength=\"1\" strength_limiting=\"0.5\" color_correction=\"0.2\"/>"
                 + "<resize height=\"600\" width=\"800\" filter=\"lanczos\"/><rotate angle=\"90\"/>";
-            Assert.Equal(transforms, job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal(transforms, job.BuildTransformsXml(false));
             Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?><frame type=\"image\"><transforms>" + transforms + "</transforms></frame>", images.CurrentXmlProfile);
         }
 
@@ -49,9 +49,9 @@ namespace PhotoMizer3.Tests
             job.ArtefactsBlendingIntensity = job.ArtefactsMaxBlendingIntensity;
             job.ArtefactsIsEnabled = true;
             job.RepairIsEnabled = true;
-            Assert.Equal("<noise_removal artefacts_level=\"50\" blending_factor=\"1\" blocksize=\"7\" quality=\"normal\"/>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal("<noise_removal artefacts_level=\"50\" blending_factor=\"1\" blocksize=\"7\" quality=\"normal\"/>", job.BuildTransformsXml(false));
             job.ArtefactsValue = job.ArtefactsMinValue;
-            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal("", job.BuildTransformsXml(false));
         }
 
         [Fact]
@@ -64,7 +64,7 @@ namespace PhotoMizer3.Tests
             job.OptimizeValue = 50;
             job.RotateIsEnabled = true;
             job.RotateValue = 0;
-            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal("", job.BuildTransformsXml(false));
         }
 
         [Fact]
@@ -72,10 +72,10 @@ namespace PhotoMizer3.Tests
         {
             var job = NewJob(out _);
             job.SetCut(10, 20, 300, 200);
-            Assert.Equal("<crop_to_rectangle x=\"10\" y=\"20\" width=\"300\" height=\"200\" px=\"1\"/>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+            Assert.Equal("<crop_to_rectangle x=\"10\" y=\"20\" width=\"300\" height=\"200\" px=\"1\"/>", job.BuildTransformsXml(true));
             job.CutIsEnabled = false;
             Assert.Equal(0, job.CutWidth);
-            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
+            Assert.Equal("", job.BuildTransformsXml(false));
         }
 
         [Fact]
@@ -89,8 +89,8 @@ namespace PhotoMizer3.Tests
             job.RedEyesIsEnabled = true;
             Assert.Equal("<red_eye_removal intensity=\"0.8\" border_width=\"3\">"
                 + "<red_eye x=\"10\" y=\"20\" radiusx=\"4\" radiusy=\"5\"/><red_eye x=\"30\" y=\"40\" radiusx=\"6\" radiusy=\"6\"/>"
-                + "</red_eye_removal>", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false));
-            Assert.Equal("", job.PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+                + "</red_eye_removal>", job.BuildTransformsXml(false));
+            Assert.Equal("", job.BuildTransformsXml(true));
         }
 
         [Fact]

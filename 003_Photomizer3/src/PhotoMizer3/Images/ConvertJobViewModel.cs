@@ -207,7 +207,7 @@ namespace PhotoMizer3.Images
 
 		public void Reverse()
 		{
-			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true));
+			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,BuildTransformsXml(true));
 		}
 
 		// The licence's limits (ApplyImageRestrictions, ApplySizeRestrictions, ApplyFormatRestrictions): the code holds no limit of the job settings to apply.
@@ -225,7 +225,7 @@ namespace PhotoMizer3.Images
 
 		private void OnSettingsPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
 		{
-			jobViewModel.CurrentXmlProfile=PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
+			jobViewModel.CurrentXmlProfile=BuildTransformsXml(false);
 			UpdatePreview();
 		}
 
@@ -1229,7 +1229,7 @@ namespace PhotoMizer3.Images
 			return text;
 		}
 
-		public string PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(bool skipEffects=false)
+		public string BuildTransformsXml(bool skipEffects=false)
 		{
 			string text = "";
 			if (RepairIsEnabled&&!skipEffects)
@@ -1392,14 +1392,14 @@ namespace PhotoMizer3.Images
 
 		public void UpdatePreview()
 		{
-			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(false);
+			string text = BuildTransformsXml(false);
 			jobViewModel.AddItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(jobViewModel.CurrentImage,text);
 		}
 
 		private void OnResultImageReverted(object sender, ImageViewModel image, string arguments)
 		{
-			string text = PNKCOIGDBKEJKIAJFHEPHPEOMFAGMLNHFJFL(true);
+			string text = BuildTransformsXml(true);
 			jobViewModel.RemoveItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
 			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
 		}
