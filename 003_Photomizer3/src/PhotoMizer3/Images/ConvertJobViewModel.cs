@@ -1215,7 +1215,7 @@ namespace PhotoMizer3.Images
 			return RotateIsEnabled;
 		}
 
-		public string GJKNBGBONJNLDCOIMPOKKFDCINAHFCJCLECI()
+		public string BuildRotateAndCutXml()
 		{
 			string text = "";
 			if (RotateIsEnabled)
