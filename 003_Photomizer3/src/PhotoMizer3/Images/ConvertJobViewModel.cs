@@ -1107,7 +1107,7 @@ namespace PhotoMizer3.Images
 			}
 		}
 
-		public ICommand GHIPMOPAIAPBOBDJGHMKLDHLHFCLCHEKBFOM()
+		public ICommand GetFirstCommand()
 		{
 			if (firstCommand==null)
 			{
@@ -1125,7 +1125,7 @@ namespace PhotoMizer3.Images
 			return true;
 		}
 
-		public ICommand DGNLLHLCAAENLHPILCDHMMFADGBECAMOBKBG()
+		public ICommand GetSecondCommand()
 		{
 			if (secondCommand==null)
 			{
@@ -1143,7 +1143,7 @@ namespace PhotoMizer3.Images
 			return true;
 		}
 
-		public ICommand PIILEFAONBLHAIJKLFLCINHLFFEPKJPACJBD()
+		public ICommand GetThirdCommand()
 		{
 			if (thirdCommand==null)
 			{
