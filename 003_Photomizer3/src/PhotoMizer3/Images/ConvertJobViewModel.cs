@@ -23,13 +23,13 @@ namespace PhotoMizer3.Images
 
 		private double tiltShiftBorderSize;
 
-		public int NBJMLLEBENHONEGIJFIJBODGNNDHHAIHIBOH;
+		public int tiltShiftWidth;
 
-		public int CHAHMFJPGDKLODNEACABIODJOBJEEHJINMIN;
+		public int tiltShiftHeight;
 
-		public int MLAPHHLGFBIDOCGHCDLEKIIBNICCGHMLCIFA;
+		public int tiltShiftX;
 
-		public int LGNGPLCNBKNKDEHPILDMCMCLHGDKDCFEBJGD;
+		public int tiltShiftY;
 
 		private bool repairIsEnabled;
 
@@ -324,11 +324,11 @@ namespace PhotoMizer3.Images
 		{
 			get
 			{
-				return NBJMLLEBENHONEGIJFIJBODGNNDHHAIHIBOH;
+				return tiltShiftWidth;
 			}
 			set
 			{
-				NBJMLLEBENHONEGIJFIJBODGNNDHHAIHIBOH=value;
+				tiltShiftWidth=value;
 				OnPropertyChanged(Photomizer3.Resources.StringTable.Get(23594));
 			}
 		}
@@ -337,11 +337,11 @@ namespace PhotoMizer3.Images
 		{
 			get
 			{
-				return CHAHMFJPGDKLODNEACABIODJOBJEEHJINMIN;
+				return tiltShiftHeight;
 			}
 			set
 			{
-				CHAHMFJPGDKLODNEACABIODJOBJEEHJINMIN=value;
+				tiltShiftHeight=value;
 				OnPropertyChanged(Photomizer3.Resources.StringTable.Get(23626));
 			}
 		}
@@ -350,11 +350,11 @@ namespace PhotoMizer3.Images
 		{
 			get
 			{
-				return MLAPHHLGFBIDOCGHCDLEKIIBNICCGHMLCIFA;
+				return tiltShiftX;
 			}
 			set
 			{
-				MLAPHHLGFBIDOCGHCDLEKIIBNICCGHMLCIFA=value;
+				tiltShiftX=value;
 				OnPropertyChanged(Photomizer3.Resources.StringTable.Get(23660));
 			}
 		}
@@ -363,11 +363,11 @@ namespace PhotoMizer3.Images
 		{
 			get
 			{
-				return LGNGPLCNBKNKDEHPILDMCMCLHGDKDCFEBJGD;
+				return tiltShiftY;
 			}
 			set
 			{
-				LGNGPLCNBKNKDEHPILDMCMCLHGDKDCFEBJGD=value;
+				tiltShiftY=value;
 				OnPropertyChanged(Photomizer3.Resources.StringTable.Get(23684));
 			}
 		}
