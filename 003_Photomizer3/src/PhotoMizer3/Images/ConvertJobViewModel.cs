@@ -207,7 +207,7 @@ namespace PhotoMizer3.Images
 
 		public void Reverse()
 		{
-			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,BuildTransformsXml(true));
+			jobViewModel.StartFullRender(jobViewModel.CurrentImage,BuildTransformsXml(true));
 		}
 
 		// The licence's limits (ApplyImageRestrictions, ApplySizeRestrictions, ApplyFormatRestrictions): the code holds no limit of the job settings to apply.
@@ -1394,14 +1394,14 @@ namespace PhotoMizer3.Images
 		{
 			string text = BuildTransformsXml(false);
 			jobViewModel.AddItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
-			jobViewModel.PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(jobViewModel.CurrentImage,text);
+			jobViewModel.StartPreviewRender(jobViewModel.CurrentImage,text);
 		}
 
 		private void OnResultImageReverted(object sender, ImageViewModel image, string arguments)
 		{
 			string text = BuildTransformsXml(true);
 			jobViewModel.RemoveItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
-			jobViewModel.INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(jobViewModel.CurrentImage,text);
+			jobViewModel.StartFullRender(jobViewModel.CurrentImage,text);
 		}
 
 		public struct RedEyeValue

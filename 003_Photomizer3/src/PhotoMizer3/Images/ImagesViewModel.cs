@@ -557,13 +557,13 @@ namespace PhotoMizer3.Images
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void PFIMDCHPHAIFNEPCACPHJNGLPJPLCDFFGHHK(ImageViewModel image, string transforms)
+		public void StartPreviewRender(ImageViewModel image, string transforms)
 		{
 			StartPreview(image, transforms, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void INKIHDAFJNNFLLIPDMJHMCLKPNNGEOMFNMJC(ImageViewModel image, string transforms)
+		public void StartFullRender(ImageViewModel image, string transforms)
 		{
 			StartPreview(image, transforms, true);
 		}
