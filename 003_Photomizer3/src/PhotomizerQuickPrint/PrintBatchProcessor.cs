@@ -223,13 +223,13 @@ namespace PhotomizerQuickPrint
 
             var val = new ImageProcessingError();
 
-            val.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = bis;
+            val.Image = bis;
 
-            val.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
+            val.Exception = ex;
 
-            val.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
+            val.Code = ResultCode.ErrorUnclassified;
 
-            val.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
+            val.ErrorType = IP2Error.BATCH;
 
             return ((ImagesViewModel)viewModel).OnBatchImageConfirm(batchType, items, bis, val, dispatcher);
         }
@@ -242,13 +242,13 @@ namespace PhotomizerQuickPrint
         {
             ImageProcessingError error = new ImageProcessingError();
 
-            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
+            error.Image = null;
 
-            error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
+            error.Exception = ex;
 
-            error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
+            error.Code = ResultCode.ErrorUnclassified;
 
-            error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
+            error.ErrorType = IP2Error.BATCH;
 
             ((ImagesViewModel)viewModel).OnBatchImageConfirm(batchType, items, null, error, dispatcher);
         }

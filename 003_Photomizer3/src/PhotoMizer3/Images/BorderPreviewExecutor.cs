@@ -65,10 +65,10 @@ namespace PhotoMizer3.Images
         protected override void HandleError(System.Exception ex)
         {
             ImageProcessingError error = default(ImageProcessingError);
-            error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.EXECUTING;
-            error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
-            error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (ImageViewModel)item;
+            error.ErrorType = IP2ViewModel.IP2Error.EXECUTING;
+            error.Code = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
+            error.Exception = ex;
+            error.Image = (ImageViewModel)item;
             ((ImagesViewModel)owner).OnImageProcessed(error, dispatcher);
             if (GetCurrentOperation(owner) == (object)this)
             {

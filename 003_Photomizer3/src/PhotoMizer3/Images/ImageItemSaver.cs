@@ -67,10 +67,10 @@ namespace PhotoMizer3.Images
 		protected override void HandleError(System.Exception ex)
 		{
 			ImageProcessingError error = default(ImageProcessingError);
-			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.SAVING_IMAGE;
-			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = (ImageViewModel)item;
+			error.ErrorType = IP2ViewModel.IP2Error.SAVING_IMAGE;
+			error.Code = ResultCode.ErrorUnclassified;
+			error.Exception = ex;
+			error.Image = (ImageViewModel)item;
 			((ImagesViewModel)owner).OnImageProcessed(error, dispatcher);
 			if (((ImagesViewModel)owner).GetCurrentOperation() == this)
 			{

@@ -81,10 +81,10 @@ namespace PhotoMizer3.Images
         protected override bool HandleExtractionError(object sender, uint index, Uri file, Exception exception)
         {
             ImageProcessingError error = new ImageProcessingError();
-            error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
-            error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.LOADING_IMAGE;
-            error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
-            error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
+            error.Code = LORRONIX.ImageProcessor2.Interop.ResultCode.ErrorUnclassified;
+            error.ErrorType = IP2ViewModel.IP2Error.LOADING_IMAGE;
+            error.Exception = exception;
+            error.Image = null;
             ((ImagesViewModel)owner).OnImageProcessed(error, dispatcher);
 
             return true;

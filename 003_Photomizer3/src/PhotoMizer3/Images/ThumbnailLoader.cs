@@ -58,10 +58,10 @@ namespace PhotoMizer3.Images
 		protected override void HandleError(Exception e)
 		{
 			ImageProcessingError error = default(ImageProcessingError);
-			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.LOADING_IMAGE;
-			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = e;
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = item;
+			error.ErrorType = IP2Error.LOADING_IMAGE;
+			error.Code = ResultCode.ErrorUnclassified;
+			error.Exception = e;
+			error.Image = item;
 			owner.OnImageProcessed(error, dispatcher);
 			if (owner.GetCurrentOperation() == this)
 			{

@@ -143,7 +143,7 @@ namespace PhotoMizer3.Main
 
         private void OnImageError(object sender, ImageProcessingError error, LORRONIX.ImageProcessor2.SafeDispatcher dispatcher = null)
         {
-            if((error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK == IP2ViewModel.IP2Error.LOADING_IMAGE))
+            if((error.ErrorType == IP2ViewModel.IP2Error.LOADING_IMAGE))
             {
                 if((errorMessageWindow == null))
                 {
@@ -155,7 +155,7 @@ namespace PhotoMizer3.Main
             }
             else
             {
-                if((error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK == IP2ViewModel.IP2Error.EXECUTING))
+                if((error.ErrorType == IP2ViewModel.IP2Error.EXECUTING))
                 {
                     if((errorMessageWindow == null))
                     {
