@@ -33,9 +33,9 @@ namespace LORRONIX.ImageProcessor2
 
     readonly uint MaxInternalThreads, IntraMsCallbackInterval;
     protected ICallbackHandler handler;
-    Task BlowjobChain = null;
+    Task TaskChain = null;
     public Task CurrentTask
-    { [MethodImpl(MethodImplOptions.NoInlining)] get { return BlowjobChain; } }
+    { [MethodImpl(MethodImplOptions.NoInlining)] get { return TaskChain; } }
     Queue<FrameOnHold> FrameBacklog;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -186,9 +186,9 @@ namespace LORRONIX.ImageProcessor2
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Finish()
     {
-      if (BlowjobChain == null)
+      if (TaskChain == null)
         throw new InvalidOperationException("No image saving in progress");
-      BlowjobChain = BlowjobChain.ContinueWith(FinishAction);
+      TaskChain = TaskChain.ContinueWith(FinishAction);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -319,16 +319,16 @@ namespace LORRONIX.ImageProcessor2
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StartSaving(CancelableOperation PreviousOperation, IImageMetadata GlobalMetadata = null)
     {
-      if (BlowjobChain != null) throw new InvalidOperationException("CAN'T YOU READ?! >_<'");
+      if (TaskChain != null) throw new InvalidOperationException("CAN'T YOU READ?! >_<'");
       if (PreviousOperation == null || PreviousOperation.CurrentTask == null)
       {
-        this.BlowjobChain = new Task(SavingAction);
-        this.BlowjobChain.Start();
+        this.TaskChain = new Task(SavingAction);
+        this.TaskChain.Start();
         return;
       }
 
       PreviousOperation.SignalCancelation();
-      this.BlowjobChain = PreviousOperation.CurrentTask.ContinueWith(
+      this.TaskChain = PreviousOperation.CurrentTask.ContinueWith(
         delegate(Task previous)
         {
           SavingAction();
@@ -435,10 +435,10 @@ namespace LORRONIX.ImageProcessor2
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void SendFrame(IImageFrame ImageFrame, IImageMetadata Metadata, Nullable<Color> AlphaBackground = null)
     {
-      if (BlowjobChain == null)
+      if (TaskChain == null)
         throw new InvalidOperationException("SendFrame Cannot get called before StartSaving!");
       
-      this.BlowjobChain = this.BlowjobChain.ContinueWith(
+      this.TaskChain = this.TaskChain.ContinueWith(
         delegate (Task previous)
         {
           if (previous.IsCanceled || previous.IsFaulted)
@@ -468,7 +468,7 @@ namespace LORRONIX.ImageProcessor2
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void SendBitmap(WriteableBitmap Bitmap, IImageMetadata Metadata, Nullable<Color> AlphaBackground = null)
     {
-      if (BlowjobChain == null)
+      if (TaskChain == null)
         throw new InvalidOperationException("This object needs to be running for this method to work!");
       
       WriteableBitmap wpf_bitmap = Bitmap;
@@ -482,7 +482,7 @@ namespace LORRONIX.ImageProcessor2
       IntPtr buffer = wpf_bitmap.BackBuffer;
       System.Windows.Media.PixelFormat wpf_format = wpf_bitmap.Format;
 
-      this.BlowjobChain = this.BlowjobChain.ContinueWith(
+      this.TaskChain = this.TaskChain.ContinueWith(
         delegate (Task previous)
         {
           try
