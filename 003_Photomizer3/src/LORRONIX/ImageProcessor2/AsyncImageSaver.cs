@@ -294,7 +294,7 @@ namespace LORRONIX.ImageProcessor2
         CheckCancelation();
         if (DestroyStorage)
           DataStorage.CommitAndClose();
-        dispatcher.AsyncInvoke(new Action(FinalFlowJobBlowjob), null);
+        dispatcher.AsyncInvoke(new Action(RaiseSavingSucceeded), null);
       }
       catch (TaskCanceledException)
       {
@@ -309,7 +309,7 @@ namespace LORRONIX.ImageProcessor2
     }
     
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void FinalFlowJobBlowjob()
+    private void RaiseSavingSucceeded()
     {
       WPFInterop.CompletionHandler e = Completed;
       if (e != null)
