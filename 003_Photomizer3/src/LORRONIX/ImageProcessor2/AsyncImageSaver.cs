@@ -167,9 +167,9 @@ namespace LORRONIX.ImageProcessor2
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void AsyncTransmittedEvent(uint Index, IImageFrame i, IImageMetadata o)
     {
-      FrameTransmissionHandler ParticleInventoryAndAnalysis = FrameTransmitted;
-      if (ParticleInventoryAndAnalysis == null) return;
-      ParticleInventoryAndAnalysis(Index, i, o);
+      FrameTransmissionHandler callback = FrameTransmitted;
+      if (callback == null) return;
+      callback(Index, i, o);
     }
     
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -409,9 +409,9 @@ namespace LORRONIX.ImageProcessor2
 
         Owner.dispatcher.AsyncInvoke(new Action(
           delegate () {
-            WPFInterop.ProgressHandler ParticleInventoryAndAnalysis = Owner.Progressed;
-            if (ParticleInventoryAndAnalysis == null) return;
-            ParticleInventoryAndAnalysis(PercentCompleted);
+            WPFInterop.ProgressHandler callback = Owner.Progressed;
+            if (callback == null) return;
+            callback(PercentCompleted);
           }), null);
         
         return true;
