@@ -51,22 +51,22 @@ namespace LORRONIX.ImageProcessor2
       [MethodImpl(MethodImplOptions.NoInlining)]
       add
       {
-        WPFInterop.ProgressHandler HOME_INTERNET_INTERCEPT = Progressed, COOL_PSYCHIATRISTS = null;
+        WPFInterop.ProgressHandler oldHandler = Progressed, newHandler = null;
         do
         {
-          HOME_INTERNET_INTERCEPT = Progressed;
-          COOL_PSYCHIATRISTS = (WPFInterop.ProgressHandler)Delegate.Combine(HOME_INTERNET_INTERCEPT, value);
-        } while (HOME_INTERNET_INTERCEPT != System.Threading.Interlocked.CompareExchange(ref Progressed, COOL_PSYCHIATRISTS, HOME_INTERNET_INTERCEPT));
+          oldHandler = Progressed;
+          newHandler = (WPFInterop.ProgressHandler)Delegate.Combine(oldHandler, value);
+        } while (oldHandler != System.Threading.Interlocked.CompareExchange(ref Progressed, newHandler, oldHandler));
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       remove
       {
-        WPFInterop.ProgressHandler HOME_INTERNET_INTERCEPT = Progressed, COOL_PSYCHIATRISTS = null;
+        WPFInterop.ProgressHandler oldHandler = Progressed, newHandler = null;
         do
         {
-          HOME_INTERNET_INTERCEPT = Progressed;
-          COOL_PSYCHIATRISTS = (WPFInterop.ProgressHandler)Delegate.Remove(HOME_INTERNET_INTERCEPT, value);
-        } while (HOME_INTERNET_INTERCEPT != System.Threading.Interlocked.CompareExchange(ref Progressed, COOL_PSYCHIATRISTS, HOME_INTERNET_INTERCEPT));
+          oldHandler = Progressed;
+          newHandler = (WPFInterop.ProgressHandler)Delegate.Remove(oldHandler, value);
+        } while (oldHandler != System.Threading.Interlocked.CompareExchange(ref Progressed, newHandler, oldHandler));
       }
     }
     WPFInterop.CompletionHandler Completed;
@@ -75,22 +75,22 @@ namespace LORRONIX.ImageProcessor2
       [MethodImpl(MethodImplOptions.NoInlining)]
       add
       {
-        WPFInterop.CompletionHandler HOME_INTERNET_INTERCEPT = Completed, COOL_PSYCHIATRISTS = null;
+        WPFInterop.CompletionHandler oldHandler = Completed, newHandler = null;
         do
         {
-          HOME_INTERNET_INTERCEPT = Completed;
-          COOL_PSYCHIATRISTS = (WPFInterop.CompletionHandler)Delegate.Combine(HOME_INTERNET_INTERCEPT, value);
-        } while (HOME_INTERNET_INTERCEPT != System.Threading.Interlocked.CompareExchange(ref Completed, COOL_PSYCHIATRISTS, HOME_INTERNET_INTERCEPT));
+          oldHandler = Completed;
+          newHandler = (WPFInterop.CompletionHandler)Delegate.Combine(oldHandler, value);
+        } while (oldHandler != System.Threading.Interlocked.CompareExchange(ref Completed, newHandler, oldHandler));
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       remove
       {
-        WPFInterop.CompletionHandler HOME_INTERNET_INTERCEPT = Completed, COOL_PSYCHIATRISTS = null;
+        WPFInterop.CompletionHandler oldHandler = Completed, newHandler = null;
         do
         {
-          HOME_INTERNET_INTERCEPT = Completed;
-          COOL_PSYCHIATRISTS = (WPFInterop.CompletionHandler)Delegate.Remove(HOME_INTERNET_INTERCEPT, value);
-        } while (HOME_INTERNET_INTERCEPT != System.Threading.Interlocked.CompareExchange(ref Completed, COOL_PSYCHIATRISTS, HOME_INTERNET_INTERCEPT));
+          oldHandler = Completed;
+          newHandler = (WPFInterop.CompletionHandler)Delegate.Remove(oldHandler, value);
+        } while (oldHandler != System.Threading.Interlocked.CompareExchange(ref Completed, newHandler, oldHandler));
       }
     }
     WPFInterop.CompletionHandler Canceled;
@@ -99,22 +99,22 @@ namespace LORRONIX.ImageProcessor2
       [MethodImpl(MethodImplOptions.NoInlining)]
       add
       {
-        WPFInterop.CompletionHandler HOME_INTERNET_INTERCEPT = Canceled, COOL_PSYCHIATRISTS = null;
+        WPFInterop.CompletionHandler oldHandler = Canceled, newHandler = null;
         do
         {
-          HOME_INTERNET_INTERCEPT = Canceled;
-          COOL_PSYCHIATRISTS = (WPFInterop.CompletionHandler)Delegate.Combine(HOME_INTERNET_INTERCEPT, value);
-        } while (HOME_INTERNET_INTERCEPT != System.Threading.Interlocked.CompareExchange(ref Canceled, COOL_PSYCHIATRISTS, HOME_INTERNET_INTERCEPT));
+          oldHandler = Canceled;
+          newHandler = (WPFInterop.CompletionHandler)Delegate.Combine(oldHandler, value);
+        } while (oldHandler != System.Threading.Interlocked.CompareExchange(ref Canceled, newHandler, oldHandler));
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       remove
       {
-        WPFInterop.CompletionHandler HOME_INTERNET_INTERCEPT = Canceled, COOL_PSYCHIATRISTS = null;
+        WPFInterop.CompletionHandler oldHandler = Canceled, newHandler = null;
         do
         {
-          HOME_INTERNET_INTERCEPT = Canceled;
-          COOL_PSYCHIATRISTS = (WPFInterop.CompletionHandler)Delegate.Remove(HOME_INTERNET_INTERCEPT, value);
-        } while (HOME_INTERNET_INTERCEPT != System.Threading.Interlocked.CompareExchange(ref Canceled, COOL_PSYCHIATRISTS, HOME_INTERNET_INTERCEPT));
+          oldHandler = Canceled;
+          newHandler = (WPFInterop.CompletionHandler)Delegate.Remove(oldHandler, value);
+        } while (oldHandler != System.Threading.Interlocked.CompareExchange(ref Canceled, newHandler, oldHandler));
       }
     }
     
