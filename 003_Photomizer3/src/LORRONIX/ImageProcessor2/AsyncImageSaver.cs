@@ -238,23 +238,23 @@ namespace LORRONIX.ImageProcessor2
                   if (Resolution.DpiX != Resolution.DpiY)
                   {
                     IJobComposer ResolutionOutRestorer = ImageProcessor.CreateJobComposer();
-                    IAttributeComposer CommentComposer = ResolutionOutRestorer.AddTransform(ImageProcessing.UniformResize, null);
+                    IAttributeComposer ResizeComposer = ResolutionOutRestorer.AddTransform(ImageProcessing.UniformResize, null);
 
                     if (Resolution.DpiX > Resolution.DpiY)
                     {
-                      CommentComposer.SetAttribute(ImageProcessing.UniformResize.WidthZoomParam,
+                      ResizeComposer.SetAttribute(ImageProcessing.UniformResize.WidthZoomParam,
                         (Resolution.DpiY / Resolution.DpiX).ToString().Replace(',', '.'));
-                      CommentComposer.SetAttribute(ImageProcessing.UniformResize.HeightZoomParam, "1");
+                      ResizeComposer.SetAttribute(ImageProcessing.UniformResize.HeightZoomParam, "1");
                     }
                     else
                     {
-                      CommentComposer.SetAttribute(ImageProcessing.UniformResize.WidthZoomParam, "1");
-                      CommentComposer.SetAttribute(ImageProcessing.UniformResize.HeightZoomParam,
+                      ResizeComposer.SetAttribute(ImageProcessing.UniformResize.WidthZoomParam, "1");
+                      ResizeComposer.SetAttribute(ImageProcessing.UniformResize.HeightZoomParam,
                         (Resolution.DpiX / Resolution.DpiY).ToString().Replace(',', '.'));
                     }
 
-                    CommentComposer.SetAttribute(ImageProcessing.OutputResolution.ResolutionParam, "1");
-                    CommentComposer.Commit();
+                    ResizeComposer.SetAttribute(ImageProcessing.OutputResolution.ResolutionParam, "1");
+                    ResizeComposer.Commit();
                     IFrameJob ResolutionOutRestorerJob = ResolutionOutRestorer.Commit();
                     ResolutionOutRestorerJob.TestExecute(item.ImageFrame, item.Metadata, out Width, out Height, out Format);
                     IImageFrame Resampled = ImageProcessor.CreateImageFrame(Width, Height, Format);
