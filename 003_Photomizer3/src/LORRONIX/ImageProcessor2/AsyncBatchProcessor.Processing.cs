@@ -9,7 +9,7 @@ namespace LORRONIX.ImageProcessor2
 {
     public abstract partial class AsyncBatchProcessor
     {
-        void process_all(Queue<MyTempForFixedPathJob> coll, Uri DestPath)
+        void process_all(Queue<FileJob> coll, Uri DestPath)
         {
             int i = 0, total_count = coll.Count;
 
@@ -128,7 +128,7 @@ namespace LORRONIX.ImageProcessor2
             }
         }
 
-        struct MyTempForFixedPathJob
+        struct FileJob
         {
             public Uri SourcePath;
             public ImageFileFormat SourceFormat;
@@ -137,7 +137,7 @@ namespace LORRONIX.ImageProcessor2
             public ImageFileFormat DestinationFormat;
             public object Context;
 
-            public MyTempForFixedPathJob(Uri source_path, ImageFileFormat source_format, IFrameJob frame_job,
+            public FileJob(Uri source_path, ImageFileFormat source_format, IFrameJob frame_job,
                 Uri dest_path, ImageFileFormat dest_format, object context)
             {
                 Context = context;

@@ -79,7 +79,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     AsyncBeforeApprovalLoop(ref capturedFilePathCandidateList);
 
-                    var QueuedWork = new Queue<MyTempForFixedPathJob>();
+                    var QueuedWork = new Queue<FileJob>();
 
                     for (int i = 0; i < capturedFilePathCandidateList.Length; i++)
                     {
@@ -102,7 +102,7 @@ namespace LORRONIX.ImageProcessor2
                         {
                             Directory.CreateDirectory(Path.GetDirectoryName(suggested_dest_uri.LocalPath));
 
-                            QueuedWork.Enqueue(new MyTempForFixedPathJob(
+                            QueuedWork.Enqueue(new FileJob(
                                 capturedFilePathCandidateList[i].FilePath,
                                 estimated_source_format,
                                 suggested_job,
