@@ -25,7 +25,7 @@ namespace LORRONIX.ImageProcessor2
                 }
 
                 bool file_created = false;
-                FileItemReceiver aBadReceiver = null;
+                FileItemReceiver receiver = null;
 
                 try
                 {
@@ -38,30 +38,30 @@ namespace LORRONIX.ImageProcessor2
                         ApproveLoading(the_file.SourcePath, the_file.SourceFormat, file_size,
                             out load_metadata, ref prio_raw)), new object[0]))
                     {
-                        aBadReceiver = new FileItemReceiver(
+                        receiver = new FileItemReceiver(
                             this, i, the_file.SourcePath,
                             the_file.DestinationPath, the_file.DestinationFormat, the_file.Context);
 
                         try
                         {
                             serializer.LoadFromStorage(os_stream, the_file.SourceFormat, load_metadata,
-                                aBadReceiver, null, new Progressor(this, the_file.SourcePath, i, ProcessStage.Loading));
+                                receiver, null, new Progressor(this, the_file.SourcePath, i, ProcessStage.Loading));
 
                             if (m_CancelRequested)
                             {
                                 throw new TaskCanceledException();
                             }
 
-                            if (aBadReceiver.Transmitter != null)
+                            if (receiver.Transmitter != null)
                             {
-                                aBadReceiver.Transmitter.Commit(); // batch-mode
-                                aBadReceiver.Transmitter = null;
+                                receiver.Transmitter.Commit(); // batch-mode
+                                receiver.Transmitter = null;
                             }
 
-                            if (aBadReceiver.DestinationStorage != null)
+                            if (receiver.DestinationStorage != null)
                             {
-                                aBadReceiver.DestinationStorage.CommitAndClose();
-                                aBadReceiver.DestinationStorage = null;
+                                receiver.DestinationStorage.CommitAndClose();
+                                receiver.DestinationStorage = null;
                             }
 
                             int item_number = i;
@@ -69,21 +69,21 @@ namespace LORRONIX.ImageProcessor2
                             {
                                 var handler = FileItemCompleted_internal;
                                 if (handler != null)
-                                    handler(item_number, the_file.SourcePath, aBadReceiver.m_DestinationPath);
+                                    handler(item_number, the_file.SourcePath, receiver.m_DestinationPath);
                             }), null);
                         }
                         finally
                         {
-                            file_created = aBadReceiver.DestinationStorage != null;
+                            file_created = receiver.DestinationStorage != null;
 
-                            if (aBadReceiver.Transmitter != null)
+                            if (receiver.Transmitter != null)
                             {
-                                Marshal.ReleaseComObject(aBadReceiver.Transmitter);
+                                Marshal.ReleaseComObject(receiver.Transmitter);
                             }
 
                             if (file_created)
                             {
-                                aBadReceiver.DestinationStorage.Close();
+                                receiver.DestinationStorage.Close();
                             }
                         }
                     }
@@ -92,7 +92,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     if (file_created)
                     {
-                        File.Delete(aBadReceiver.m_DestinationPath.LocalPath);
+                        File.Delete(receiver.m_DestinationPath.LocalPath);
                     }
                     throw; // propergate to outer catch clause
                 }
@@ -100,7 +100,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     if (file_created)
                     {
-                        File.Delete(aBadReceiver.m_DestinationPath.LocalPath);
+                        File.Delete(receiver.m_DestinationPath.LocalPath);
                     }
 
                     bool bContinue = (bool)dispatcher.Invoke(new WPFInterop.ApproveDelegate(() =>
