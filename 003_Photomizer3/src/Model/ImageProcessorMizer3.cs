@@ -53,9 +53,9 @@ namespace PhotoMizer3
         {
             try
             {
-                EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
-                PEKKAOIGPNBEFFIMNEPEDNMIBLMAHEBJEIAO = GetIImageProcessor2(EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA);
-                BBMPAJCMKBHAGMPLDKCMLDOIFJHAMNGKNONM = GetIImageProcessor2General(EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA);
+                imageProcessor = new HDX4ImageProcessor();
+                PEKKAOIGPNBEFFIMNEPEDNMIBLMAHEBJEIAO = GetIImageProcessor2(imageProcessor);
+                BBMPAJCMKBHAGMPLDKCMLDOIFJHAMNGKNONM = GetIImageProcessor2General(imageProcessor);
             }
             catch (COMException)
             {
@@ -128,7 +128,7 @@ namespace PhotoMizer3
             ImageInfoRWSob.FileFormat = GetFormatFromUri(uri);
             _ImagesToLoad.Add(ImageInfoRWSob);
 
-            IFrameJob _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            IFrameJob _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 
             RunTask(new BatchImageTask(this, IP2ViewModel.IP2BatchType.LOADING, _ImagesToLoad, _FrameJob, new Uri(SaveDir), TargetFileFormat));
         }
@@ -161,7 +161,7 @@ namespace PhotoMizer3
             IList<IImageInfoRws> listImages;
             try
             {
-                IFrameJob _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+                IFrameJob _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
                 listImages = new List<IImageInfoRws>();
             }
             catch (Exception e)
@@ -211,7 +211,7 @@ namespace PhotoMizer3
             }
 
 
-            IFrameJob _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            IFrameJob _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 
             IList<IImageInfoRws> images = new List<IImageInfoRws>();
             foreach (IImageInfoRws txt in imagesToSave)
@@ -242,7 +242,7 @@ namespace PhotoMizer3
 
             try
             {
-                _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(newPath, null);
+                _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(newPath, null);
                 source = (IImageFrame)ConvertFileNameToBitmapImageSource(imageInfo);
             }
             catch (Exception e)
@@ -277,7 +277,7 @@ namespace PhotoMizer3
 
             try
             {
-                _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(newPath, null);
+                _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(newPath, null);
                 source = (IImageFrame)ConvertFileNameToBitmapImageSource(imageInfo);
             }
             catch (Exception e)

@@ -37,7 +37,7 @@ namespace PhotomizerQuickPrint
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PrintBatchProcessor(ImagesViewModel viewModel, IP2BatchType batchType, IList<ImageViewModel> items, IFrameJob job, Uri destination, ImageFileFormat format)
-            : base(new SafeDispatcher(Application.Current.Dispatcher), (IHDX4ImageProcessor2)viewModel.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA)
+            : base(new SafeDispatcher(Application.Current.Dispatcher), (IHDX4ImageProcessor2)viewModel.imageProcessor)
         {
             this.viewModel = viewModel;
             this.batchType = batchType;
@@ -193,7 +193,7 @@ namespace PhotomizerQuickPrint
 
                 doc.Draw(renderer);
 
-                FrameBitmapConverter.CopyBitmapToFrame(vm.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref bmp, WicHWICHSource);
+                FrameBitmapConverter.CopyBitmapToFrame(vm.imageProcessor, ref bmp, WicHWICHSource);
             }
 
             finally

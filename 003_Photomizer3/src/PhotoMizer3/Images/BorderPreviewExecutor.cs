@@ -10,7 +10,7 @@ namespace PhotoMizer3.Images
         private object label;
 
         public BorderPreviewExecutor(ImagesViewModel owner, ImageViewModel item, LORRONIX.ImageProcessor2.Interop.IFrameJob job, bool isFullRender, string label)
-            : base(new LORRONIX.ImageProcessor2.SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, job, item.Frame, item.MetaData)
+            : base(new LORRONIX.ImageProcessor2.SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.imageProcessor, job, item.Frame, item.MetaData)
         {
             this.owner = owner;
             this.item = item;
@@ -98,7 +98,7 @@ namespace PhotoMizer3.Images
                 SetSvgWidth(doc, new Svg.SvgUnit(GetSvgWidth(doc).Type, ToSingle(GetSvgWidth(doc)) * f));
                 SetSvgHeight(doc, new Svg.SvgUnit(GetSvgHeight(doc).Type, ToSingle(GetSvgHeight(doc)) * g));
                 DrawSvg(doc, renderer);
-                Photomizer3.Imaging.FrameBitmapConverter.CopyBitmapToFrame(((ImagesViewModel)owner).EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, ref sourceBitmap, frame);
+                Photomizer3.Imaging.FrameBitmapConverter.CopyBitmapToFrame(((ImagesViewModel)owner).imageProcessor, ref sourceBitmap, frame);
             }
             finally
             {

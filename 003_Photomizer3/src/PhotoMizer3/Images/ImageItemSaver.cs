@@ -15,7 +15,7 @@ namespace PhotoMizer3.Images
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ImageItemSaver(ImagesViewModel owner, ImageViewModel item, string path)
-			: base(new SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, GetCompressionRatio(owner), new Uri(path), 200, (IImageMetadata)GetPreviewMetaData(item))
+			: base(new SafeDispatcher((System.Windows.Threading.Dispatcher)GetDispatcher(System.Windows.Application.Current)), (IHDX4ImageProcessor2)owner.imageProcessor, GetCompressionRatio(owner), new Uri(path), 200, (IImageMetadata)GetPreviewMetaData(item))
 		{
 			this.owner = owner;
 			this.item = item;

@@ -29,7 +29,7 @@ namespace PhotoMizer3.Images {
                 Directory.CreateDirectory(SaveDir);
             }
 
-            IFrameJob frameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            IFrameJob frameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
             IList<ImageViewModel> images = new List<ImageViewModel>();
             foreach (ImageViewModel image in Images)
             {
@@ -101,7 +101,7 @@ namespace PhotoMizer3.Images {
                 images.Add(image);
             }
 
-            ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
             SetCurrentOperation(new MultiImageInfoExtractor(this, images, true));
         }
 
@@ -177,7 +177,7 @@ namespace PhotoMizer3.Images {
                 InputDir = (string)GetDirectoryName(GetLocalPath(GetFile(images.First())));
             }
 
-            ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
             SetCurrentOperation(new MultiImageInfoExtractor(this, images, true));
         }
 

@@ -159,7 +159,7 @@ namespace PhotoMizer3.Images
         }
         CreateDirectory((object)SaveDir);
       }
-      frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
+      frameJob=((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile,null);
       images=new List<ImageViewModel>();
       CurrentImage.KeepOutputSubdirectorys=GetKeepOutputSubdirectories(GetSettings());
       images.Add(CurrentImage);
@@ -282,7 +282,7 @@ namespace PhotoMizer3.Images
         }
         CreateDirectory((object)SaveDir);
       }
-      frameJob=((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile,null);
+      frameJob=((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile,null);
       images=new List<ImageViewModel>();
       enumerator=Images.GetEnumerator();
       try

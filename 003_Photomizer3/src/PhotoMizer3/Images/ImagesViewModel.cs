@@ -391,7 +391,7 @@ namespace PhotoMizer3.Images
 		/// <summary>The extensions WPFInterop.GetFormatFromPath knows: the images a folder, a drop or the command line adds.</summary>
 		internal const string ImageExtensions = "bmp|ico|jpg|jpeg|gif|png|tif|tiff|jpegxr|hdp|wdp|raw|orf|3fr|raf|nrw|dng|arw|nef|x3f|srw|pef|rw2|mrw|mdc|mef|cr2|dcr|erf|crw|mos|sr2";
 
-		internal object EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA;
+		internal object imageProcessor;
 
 		private object KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ;
 
@@ -408,7 +408,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ImagesViewModel()
 		{
-			this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
+			this.imageProcessor = new HDX4ImageProcessor();
 			this.images = new ObservableCollection<ImageViewModel>();
 			this.openFileFilterDirectory = ImageExtensions;
 			this.thumbnailSize = 256;
@@ -432,7 +432,7 @@ namespace PhotoMizer3.Images
 		public IBackgroundThreadManager BackgroundThreadManager
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return (IBackgroundThreadManager)this.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA; }
+			get { return (IBackgroundThreadManager)this.imageProcessor; }
 		}
 
 		public ImageViewModel SelectedImage
@@ -573,7 +573,7 @@ namespace PhotoMizer3.Images
 		{
 			if (image == null || image.Frame == null)
 				return;
-			IFrameJob job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml((string)LookupString(19528) + transforms + (string)LookupString(19672), null);
+			IFrameJob job = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml((string)LookupString(19528) + transforms + (string)LookupString(19672), null);
 			SetCurrentOperation(new BorderPreviewExecutor(this, image, job, fullRender, transforms));
 		}
 

@@ -10,7 +10,7 @@ namespace PhotoMizer3.Images
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MultiImageInfoExtractor(ImagesViewModel owner, IList<ImageViewModel> items, bool loadThumbnails)
-            : base(new LORRONIX.ImageProcessor2.SafeDispatcher(System.Windows.Application.Current.Dispatcher), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, owner.ThumbnailSize)
+            : base(new LORRONIX.ImageProcessor2.SafeDispatcher(System.Windows.Application.Current.Dispatcher), (LORRONIX.ImageProcessor2.Interop.IHDX4ImageProcessor2)owner.imageProcessor, owner.ThumbnailSize)
         {
             this.owner = owner;
             this.items = items;

@@ -17,7 +17,7 @@ namespace PhotoMizer3.Images
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ThumbnailLoader(ImagesViewModel owner, ImageViewModel item)
-			: base(new SafeDispatcher(System.Windows.Application.Current.Dispatcher), (IHDX4ImageProcessor2)owner.EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA, item.File)
+			: base(new SafeDispatcher(System.Windows.Application.Current.Dispatcher), (IHDX4ImageProcessor2)owner.imageProcessor, item.File)
 		{
 			this.owner = owner;
 			this.item = item;
