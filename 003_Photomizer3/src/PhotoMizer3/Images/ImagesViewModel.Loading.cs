@@ -12,7 +12,7 @@ namespace PhotoMizer3.Images {
     internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PEDCNIDMKMBMCHFOCINIEFEKBHJJJDPMDLGN(object e)
+        private void ExecuteSaveAllFiles(object e)
         {
             if (!Directory.Exists(SaveDir))
             {
@@ -40,7 +40,7 @@ namespace PhotoMizer3.Images {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private bool NCOBOFGCIJCAFFMBFNGDIFOMCBJHKDENPAGH(object e)
+        private bool CanSaveAllFiles(object e)
         {
             return GetCurrentOperation() == null && Images.Count() > 0;
         }

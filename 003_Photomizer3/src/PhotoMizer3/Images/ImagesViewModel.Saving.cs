@@ -331,7 +331,7 @@ namespace PhotoMizer3.Images
       {
         if(JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ==null)
         {
-          JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ=new Photomizer3.Common.StandardCommand(new System.Action<Object>(PEDCNIDMKMBMCHFOCINIEFEKBHJJJDPMDLGN),new System.Predicate<Object>(NCOBOFGCIJCAFFMBFNGDIFOMCBJHKDENPAGH));
+          JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ=new Photomizer3.Common.StandardCommand(new System.Action<Object>(ExecuteSaveAllFiles),new System.Predicate<Object>(CanSaveAllFiles));
         }
         return (System.Windows.Input.ICommand)JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ;
       }
