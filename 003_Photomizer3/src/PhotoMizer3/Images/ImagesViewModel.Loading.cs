@@ -276,7 +276,7 @@ namespace PhotoMizer3.Images {
             {
                 if (OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN == null)
                 {
-                    OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN = new Photomizer3.Common.StandardCommand(new Action<object>(ALIEGLPFIPGDHDJIOFMIBNNPACBCBOFLMJMC), new Predicate<object>(LJMGOEMBDJAJOEMIGHJHBBCLLJDLJMJIILEB));
+                    OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN = new Photomizer3.Common.StandardCommand(new Action<object>(Abort), new Predicate<object>(CanAbort));
                 }
                 return (ICommand)OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN;
             }

@@ -501,14 +501,14 @@ namespace PhotoMizer3.Images
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ALIEGLPFIPGDHDJIOFMIBNNPACBCBOFLMJMC(object e)
+		private void Abort(object e)
 		{
 			if (GetCurrentOperation() != null)
 				SignalCancelation(GetCurrentOperation());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool LJMGOEMBDJAJOEMIGHJHBBCLLJDLJMJIILEB(object e)
+		private bool CanAbort(object e)
 		{
 			return GetCurrentOperation() != null;
 		}
