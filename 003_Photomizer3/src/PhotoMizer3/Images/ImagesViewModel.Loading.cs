@@ -188,7 +188,7 @@ namespace PhotoMizer3.Images {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ICommand CJHHGOFACDCOLBDLEENFADGPNNCBOEFDNOOF()
+        public ICommand GetLoadFileCommand()
         {
             if (JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK == null)
             {
