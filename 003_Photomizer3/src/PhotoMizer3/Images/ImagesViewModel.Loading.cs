@@ -20,7 +20,7 @@ namespace PhotoMizer3.Images {
                 MessageBoxResult result = MessageBoxResult.None;
                 if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
                 {
-                    result = AJCPDOHKHKBEIFCOEMHDOPKOKDFFOMBEHMCE(message, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk, MessageBoxResult.OK, MessageBoxOptions.DefaultDesktopOnly);
+                    result = RaiseShowMessage(message, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk, MessageBoxResult.OK, MessageBoxOptions.DefaultDesktopOnly);
                 }
                 if (result != MessageBoxResult.OK)
                 {

@@ -151,7 +151,7 @@ namespace PhotoMizer3.Images
         result=System.Windows.MessageBoxResult.None;
         if(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN!=null)
         {
-          result=AJCPDOHKHKBEIFCOEMHDOPKOKDFFOMBEHMCE(message,MessageBoxButton.OKCancel,System.Windows.MessageBoxImage.Asterisk,System.Windows.MessageBoxResult.OK,System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+          result=RaiseShowMessage(message,MessageBoxButton.OKCancel,System.Windows.MessageBoxImage.Asterisk,System.Windows.MessageBoxResult.OK,System.Windows.MessageBoxOptions.DefaultDesktopOnly);
         }
         if(result!=System.Windows.MessageBoxResult.OK)
         {
@@ -274,7 +274,7 @@ namespace PhotoMizer3.Images
         result=System.Windows.MessageBoxResult.None;
         if(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN!=null)
         {
-          result=AJCPDOHKHKBEIFCOEMHDOPKOKDFFOMBEHMCE(message,MessageBoxButton.OKCancel,System.Windows.MessageBoxImage.Asterisk,System.Windows.MessageBoxResult.OK,System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+          result=RaiseShowMessage(message,MessageBoxButton.OKCancel,System.Windows.MessageBoxImage.Asterisk,System.Windows.MessageBoxResult.OK,System.Windows.MessageBoxOptions.DefaultDesktopOnly);
         }
         if(result!=System.Windows.MessageBoxResult.OK)
         {

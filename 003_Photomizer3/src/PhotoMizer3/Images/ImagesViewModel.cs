@@ -482,7 +482,7 @@ namespace PhotoMizer3.Images
 		public event ImagePathHandler CurrentImageChanged { add { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB += value; } remove { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB -= value; } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private MessageBoxResult AJCPDOHKHKBEIFCOEMHDOPKOKDFFOMBEHMCE(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
+		private MessageBoxResult RaiseShowMessage(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
 		{
 			return InvokeMessageBox(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN, this, message, button, icon, defaultResult, options);
 		}
