@@ -50,11 +50,11 @@ namespace PhotoMizer3.Images {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                if (AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN == null)
+                if (loadDirectoryCommand == null)
                 {
-                    AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN = new Photomizer3.Common.StandardCommand(new Action<object>(LoadDirectory), new Predicate<object>(CanLoadDirectory));
+                    loadDirectoryCommand = new Photomizer3.Common.StandardCommand(new Action<object>(LoadDirectory), new Predicate<object>(CanLoadDirectory));
                 }
-                return (ICommand)AKEOKJBFBJGEMFCJOOEEGCCFANKIHJLEEODN;
+                return (ICommand)loadDirectoryCommand;
             }
         }
 
@@ -116,11 +116,11 @@ namespace PhotoMizer3.Images {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                if (MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM == null)
+                if (loadFilesCommand == null)
                 {
-                    MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM = new Photomizer3.Common.StandardCommand(new Action<object>(LoadFiles), new Predicate<object>(CanLoadFiles));
+                    loadFilesCommand = new Photomizer3.Common.StandardCommand(new Action<object>(LoadFiles), new Predicate<object>(CanLoadFiles));
                 }
-                return (ICommand)MEMKDBKLNCMDMFIAIHKPAHIAMPCKMKOGAKGM;
+                return (ICommand)loadFilesCommand;
             }
         }
 
@@ -190,11 +190,11 @@ namespace PhotoMizer3.Images {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ICommand GetLoadFileCommand()
         {
-            if (JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK == null)
+            if (loadFileCommand == null)
             {
-                JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK = new Photomizer3.Common.StandardCommand(new Action<object>(LoadFile), new Predicate<object>(CanLoadFile));
+                loadFileCommand = new Photomizer3.Common.StandardCommand(new Action<object>(LoadFile), new Predicate<object>(CanLoadFile));
             }
-            return (ICommand)JLNEJKPMNJKGJNKHICENAFLBNLLACLHILKMK;
+            return (ICommand)loadFileCommand;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -274,11 +274,11 @@ namespace PhotoMizer3.Images {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                if (OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN == null)
+                if (abortCommand == null)
                 {
-                    OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN = new Photomizer3.Common.StandardCommand(new Action<object>(Abort), new Predicate<object>(CanAbort));
+                    abortCommand = new Photomizer3.Common.StandardCommand(new Action<object>(Abort), new Predicate<object>(CanAbort));
                 }
-                return (ICommand)OJLKAMIOHANFDMEIPNALPPLBBEINDKEBHJFN;
+                return (ICommand)abortCommand;
             }
         }
     }

@@ -131,11 +131,11 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        if(PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG==null)
+        if(saveFileCommand==null)
         {
-          PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG=new Photomizer3.Common.StandardCommand(new Action<object>(ExecuteSaveFile),new Predicate<object>(CanSaveFile));
+          saveFileCommand=new Photomizer3.Common.StandardCommand(new Action<object>(ExecuteSaveFile),new Predicate<object>(CanSaveFile));
         }
-        return (ICommand)PHJAEDBOFIPMHANDNCFOFDONGKNDGMMNALOG;
+        return (ICommand)saveFileCommand;
       }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -179,11 +179,11 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        if(LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK==null)
+        if(saveAsFileCommand==null)
         {
-          LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK=new Photomizer3.Common.StandardCommand(new Action<object>(ExecuteSaveAsFile),new Predicate<object>(CanSaveAsFile));
+          saveAsFileCommand=new Photomizer3.Common.StandardCommand(new Action<object>(ExecuteSaveAsFile),new Predicate<object>(CanSaveAsFile));
         }
-        return (ICommand)LKGFFOFJPALPCELGFCIIPNBHFAKKJBFNKNKK;
+        return (ICommand)saveAsFileCommand;
       }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -253,11 +253,11 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        if(DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI==null)
+        if(saveFilesCommand==null)
         {
-          DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI=new Photomizer3.Common.StandardCommand(new System.Action<Object>(ExecuteSaveFiles),new System.Predicate<Object>(CanSaveFiles));
+          saveFilesCommand=new Photomizer3.Common.StandardCommand(new System.Action<Object>(ExecuteSaveFiles),new System.Predicate<Object>(CanSaveFiles));
         }
-        return (System.Windows.Input.ICommand)DFJDIDCDCALMFIDFPGMIALHOIBGFCFMGHLJI;
+        return (System.Windows.Input.ICommand)saveFilesCommand;
       }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -329,11 +329,11 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        if(JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ==null)
+        if(saveAllFilesCommand==null)
         {
-          JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ=new Photomizer3.Common.StandardCommand(new System.Action<Object>(ExecuteSaveAllFiles),new System.Predicate<Object>(CanSaveAllFiles));
+          saveAllFilesCommand=new Photomizer3.Common.StandardCommand(new System.Action<Object>(ExecuteSaveAllFiles),new System.Predicate<Object>(CanSaveAllFiles));
         }
-        return (System.Windows.Input.ICommand)JKKLNKANOJLKBMKPMIONMICNGFNPLJPGKDOJ;
+        return (System.Windows.Input.ICommand)saveAllFilesCommand;
       }
     }
 }
