@@ -19,7 +19,7 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return (string) KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ;
+        return (string) currentXmlProfile;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
@@ -28,7 +28,7 @@ namespace PhotoMizer3.Images
         profile=(string)LookupString(19528);
         profile=(string)ConcatStrings((object)profile,(object)value);
         profile=(string)ConcatStrings((object)profile,LookupString(19672));
-        KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ=profile;
+        currentXmlProfile=profile;
         RaisePropertyChanged(this,LookupString(19718));
       }
     }
@@ -37,12 +37,12 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return LEJHOCGNBEJFGNLJMDAAIAJLOHNGCNHMBCHB;
+        return targetFileFormat;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        LEJHOCGNBEJFGNLJMDAAIAJLOHNGCNHMBCHB=value;
+        targetFileFormat=value;
         RaisePropertyChanged(this,LookupString(19756));
         RaisePropertyChanged(this,LookupString(19792));
       }
@@ -52,12 +52,12 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return (Boolean)HMOEMAGKFFHAPHDPADHMAALMAFOBLADBCGMI;
+        return (Boolean)preventEnteringFromSleep;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        HMOEMAGKFFHAPHDPADHMAALMAFOBLADBCGMI=value;
+        preventEnteringFromSleep=value;
         RaisePropertyChanged(this,LookupString(19840));
       }
     }
@@ -90,25 +90,25 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return (ImageViewModel)JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM;
+        return (ImageViewModel)currentImage;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=null && JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=(object)value)
+        if(currentImage!=null && currentImage!=(object)value)
         {
-          SetBitmap(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          SetFrame(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          SetPreviewBitmap(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          SetPreviewFrame(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
-          SetPreviewMetaData(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,(object)null);
+          SetBitmap(currentImage,(object)null);
+          SetFrame(currentImage,(object)null);
+          SetPreviewBitmap(currentImage,(object)null);
+          SetPreviewFrame(currentImage,(object)null);
+          SetPreviewMetaData(currentImage,(object)null);
         }
-        JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM=value;
+        currentImage=value;
         RaisePropertyChanged(this,LookupString(19954));
         InvalidateCommands();
-        if(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM!=null)
+        if(currentImage!=null)
         {
-          InvokeImageHandler((object)FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB,(object)this,JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM,GetLocalPath(GetFile(JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM)));
+          InvokeImageHandler((object)FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB,(object)this,currentImage,GetLocalPath(GetFile(currentImage)));
         }
       }
     }
@@ -117,12 +117,12 @@ namespace PhotoMizer3.Images
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return (Boolean)NABBEEMGDJGPHNAPOHJKBLMIINPPOBAOFEGE;
+        return (Boolean)loadThumbnails;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        NABBEEMGDJGPHNAPOHJKBLMIINPPOBAOFEGE=value;
+        loadThumbnails=value;
         RaisePropertyChanged(this,LookupString(15696));
       }
     }

@@ -54,7 +54,7 @@ namespace PhotoMizer3.Images
 
 		private object object5;
 
-		private ImageFileFormat LEJHOCGNBEJFGNLJMDAAIAJLOHNGCNHMBCHB;
+		private ImageFileFormat targetFileFormat;
 
 		private bool flag2;
 
@@ -393,13 +393,13 @@ namespace PhotoMizer3.Images
 
 		internal object imageProcessor;
 
-		private object KCLFOEEFKMOCADIAAMBBHGKADODHLGGKBDNJ;
+		private object currentXmlProfile;
 
-		private bool HMOEMAGKFFHAPHDPADHMAALMAFOBLADBCGMI;
+		private bool preventEnteringFromSleep;
 
-		private object JDFDDDHGEFHBPCFKMMEECCCLCJPDDDGANCKM;
+		private object currentImage;
 
-		private bool NABBEEMGDJGPHNAPOHJKBLMIINPPOBAOFEGE;
+		private bool loadThumbnails;
 
 		private object JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC;
 
