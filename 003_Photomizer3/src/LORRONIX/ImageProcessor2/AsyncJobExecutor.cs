@@ -15,7 +15,7 @@ namespace LORRONIX.ImageProcessor2 {
         protected ICallbackHandler handler;
 
         private volatile bool requested_cancel;
-        private bool continue_v4_framex;
+        private bool owns_source_frame;
         private Task task;
 
         private ulong maximum_bitmap_size;
@@ -48,7 +48,7 @@ namespace LORRONIX.ImageProcessor2 {
             Bitmap.Lock();
             try {
                 this.TheSource = ImageProcessor.CreateImageFrameFromBuffer((UIntPtr)checked((ulong)Bitmap.BackBufferStride * (ulong)Bitmap.PixelHeight), Bitmap.BackBuffer, (uint)Bitmap.BackBufferStride, (uint)Bitmap.PixelWidth, (uint)Bitmap.PixelHeight, WPFInterop.ToHDX4Format(Bitmap.Format));
-                this.continue_v4_framex = true;
+                this.owns_source_frame = true;
             } finally {
                 Bitmap.Unlock();
             }
@@ -177,7 +177,7 @@ namespace LORRONIX.ImageProcessor2 {
                     if (dest != null) {
                         Marshal.ReleaseComObject(dest);
                     }
-                    if (continue_v4_framex) {
+                    if (owns_source_frame) {
                         Marshal.ReleaseComObject(TheSource);                        
                     }
                 }                
