@@ -245,24 +245,24 @@ namespace LORRONIX.ImageProcessor2 {
         }
         public event WPFInterop.CompletionHandler TransformationCanceled {
             add {
-                WPFInterop.CompletionHandler hash_cb, hash_framen, h, hash_id;
-                hash_id = transformation_canceled_handler;
+                WPFInterop.CompletionHandler oldHandler, newHandler, exchanged, current;
+                current = transformation_canceled_handler;
                 do {
-                    hash_cb = hash_id;
-                    hash_framen = (WPFInterop.CompletionHandler)Delegate.Combine(hash_cb, value);
-                    h = System.Threading.Interlocked.CompareExchange(
-                        ref transformation_canceled_handler, hash_framen, hash_cb);
-                    hash_id = h;
-                } while (hash_cb != h);
+                    oldHandler = current;
+                    newHandler = (WPFInterop.CompletionHandler)Delegate.Combine(oldHandler, value);
+                    exchanged = System.Threading.Interlocked.CompareExchange(
+                        ref transformation_canceled_handler, newHandler, oldHandler);
+                    current = exchanged;
+                } while (oldHandler != exchanged);
             }
             remove {
-                WPFInterop.CompletionHandler h, hash_sameid = transformation_canceled_handler;
-                WPFInterop.CompletionHandler hash_id;
+                WPFInterop.CompletionHandler oldHandler, current = transformation_canceled_handler;
+                WPFInterop.CompletionHandler newHandler;
                 do {
-                    h = hash_sameid;
-                    hash_id = (WPFInterop.CompletionHandler)Delegate.Remove(h, value);
-                    hash_sameid = System.Threading.Interlocked.CompareExchange(ref transformation_canceled_handler, hash_id, h);
-                } while (h != hash_sameid);
+                    oldHandler = current;
+                    newHandler = (WPFInterop.CompletionHandler)Delegate.Remove(oldHandler, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref transformation_canceled_handler, newHandler, oldHandler);
+                } while (oldHandler != current);
             }
         }
 
