@@ -196,7 +196,7 @@ namespace PhotoMizer3
                 OutPutPath);
 
                 MessageBoxResult _messageBoxResult = MessageBoxResult.None;
-                if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
+                if (showMessageHandler != null)
                 {
                     _messageBoxResult = ShowMessageBox(mess, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk, MessageBoxResult.OK, MessageBoxOptions.DefaultDesktopOnly);
                 }
@@ -296,9 +296,9 @@ namespace PhotoMizer3
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public MessageBoxResult ShowMessageBox(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
         {
-            if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
+            if (showMessageHandler != null)
             {
-                return MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN(this, message, button, icon, defaultResult, options);
+                return showMessageHandler(this, message, button, icon, defaultResult, options);
             }
             return MessageBoxResult.None;
         }

@@ -14,7 +14,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryGetOutputTarget(IList<ImageViewModel> images, ImageViewModel image, ref Uri outputUri, ref ImageFileFormat outputFormat)
 		{
-			return KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ != null && KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ.Invoke(this, images, image, ref outputUri, ref outputFormat);
+			return batchImageRequestDestinationHandler != null && batchImageRequestDestinationHandler.Invoke(this, images, image, ref outputUri, ref outputFormat);
 		}
 
 		public event BatchImageProgressHandler BatchImageProgress

@@ -18,7 +18,7 @@ namespace PhotoMizer3.Images {
             {
                 string message = string.Format((string)Translate(GetTranslationManager(), LookupString(19982)), SaveDir);
                 MessageBoxResult result = MessageBoxResult.None;
-                if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
+                if (showMessageHandler != null)
                 {
                     result = RaiseShowMessage(message, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk, MessageBoxResult.OK, MessageBoxOptions.DefaultDesktopOnly);
                 }

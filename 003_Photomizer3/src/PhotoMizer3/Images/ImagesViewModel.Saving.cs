@@ -108,7 +108,7 @@ namespace PhotoMizer3.Images
         InvalidateCommands();
         if(currentImage!=null)
         {
-          InvokeImageHandler((object)FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB,(object)this,currentImage,GetLocalPath(GetFile(currentImage)));
+          InvokeImageHandler((object)currentImageChangedHandler,(object)this,currentImage,GetLocalPath(GetFile(currentImage)));
         }
       }
     }
@@ -149,7 +149,7 @@ namespace PhotoMizer3.Images
       {
         message=(string)FormatString(Translate(GetTranslationManager(),LookupString(19982)),(object)SaveDir);
         result=System.Windows.MessageBoxResult.None;
-        if(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN!=null)
+        if(showMessageHandler!=null)
         {
           result=RaiseShowMessage(message,MessageBoxButton.OKCancel,System.Windows.MessageBoxImage.Asterisk,System.Windows.MessageBoxResult.OK,System.Windows.MessageBoxOptions.DefaultDesktopOnly);
         }
@@ -272,7 +272,7 @@ namespace PhotoMizer3.Images
       {
         message=(string)FormatString(Translate(GetTranslationManager(),LookupString(19982)),(object)SaveDir);
         result=System.Windows.MessageBoxResult.None;
-        if(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN!=null)
+        if(showMessageHandler!=null)
         {
           result=RaiseShowMessage(message,MessageBoxButton.OKCancel,System.Windows.MessageBoxImage.Asterisk,System.Windows.MessageBoxResult.OK,System.Windows.MessageBoxOptions.DefaultDesktopOnly);
         }

@@ -78,19 +78,19 @@ namespace PhotoMizer3.Images
 
 		private object object14;
 
-		private ShowMessageHandler MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN;
+		private ShowMessageHandler showMessageHandler;
 
-		private PathHandler callback2;
+		private PathHandler saveDirChangedHandler;
 
-		private PathHandler callback3;
+		private PathHandler inputDirChangedHandler;
 
-		private ImagePathHandler FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB;
+		private ImagePathHandler currentImageChangedHandler;
 
-		private ImageSavedHandler callback5;
+		private ImageSavedHandler batchImageSavedHandler;
 
-		private PrepareSaveHandler callback6;
+		private PrepareSaveHandler batchImagePrepareSaveHandler;
 
-		private RequestDestinationHandler KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ;
+		private RequestDestinationHandler batchImageRequestDestinationHandler;
 
 		private BatchImageProgressHandler EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
 
@@ -454,50 +454,50 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSaveDirChanged(string path)
 		{
-			if (callback2 != null)
-				InvokePathHandler(callback2, this, path);
+			if (saveDirChangedHandler != null)
+				InvokePathHandler(saveDirChangedHandler, this, path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnInputDirChanged(string path)
 		{
-			if (callback3 != null)
-				InvokePathHandler(callback3, this, path);
+			if (inputDirChangedHandler != null)
+				InvokePathHandler(inputDirChangedHandler, this, path);
 		}
 
-		public event PathHandler SaveDirChanged { add { callback2 += value; } remove { callback2 -= value; } }
+		public event PathHandler SaveDirChanged { add { saveDirChangedHandler += value; } remove { saveDirChangedHandler -= value; } }
 
-		public event PathHandler InputDirChanged { add { callback3 += value; } remove { callback3 -= value; } }
+		public event PathHandler InputDirChanged { add { inputDirChangedHandler += value; } remove { inputDirChangedHandler -= value; } }
 
-		public event ImageSavedHandler BatchImageSaved { add { callback5 += value; } remove { callback5 -= value; } }
+		public event ImageSavedHandler BatchImageSaved { add { batchImageSavedHandler += value; } remove { batchImageSavedHandler -= value; } }
 
-		public event PrepareSaveHandler BatchImagePrepareSave { add { callback6 += value; } remove { callback6 -= value; } }
+		public event PrepareSaveHandler BatchImagePrepareSave { add { batchImagePrepareSaveHandler += value; } remove { batchImagePrepareSaveHandler -= value; } }
 
-		public event RequestDestinationHandler BatchImageRequestDestination { add { KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ += value; } remove { KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ -= value; } }
+		public event RequestDestinationHandler BatchImageRequestDestination { add { batchImageRequestDestinationHandler += value; } remove { batchImageRequestDestinationHandler -= value; } }
 
-		public event ShowMessageHandler ShowMessage { add { MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN += value; } remove { MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN -= value; } }
+		public event ShowMessageHandler ShowMessage { add { showMessageHandler += value; } remove { showMessageHandler -= value; } }
 
 		public event ImagesProcessedHandler ImagesLoaded { add { AddItemListChangedHandler(value); } remove { RemoveItemListChangedHandler(value); } }
 
-		public event ImagePathHandler CurrentImageChanged { add { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB += value; } remove { FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB -= value; } }
+		public event ImagePathHandler CurrentImageChanged { add { currentImageChangedHandler += value; } remove { currentImageChangedHandler -= value; } }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MessageBoxResult RaiseShowMessage(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
 		{
-			return InvokeMessageBox(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN, this, message, button, icon, defaultResult, options);
+			return InvokeMessageBox(showMessageHandler, this, message, button, icon, defaultResult, options);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void OnImageSaved(IP2ViewModel.IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, Uri targetPath)
 		{
-			if (callback5 != null)
-				callback5(this, batchType, images, image, targetPath);
+			if (batchImageSavedHandler != null)
+				batchImageSavedHandler(this, batchType, images, image, targetPath);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool OnPrepareSave(IList<ImageViewModel> images, ImageViewModel image, ref IFrameJob job, ref Uri destination, ref ImageFileFormat format)
 		{
-			return callback6 == null || callback6(this, images, image, ref job, ref destination, ref format);
+			return batchImagePrepareSaveHandler == null || batchImagePrepareSaveHandler(this, images, image, ref job, ref destination, ref format);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
