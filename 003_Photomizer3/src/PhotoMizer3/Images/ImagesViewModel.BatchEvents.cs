@@ -22,26 +22,26 @@ namespace PhotoMizer3.Images
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BatchImageProgressHandler handler = EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+				BatchImageProgressHandler handler = batchImageProgressHandler;
 				BatchImageProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchImageProgressHandler combined = (BatchImageProgressHandler)Delegate.Combine(handler2, value);
-					handler = Interlocked.CompareExchange(ref EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI, combined, handler2);
+					handler = Interlocked.CompareExchange(ref batchImageProgressHandler, combined, handler2);
 				}
 				while (handler != handler2);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BatchImageProgressHandler handler = EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+				BatchImageProgressHandler handler = batchImageProgressHandler;
 				BatchImageProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchImageProgressHandler remaining = (BatchImageProgressHandler)Delegate.Remove(handler2, value);
-					handler = Interlocked.CompareExchange(ref EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI, remaining, handler2);
+					handler = Interlocked.CompareExchange(ref batchImageProgressHandler, remaining, handler2);
 				}
 				while (handler != handler2);
 			}
@@ -50,7 +50,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchImageProgress(IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, float progress)
 		{
-			BatchImageProgressHandler handler = this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+			BatchImageProgressHandler handler = this.batchImageProgressHandler;
 			handler?.Invoke(this, batchType, images, image, progress);
 		}
 
@@ -59,26 +59,26 @@ namespace PhotoMizer3.Images
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BatchProgressHandler handler = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+				BatchProgressHandler handler = batchProgressHandler;
 				BatchProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchProgressHandler combined = (BatchProgressHandler)Delegate.Combine(handler2, value);
-					handler = Interlocked.CompareExchange(ref ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL, combined, handler2);
+					handler = Interlocked.CompareExchange(ref batchProgressHandler, combined, handler2);
 				}
 				while (handler != handler2);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BatchProgressHandler handler = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+				BatchProgressHandler handler = batchProgressHandler;
 				BatchProgressHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchProgressHandler remaining = (BatchProgressHandler)Delegate.Remove(handler2, value);
-					handler = Interlocked.CompareExchange(ref ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL, remaining, handler2);
+					handler = Interlocked.CompareExchange(ref batchProgressHandler, remaining, handler2);
 				}
 				while (handler != handler2);
 			}
@@ -87,7 +87,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchProgress(IP2BatchType batchType, IList<ImageViewModel> images, float progress)
 		{
-			BatchProgressHandler handler = this.ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+			BatchProgressHandler handler = this.batchProgressHandler;
 			handler?.Invoke(this, batchType, images, progress);
 		}
 
@@ -96,26 +96,26 @@ namespace PhotoMizer3.Images
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BatchCompletedHandler handler = FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+				BatchCompletedHandler handler = batchRequestedHandler;
 				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchCompletedHandler combined = (BatchCompletedHandler)Delegate.Combine(handler2, value);
-					handler = Interlocked.CompareExchange(ref FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO, combined, handler2);
+					handler = Interlocked.CompareExchange(ref batchRequestedHandler, combined, handler2);
 				}
 				while (handler != handler2);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BatchCompletedHandler handler = this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+				BatchCompletedHandler handler = this.batchRequestedHandler;
 				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchCompletedHandler remaining = (BatchCompletedHandler)Delegate.Remove(handler2, value);
-					handler = Interlocked.CompareExchange(ref FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO, remaining, handler2);
+					handler = Interlocked.CompareExchange(ref batchRequestedHandler, remaining, handler2);
 				}
 				while (handler != handler2);
 			}
@@ -144,7 +144,7 @@ namespace PhotoMizer3.Images
 					}
 				}
 			}
-			BatchCompletedHandler handler = this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+			BatchCompletedHandler handler = this.batchRequestedHandler;
 			handler?.Invoke(this, batchType, requestState.imagesViewModel);
 		}
 
@@ -153,26 +153,26 @@ namespace PhotoMizer3.Images
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BatchCompletedHandler handler = HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+				BatchCompletedHandler handler = batchEndedHandler;
 				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchCompletedHandler combined = (BatchCompletedHandler)Delegate.Combine(handler2, value);
-					handler = Interlocked.CompareExchange(ref HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM, combined, handler2);
+					handler = Interlocked.CompareExchange(ref batchEndedHandler, combined, handler2);
 				}
 				while (handler != handler2);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BatchCompletedHandler handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+				BatchCompletedHandler handler = this.batchEndedHandler;
 				BatchCompletedHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchCompletedHandler remaining = (BatchCompletedHandler)Delegate.Remove(handler2, value);
-					handler = Interlocked.CompareExchange(ref HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM, remaining, handler2);
+					handler = Interlocked.CompareExchange(ref batchEndedHandler, remaining, handler2);
 				}
 				while (handler != handler2);
 			}
@@ -181,7 +181,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchEnded(IP2BatchType batchType, IList<ImageViewModel> images)
 		{
-			BatchCompletedHandler handler = this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+			BatchCompletedHandler handler = this.batchEndedHandler;
 			handler?.Invoke(this, batchType, images);
 		}
 
@@ -190,26 +190,26 @@ namespace PhotoMizer3.Images
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BatchErrorHandler handler = OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+				BatchErrorHandler handler = batchImageConfirmHandler;
 				BatchErrorHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchErrorHandler combined = (BatchErrorHandler)Delegate.Combine(handler2, value);
-					handler = Interlocked.CompareExchange(ref OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO, combined, handler2);
+					handler = Interlocked.CompareExchange(ref batchImageConfirmHandler, combined, handler2);
 				}
 				while (handler != handler2);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BatchErrorHandler handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+				BatchErrorHandler handler = this.batchImageConfirmHandler;
 				BatchErrorHandler handler2;
 				do
 				{
 					handler2 = handler;
 					BatchErrorHandler remaining = (BatchErrorHandler)Delegate.Remove(handler2, value);
-					handler = Interlocked.CompareExchange(ref OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO, remaining, handler2);
+					handler = Interlocked.CompareExchange(ref batchImageConfirmHandler, remaining, handler2);
 				}
 				while (handler != handler2);
 			}
@@ -218,7 +218,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool OnBatchImageConfirm(IP2BatchType batchType, IList<ImageViewModel> images, ImageViewModel image, ImageProcessingError settings, SafeDispatcher dispatcher = null)
 		{
-			BatchErrorHandler handler = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+			BatchErrorHandler handler = this.batchImageConfirmHandler;
 			return handler == null || handler.Invoke(this, batchType, images, image, settings, dispatcher);
 		}
 	}

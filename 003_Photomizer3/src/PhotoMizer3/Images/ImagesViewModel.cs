@@ -92,15 +92,15 @@ namespace PhotoMizer3.Images
 
 		private RequestDestinationHandler batchImageRequestDestinationHandler;
 
-		private BatchImageProgressHandler EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+		private BatchImageProgressHandler batchImageProgressHandler;
 
-		private BatchProgressHandler ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+		private BatchProgressHandler batchProgressHandler;
 
-		private BatchCompletedHandler FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+		private BatchCompletedHandler batchRequestedHandler;
 
-		private BatchCompletedHandler HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+		private BatchCompletedHandler batchEndedHandler;
 
-		private BatchErrorHandler OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+		private BatchErrorHandler batchImageConfirmHandler;
 
 		private ImagePathHandler NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
 
