@@ -23,9 +23,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+          snapshot = this.imagesAddedHandler;
           updated = (ImagesViewModel.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.imagesAddedHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -35,9 +35,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+          snapshot = this.imagesAddedHandler;
           updated = (ImagesViewModel.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.imagesAddedHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -46,9 +46,9 @@ namespace PhotoMizer3.Images
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnImagesAdded(IList<ImageViewModel> images)
     {
-      if (this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB == null)
+      if (this.imagesAddedHandler == null)
         return;
-      this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB(this, images);
+      this.imagesAddedHandler(this, images);
     }
 
     public event ImagesViewModel.ImagesHandler ImagesCollectionChanged
@@ -59,9 +59,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
+          snapshot = this.imagesCollectionChangedHandler;
           updated = (ImagesViewModel.ImagesHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.imagesCollectionChangedHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -71,9 +71,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
+          snapshot = this.imagesCollectionChangedHandler;
           updated = (ImagesViewModel.ImagesHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, updated, snapshot);
+          updated = (ImagesViewModel.ImagesHandler) Interlocked.CompareExchange<ImagesViewModel.ImagesHandler>(ref this.imagesCollectionChangedHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -82,9 +82,9 @@ namespace PhotoMizer3.Images
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnImagesCollectionChanged(IList<ImageViewModel> images)
     {
-      if (this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB == null)
+      if (this.imagesCollectionChangedHandler == null)
         return;
-      this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB(this, images);
+      this.imagesCollectionChangedHandler(this, images);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -97,9 +97,9 @@ namespace PhotoMizer3.Images
         this.Images.Add(state.imageViewModel);
         RaisePropertyChanged((object) this, LookupString(19132));
       }
-      if (this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG == null)
+      if (this.requestToAnalyseHandler == null)
         return;
-      InvokeImageProgress((object) this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, (object) this, (object) state.imageViewModel, closeness);
+      InvokeImageProgress((object) this.requestToAnalyseHandler, (object) this, (object) state.imageViewModel, closeness);
     }
 
     public event ImagesViewModel.ImageProgressHandler RequestToAnalyse
@@ -110,9 +110,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
+          snapshot = this.requestToAnalyseHandler;
           updated = (ImagesViewModel.ImageProgressHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ImageProgressHandler) Interlocked.CompareExchange<ImagesViewModel.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+          updated = (ImagesViewModel.ImageProgressHandler) Interlocked.CompareExchange<ImagesViewModel.ImageProgressHandler>(ref this.requestToAnalyseHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -122,9 +122,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
+          snapshot = this.requestToAnalyseHandler;
           updated = (ImagesViewModel.ImageProgressHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ImageProgressHandler) Interlocked.CompareExchange<ImagesViewModel.ImageProgressHandler>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, updated, snapshot);
+          updated = (ImagesViewModel.ImageProgressHandler) Interlocked.CompareExchange<ImagesViewModel.ImageProgressHandler>(ref this.requestToAnalyseHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -138,9 +138,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
+          snapshot = this.imageProcessedHandler;
           updated = (ImagesViewModel.ErrorHandler) CombineDelegates((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ErrorHandler) Interlocked.CompareExchange<ImagesViewModel.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+          updated = (ImagesViewModel.ErrorHandler) Interlocked.CompareExchange<ImagesViewModel.ErrorHandler>(ref this.imageProcessedHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -150,9 +150,9 @@ namespace PhotoMizer3.Images
         updated;
         do
         {
-          snapshot = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
+          snapshot = this.imageProcessedHandler;
           updated = (ImagesViewModel.ErrorHandler) RemoveDelegate((object) snapshot, (object) value);
-          updated = (ImagesViewModel.ErrorHandler) Interlocked.CompareExchange<ImagesViewModel.ErrorHandler>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, updated, snapshot);
+          updated = (ImagesViewModel.ErrorHandler) Interlocked.CompareExchange<ImagesViewModel.ErrorHandler>(ref this.imageProcessedHandler, updated, snapshot);
         }
         while ((object) snapshot != (object) updated);
       }
@@ -161,9 +161,9 @@ namespace PhotoMizer3.Images
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnImageProcessed(ImageProcessingError e, SafeDispatcher dispatcher = null)
     {
-      if (this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI == null)
+      if (this.imageProcessedHandler == null)
         return;
-      this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI(this, e, dispatcher);
+      this.imageProcessedHandler(this, e, dispatcher);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -121,13 +121,13 @@ namespace PhotoMizer3.Images {
         }
         public void OnItemListChanged (IList<ImageViewModel> items) { if (GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC != null) { GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC (this, items); } }
         public void AddSecondaryItemListHandler (ImagesViewModel.ImagesHandler handler) {
-            ImagesViewModel.ImagesHandler current = DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+            ImagesViewModel.ImagesHandler current = imagesAddedHandler;
             ImagesViewModel.ImagesHandler original;
             ImagesViewModel.ImagesHandler updated;
             do {
                 original = current;
                 updated = (ImagesViewModel.ImagesHandler)Delegate.Combine (original, handler);
-                current = System.Threading.Interlocked.CompareExchange (ref DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, updated, original);
+                current = System.Threading.Interlocked.CompareExchange (ref imagesAddedHandler, updated, original);
             } while ((object)current != (object)original);
         }
     }

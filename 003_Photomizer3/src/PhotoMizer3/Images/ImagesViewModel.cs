@@ -124,13 +124,13 @@ namespace PhotoMizer3.Images
 
 		private ImagesProcessedHandler GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
 
-		private ImagesHandler DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
+		private ImagesHandler imagesAddedHandler;
 
-		private ImagesHandler LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
+		private ImagesHandler imagesCollectionChangedHandler;
 
-		private ImageProgressHandler JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
+		private ImageProgressHandler requestToAnalyseHandler;
 
-		private ErrorHandler ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
+		private ErrorHandler imageProcessedHandler;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
