@@ -163,16 +163,16 @@ namespace PhotoMizer3.Images
         {
             InvokeImageHandler(CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, this, e, i);
         }
-        public void GIFEEOOHCECHKDAGJLJHEBLLEIOJBPOBBJBH(ImageStartedHandler e)
+        public void AddItemProgressHandler(ImageStartedHandler e)
         {
             ImageStartedHandler i;
             ImageStartedHandler o;
             ImageStartedHandler s;
             do
             {
-                o = this.BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
+                o = this.itemProgressHandler;
                 s = (ImageStartedHandler)Delegate.Combine(o, e);
-                i = Interlocked.CompareExchange(ref BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, s, o);
+                i = Interlocked.CompareExchange(ref itemProgressHandler, s, o);
             }
             while ((object)i != (object)o);
         }

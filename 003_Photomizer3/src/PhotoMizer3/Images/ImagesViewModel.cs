@@ -112,17 +112,17 @@ namespace PhotoMizer3.Images
 
 		private ImagePathHandler CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
 
-		private ImageStartedHandler BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
+		private ImageStartedHandler itemProgressHandler;
 
-		private ImagePathHandler PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
+		private ImagePathHandler itemStatusHandler;
 
-		private ImagePathHandler DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
+		private ImagePathHandler itemMessageHandler;
 
-		private ImageStartedHandler DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
+		private ImageStartedHandler progressHandler;
 
-		private ImagesHandler FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
+		private ImagesHandler itemListHandler;
 
-		private ImagesProcessedHandler GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
+		private ImagesProcessedHandler itemListChangedHandler;
 
 		private ImagesHandler imagesAddedHandler;
 
