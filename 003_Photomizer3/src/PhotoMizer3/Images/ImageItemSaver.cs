@@ -36,7 +36,7 @@ namespace PhotoMizer3.Images
 			{
 				viewModel.SetCurrentOperation(null);
 			}
-			viewModel.BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((ImageViewModel)item, (string)targetPath);
+			viewModel.OnImageSavingSucceeded((ImageViewModel)item, (string)targetPath);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -54,7 +54,7 @@ namespace PhotoMizer3.Images
 			{
 				viewModel.SetCurrentOperation(null);
 			}
-			viewModel.IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((ImageViewModel)item, (string)targetPath);
+			viewModel.OnImageSavingCanceled((ImageViewModel)item, (string)targetPath);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -141,7 +141,7 @@ namespace PhotoMizer3.Images
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeSaved(object viewModel, object imageItem, object path)
 		{
-			((ImagesViewModel)viewModel).BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB((ImageViewModel)imageItem, (string)path);
+			((ImagesViewModel)viewModel).OnImageSavingSucceeded((ImageViewModel)imageItem, (string)path);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -153,7 +153,7 @@ namespace PhotoMizer3.Images
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeStopped(object viewModel, object imageItem, object path)
 		{
-			((ImagesViewModel)viewModel).IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ((ImageViewModel)imageItem, (string)path);
+			((ImagesViewModel)viewModel).OnImageSavingCanceled((ImageViewModel)imageItem, (string)path);
 		}
 	}
 }

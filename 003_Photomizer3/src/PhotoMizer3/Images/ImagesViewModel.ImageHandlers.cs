@@ -6,33 +6,33 @@ namespace PhotoMizer3.Images
 {
     internal partial class ImagesViewModel : Photomizer3.Common.NotifyPropertyChangedBase
     {
-        public void HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(ImagePathHandler e)
+        public void AddImageLoadingSucceededHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
+                o = this.imageLoadingSucceededHandler;
                 s = (ImagePathHandler)Delegate.Combine(o, e);
-                i = Interlocked.CompareExchange(ref NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, s, o);
+                i = Interlocked.CompareExchange(ref imageLoadingSucceededHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void JAGPJCJGPKCKGJPAJDFHFMHOJCNBHCAKADJF(ImagePathHandler e)
+        public void RemoveImageLoadingSucceededHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
+                o = this.imageLoadingSucceededHandler;
                 s = (ImagePathHandler)Delegate.Remove(o, e);
-                i = Interlocked.CompareExchange(ref NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, s, o);
+                i = Interlocked.CompareExchange(ref imageLoadingSucceededHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(ImageViewModel e, string i)
+        public void OnImageLoadingSucceeded(ImageViewModel e, string i)
         {
             z o = new z {imageViewModel = e};
             if (!Images.Contains (o.imageViewModel) && Images.Count (o.em) == 0)
@@ -40,128 +40,128 @@ namespace PhotoMizer3.Images
                 Images.Add (o.imageViewModel);
                 RaisePropertyChanged(this, "Images");
             }
-            InvokeImageHandler(NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, this, o.imageViewModel
+            InvokeImageHandler(imageLoadingSucceededHandler, this, o.imageViewModel
                 , i);
         }
-        public void GJGBJJAFJKPMJJKLAJKODBMHHCDJAPODGAGD(ImagePathHandler e)
+        public void AddImageLoadingCanceledHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this .EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
+                o = this .imageLoadingCanceledHandler;
                 s = (ImagePathHandler)Delegate.Combine(o, e);
-                i = Interlocked.CompareExchange(ref EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, s, o);
+                i = Interlocked.CompareExchange(ref imageLoadingCanceledHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void KJHBAPPEDMKLGACCMKCKJIDEEAHGMLIKNCOF(ImagePathHandler e)
+        public void RemoveImageLoadingCanceledHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
+                o = this.imageLoadingCanceledHandler;
                 s = (ImagePathHandler)Delegate.Remove(o, e);
-                i = Interlocked.CompareExchange(ref EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, s, o);
+                i = Interlocked.CompareExchange(ref imageLoadingCanceledHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(ImageViewModel e, string i)
+        public void OnImageLoadingCanceled(ImageViewModel e, string i)
         {
-            InvokeImageHandler(EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, this, e, i);
+            InvokeImageHandler(imageLoadingCanceledHandler, this, e, i);
         }
-        public void PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(ImageStartedHandler e)
+        public void AddImageLoadingProgressedHandler(ImageStartedHandler e)
         {
             ImageStartedHandler i;
             ImageStartedHandler o;
             ImageStartedHandler s;
             do
             {
-                o = this.ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
+                o = this.imageLoadingProgressedHandler;
                 s = (ImageStartedHandler)Delegate.Combine(o, e);
-                i = Interlocked.CompareExchange(ref ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, s, o);
+                i = Interlocked.CompareExchange(ref imageLoadingProgressedHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void ENHADFJJMDBPGFHNDOLDAEOCICIKMOLOAHPG(ImageStartedHandler e)
+        public void RemoveImageLoadingProgressedHandler(ImageStartedHandler e)
         {
             ImageStartedHandler i;
             ImageStartedHandler o;
             ImageStartedHandler s;
             do
             {
-                o = this.ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
+                o = this.imageLoadingProgressedHandler;
                 s = (ImageStartedHandler)Delegate.Remove(o, e);
-                i = Interlocked.CompareExchange(ref ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, s, o);
+                i = Interlocked.CompareExchange(ref imageLoadingProgressedHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(ImageViewModel e,float i)
+        public void OnImageLoadingProgressed(ImageViewModel e,float i)
         {
-            InvokeProgress(ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, this, e,i);
+            InvokeProgress(imageLoadingProgressedHandler, this, e,i);
         }
-        public void EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(ImagePathHandler e)
+        public void AddImageSavingSucceededHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
+                o = this.imageSavingSucceededHandler;
                 s = (ImagePathHandler)Delegate.Combine(o, e);
-                i = Interlocked.CompareExchange(ref LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, s, o);
+                i = Interlocked.CompareExchange(ref imageSavingSucceededHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void EPBHKHKJPDPIGEBPMPAKKJKFEJOLKLJHCJBB(ImagePathHandler e)
+        public void RemoveImageSavingSucceededHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
+                o = this.imageSavingSucceededHandler;
                 s = (ImagePathHandler)Delegate.Remove(o, e);
-                i = Interlocked.CompareExchange(ref LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, s, o);
+                i = Interlocked.CompareExchange(ref imageSavingSucceededHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB(ImageViewModel e, string i)
+        public void OnImageSavingSucceeded(ImageViewModel e, string i)
         {
-            InvokeImageHandler(LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, this, e, i);
+            InvokeImageHandler(imageSavingSucceededHandler, this, e, i);
         }
-        public void MCHKNHEHGHONMJHGGJBCBKLJOCDLBJFILHDI(ImagePathHandler e)
+        public void AddImageSavingCanceledHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
+                o = this.imageSavingCanceledHandler;
                 s = (ImagePathHandler)Delegate.Combine(o, e);
-                i = Interlocked.CompareExchange(ref CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, s, o);
+                i = Interlocked.CompareExchange(ref imageSavingCanceledHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void FJBOEKDHMPDHPFACPEPBJMMCDGLLPKPOCPOM(ImagePathHandler e)
+        public void RemoveImageSavingCanceledHandler(ImagePathHandler e)
         {
             ImagePathHandler i;
             ImagePathHandler o;
             ImagePathHandler s;
             do
             {
-                o = this.CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
+                o = this.imageSavingCanceledHandler;
                 s = (ImagePathHandler)Delegate.Remove(o, e);
-                i = Interlocked.CompareExchange(ref CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, s, o);
+                i = Interlocked.CompareExchange(ref imageSavingCanceledHandler, s, o);
             }
             while ((object)i != (object)o);
         }
-        public void IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ(ImageViewModel e, string i)
+        public void OnImageSavingCanceled(ImageViewModel e, string i)
         {
-            InvokeImageHandler(CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, this, e, i);
+            InvokeImageHandler(imageSavingCanceledHandler, this, e, i);
         }
         public void AddItemProgressHandler(ImageStartedHandler e)
         {

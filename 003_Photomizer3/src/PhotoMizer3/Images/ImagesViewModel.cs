@@ -102,15 +102,15 @@ namespace PhotoMizer3.Images
 
 		private BatchErrorHandler batchImageConfirmHandler;
 
-		private ImagePathHandler NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
+		private ImagePathHandler imageLoadingSucceededHandler;
 
-		private ImagePathHandler EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
+		private ImagePathHandler imageLoadingCanceledHandler;
 
-		private ImageStartedHandler ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
+		private ImageStartedHandler imageLoadingProgressedHandler;
 
-		private ImagePathHandler LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
+		private ImagePathHandler imageSavingSucceededHandler;
 
-		private ImagePathHandler CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
+		private ImagePathHandler imageSavingCanceledHandler;
 
 		private ImageStartedHandler itemProgressHandler;
 

@@ -31,7 +31,7 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadCompleted()
 		{
-			owner.NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(item, localPath);
+			owner.OnImageLoadingSucceeded(item, localPath);
 			if (owner.GetCurrentOperation() == this)
 			{
 				owner.SetCurrentOperation(null);
@@ -41,13 +41,13 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnProgress(float progress)
 		{
-			owner.CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(item, progress);
+			owner.OnImageLoadingProgressed(item, progress);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadCanceled()
 		{
-			owner.GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(item, localPath);
+			owner.OnImageLoadingCanceled(item, localPath);
 			if (owner.GetCurrentOperation() == this)
 			{
 				owner.SetCurrentOperation(null);

@@ -97,9 +97,9 @@ namespace PhotoMizer3.Main
 			ImagesViewModel.BatchProgress += OnBatchProgress;
 			ImagesViewModel.BatchImageSaved += OnBatchImageSaved;
 			ImagesViewModel.BatchEnded += OnBatchFinished;
-			ImagesViewModel.HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN);
-			ImagesViewModel.PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH);
-			ImagesViewModel.EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH);
+			ImagesViewModel.AddImageLoadingSucceededHandler(CPFMPKKBCHNLJCEFEKAOAMCEGKPHKIMKDEMN);
+			ImagesViewModel.AddImageLoadingProgressedHandler(IPJKGCAEGKEHIPPHMNEIBPKJPDKHAMLGKFDH);
+			ImagesViewModel.AddImageSavingSucceededHandler(FOGDFHKFDNLNANAHNLNLDIJDNJPPOFCBBCDH);
 			ModulesViewModel.PropertyChanged += OnModulesChanged;
 			ImagesViewModel.PropertyChanged += OnImagesChanged;
 		}
