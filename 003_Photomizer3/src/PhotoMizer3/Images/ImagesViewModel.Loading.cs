@@ -148,7 +148,7 @@ namespace PhotoMizer3.Images {
             SetCheckFileExists(dialog, true);
             dialog.Multiselect = true;
 
-            bool? result = dialog.ShowDialog((Window)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
+            bool? result = dialog.ShowDialog((Window)dialogOwner);
             if (!result.HasValue || !result.Value)
             {
                 return;
@@ -240,7 +240,7 @@ namespace PhotoMizer3.Images {
             SetCheckFileExists(dialog, true);
             dialog.Multiselect = false;
 
-            bool? result = dialog.ShowDialog((Window)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
+            bool? result = dialog.ShowDialog((Window)dialogOwner);
             if (!result.HasValue || !result.Value)
             {
                 return;

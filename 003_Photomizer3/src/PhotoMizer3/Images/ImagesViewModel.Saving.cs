@@ -230,7 +230,7 @@ namespace PhotoMizer3.Images
         SetFilter((object)dialog,(object)SaveFileFilter);
       }
       SetDialogFileName((object)dialog,GetImageFileNameWithoutExtension((object)CurrentImage));
-      dialogResult=dialog.ShowDialog((System.Windows.Window)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
+      dialogResult=dialog.ShowDialog((System.Windows.Window)dialogOwner);
       if(!dialogResult.HasValue || !dialogResult.Value)
       {
         return;

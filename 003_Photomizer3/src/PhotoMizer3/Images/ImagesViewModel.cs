@@ -401,7 +401,7 @@ namespace PhotoMizer3.Images
 
 		private bool loadThumbnails;
 
-		private object JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC;
+		private object dialogOwner;
 
 		private object saveFileCommand, saveAsFileCommand, saveFilesCommand, saveAllFilesCommand, loadDirectoryCommand, loadFilesCommand, loadFileCommand, abortCommand;
 
