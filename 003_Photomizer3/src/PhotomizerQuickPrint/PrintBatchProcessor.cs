@@ -151,7 +151,7 @@ namespace PhotomizerQuickPrint
         /// Callback routine to approve saving image file
         /// </summary> 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override bool ApproveSavingFrame(Uri DestFile, Uri TempFile, uint FrameIndex, ref IImageMetadata MetaData, ref IImageFrame WicHWICHSource, ref Color? BorderColor)
+        protected override bool ApproveSavingFrame(Uri DestFile, Uri TempFile, uint FrameIndex, ref IImageMetadata MetaData, ref IImageFrame ImageFrame, ref Color? BorderColor)
         {
             BorderColor = Color.FromRgb(255, 0, 255);
 
@@ -162,7 +162,7 @@ namespace PhotomizerQuickPrint
         /// Draws the selected border onto the processed frame.
         /// </summary> 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void AsyncAfterJobExecution(ref IImageMetadata MetaData, ref IImageFrame WicHWICHSource)
+        protected override void AsyncAfterJobExecution(ref IImageMetadata MetaData, ref IImageFrame ImageFrame)
         {
             ImagesViewModel vm = (ImagesViewModel)viewModel;
             ConvertJobViewModel job = (ConvertJobViewModel)vm.JobViewModel;
@@ -173,7 +173,7 @@ namespace PhotomizerQuickPrint
             if (job.SelectedBorder == null)
                 return;
 
-            System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)FrameBitmapConverter.ToBitmap(WicHWICHSource);
+            System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)FrameBitmapConverter.ToBitmap(ImageFrame);
 
             try
             {
@@ -193,7 +193,7 @@ namespace PhotomizerQuickPrint
 
                 doc.Draw(renderer);
 
-                FrameBitmapConverter.CopyBitmapToFrame(vm.imageProcessor, ref bmp, WicHWICHSource);
+                FrameBitmapConverter.CopyBitmapToFrame(vm.imageProcessor, ref bmp, ImageFrame);
             }
 
             finally
@@ -311,7 +311,7 @@ namespace PhotomizerQuickPrint
         /// Callback routine to prompt approval of a particular job.
         /// </summary> 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override bool ApproveJobExecution(Uri Source, uint Frame, IImageFrame WicHWICHSource, IImageMetadata MetaData, ref IFrameJob DestJob)
+        protected override bool ApproveJobExecution(Uri Source, uint Frame, IImageFrame ImageFrame, IImageMetadata MetaData, ref IFrameJob DestJob)
         {
             if (batchType == IP2BatchType.TRANSORMING || batchType == IP2BatchType.SAVING)
                 return true;
