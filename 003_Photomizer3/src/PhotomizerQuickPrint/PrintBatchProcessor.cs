@@ -211,19 +211,19 @@ namespace PhotomizerQuickPrint
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override bool HandleItemError(Uri SrcFile, Uri DestFile, AsyncBatchProcessor.ProcessStage stage, Exception ex)
         {
-            ImageViewModel bis = null;
+            ImageViewModel item = null;
 
             for (int i = 0; i < items.Count; ++i)
             {
                 if (((Uri)items[i].File).LocalPath == SrcFile.LocalPath)
                 {
-                    bis = items[i];
+                    item = items[i];
                 }
             }
 
             var val = new ImageProcessingError();
 
-            val.Image = bis;
+            val.Image = item;
 
             val.Exception = ex;
 
@@ -231,7 +231,7 @@ namespace PhotomizerQuickPrint
 
             val.ErrorType = IP2Error.BATCH;
 
-            return ((ImagesViewModel)viewModel).OnBatchImageConfirm(batchType, items, bis, val, dispatcher);
+            return ((ImagesViewModel)viewModel).OnBatchImageConfirm(batchType, items, item, val, dispatcher);
         }
 
         /// <summary>
