@@ -46,7 +46,7 @@ namespace PhotomizerQuickPrint
             BatchCanceled += OnCancelled;
             FileItemProgressed += OnFileProgress;
             BatchOverallProgressed += OnTotalProgress;
-            FileItemCompleted += OnMovingPath;
+            FileItemCompleted += OnFileSaved;
             BatchItem[] list = new BatchItem[items.Count];
             for (int i = 0; i < items.Count; ++i)
                 list[i] = new BatchItem(items[i].File, items[i].KeepOutputSubdirectorys ? items[i].RelativeFolderPath : null, items[i]);
@@ -123,7 +123,7 @@ namespace PhotomizerQuickPrint
         /// <param name="dest"></param> 
         /// <param name="cur"></param> 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnMovingPath(int index, Uri dest, Uri cur)
+        private void OnFileSaved(int index, Uri dest, Uri cur)
         {
             ((ImagesViewModel)viewModel).OnImageSaved(batchType, items, index == items.Count ? items[index - 1] : items[index], cur);
         }
