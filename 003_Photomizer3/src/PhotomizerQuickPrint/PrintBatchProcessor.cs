@@ -151,7 +151,7 @@ namespace PhotomizerQuickPrint
         /// Callback routine to approve saving image file
         /// </summary> 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override bool ApproveSavingFrame(Uri DestFile, Uri TempFile, uint FrameIndex, ref IImageMetadata MetaData, ref IImageFrame ImageFrame, ref Color? BorderColor)
+        protected override bool ApproveSavingFrame(Uri SourcePath, Uri DestinationPath, uint FrameIndex, ref IImageMetadata MetaData, ref IImageFrame ImageFrame, ref Color? BorderColor)
         {
             BorderColor = Color.FromRgb(255, 0, 255);
 
