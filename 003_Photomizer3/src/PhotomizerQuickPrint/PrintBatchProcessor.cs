@@ -215,7 +215,7 @@ namespace PhotomizerQuickPrint
 
             for (int i = 0; i < items.Count; ++i)
             {
-                if (((Uri)items[i].File).LocalPath == SrcFile.LocalPath)
+                if (items[i].File.LocalPath == SrcFile.LocalPath)
                 {
                     item = items[i];
                 }
@@ -287,7 +287,7 @@ namespace PhotomizerQuickPrint
 
             for (int i = 0; i < items.Count; i++)
             {
-                if (((Uri)items[i].File).LocalPath == Source.LocalPath)
+                if (items[i].File.LocalPath == Source.LocalPath)
                 {
                     mvm = items[i];
                 }
