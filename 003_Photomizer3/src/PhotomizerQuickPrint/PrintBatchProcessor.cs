@@ -142,7 +142,7 @@ namespace PhotomizerQuickPrint
             if (vm == null)
                 return false;
 
-            var ret = ((ImagesViewModel)viewModel).OnPrepareSave(items, vm, ref DestJob, ref DestFile, ref DestFormat);
+            ((ImagesViewModel)viewModel).OnPrepareSave(items, vm, ref DestJob, ref DestFile, ref DestFormat);
 
             return true;
         }
@@ -324,7 +324,7 @@ namespace PhotomizerQuickPrint
         {
             if (batchType == IP2BatchType.SAVING)
             {
-                var ret = ((ImagesViewModel)viewModel).TryGetOutputTarget(items, (ImageViewModel)UserObject, ref DestFile, ref DestFormat);
+                ((ImagesViewModel)viewModel).TryGetOutputTarget(items, (ImageViewModel)UserObject, ref DestFile, ref DestFormat);
 
                 return true;
             }
