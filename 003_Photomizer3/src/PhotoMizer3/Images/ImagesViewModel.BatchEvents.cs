@@ -124,20 +124,20 @@ namespace PhotoMizer3.Images
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnBatchRequested(IP2BatchType batchType, IList<ImageViewModel> images)
 		{
-			v requestState = new v();
+			BatchRequestState requestState = new BatchRequestState();
 			requestState.imagesViewModel = images;
 			if (batchType == default(IP2BatchType))
 			{
-				w loopState = new w();
-				loopState.ek = requestState;
+				BatchRequestLoopState loopState = new BatchRequestLoopState();
+				loopState.requestState = requestState;
 				loopState.i = 0;
 				checked
 				{
-					while (loopState.i < loopState.ek.imagesViewModel.Count)
+					while (loopState.i < loopState.requestState.imagesViewModel.Count)
 					{
-						if (!Images.Contains(loopState.ek.imagesViewModel[loopState.i]) && Images.Where(new Func<ImageViewModel, bool>(loopState.el)).Count() == 0)
+						if (!Images.Contains(loopState.requestState.imagesViewModel[loopState.i]) && Images.Where(new Func<ImageViewModel, bool>(loopState.HasSameFile)).Count() == 0)
 						{
-							Images.Add(loopState.ek.imagesViewModel[loopState.i]);
+							Images.Add(loopState.requestState.imagesViewModel[loopState.i]);
 							OnPropertyChanged(Photomizer3.Resources.StringTable.Get(19132));
 						}
 						loopState.i++;

@@ -90,9 +90,9 @@ namespace PhotoMizer3.Images
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void AddImageToGallery(ImageViewModel image, float closeness)
     {
-      ImagesViewModel.aa state = new ImagesViewModel.aa();
+      ImagesViewModel.GalleryImageState state = new ImagesViewModel.GalleryImageState();
       state.imageViewModel = image;
-      if (!this.Images.Contains(state.imageViewModel) && ((IEnumerable<ImageViewModel>) this.Images).Where<ImageViewModel>(new Func<ImageViewModel, bool>(state.en)).Count<ImageViewModel>() == 0)
+      if (!this.Images.Contains(state.imageViewModel) && ((IEnumerable<ImageViewModel>) this.Images).Where<ImageViewModel>(new Func<ImageViewModel, bool>(state.HasSameFile)).Count<ImageViewModel>() == 0)
       {
         this.Images.Add(state.imageViewModel);
         RaisePropertyChanged((object) this, LookupString(19132));

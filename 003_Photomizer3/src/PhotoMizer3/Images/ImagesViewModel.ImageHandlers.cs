@@ -34,8 +34,8 @@ namespace PhotoMizer3.Images
         }
         public void OnImageLoadingSucceeded(ImageViewModel e, string i)
         {
-            z o = new z {imageViewModel = e};
-            if (!Images.Contains (o.imageViewModel) && Images.Count (o.em) == 0)
+            ImageLoadedState o = new ImageLoadedState {imageViewModel = e};
+            if (!Images.Contains (o.imageViewModel) && Images.Count (o.HasSameFile) == 0)
             {
                 Images.Add (o.imageViewModel);
                 RaisePropertyChanged(this, "Images");

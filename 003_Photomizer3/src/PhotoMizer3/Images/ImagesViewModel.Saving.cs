@@ -318,7 +318,7 @@ namespace PhotoMizer3.Images
       {
         return false;
       }
-      if(System.Linq.Enumerable.Count<ImageViewModel>(System.Linq.Enumerable.Where<ImageViewModel>((IEnumerable<ImageViewModel>)Images,ImagesViewModel.u.ei ?? (ImagesViewModel.u.ei=new System.Func<ImageViewModel,bool>(ImagesViewModel.u.eh.ej))))>0)
+      if(System.Linq.Enumerable.Count<ImageViewModel>(System.Linq.Enumerable.Where<ImageViewModel>((IEnumerable<ImageViewModel>)Images,ImagesViewModel.IsCheckedFilter.Predicate ?? (ImagesViewModel.IsCheckedFilter.Predicate=new System.Func<ImageViewModel,bool>(ImagesViewModel.IsCheckedFilter.Instance.IsChecked))))>0)
       {
         return true;
       }

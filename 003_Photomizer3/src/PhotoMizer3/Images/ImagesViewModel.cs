@@ -577,50 +577,50 @@ namespace PhotoMizer3.Images
 			SetCurrentOperation(new BorderPreviewExecutor(this, image, job, fullRender, transforms));
 		}
 
-		private sealed class u
+		private sealed class IsCheckedFilter
 		{
-			public static readonly u eh = new u();
+			public static readonly IsCheckedFilter Instance = new IsCheckedFilter();
 
-			public static Func<ImageViewModel, bool> ei;
+			public static Func<ImageViewModel, bool> Predicate;
 
-			internal bool ej(ImageViewModel x)
+			internal bool IsChecked(ImageViewModel x)
 			{
 				return x.IsChecked;
 			}
 		}
 
-		private sealed class v
+		private sealed class BatchRequestState
 		{
 			public IList<ImageViewModel> imagesViewModel;
 		}
 
-		private sealed class w
+		private sealed class BatchRequestLoopState
 		{
-			public v ek;
+			public BatchRequestState requestState;
 
 			public int i;
 
-			internal bool el(ImageViewModel x)
+			internal bool HasSameFile(ImageViewModel x)
 			{
-				return x.File == ek.imagesViewModel[i].File;
+				return x.File == requestState.imagesViewModel[i].File;
 			}
 		}
 
-		private sealed class z
+		private sealed class ImageLoadedState
 		{
 			public ImageViewModel imageViewModel;
 
-			internal bool em(ImageViewModel x)
+			internal bool HasSameFile(ImageViewModel x)
 			{
 				return x.File == imageViewModel.File;
 			}
 		}
 
-		private sealed class aa
+		private sealed class GalleryImageState
 		{
 			public ImageViewModel imageViewModel;
 
-			internal bool en(ImageViewModel x)
+			internal bool HasSameFile(ImageViewModel x)
 			{
 				return x.File == imageViewModel.File;
 			}
