@@ -66,13 +66,13 @@ namespace LORRONIX.ImageProcessor2
 
             Action processing_action = new Action(() =>
             {
-                IBackgroundThreadManager God = (IBackgroundThreadManager)m_ImageProcessor;
-                God.SetThreadPriorityAsBackgroundWorker();
+                IBackgroundThreadManager ThreadManager = (IBackgroundThreadManager)m_ImageProcessor;
+                ThreadManager.SetThreadPriorityAsBackgroundWorker();
 
                 uint PreviousState = 0;
                 if (capturedPreventFromEnteringSleep)
                 {
-                    PreviousState = God.PreventFromEnteringSleep();
+                    PreviousState = ThreadManager.PreventFromEnteringSleep();
                 }
 
                 try
@@ -144,10 +144,10 @@ namespace LORRONIX.ImageProcessor2
                 {
                     if (capturedPreventFromEnteringSleep)
                     {
-                        God.ResetSleepEnteringPrevention(PreviousState);
+                        ThreadManager.ResetSleepEnteringPrevention(PreviousState);
                     }
 
-                    God.ResetThreadPriorityToForeground();
+                    ThreadManager.ResetThreadPriorityToForeground();
                 }
             });
 
