@@ -70,39 +70,39 @@ namespace PhotoMizer3.Images
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override void AsyncBeforeReceive(uint e, ref IImageFrame i, ref IImageMetadata o)
+		protected override void AsyncBeforeReceive(uint index, ref IImageFrame frame, ref IImageMetadata metadata)
 		{
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override bool HandleWarning(string e, ResultCode i)
+		protected override bool HandleWarning(string message, ResultCode warningCode)
 		{
 			return true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override ApprovalOptions Approve(uint e, uint i, uint o, PixelFormat s, System.Windows.Media.PixelFormat? x, IImageMetadata y, out uint thumbnailSize)
+		protected override ApprovalOptions Approve(uint index, uint width, uint height, PixelFormat pixelFormat, System.Windows.Media.PixelFormat? wpfPixelFormat, IImageMetadata metadata, out uint thumbnailSize)
 		{
 			thumbnailSize = owner.ThumbnailSize;
-			if (e == 0)
+			if (index == 0)
 			{
-				item.MetaData = y;
-				item.MetaHeight = o;
-				item.MetaWidth = i;
-				item.PixelFormat = s;
+				item.MetaData = metadata;
+				item.MetaHeight = height;
+				item.MetaWidth = width;
+				item.PixelFormat = pixelFormat;
 				return ApprovalOptions.Exif | ApprovalOptions.Format | ApprovalOptions.CreateLoader;
 			}
 			return ApprovalOptions.None;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override void ReceiveFrame(uint e, IImageMetadata i, IImageFrame o, WriteableBitmap s, WriteableBitmap x)
+		protected override void ReceiveFrame(uint index, IImageMetadata metadata, IImageFrame frame, WriteableBitmap bitmap, WriteableBitmap thumbnail)
 		{
 			if (item.Frame == null)
 			{
-				item.Frame = o ?? item.Frame;
+				item.Frame = frame ?? item.Frame;
 			}
-			item.Bitmap = s;
+			item.Bitmap = bitmap;
 		}
 	}
 }
