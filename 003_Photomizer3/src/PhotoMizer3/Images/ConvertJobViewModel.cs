@@ -7,7 +7,7 @@ namespace PhotoMizer3.Images
 {
 	internal class ConvertJobViewModel:Photomizer3.Common.NotifyPropertyChangedBase
 	{
-		private ImagesViewModel jobViewModel;
+		private ImagesViewModel imagesViewModel;
 
 		private bool negativeIsEnabled;
 
@@ -153,10 +153,10 @@ namespace PhotoMizer3.Images
 
 		private ICommand rotateRightCommand;
 
-		public ConvertJobViewModel(ImagesViewModel jobViewModel)
+		public ConvertJobViewModel(ImagesViewModel imagesViewModel)
 		{
-			this.jobViewModel=jobViewModel;
-			jobViewModel.JobViewModel=this;
+			this.imagesViewModel=imagesViewModel;
+			imagesViewModel.JobViewModel=this;
 			redEyesValues=new List<RedEyeValue>();
 			blackWhiteEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.KODAK_PLUS_X125, IP2ViewModel.IP2EFFECTS.PRINT_100);
 			analogEffects=CreateEffects(IP2ViewModel.IP2EFFECTS.AGFA_OPTIMA, IP2ViewModel.IP2EFFECTS.SEPIA);
@@ -207,7 +207,7 @@ namespace PhotoMizer3.Images
 
 		public void Reverse()
 		{
-			jobViewModel.StartFullRender(jobViewModel.CurrentImage,BuildTransformsXml(true));
+			imagesViewModel.StartFullRender(imagesViewModel.CurrentImage,BuildTransformsXml(true));
 		}
 
 		// The licence's limits (ApplyImageRestrictions, ApplySizeRestrictions, ApplyFormatRestrictions): the code holds no limit of the job settings to apply.
@@ -225,7 +225,7 @@ namespace PhotoMizer3.Images
 
 		private void OnSettingsPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
 		{
-			jobViewModel.CurrentXmlProfile=BuildTransformsXml(false);
+			imagesViewModel.CurrentXmlProfile=BuildTransformsXml(false);
 			UpdatePreview();
 		}
 
@@ -1393,15 +1393,15 @@ namespace PhotoMizer3.Images
 		public void UpdatePreview()
 		{
 			string text = BuildTransformsXml(false);
-			jobViewModel.AddItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
-			jobViewModel.StartPreviewRender(jobViewModel.CurrentImage,text);
+			imagesViewModel.AddItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
+			imagesViewModel.StartPreviewRender(imagesViewModel.CurrentImage,text);
 		}
 
 		private void OnResultImageReverted(object sender, ImageViewModel image, string arguments)
 		{
 			string text = BuildTransformsXml(true);
-			jobViewModel.RemoveItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
-			jobViewModel.StartFullRender(jobViewModel.CurrentImage,text);
+			imagesViewModel.RemoveItemStatusHandler(new ImagesViewModel.ImagePathHandler(OnResultImageReverted));
+			imagesViewModel.StartFullRender(imagesViewModel.CurrentImage,text);
 		}
 
 		public struct RedEyeValue
