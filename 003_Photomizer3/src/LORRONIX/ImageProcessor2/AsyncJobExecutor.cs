@@ -201,46 +201,46 @@ namespace LORRONIX.ImageProcessor2 {
 
         public event WPFInterop.ProgressHandler TransformationProgressed {
             add {
-                WPFInterop.ProgressHandler field2, field = transformation_progress_handler;
+                WPFInterop.ProgressHandler oldHandler, current = transformation_progress_handler;
                 do {
-                    field2 = field;
-                    field = System.Threading.Interlocked.CompareExchange(
+                    oldHandler = current;
+                    current = System.Threading.Interlocked.CompareExchange(
                         ref transformation_progress_handler,
-                        (WPFInterop.ProgressHandler)Delegate.Combine(field2, value),
-                        field2);
-                } while (field != field2);
+                        (WPFInterop.ProgressHandler)Delegate.Combine(oldHandler, value),
+                        oldHandler);
+                } while (current != oldHandler);
             }
             remove {
-                WPFInterop.ProgressHandler field2, field = transformation_progress_handler;
+                WPFInterop.ProgressHandler oldHandler, current = transformation_progress_handler;
                 do {
-                    field2 = field;
-                    field = System.Threading.Interlocked.CompareExchange(
+                    oldHandler = current;
+                    current = System.Threading.Interlocked.CompareExchange(
                         ref transformation_progress_handler,
-                        (WPFInterop.ProgressHandler)Delegate.Remove(field, value),
-                        field2);
-                } while (field != field2);
+                        (WPFInterop.ProgressHandler)Delegate.Remove(current, value),
+                        oldHandler);
+                } while (current != oldHandler);
             }
         }
         public event WPFInterop.CompletionHandler TransformationSucceeded {
             add {
-                WPFInterop.CompletionHandler field2, field = transformation_succeeded_handler;
+                WPFInterop.CompletionHandler oldHandler, current = transformation_succeeded_handler;
                 do {
-                    field2 = field;
-                    field = System.Threading.Interlocked.CompareExchange(
+                    oldHandler = current;
+                    current = System.Threading.Interlocked.CompareExchange(
                         ref transformation_succeeded_handler,
-                        (WPFInterop.CompletionHandler)Delegate.Combine(field2, value),
-                        field2);
-                } while (field != field2);
+                        (WPFInterop.CompletionHandler)Delegate.Combine(oldHandler, value),
+                        oldHandler);
+                } while (current != oldHandler);
             }
             remove {
-                WPFInterop.CompletionHandler field2, field = transformation_succeeded_handler;
+                WPFInterop.CompletionHandler oldHandler, current = transformation_succeeded_handler;
                 do {
-                    field2 = field;
-                    field = System.Threading.Interlocked.CompareExchange(
+                    oldHandler = current;
+                    current = System.Threading.Interlocked.CompareExchange(
                         ref transformation_succeeded_handler,
-                        (WPFInterop.CompletionHandler)Delegate.Remove(field2, value),
-                        field2);
-                } while (field != field2);
+                        (WPFInterop.CompletionHandler)Delegate.Remove(oldHandler, value),
+                        oldHandler);
+                } while (current != oldHandler);
             }
         }
         public event WPFInterop.CompletionHandler TransformationCanceled {
