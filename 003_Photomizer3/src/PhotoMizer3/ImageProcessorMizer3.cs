@@ -53,9 +53,9 @@ namespace PhotoMizer3
         {
             try
             {
-                EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
-                PEKKAOIGPNBEFFIMNEPEDNMIBLMAHEBJEIAO = GetIImageProcessor2(EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA);
-                BBMPAJCMKBHAGMPLDKCMLDOIFJHAMNGKNONM = GetIImageProcessor2General(EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA);
+                imageProcessor = new HDX4ImageProcessor();
+                PEKKAOIGPNBEFFIMNEPEDNMIBLMAHEBJEIAO = GetIImageProcessor2(imageProcessor);
+                BBMPAJCMKBHAGMPLDKCMLDOIFJHAMNGKNONM = GetIImageProcessor2General(imageProcessor);
             }
             catch (COMException)
             {
@@ -128,7 +128,7 @@ namespace PhotoMizer3
             ImageInfoRWSob.FileFormat = GetFormatFromUri(uri);
             _ImagesToLoad.Add(ImageInfoRWSob);
 
-            IFrameJob _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            IFrameJob _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 
             RunTask(new BatchImageTask(this, IP2ViewModel.IP2BatchType.LOADING, _ImagesToLoad, _FrameJob, new Uri(SaveDir), TargetFileFormat));
         }
@@ -161,7 +161,7 @@ namespace PhotoMizer3
             IList<IImageInfoRws> listImages;
             try
             {
-                IFrameJob _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+                IFrameJob _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
                 listImages = new List<IImageInfoRws>();
             }
             catch (Exception e)
@@ -196,7 +196,7 @@ namespace PhotoMizer3
                 OutPutPath);
 
                 MessageBoxResult _messageBoxResult = MessageBoxResult.None;
-                if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
+                if (showMessageHandler != null)
                 {
                     _messageBoxResult = ShowMessageBox(mess, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk, MessageBoxResult.OK, MessageBoxOptions.DefaultDesktopOnly);
                 }
@@ -211,7 +211,7 @@ namespace PhotoMizer3
             }
 
 
-            IFrameJob _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+            IFrameJob _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 
             IList<IImageInfoRws> images = new List<IImageInfoRws>();
             foreach (IImageInfoRws txt in imagesToSave)
@@ -242,7 +242,7 @@ namespace PhotoMizer3
 
             try
             {
-                _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(newPath, null);
+                _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(newPath, null);
                 source = (IImageFrame)ConvertFileNameToBitmapImageSource(imageInfo);
             }
             catch (Exception e)
@@ -277,7 +277,7 @@ namespace PhotoMizer3
 
             try
             {
-                _FrameJob = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(newPath, null);
+                _FrameJob = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(newPath, null);
                 source = (IImageFrame)ConvertFileNameToBitmapImageSource(imageInfo);
             }
             catch (Exception e)
@@ -296,9 +296,9 @@ namespace PhotoMizer3
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public MessageBoxResult ShowMessageBox(string message, MessageBoxButton button, MessageBoxImage icon, MessageBoxResult defaultResult, MessageBoxOptions options)
         {
-            if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
+            if (showMessageHandler != null)
             {
-                return MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN(this, message, button, icon, defaultResult, options);
+                return showMessageHandler(this, message, button, icon, defaultResult, options);
             }
             return MessageBoxResult.None;
         }

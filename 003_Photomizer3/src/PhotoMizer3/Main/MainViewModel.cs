@@ -97,9 +97,9 @@ namespace PhotoMizer3.Main
 			ImagesViewModel.BatchProgress += OnBatchProgress;
 			ImagesViewModel.BatchImageSaved += OnBatchImageSaved;
 			ImagesViewModel.BatchEnded += OnBatchFinished;
-			ImagesViewModel.HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(OnThumbnailLoadCompleted);
-			ImagesViewModel.PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(OnThumbnailLoadProgress);
-			ImagesViewModel.EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(OnImageSaved);
+			ImagesViewModel.AddImageLoadingSucceededHandler(OnThumbnailLoadCompleted);
+			ImagesViewModel.AddImageLoadingProgressedHandler(OnThumbnailLoadProgress);
+			ImagesViewModel.AddImageSavingSucceededHandler(OnImageSaved);
 			ModulesViewModel.PropertyChanged += OnModulesChanged;
 			ImagesViewModel.PropertyChanged += OnImagesChanged;
 		}
