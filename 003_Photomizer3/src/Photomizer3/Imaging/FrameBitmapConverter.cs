@@ -163,8 +163,8 @@ namespace Photomizer3.Imaging
                 {
                     var source = (IImageFrame)((IHDX4ImageProcessor2)processor).CreateFrameInputView( data.Scan0, checked((uint)data.Width), checked((uint)data.Height), sourceFormat, checked((uint)data.Stride) );
                     var composer = (IJobComposer)((IHDX4ImageProcessor2)processor).CreateJobComposer();
-                    var transform = composer.AddTransform( "flip/vertical", null );
-                    transform.SetAttribute( "direction", GetFormatName(targetFormat) );
+                    var transform = composer.AddTransform( "ConvertFormat", null );
+                    transform.SetAttribute( "Format", GetFormatName(targetFormat) );
                     transform.Commit();
                     var job = (IFrameJob)composer.Commit();
                     job.ExecuteClone( source, null, (IImageFrame)target, null, new ProgressCallback() );
