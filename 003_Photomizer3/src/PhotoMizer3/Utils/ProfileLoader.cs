@@ -39,6 +39,8 @@ namespace PhotoMizer3.Utils
 
         public class RED_EYES : PROFILE_ELEMENT
         {
+            public double Strength { get; set; }
+
             public RED_EYES() { }
         }
 
